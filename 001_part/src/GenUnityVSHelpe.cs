@@ -1,0 +1,7 @@
+/// <summary>
+/// Declares no members and holds no state or behaviour.
+/// </summary>
+public class GenUnityVSHelpe
+{
+
+}

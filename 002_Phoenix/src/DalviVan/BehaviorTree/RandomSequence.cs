@@ -1,0 +1,12 @@
+namespace DalviVan.BehaviorTree
+{
+    /// <summary>
+    /// Adds no behaviour of its own and keeps the base tick, which succeeds.
+    /// </summary>
+    public class RandomSequence : BehaviorNode
+    {
+        public RandomSequence() : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+using DalviVan.GameFramework.Unity;
+using Phoenix;
+
+public class UIRetreatPopUpBehaviour : UIPopUpWindowBehaviour
+{
+    public override bool Initialize(UIBehaviour popUpManager, string[] popUpInitParams, string popupName = "")
+    {
+        // The base is initialized before the check, so a false return comes after the base setup
+        // has run.
+        base.Initialize(popUpManager, popUpInitParams, popupName);
+
+        PhoenixGame game = PhoenixGameBehaviour.Instance.GameInstance;
+        // Retreat opens only during the BATTLE state of an active battle.
+        if (game == null || game.BattleManager == null || game.BattleManager.BattleState != BattleManager.State.BATTLE)
+        {
+            return false;
+        }
+
+        SetTitleBarEnabled(false);
+        SetBackgroundEnabled(false);
+
+        return true;
+    }
+}

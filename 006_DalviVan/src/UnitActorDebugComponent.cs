@@ -1,0 +1,11 @@
+using DalviVan.GameFramework.Unity;
+using DalviVan.GameFramework.Functional;
+using Phoenix;
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so attaching it changes nothing.
+/// </summary>
+public class UnitActorDebugComponent : MonoBehaviour
+{
+}
