@@ -1,7 +1,6 @@
 using Phoenix;
-using Phoenix.GameBase;
 using UnityEngine;
-using DalviVan.GameFramework.GameBase;
+using static DalviVan.GameFramework.GameBase;
 
 public class VersionBehaviour : MonoBehaviour
 {

@@ -1009,4 +1009,287 @@ public sealed partial class PhoenixLibSerializer : TypeModel
         if (obj == null) { global::Phoenix.PhoenixGameData tmp = new global::Phoenix.PhoenixGameData(); ProtoReader.NoteObject(tmp, reader); obj = tmp; };
         return obj;
     }
+    /// <summary>
+    /// Writes the PhoenixGameData fields 1 to 175 in the form Read above takes them back: zero,
+    /// false and null are left out, int lists go as packed blocks and the wrapper lists as one
+    /// sub-message per entry.
+    /// </summary>
+    private static void Write(global::Phoenix.PhoenixGameData obj, ProtoWriter writer)
+    {
+        if (obj.GetType() != typeof(global::Phoenix.PhoenixGameData)) { TypeModel.ThrowUnexpectedSubtype(typeof(global::Phoenix.PhoenixGameData), obj.GetType()); }
+        if (obj.ServerUrl != null) { ProtoWriter.WriteFieldHeader(1, WireType.String, writer); ProtoWriter.WriteString(obj.ServerUrl, writer); }
+        if (obj.ServerPort != 0) { ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.ServerPort, writer); }
+        if (obj.MultiselectWalls) { ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer); ProtoWriter.WriteBoolean(obj.MultiselectWalls, writer); }
+        if (obj.MapSizeX != 0) { ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MapSizeX, writer); }
+        if (obj.MapSizeY != 0) { ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MapSizeY, writer); }
+        if (obj.CellSize != 0f) { ProtoWriter.WriteFieldHeader(6, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.CellSize, writer); }
+        if (obj.PvpGatchaMachine != 0) { ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.PvpGatchaMachine, writer); }
+        if (obj.PvPDefenderLostProtectionTime != 0) { ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.PvPDefenderLostProtectionTime, writer); }
+        if (obj.TroopsRegainingElixirPvPLost != 0f) { ProtoWriter.WriteFieldHeader(9, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.TroopsRegainingElixirPvPLost, writer); }
+        if (obj.TroopsRegainingElixirPvPWon1Star != 0f) { ProtoWriter.WriteFieldHeader(10, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.TroopsRegainingElixirPvPWon1Star, writer); }
+        if (obj.TroopsRegainingElixirPvPWon2Star != 0f) { ProtoWriter.WriteFieldHeader(11, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.TroopsRegainingElixirPvPWon2Star, writer); }
+        if (obj.TroopsRegainingElixirPvPWon3Star != 0f) { ProtoWriter.WriteFieldHeader(12, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.TroopsRegainingElixirPvPWon3Star, writer); }
+        if (obj.TroopsRegainingPvPLost != 0) { ProtoWriter.WriteFieldHeader(13, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.TroopsRegainingPvPLost, writer); }
+        if (obj.TroopsRegainingPvPWon1Star != 0) { ProtoWriter.WriteFieldHeader(14, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.TroopsRegainingPvPWon1Star, writer); }
+        if (obj.TroopsRegainingPvPWon2Star != 0) { ProtoWriter.WriteFieldHeader(15, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.TroopsRegainingPvPWon2Star, writer); }
+        if (obj.TroopsRegainingPvPWon3Star != 0) { ProtoWriter.WriteFieldHeader(16, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.TroopsRegainingPvPWon3Star, writer); }
+        if (obj.TroopsRegainingPvPMaxToRegain != 0f) { ProtoWriter.WriteFieldHeader(17, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.TroopsRegainingPvPMaxToRegain, writer); }
+        if (obj.PvPAttackerMultiplierBonus != 0f) { ProtoWriter.WriteFieldHeader(18, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.PvPAttackerMultiplierBonus, writer); }
+        if (obj.StageToUnlockLeagues != 0) { ProtoWriter.WriteFieldHeader(19, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.StageToUnlockLeagues, writer); }
+        if (obj.LeagueMinRefreshTime != 0f) { ProtoWriter.WriteFieldHeader(20, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.LeagueMinRefreshTime, writer); }
+        if (obj.BaseLeaguePoints != 0) { ProtoWriter.WriteFieldHeader(21, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.BaseLeaguePoints, writer); }
+        if (obj.BucketDifferencePoints != 0) { ProtoWriter.WriteFieldHeader(22, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.BucketDifferencePoints, writer); }
+        if (obj.CastleLevelDifferencePoints != 0) { ProtoWriter.WriteFieldHeader(23, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.CastleLevelDifferencePoints, writer); }
+        if (obj.MinDefenderLeaguePointsToGain != 0) { ProtoWriter.WriteFieldHeader(24, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MinDefenderLeaguePointsToGain, writer); }
+        if (obj.LeaguesSeasonLength != 0) { ProtoWriter.WriteFieldHeader(25, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.LeaguesSeasonLength, writer); }
+        if (obj.LeaguesSeasonCooldown != 0) { ProtoWriter.WriteFieldHeader(26, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.LeaguesSeasonCooldown, writer); }
+        if (obj.LeaguesMinActivityInDays != 0) { ProtoWriter.WriteFieldHeader(27, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.LeaguesMinActivityInDays, writer); }
+        if (obj.AmountOfRunesFromChestPrize != 0) { ProtoWriter.WriteFieldHeader(28, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.AmountOfRunesFromChestPrize, writer); }
+        if (obj.TaskToUnlockPVP != 0) { ProtoWriter.WriteFieldHeader(29, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.TaskToUnlockPVP, writer); }
+        if (obj.MissionToUnlockAdventure != 0) { ProtoWriter.WriteFieldHeader(30, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MissionToUnlockAdventure, writer); }
+        if (obj.MissionToUnlockRuneLab != 0) { ProtoWriter.WriteFieldHeader(31, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MissionToUnlockRuneLab, writer); }
+        if (obj.LastMissionFromChapter1 != 0) { ProtoWriter.WriteFieldHeader(32, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.LastMissionFromChapter1, writer); }
+        if (obj.PlayerProgressPowerMultiplier != 0f) { ProtoWriter.WriteFieldHeader(33, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.PlayerProgressPowerMultiplier, writer); }
+        if (obj.___GridNeutralColorProtoWrapper != null) { ProtoWriter.WriteFieldHeader(34, WireType.String, writer); SubItemToken token34 = ProtoWriter.StartSubItem(obj.___GridNeutralColorProtoWrapper, writer); Write(obj.___GridNeutralColorProtoWrapper, writer); ProtoWriter.EndSubItem(token34, writer); }
+        if (obj.___GridValidColorProtoWrapper != null) { ProtoWriter.WriteFieldHeader(35, WireType.String, writer); SubItemToken token35 = ProtoWriter.StartSubItem(obj.___GridValidColorProtoWrapper, writer); Write(obj.___GridValidColorProtoWrapper, writer); ProtoWriter.EndSubItem(token35, writer); }
+        if (obj.___GridInvalidColorProtoWrapper != null) { ProtoWriter.WriteFieldHeader(36, WireType.String, writer); SubItemToken token36 = ProtoWriter.StartSubItem(obj.___GridInvalidColorProtoWrapper, writer); Write(obj.___GridInvalidColorProtoWrapper, writer); ProtoWriter.EndSubItem(token36, writer); }
+        if (obj.___GridSecondaryInvalidColorProtoWrapper != null) { ProtoWriter.WriteFieldHeader(37, WireType.String, writer); SubItemToken token37 = ProtoWriter.StartSubItem(obj.___GridSecondaryInvalidColorProtoWrapper, writer); Write(obj.___GridSecondaryInvalidColorProtoWrapper, writer); ProtoWriter.EndSubItem(token37, writer); }
+        if (obj.Star1Percents != 0) { ProtoWriter.WriteFieldHeader(38, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.Star1Percents, writer); }
+        if (obj.Star2Percents != 0) { ProtoWriter.WriteFieldHeader(39, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.Star2Percents, writer); }
+        if (obj.Star3Percents != 0) { ProtoWriter.WriteFieldHeader(40, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.Star3Percents, writer); }
+        if (obj.BattleLength != 0) { ProtoWriter.WriteFieldHeader(41, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.BattleLength, writer); }
+        if (obj.MaxScores != 0) { ProtoWriter.WriteFieldHeader(42, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxScores, writer); }
+        if (obj.___AttackerColorProtoWrapper != null) { ProtoWriter.WriteFieldHeader(43, WireType.String, writer); SubItemToken token43 = ProtoWriter.StartSubItem(obj.___AttackerColorProtoWrapper, writer); Write(obj.___AttackerColorProtoWrapper, writer); ProtoWriter.EndSubItem(token43, writer); }
+        if (obj.___DefenderColorProtoWrapper != null) { ProtoWriter.WriteFieldHeader(44, WireType.String, writer); SubItemToken token44 = ProtoWriter.StartSubItem(obj.___DefenderColorProtoWrapper, writer); Write(obj.___DefenderColorProtoWrapper, writer); ProtoWriter.EndSubItem(token44, writer); }
+        if (obj.IsAttackedClearDelay != 0f) { ProtoWriter.WriteFieldHeader(45, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.IsAttackedClearDelay, writer); }
+        if (obj.DelayAfterBattle != 0) { ProtoWriter.WriteFieldHeader(46, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.DelayAfterBattle, writer); }
+        if (obj.MaximumUnitsSlots != 0) { ProtoWriter.WriteFieldHeader(47, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaximumUnitsSlots, writer); }
+        if (obj.MaximumSpellSlots != 0) { ProtoWriter.WriteFieldHeader(48, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaximumSpellSlots, writer); }
+        if (obj.FreeSquadsLoosingRatio != 0f) { ProtoWriter.WriteFieldHeader(49, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.FreeSquadsLoosingRatio, writer); }
+        if (obj.TerritoryMapMinBorder != 0) { ProtoWriter.WriteFieldHeader(50, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.TerritoryMapMinBorder, writer); }
+        if (obj.TerritoryBorderVelocity != 0f) { ProtoWriter.WriteFieldHeader(51, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.TerritoryBorderVelocity, writer); }
+        if (obj.TerritoryBorderPrioritizeEnemy) { ProtoWriter.WriteFieldHeader(52, WireType.Variant, writer); ProtoWriter.WriteBoolean(obj.TerritoryBorderPrioritizeEnemy, writer); }
+        if (obj.ManaRegenerationRate != 0f) { ProtoWriter.WriteFieldHeader(53, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.ManaRegenerationRate, writer); }
+        if (obj.ManaMinValue != 0f) { ProtoWriter.WriteFieldHeader(54, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.ManaMinValue, writer); }
+        if (obj.ManaMaxValue != 0f) { ProtoWriter.WriteFieldHeader(55, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.ManaMaxValue, writer); }
+        if (obj.ManaStartValue != 0f) { ProtoWriter.WriteFieldHeader(56, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.ManaStartValue, writer); }
+        if (obj.AttackerWinScoreMultiplier != 0f) { ProtoWriter.WriteFieldHeader(57, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.AttackerWinScoreMultiplier, writer); }
+        if (obj.DefenderWinScoreMultiplier != 0f) { ProtoWriter.WriteFieldHeader(58, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.DefenderWinScoreMultiplier, writer); }
+        if (obj.RestrictedEnemyAreaWidth != 0) { ProtoWriter.WriteFieldHeader(59, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.RestrictedEnemyAreaWidth, writer); }
+        if (obj.RestrictedEnemyAreaHeight != 0) { ProtoWriter.WriteFieldHeader(60, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.RestrictedEnemyAreaHeight, writer); }
+        if (obj.DefaultLanguage != null) { ProtoWriter.WriteFieldHeader(61, WireType.String, writer); ProtoWriter.WriteString(obj.DefaultLanguage, writer); }
+        if (obj.ArmySchool3DIcons) { ProtoWriter.WriteFieldHeader(62, WireType.Variant, writer); ProtoWriter.WriteBoolean(obj.ArmySchool3DIcons, writer); }
+        if (obj.MaxMissionsForMissionIndicator != 0) { ProtoWriter.WriteFieldHeader(63, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxMissionsForMissionIndicator, writer); }
+        if (obj.MaxWorkerCount != 0) { ProtoWriter.WriteFieldHeader(64, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxWorkerCount, writer); }
+        if (obj.WorkerPrice != 0) { ProtoWriter.WriteFieldHeader(65, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.WorkerPrice, writer); }
+        if (obj.RefillLootContainerPercentage != 0f) { ProtoWriter.WriteFieldHeader(66, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.RefillLootContainerPercentage, writer); }
+        if (obj.MaxWaitTimeForTutorialSkip != 0f) { ProtoWriter.WriteFieldHeader(67, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.MaxWaitTimeForTutorialSkip, writer); }
+        if (obj.MaxMailItemsToFetch != 0) { ProtoWriter.WriteFieldHeader(68, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxMailItemsToFetch, writer); }
+        if (obj.LootRefreshCount != 0) { ProtoWriter.WriteFieldHeader(69, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.LootRefreshCount, writer); }
+        if (obj.WorkerUnit != 0) { ProtoWriter.WriteFieldHeader(70, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.WorkerUnit, writer); }
+        if (obj.ShockShaman != 0) { ProtoWriter.WriteFieldHeader(71, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.ShockShaman, writer); }
+        if (obj.Healer != 0) { ProtoWriter.WriteFieldHeader(72, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.Healer, writer); }
+        if (obj.SummonersCampPriceCooldown != 0) { ProtoWriter.WriteFieldHeader(73, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SummonersCampPriceCooldown, writer); }
+        if (obj.SummonersCampMaxUnits != 0) { ProtoWriter.WriteFieldHeader(74, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SummonersCampMaxUnits, writer); }
+        if (obj.SummonersCampPrice != null)
+        {
+            ProtoWriter.WriteFieldHeader(75, WireType.String, writer);
+            SubItemToken token75 = ProtoWriter.StartSubItem(obj.SummonersCampPrice, writer);
+            ProtoWriter.SetPackedField(75, writer);
+            foreach (int item in obj.SummonersCampPrice) { ProtoWriter.WriteFieldHeader(75, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token75, writer);
+        }
+        if (obj.___RarityCommonProtoWrapper != null) { ProtoWriter.WriteFieldHeader(76, WireType.String, writer); SubItemToken token76 = ProtoWriter.StartSubItem(obj.___RarityCommonProtoWrapper, writer); Write(obj.___RarityCommonProtoWrapper, writer); ProtoWriter.EndSubItem(token76, writer); }
+        if (obj.___RarityLegendaryProtoWrapper != null) { ProtoWriter.WriteFieldHeader(77, WireType.String, writer); SubItemToken token77 = ProtoWriter.StartSubItem(obj.___RarityLegendaryProtoWrapper, writer); Write(obj.___RarityLegendaryProtoWrapper, writer); ProtoWriter.EndSubItem(token77, writer); }
+        if (obj.___RarityRareProtoWrapper != null) { ProtoWriter.WriteFieldHeader(78, WireType.String, writer); SubItemToken token78 = ProtoWriter.StartSubItem(obj.___RarityRareProtoWrapper, writer); Write(obj.___RarityRareProtoWrapper, writer); ProtoWriter.EndSubItem(token78, writer); }
+        if (obj.WarmUpDuration != 0f) { ProtoWriter.WriteFieldHeader(79, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.WarmUpDuration, writer); }
+        if (obj.TownHallBuilding != 0) { ProtoWriter.WriteFieldHeader(80, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.TownHallBuilding, writer); }
+        if (obj.InfanteryCampBuilding != 0) { ProtoWriter.WriteFieldHeader(81, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.InfanteryCampBuilding, writer); }
+        if (obj.MagicSchoolBuilding != 0) { ProtoWriter.WriteFieldHeader(82, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MagicSchoolBuilding, writer); }
+        if (obj.MachineCampBuilding != 0) { ProtoWriter.WriteFieldHeader(83, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MachineCampBuilding, writer); }
+        if (obj.MountedCampBuilding != 0) { ProtoWriter.WriteFieldHeader(84, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MountedCampBuilding, writer); }
+        if (obj.SummonerCampBuilding != 0) { ProtoWriter.WriteFieldHeader(85, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SummonerCampBuilding, writer); }
+        if (obj.RuneLabBuilding != 0) { ProtoWriter.WriteFieldHeader(86, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.RuneLabBuilding, writer); }
+        if (obj.GuildHouseBuilding != 0) { ProtoWriter.WriteFieldHeader(87, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.GuildHouseBuilding, writer); }
+        if (obj.GoldFactoryBuilding != 0) { ProtoWriter.WriteFieldHeader(88, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.GoldFactoryBuilding, writer); }
+        if (obj.ElixirFactoryBuilding != 0) { ProtoWriter.WriteFieldHeader(89, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.ElixirFactoryBuilding, writer); }
+        if (obj.ArmyCampBuilding != 0) { ProtoWriter.WriteFieldHeader(90, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.ArmyCampBuilding, writer); }
+        if (obj.ArmySchoolNumberOfColumns != 0) { ProtoWriter.WriteFieldHeader(91, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.ArmySchoolNumberOfColumns, writer); }
+        if (obj.MagicSchoolNumberOfColumns != 0) { ProtoWriter.WriteFieldHeader(92, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MagicSchoolNumberOfColumns, writer); }
+        if (obj.MaxInventorySize != 0) { ProtoWriter.WriteFieldHeader(93, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxInventorySize, writer); }
+        if (obj.GoldChest != 0) { ProtoWriter.WriteFieldHeader(94, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.GoldChest, writer); }
+        if (obj.BronzeChest != 0) { ProtoWriter.WriteFieldHeader(95, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.BronzeChest, writer); }
+        if (obj.TimeChest != 0) { ProtoWriter.WriteFieldHeader(96, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.TimeChest, writer); }
+        if (obj.MultiRunesAmount != 0) { ProtoWriter.WriteFieldHeader(97, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MultiRunesAmount, writer); }
+        if (obj.RuneDustXpExchangeMul != 0f) { ProtoWriter.WriteFieldHeader(98, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.RuneDustXpExchangeMul, writer); }
+        if (obj.RuneDustXpEnhanceMul != 0f) { ProtoWriter.WriteFieldHeader(99, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.RuneDustXpEnhanceMul, writer); }
+        if (obj.XpBonusForScrificedRuneTier2 != 0f) { ProtoWriter.WriteFieldHeader(100, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.XpBonusForScrificedRuneTier2, writer); }
+        if (obj.XpBonusForScrificedRuneTier3 != 0f) { ProtoWriter.WriteFieldHeader(101, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.XpBonusForScrificedRuneTier3, writer); }
+        if (obj.MinLevelStartCooldown != 0) { ProtoWriter.WriteFieldHeader(102, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MinLevelStartCooldown, writer); }
+        if (obj.MinLevelWavesCooldown != 0) { ProtoWriter.WriteFieldHeader(103, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MinLevelWavesCooldown, writer); }
+        if (obj.GemsCostRanges != null)
+        {
+            ProtoWriter.WriteFieldHeader(104, WireType.String, writer);
+            SubItemToken token104 = ProtoWriter.StartSubItem(obj.GemsCostRanges, writer);
+            ProtoWriter.SetPackedField(104, writer);
+            foreach (int item in obj.GemsCostRanges) { ProtoWriter.WriteFieldHeader(104, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token104, writer);
+        }
+        if (obj.GemsCostPerRange != null)
+        {
+            ProtoWriter.WriteFieldHeader(105, WireType.String, writer);
+            SubItemToken token105 = ProtoWriter.StartSubItem(obj.GemsCostPerRange, writer);
+            ProtoWriter.SetPackedField(105, writer);
+            foreach (int item in obj.GemsCostPerRange) { ProtoWriter.WriteFieldHeader(105, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token105, writer);
+        }
+        if (obj.FreeAccelerationTime != 0) { ProtoWriter.WriteFieldHeader(106, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.FreeAccelerationTime, writer); }
+        if (obj.___PlatformSizesProtoWrapper != null)
+        {
+            foreach (global::DalviVan.Proto.RectWrapper item in obj.___PlatformSizesProtoWrapper) { ProtoWriter.WriteFieldHeader(107, WireType.String, writer); SubItemToken token107 = ProtoWriter.StartSubItem(item, writer); Write(item, writer); ProtoWriter.EndSubItem(token107, writer); }
+        }
+        if (obj.UnitSlotOnThLevels != null)
+        {
+            ProtoWriter.WriteFieldHeader(108, WireType.String, writer);
+            SubItemToken token108 = ProtoWriter.StartSubItem(obj.UnitSlotOnThLevels, writer);
+            ProtoWriter.SetPackedField(108, writer);
+            foreach (int item in obj.UnitSlotOnThLevels) { ProtoWriter.WriteFieldHeader(108, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token108, writer);
+        }
+        if (obj.SpellSlotOnThLevels != null)
+        {
+            ProtoWriter.WriteFieldHeader(109, WireType.String, writer);
+            SubItemToken token109 = ProtoWriter.StartSubItem(obj.SpellSlotOnThLevels, writer);
+            ProtoWriter.SetPackedField(109, writer);
+            foreach (int item in obj.SpellSlotOnThLevels) { ProtoWriter.WriteFieldHeader(109, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token109, writer);
+        }
+        if (obj.QueueSlotOnThLevels != null)
+        {
+            ProtoWriter.WriteFieldHeader(110, WireType.String, writer);
+            SubItemToken token110 = ProtoWriter.StartSubItem(obj.QueueSlotOnThLevels, writer);
+            ProtoWriter.SetPackedField(110, writer);
+            foreach (int item in obj.QueueSlotOnThLevels) { ProtoWriter.WriteFieldHeader(110, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token110, writer);
+        }
+        if (obj.___SoftExchangeValProtoWrapper != null)
+        {
+            foreach (global::DalviVan.Proto.Vector2int32Wrapper item in obj.___SoftExchangeValProtoWrapper) { ProtoWriter.WriteFieldHeader(111, WireType.String, writer); SubItemToken token111 = ProtoWriter.StartSubItem(item, writer); Write(item, writer); ProtoWriter.EndSubItem(token111, writer); }
+        }
+        if (obj.BaseRiskFactor != 0f) { ProtoWriter.WriteFieldHeader(112, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.BaseRiskFactor, writer); }
+        if (obj.AdvantageRiskFactor1 != 0f) { ProtoWriter.WriteFieldHeader(113, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.AdvantageRiskFactor1, writer); }
+        if (obj.AdvantageRiskFactor2 != 0f) { ProtoWriter.WriteFieldHeader(114, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.AdvantageRiskFactor2, writer); }
+        if (obj.AdvantageRiskFactor3 != 0f) { ProtoWriter.WriteFieldHeader(115, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.AdvantageRiskFactor3, writer); }
+        if (obj.DisdvantageRiskFactor1 != 0f) { ProtoWriter.WriteFieldHeader(116, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.DisdvantageRiskFactor1, writer); }
+        if (obj.DisdvantageRiskFactor2 != 0f) { ProtoWriter.WriteFieldHeader(117, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.DisdvantageRiskFactor2, writer); }
+        if (obj.DisdvantageRiskFactor3 != 0f) { ProtoWriter.WriteFieldHeader(118, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.DisdvantageRiskFactor3, writer); }
+        if (obj.PlayerPVERiskFactor != 0f) { ProtoWriter.WriteFieldHeader(119, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.PlayerPVERiskFactor, writer); }
+        if (obj.EnemyPVERiskFactor != 0f) { ProtoWriter.WriteFieldHeader(120, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.EnemyPVERiskFactor, writer); }
+        if (obj.CallToArmsRange != 0f) { ProtoWriter.WriteFieldHeader(121, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.CallToArmsRange, writer); }
+        if (obj.CallToArmsMaxToSend != 0) { ProtoWriter.WriteFieldHeader(122, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.CallToArmsMaxToSend, writer); }
+        if (obj.CallToArmsResetCooldown != 0) { ProtoWriter.WriteFieldHeader(123, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.CallToArmsResetCooldown, writer); }
+        if (obj.CallToArmsMaxOwned != null)
+        {
+            ProtoWriter.WriteFieldHeader(124, WireType.String, writer);
+            SubItemToken token124 = ProtoWriter.StartSubItem(obj.CallToArmsMaxOwned, writer);
+            ProtoWriter.SetPackedField(124, writer);
+            foreach (int item in obj.CallToArmsMaxOwned) { ProtoWriter.WriteFieldHeader(124, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token124, writer);
+        }
+        if (obj.CallToArmsBuffs != null)
+        {
+            ProtoWriter.WriteFieldHeader(125, WireType.String, writer);
+            SubItemToken token125 = ProtoWriter.StartSubItem(obj.CallToArmsBuffs, writer);
+            ProtoWriter.SetPackedField(125, writer);
+            foreach (int item in obj.CallToArmsBuffs) { ProtoWriter.WriteFieldHeader(125, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token125, writer);
+        }
+        if (obj.CallToArmsPrefabPath != null) { ProtoWriter.WriteFieldHeader(126, WireType.String, writer); SubItemToken token126 = ProtoWriter.StartSubItem(obj.CallToArmsPrefabPath, writer); Write(obj.CallToArmsPrefabPath, writer); ProtoWriter.EndSubItem(token126, writer); }
+        if (obj.SpawnTime != 0f) { ProtoWriter.WriteFieldHeader(127, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.SpawnTime, writer); }
+        if (obj.MusicPlayer != null) { ProtoWriter.WriteFieldHeader(128, WireType.String, writer); SubItemToken token128 = ProtoWriter.StartSubItem(obj.MusicPlayer, writer); Write(obj.MusicPlayer, writer); ProtoWriter.EndSubItem(token128, writer); }
+        if (obj.MusicPlayerWeb != null) { ProtoWriter.WriteFieldHeader(129, WireType.String, writer); SubItemToken token129 = ProtoWriter.StartSubItem(obj.MusicPlayerWeb, writer); Write(obj.MusicPlayerWeb, writer); ProtoWriter.EndSubItem(token129, writer); }
+        if (obj.TutorialCharacterA != 0) { ProtoWriter.WriteFieldHeader(130, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.TutorialCharacterA, writer); }
+        if (obj.TutorialCharacterB != 0) { ProtoWriter.WriteFieldHeader(131, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.TutorialCharacterB, writer); }
+        if (obj.MaxReplaySpeed != 0f) { ProtoWriter.WriteFieldHeader(132, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.MaxReplaySpeed, writer); }
+        if (obj.ReplayProtocolVer != 0) { ProtoWriter.WriteFieldHeader(133, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.ReplayProtocolVer, writer); }
+        if (obj.CustomReplayTime != 0) { ProtoWriter.WriteFieldHeader(134, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.CustomReplayTime, writer); }
+        if (obj.DefaultNotificationTime != 0) { ProtoWriter.WriteFieldHeader(135, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.DefaultNotificationTime, writer); }
+        if (obj.PvpNextPlayerCost != null)
+        {
+            ProtoWriter.WriteFieldHeader(136, WireType.String, writer);
+            SubItemToken token136 = ProtoWriter.StartSubItem(obj.PvpNextPlayerCost, writer);
+            ProtoWriter.SetPackedField(136, writer);
+            foreach (int item in obj.PvpNextPlayerCost) { ProtoWriter.WriteFieldHeader(136, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token136, writer);
+        }
+        if (obj.CreateGuildPrice != 0) { ProtoWriter.WriteFieldHeader(137, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.CreateGuildPrice, writer); }
+        if (obj.MaxChatHistory != 0) { ProtoWriter.WriteFieldHeader(138, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxChatHistory, writer); }
+        if (obj.ChangeBannerPrice != 0) { ProtoWriter.WriteFieldHeader(139, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.ChangeBannerPrice, writer); }
+        if (obj.ChangeNamePrice != 0) { ProtoWriter.WriteFieldHeader(140, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.ChangeNamePrice, writer); }
+        if (obj.___GuildFlagBGPalleteProtoWrapper != null)
+        {
+            foreach (global::DalviVan.Proto.ColorWrapper item in obj.___GuildFlagBGPalleteProtoWrapper) { ProtoWriter.WriteFieldHeader(141, WireType.String, writer); SubItemToken token141 = ProtoWriter.StartSubItem(item, writer); Write(item, writer); ProtoWriter.EndSubItem(token141, writer); }
+        }
+        if (obj.___GuildFlagBorderPalleteProtoWrapper != null)
+        {
+            foreach (global::DalviVan.Proto.ColorWrapper item in obj.___GuildFlagBorderPalleteProtoWrapper) { ProtoWriter.WriteFieldHeader(142, WireType.String, writer); SubItemToken token142 = ProtoWriter.StartSubItem(item, writer); Write(item, writer); ProtoWriter.EndSubItem(token142, writer); }
+        }
+        if (obj.___GuildFlagIconPalleteProtoWrapper != null)
+        {
+            foreach (global::DalviVan.Proto.ColorWrapper item in obj.___GuildFlagIconPalleteProtoWrapper) { ProtoWriter.WriteFieldHeader(143, WireType.String, writer); SubItemToken token143 = ProtoWriter.StartSubItem(item, writer); Write(item, writer); ProtoWriter.EndSubItem(token143, writer); }
+        }
+        if (obj.MaxGuildBanners != 0) { ProtoWriter.WriteFieldHeader(144, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxGuildBanners, writer); }
+        if (obj.MaxGuildSymbols != 0) { ProtoWriter.WriteFieldHeader(145, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxGuildSymbols, writer); }
+        if (obj.MaxGuildFrames != 0) { ProtoWriter.WriteFieldHeader(146, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxGuildFrames, writer); }
+        if (obj.MaxGuildPrimaryColors != 0) { ProtoWriter.WriteFieldHeader(147, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxGuildPrimaryColors, writer); }
+        if (obj.MaxGuildSecondaryColors != 0) { ProtoWriter.WriteFieldHeader(148, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxGuildSecondaryColors, writer); }
+        if (obj.GuildFame != null)
+        {
+            ProtoWriter.WriteFieldHeader(149, WireType.String, writer);
+            SubItemToken token149 = ProtoWriter.StartSubItem(obj.GuildFame, writer);
+            ProtoWriter.SetPackedField(149, writer);
+            foreach (int item in obj.GuildFame) { ProtoWriter.WriteFieldHeader(149, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token149, writer);
+        }
+        if (obj.GuildDefenderFame != null)
+        {
+            ProtoWriter.WriteFieldHeader(150, WireType.String, writer);
+            SubItemToken token150 = ProtoWriter.StartSubItem(obj.GuildDefenderFame, writer);
+            ProtoWriter.SetPackedField(150, writer);
+            foreach (int item in obj.GuildDefenderFame) { ProtoWriter.WriteFieldHeader(150, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token150, writer);
+        }
+        if (obj.FullChestFame != 0) { ProtoWriter.WriteFieldHeader(151, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.FullChestFame, writer); }
+        if (obj.ChestResetTime != 0) { ProtoWriter.WriteFieldHeader(152, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.ChestResetTime, writer); }
+        if (obj.GuildChest != 0) { ProtoWriter.WriteFieldHeader(153, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.GuildChest, writer); }
+        if (obj.GuildNameMaxSize != 0) { ProtoWriter.WriteFieldHeader(154, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.GuildNameMaxSize, writer); }
+        if (obj.THLevelToUnlockGuild != 0) { ProtoWriter.WriteFieldHeader(155, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.THLevelToUnlockGuild, writer); }
+        if (obj.BadWordsDictionary != null) { ProtoWriter.WriteFieldHeader(156, WireType.String, writer); SubItemToken token156 = ProtoWriter.StartSubItem(obj.BadWordsDictionary, writer); Write(obj.BadWordsDictionary, writer); ProtoWriter.EndSubItem(token156, writer); }
+        if (obj.GuildMaxDaysToFetchPendingRequests != 0) { ProtoWriter.WriteFieldHeader(157, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.GuildMaxDaysToFetchPendingRequests, writer); }
+        if (obj.FactoryEnableCollectAfterSeconds != 0f) { ProtoWriter.WriteFieldHeader(158, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.FactoryEnableCollectAfterSeconds, writer); }
+        if (obj.FactoryEnableCollectFactor != 0f) { ProtoWriter.WriteFieldHeader(159, WireType.Fixed32, writer); ProtoWriter.WriteSingle(obj.FactoryEnableCollectFactor, writer); }
+        if (obj.SummonerDustGiftForPlayingPlayers != 0) { ProtoWriter.WriteFieldHeader(160, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SummonerDustGiftForPlayingPlayers, writer); }
+        if (obj.SummonerDustGiftForNewPlayers != 0) { ProtoWriter.WriteFieldHeader(161, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SummonerDustGiftForNewPlayers, writer); }
+        if (obj.SocialMaxInvites != 0) { ProtoWriter.WriteFieldHeader(162, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SocialMaxInvites, writer); }
+        if (obj.SocialMaxFriendsPerPage != 0) { ProtoWriter.WriteFieldHeader(163, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SocialMaxFriendsPerPage, writer); }
+        if (obj.SocialFriendsFetchLimit != 0) { ProtoWriter.WriteFieldHeader(164, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SocialFriendsFetchLimit, writer); }
+        if (obj.SocialResetTime != 0) { ProtoWriter.WriteFieldHeader(165, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SocialResetTime, writer); }
+        if (obj.SocialProductionObjectsData != 0) { ProtoWriter.WriteFieldHeader(166, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SocialProductionObjectsData, writer); }
+        if (obj.SocialDevelopmentObjectsData != 0) { ProtoWriter.WriteFieldHeader(167, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SocialDevelopmentObjectsData, writer); }
+        if (obj.SessionsToPlayForRating != 0) { ProtoWriter.WriteFieldHeader(168, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.SessionsToPlayForRating, writer); }
+        if (obj.LevelForRating != 0) { ProtoWriter.WriteFieldHeader(169, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.LevelForRating, writer); }
+        if (obj.WorldChat != null) { ProtoWriter.WriteFieldHeader(170, WireType.String, writer); ProtoWriter.WriteString(obj.WorldChat, writer); }
+        if (obj.RecruitChat != null) { ProtoWriter.WriteFieldHeader(171, WireType.String, writer); ProtoWriter.WriteString(obj.RecruitChat, writer); }
+        if (obj.MaxGuildLevels != 0) { ProtoWriter.WriteFieldHeader(172, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxGuildLevels, writer); }
+        if (obj.MaxGuildChestStages != 0) { ProtoWriter.WriteFieldHeader(173, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.MaxGuildChestStages, writer); }
+        if (obj.PvPLastStageStarsLimit != 0) { ProtoWriter.WriteFieldHeader(174, WireType.Variant, writer); ProtoWriter.WriteInt32(obj.PvPLastStageStarsLimit, writer); }
+        if (obj.GuildMembersMax != null)
+        {
+            ProtoWriter.WriteFieldHeader(175, WireType.String, writer);
+            SubItemToken token175 = ProtoWriter.StartSubItem(obj.GuildMembersMax, writer);
+            ProtoWriter.SetPackedField(175, writer);
+            foreach (int item in obj.GuildMembersMax) { ProtoWriter.WriteFieldHeader(175, WireType.Variant, writer); ProtoWriter.WriteInt32(item, writer); }
+            ProtoWriter.EndSubItem(token175, writer);
+        }
+    }
 }

@@ -43,7 +43,7 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 		// StartingMission at 0.
 		if (num != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(num, writer);
 		}
 		// Packed encoding sends one length-delimited field holding bare varints. For example, [3,
@@ -61,7 +61,7 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 			global::ProtoBuf.ProtoWriter.SetPackedField(5, writer);
 			foreach (int item in list2)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 				// Negative values are written as a 10-byte varint because int32 is sign-extended.
 				global::ProtoBuf.ProtoWriter.WriteInt32(item, writer);
 			}
@@ -80,7 +80,7 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 		global::ProtoBuf.ProtoWriter.SetPackedField(6, writer);
 		foreach (int item2 in list4)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(item2, writer);
 		}
 		global::ProtoBuf.ProtoWriter.EndSubItem(token2, writer);
@@ -140,7 +140,7 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 									else
 									{
 										SubItemToken token = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-										while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Varint, reader))
+										while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Variant, reader))
 										{
 											list.Add(reader.ReadInt32());
 										}
@@ -190,7 +190,7 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 								else
 								{
 									SubItemToken token2 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-									while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Varint, reader))
+									while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Variant, reader))
 									{
 										list3.Add(reader.ReadInt32());
 									}
@@ -284,13 +284,13 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 		// A mission type of 0 is not written, so the reader leaves Type at its default.
 		if (type != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			SoloMapData.MissionType missionType = type;
-			// Only 0 and MT_NORMAL have wire values (0 and 1). Any other MissionType value throws
+			// Only SoloMap and SoloTask have wire values (0 and 1). Any other MissionType value throws
 			// here instead of writing an unreadable number.
 			if (missionType != 0)
 			{
-				if (missionType != SoloMapData.MissionType.MT_NORMAL)
+				if (missionType != SoloMapData.MissionType.SoloTask)
 				{
 					global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, missionType);
 				}
@@ -317,7 +317,7 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 		int num = obj.ParentMission;
 		if (num != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(num, writer);
 		}
 		string displayNameId = obj.DisplayNameId;
@@ -342,61 +342,61 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 		// False is not written, so the reader relies on Boss defaulting to false.
 		if (boss)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteBoolean(boss, writer);
 		}
 		int gatchaMachine = obj.GatchaMachine;
 		if (gatchaMachine != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(gatchaMachine, writer);
 		}
 		int softReward = obj.SoftReward1;
 		if (softReward != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(softReward, writer);
 		}
 		int softReward2 = obj.SoftReward2;
 		if (softReward2 != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(softReward2, writer);
 		}
 		int softReward3 = obj.SoftReward3;
 		if (softReward3 != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(softReward3, writer);
 		}
 		int hardReward = obj.HardReward1;
 		if (hardReward != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(hardReward, writer);
 		}
 		int itemReward = obj.ItemReward;
 		if (itemReward != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(itemReward, writer);
 		}
 		int freeSquadCapacity = obj.FreeSquadCapacity;
 		if (freeSquadCapacity != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(freeSquadCapacity, writer);
 		}
 		int chapter = obj.Chapter;
 		if (chapter != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(chapter, writer);
 		}
 		int tutorialScript = obj.TutorialScript;
 		if (tutorialScript != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(16, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(16, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tutorialScript, writer);
 		}
 		AssetPath<GameObject> backgroundObject = obj.BackgroundObject;
@@ -418,7 +418,7 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 			global::ProtoBuf.ProtoWriter.SetPackedField(18, writer);
 			foreach (int item in list)
 			{
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt32(item, writer);
 			}
 			global::ProtoBuf.ProtoWriter.EndSubItem(token3, writer);
@@ -458,7 +458,7 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 		global::ProtoBuf.ProtoWriter.SetPackedField(21, writer);
 		foreach (int item4 in list4)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(21, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(21, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(item4, writer);
 		}
 		global::ProtoBuf.ProtoWriter.EndSubItem(token5, writer);
@@ -484,12 +484,12 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 					obj = soloMapData;
 				}
 				int num = reader.ReadInt32();
-				// Wire value 1 maps to MT_NORMAL and 0 to the zero value. Any other number throws,
+				// Wire value 1 maps to SoloTask and 0 to SoloMap. Any other number throws,
 				// so adding a mission type needs matching changes here and in Write.
 				SoloMapData.MissionType type = 0;
 				if (num == 1)
 				{
-					type = SoloMapData.MissionType.MT_NORMAL;
+					type = SoloMapData.MissionType.SoloTask;
 				}
 				else if (num != 0)
 				{
@@ -741,7 +741,7 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 				else
 				{
 					SubItemToken token3 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-					while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Varint, reader))
+					while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Variant, reader))
 					{
 						list.Add(reader.ReadInt32());
 					}
@@ -841,7 +841,7 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 				else
 				{
 					SubItemToken token5 = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-					while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Varint, reader))
+					while (global::ProtoBuf.ProtoReader.HasSubValue(WireType.Variant, reader))
 					{
 						list8.Add(reader.ReadInt32());
 					}
@@ -890,25 +890,25 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 		int num = obj.ParentMission;
 		if (num != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(num, writer);
 		}
 		int chapter = obj.Chapter;
 		if (chapter != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(chapter, writer);
 		}
 		int showMeScript = obj.ShowMeScript;
 		if (showMeScript != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(showMeScript, writer);
 		}
 		int achievementId = obj.AchievementId;
 		if (achievementId != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(achievementId, writer);
 		}
 		string displayNameId = obj.DisplayNameId;
@@ -932,72 +932,50 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
 		int priority = obj.Priority;
 		if (priority != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(priority, writer);
 		}
 		int softReward = obj.SoftReward1;
 		if (softReward != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(softReward, writer);
 		}
 		int softReward2 = obj.SoftReward2;
 		if (softReward2 != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(softReward2, writer);
 		}
 		int softReward3 = obj.SoftReward3;
 		if (softReward3 != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(softReward3, writer);
 		}
 		int hardReward = obj.HardReward1;
 		if (hardReward != 0)
 		{
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(hardReward, writer);
 		}
 		// Field 13 is last, which is why a zero MissionType can return early. Any field added
 		// later must not sit behind this return.
-		MissionType missionType = obj.MissionType;
+		SoloMapData.MissionType missionType = obj.MissionType;
 		if (missionType == 0)
 		{
 			return;
 		}
-		global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, WireType.Varint, writer);
-		MissionType missionType2 = missionType;
-		// This MissionType maps MT_NORMAL to 1, MT_BOSS to 2, MT_SHOWME to 3 and MT_TUTORIALSCRIPT
-		// to 4. It differs from SoloMapData.MissionType, which has only 0 and 1 on the wire.
+		global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, WireType.Variant, writer);
+		SoloMapData.MissionType missionType2 = missionType;
+		// SoloMapData.MissionType has SoloMap = 0 and SoloTask = 1 on the wire.
 		if (missionType2 != 0)
 		{
-			if (missionType2 != MissionType.MT_NORMAL)
+			if (missionType2 != SoloMapData.MissionType.SoloTask)
 			{
-				if (missionType2 != MissionType.MT_BOSS)
-				{
-					if (missionType2 != MissionType.MT_SHOWME)
-					{
-						if (missionType2 != MissionType.MT_TUTORIALSCRIPT)
-						{
-							// Values outside the known mission types throw rather than write a
-							// number the reader could not map.
-							global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, missionType2);
-						}
-						else
-						{
-							global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
-						}
-					}
-					else
-					{
-						global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
-					}
-				}
-				else
-				{
-					global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
-				}
+				// Values outside the known mission types throw rather than write a
+				// number the reader could not map.
+				global::ProtoBuf.ProtoWriter.ThrowEnumException(writer, missionType2);
 			}
 			else
 			{

@@ -18,7 +18,7 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
     private static global::Phoenix.SoloTaskData Read(global::Phoenix.SoloTaskData obj, ProtoReader source) {
         // Declared outside the loop. If field 13 is absent, MissionType is never assigned and
         // keeps the object's existing value.
-        global::Phoenix.MissionType tmp12 = default;
+        global::Phoenix.SoloMapData.MissionType tmp12 = default;
         int fieldNumber; while ((fieldNumber = source.ReadFieldHeader()) > 0) switch (fieldNumber) {
             case 1:
                 // The object is created on the first field and registered with the reader through
@@ -87,26 +87,17 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
             case 13:
                 if (obj == null) ProtoReader.NoteObject(obj = new global::Phoenix.SoloTaskData(), source);
                 int tmp14 = source.ReadInt32();
-                // Only 0 to 4 are accepted. Any other number throws, so data written with a newer
+                // Only 0 and 1 are accepted. Any other number throws, so data written with a newer
                 // MissionType member cannot be read until a case is added here.
                 switch (tmp14) {
                     case 0:
-                        tmp12 = global::Phoenix.MissionType.INVALID;
+                        tmp12 = global::Phoenix.SoloMapData.MissionType.SoloMap;
                         break;
                     case 1:
-                        tmp12 = global::Phoenix.MissionType.Solo;
-                        break;
-                    case 2:
-                        tmp12 = global::Phoenix.MissionType.Skirmish;
-                        break;
-                    case 3:
-                        tmp12 = global::Phoenix.MissionType.Setup;
-                        break;
-                    case 4:
-                        tmp12 = global::Phoenix.MissionType.HeroRun;
+                        tmp12 = global::Phoenix.SoloMapData.MissionType.SoloTask;
                         break;
                     default:
-                        source.ThrowEnumException(typeof(global::Phoenix.MissionType), tmp14);
+                        source.ThrowEnumException(typeof(global::Phoenix.SoloMapData.MissionType), tmp14);
                         break;
                 }
                 obj.MissionType = tmp12;
@@ -280,18 +271,18 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 
         global::Phoenix.SpellEntityData.SpellType tmp1 = obj.SpellCategory;
         // The default SpellType is skipped, so it never reaches the wire. The reader maps 0 to
-        // OTHER.
+        // Attack.
         if (tmp1 != default(global::Phoenix.SpellEntityData.SpellType)) {
             ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             switch (tmp1) {
-                case global::Phoenix.SpellEntityData.SpellType.OTHER:
-                    ProtoWriter.WriteInt32((int)global::Phoenix.SpellEntityData.SpellType.OTHER, dest);
+                case global::Phoenix.SpellEntityData.SpellType.Attack:
+                    ProtoWriter.WriteInt32((int)global::Phoenix.SpellEntityData.SpellType.Attack, dest);
                     break;
-                case global::Phoenix.SpellEntityData.SpellType.ATTACK:
-                    ProtoWriter.WriteInt32((int)global::Phoenix.SpellEntityData.SpellType.ATTACK, dest);
+                case global::Phoenix.SpellEntityData.SpellType.Defense:
+                    ProtoWriter.WriteInt32((int)global::Phoenix.SpellEntityData.SpellType.Defense, dest);
                     break;
-                case global::Phoenix.SpellEntityData.SpellType.BUTTON:
-                    ProtoWriter.WriteInt32((int)global::Phoenix.SpellEntityData.SpellType.BUTTON, dest);
+                case global::Phoenix.SpellEntityData.SpellType.Support:
+                    ProtoWriter.WriteInt32((int)global::Phoenix.SpellEntityData.SpellType.Support, dest);
                     break;
                 default:
                     ProtoWriter.ThrowEnumException(dest, tmp1);
@@ -383,13 +374,13 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
                 // being stored. Adding an enum member means adding a case here and in Write.
                 switch (tmp26) {
                     case 0:
-                        tmp13 = global::Phoenix.SpellEntityData.SpellType.OTHER;
+                        tmp13 = global::Phoenix.SpellEntityData.SpellType.Attack;
                         break;
                     case 1:
-                        tmp13 = global::Phoenix.SpellEntityData.SpellType.ATTACK;
+                        tmp13 = global::Phoenix.SpellEntityData.SpellType.Defense;
                         break;
                     case 2:
-                        tmp13 = global::Phoenix.SpellEntityData.SpellType.BUTTON;
+                        tmp13 = global::Phoenix.SpellEntityData.SpellType.Support;
                         break;
                     default:
                         source.ThrowEnumException(typeof(global::Phoenix.SpellEntityData.SpellType), tmp26);

@@ -1,6 +1,6 @@
 public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 	/// <summary>
-	/// Writes each field only when it differs from its default (0, None, Ordinary, null, or true
+	/// Writes each field only when it differs from its default (0, None, null, or true
 	/// for IsEnabled), so a record with all defaults becomes an empty message. Field numbers 1 to
 	/// 15 must stay in step with the cases in Read.
 	/// </summary>
@@ -11,31 +11,31 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 			global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Phoenix.UnitEntityData), data.GetType());
 		}
 		global::Phoenix.UnitEntityData.UnitType unitCategory = data.UnitCategory;
-		// Ordinary is the default and is never written. The Ordinary case inside the switch keeps
+		// None is the default and is never written. The None case inside the switch keeps
 		// the value table identical to the one in Read.
-		if (unitCategory != global::Phoenix.UnitEntityData.UnitType.Ordinary) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+		if (unitCategory != global::Phoenix.UnitEntityData.UnitType.None) {
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			// The wire numbers are fixed here and not taken from the enum's underlying values.
 			// Reordering or renumbering the enum members does not change the data, but a new
 			// member must be added both here and in Read, or writing it throws.
 			switch (unitCategory) {
-				case global::Phoenix.UnitEntityData.UnitType.Ordinary: {
+				case global::Phoenix.UnitEntityData.UnitType.None: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.UnitType.Coop: {
+				case global::Phoenix.UnitEntityData.UnitType.Infantry: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.UnitType.MercenaryCharacter: {
+				case global::Phoenix.UnitEntityData.UnitType.Mounted: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.UnitType.Spell: {
+				case global::Phoenix.UnitEntityData.UnitType.Machines: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.UnitType.Summon: {
+				case global::Phoenix.UnitEntityData.UnitType.Summons: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
 					break;
 				}
@@ -56,55 +56,55 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 			// bytes.
 			global::ProtoBuf.ProtoWriter.SetPackedField(2, writer);
 			foreach (int level in levels) {
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt32(level, writer);
 			}
 			global::ProtoBuf.ProtoWriter.EndSubItem(levelsToken, writer);
 		}
 		int menuOrderX = data.MenuOrderX;
 		if (menuOrderX != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(menuOrderX, writer);
 		}
 		int menuOrderY = data.MenuOrderY;
 		if (menuOrderY != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(menuOrderY, writer);
 		}
 		int minParentLevel = data.MinParentLevel;
 		if (minParentLevel != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(minParentLevel, writer);
 		}
 		global::Phoenix.UnitEntityData.WeakStrongAgainstType weakAgainst = data.WeakAgainst;
 		if (weakAgainst != global::Phoenix.UnitEntityData.WeakStrongAgainstType.None) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
 			switch (weakAgainst) {
 				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.None: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Holy: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Infantry: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Fire: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Mounted: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Cold: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Machines: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Poison: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Resources: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Shock: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Bunkers: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Force: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Towers: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
 					break;
 				}
@@ -123,33 +123,33 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		global::Phoenix.UnitEntityData.WeakStrongAgainstType strongAgainst = data.StrongAgainst;
 		if (strongAgainst != global::Phoenix.UnitEntityData.WeakStrongAgainstType.None) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
 			switch (strongAgainst) {
 				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.None: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(0, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Holy: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Infantry: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(1, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Fire: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Mounted: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(2, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Cold: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Machines: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(3, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Poison: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Resources: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(4, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Shock: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Bunkers: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(5, writer);
 					break;
 				}
-				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Force: {
+				case global::Phoenix.UnitEntityData.WeakStrongAgainstType.Towers: {
 					global::ProtoBuf.ProtoWriter.WriteInt32(6, writer);
 					break;
 				}
@@ -180,13 +180,13 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 		// Written only when false, so the reader relies on a new object starting with IsEnabled
 		// true. If that initial value were false, enabled units would read back as disabled.
 		if (!isEnabled) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteBoolean(isEnabled, writer);
 		}
 		bool isRegainedInPvP = data.IsRegainedInPvP;
 		// Written only when true. Absence means false on read.
 		if (isRegainedInPvP) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteBoolean(isRegainedInPvP, writer);
 		}
 		global::System.Collections.Generic.List<int> campCapacities = data.CampCapacities;
@@ -195,14 +195,14 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 			global::ProtoBuf.SubItemToken capacitiesToken = global::ProtoBuf.ProtoWriter.StartSubItem(campCapacities, writer);
 			global::ProtoBuf.ProtoWriter.SetPackedField(14, writer);
 			foreach (int capacity in campCapacities) {
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt32(capacity, writer);
 			}
 			global::ProtoBuf.ProtoWriter.EndSubItem(capacitiesToken, writer);
 		}
 		int maxLevel = data.MaxLevel;
 		if (maxLevel != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(maxLevel, writer);
 		}
 	}
@@ -231,11 +231,11 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 					// Maps wire numbers back to members. It must mirror the table in Write, and
 					// unknown numbers throw instead of being stored as raw values.
 					switch (rawValue) {
-						case 0: unitCategory = global::Phoenix.UnitEntityData.UnitType.Ordinary; break;
-						case 1: unitCategory = global::Phoenix.UnitEntityData.UnitType.Coop; break;
-						case 2: unitCategory = global::Phoenix.UnitEntityData.UnitType.MercenaryCharacter; break;
-						case 3: unitCategory = global::Phoenix.UnitEntityData.UnitType.Spell; break;
-						case 4: unitCategory = global::Phoenix.UnitEntityData.UnitType.Summon; break;
+						case 0: unitCategory = global::Phoenix.UnitEntityData.UnitType.None; break;
+						case 1: unitCategory = global::Phoenix.UnitEntityData.UnitType.Infantry; break;
+						case 2: unitCategory = global::Phoenix.UnitEntityData.UnitType.Mounted; break;
+						case 3: unitCategory = global::Phoenix.UnitEntityData.UnitType.Machines; break;
+						case 4: unitCategory = global::Phoenix.UnitEntityData.UnitType.Summons; break;
 						default: {
 							reader.ThrowEnumException(typeof(global::Phoenix.UnitEntityData.UnitType), rawValue);
 							// Only there to satisfy definite assignment, since the throw above
@@ -256,7 +256,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 					// one list.
 					if (reader.WireType == global::ProtoBuf.WireType.String) {
 						global::ProtoBuf.SubItemToken levelsToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, reader)) {
+						while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, reader)) {
 							levels.Add(reader.ReadInt32());
 						}
 						global::ProtoBuf.ProtoReader.EndSubItem(levelsToken, reader);
@@ -286,12 +286,12 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 					global::Phoenix.UnitEntityData.WeakStrongAgainstType weakAgainst;
 					switch (rawValue) {
 						case 0: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.None; break;
-						case 1: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Holy; break;
-						case 2: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Fire; break;
-						case 3: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Cold; break;
-						case 4: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Poison; break;
-						case 5: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Shock; break;
-						case 6: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Force; break;
+						case 1: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Infantry; break;
+						case 2: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Mounted; break;
+						case 3: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Machines; break;
+						case 4: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Resources; break;
+						case 5: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Bunkers; break;
+						case 6: weakAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Towers; break;
 						default: {
 							reader.ThrowEnumException(typeof(global::Phoenix.UnitEntityData.WeakStrongAgainstType), rawValue);
 							weakAgainst = default(global::Phoenix.UnitEntityData.WeakStrongAgainstType);
@@ -314,12 +314,12 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 					global::Phoenix.UnitEntityData.WeakStrongAgainstType strongAgainst;
 					switch (rawValue) {
 						case 0: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.None; break;
-						case 1: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Holy; break;
-						case 2: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Fire; break;
-						case 3: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Cold; break;
-						case 4: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Poison; break;
-						case 5: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Shock; break;
-						case 6: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Force; break;
+						case 1: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Infantry; break;
+						case 2: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Mounted; break;
+						case 3: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Machines; break;
+						case 4: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Resources; break;
+						case 5: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Bunkers; break;
+						case 6: strongAgainst = global::Phoenix.UnitEntityData.WeakStrongAgainstType.Towers; break;
 						default: {
 							reader.ThrowEnumException(typeof(global::Phoenix.UnitEntityData.WeakStrongAgainstType), rawValue);
 							strongAgainst = default(global::Phoenix.UnitEntityData.WeakStrongAgainstType);
@@ -362,7 +362,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 					global::System.Collections.Generic.List<int> campCapacities = new global::System.Collections.Generic.List<int>();
 					if (reader.WireType == global::ProtoBuf.WireType.String) {
 						global::ProtoBuf.SubItemToken capacitiesToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, reader)) {
+						while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, reader)) {
 							campCapacities.Add(reader.ReadInt32());
 						}
 						global::ProtoBuf.ProtoReader.EndSubItem(capacitiesToken, reader);
@@ -406,12 +406,12 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		int xpRequired = data.XpRequired;
 		if (xpRequired != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(xpRequired, writer);
 		}
 		int level = data.Level;
 		if (level != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(level, writer);
 		}
 	}
@@ -458,7 +458,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		int price = data.Price;
 		if (price != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(price, writer);
 		}
 		string localizationId = data.LocalizationId;
@@ -468,7 +468,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		int duration = data.Duration;
 		if (duration != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(duration, writer);
 		}
 	}
@@ -527,7 +527,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		int order = data.Order;
 		if (order != 0) {
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(order, writer);
 		}
 		global::System.Collections.Generic.List<int> stages = data.Stages;
@@ -536,7 +536,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 			global::ProtoBuf.SubItemToken stagesToken = global::ProtoBuf.ProtoWriter.StartSubItem(stages, writer);
 			global::ProtoBuf.ProtoWriter.SetPackedField(3, writer);
 			foreach (int stage in stages) {
-				global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+				global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 				global::ProtoBuf.ProtoWriter.WriteInt32(stage, writer);
 			}
 			global::ProtoBuf.ProtoWriter.EndSubItem(stagesToken, writer);
@@ -584,7 +584,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 					global::System.Collections.Generic.List<int> stages = new global::System.Collections.Generic.List<int>();
 					if (reader.WireType == global::ProtoBuf.WireType.String) {
 						global::ProtoBuf.SubItemToken stagesToken = global::ProtoBuf.ProtoReader.StartSubItem(reader);
-						while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Varint, reader)) {
+						while (global::ProtoBuf.ProtoReader.HasSubValue(global::ProtoBuf.WireType.Variant, reader)) {
 							stages.Add(reader.ReadInt32());
 						}
 						global::ProtoBuf.ProtoReader.EndSubItem(stagesToken, reader);

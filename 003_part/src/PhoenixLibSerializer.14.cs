@@ -16,34 +16,34 @@ public sealed partial class PhoenixLibSerializer : TypeModel
         {
             // Field numbers 1 to 6 are the wire contract. Renumbering any of them makes existing
             // data load into the wrong property.
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             // Int32 varints of negative values take ten bytes on the wire, so large negative
             // values cost far more space than small positive ones.
             ProtoWriter.WriteInt32(num, dest);
         }
         if ((num = obj.SilverKey) != default(int))
         {
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         if ((num = obj.GoldKey) != default(int))
         {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         if ((num = obj.RuneId) != default(int))
         {
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         if ((num = obj.ChestId) != default(int))
         {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         if ((num = obj.GemAmount) != default(int))
         {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
     }
@@ -123,7 +123,7 @@ public sealed partial class PhoenixLibSerializer : TypeModel
         int num;
         if ((num = obj.MaxLevel) != default(int))
         {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         float mod;
@@ -186,17 +186,17 @@ public sealed partial class PhoenixLibSerializer : TypeModel
         // wire only follows write order here; the reader does not depend on it.
         if ((num = obj.SacrificeXp) != default(int))
         {
-            ProtoWriter.WriteFieldHeader(12, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(12, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         if ((num = obj.MinXp) != default(int))
         {
-            ProtoWriter.WriteFieldHeader(13, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(13, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         if ((num = obj.BoostCost) != default(int))
         {
-            ProtoWriter.WriteFieldHeader(14, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(14, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         // The Mul and Add pairs from 15 onward are not in a consistent order by field number (15
@@ -279,7 +279,7 @@ public sealed partial class PhoenixLibSerializer : TypeModel
         }
         if ((num = obj.SpecialBuff) != default(int))
         {
-            ProtoWriter.WriteFieldHeader(30, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(30, WireType.Variant, dest);
             ProtoWriter.WriteInt32(num, dest);
         }
         string str;

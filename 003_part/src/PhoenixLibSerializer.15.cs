@@ -61,16 +61,16 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 			// values. Reordering the C# enum leaves stored data valid, but adding a member needs a
 			// case here and in Read, or it throws.
 			switch(j) {
-				case global::Phoenix.RuneRarity.None: {
+				case global::Phoenix.RuneRarity.Common: {
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, b);
 				} break;
-				case global::Phoenix.RuneRarity.Bronze: {
+				case global::Phoenix.RuneRarity.Rare: {
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, b);
 				} break;
-				case global::Phoenix.RuneRarity.Silver: {
+				case global::Phoenix.RuneRarity.Legendary: {
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, b);
 				} break;
-				case global::Phoenix.RuneRarity.Gold: {
+				case global::Phoenix.RuneRarity.Count: {
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)3, b);
 				} break;
 				default: {
@@ -199,13 +199,13 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 		if(ae != default(global::Phoenix.RuneEntityData.Applyability)) {
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader((int)22, global::ProtoBuf.WireType.Variant, b);
 			switch(ae) {
-				case global::Phoenix.RuneEntityData.Applyability.CampaignOnly: {
+				case global::Phoenix.RuneEntityData.Applyability.Both: {
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, b);
 				} break;
-				case global::Phoenix.RuneEntityData.Applyability.Both: {
+				case global::Phoenix.RuneEntityData.Applyability.Units: {
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, b);
 				} break;
-				case global::Phoenix.RuneEntityData.Applyability.Arena: {
+				case global::Phoenix.RuneEntityData.Applyability.Spells: {
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, b);
 				} break;
 				default: {
@@ -294,16 +294,16 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 					int q = (int)b.ReadInt32();
 					switch(q) {
 						case 0: {
-							p = global::Phoenix.RuneRarity.None;
+							p = global::Phoenix.RuneRarity.Common;
 						} break;
 						case 1: {
-							p = global::Phoenix.RuneRarity.Bronze;
+							p = global::Phoenix.RuneRarity.Rare;
 						} break;
 						case 2: {
-							p = global::Phoenix.RuneRarity.Silver;
+							p = global::Phoenix.RuneRarity.Legendary;
 						} break;
 						case 3: {
-							p = global::Phoenix.RuneRarity.Gold;
+							p = global::Phoenix.RuneRarity.Count;
 						} break;
 						default: {
 							// An unknown rarity number throws, so data written with a newer member
@@ -515,13 +515,13 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 					int bl = (int)b.ReadInt32();
 					switch(bl) {
 						case 0: {
-							bk = global::Phoenix.RuneEntityData.Applyability.CampaignOnly;
-						} break;
-						case 1: {
 							bk = global::Phoenix.RuneEntityData.Applyability.Both;
 						} break;
+						case 1: {
+							bk = global::Phoenix.RuneEntityData.Applyability.Units;
+						} break;
 						case 2: {
-							bk = global::Phoenix.RuneEntityData.Applyability.Arena;
+							bk = global::Phoenix.RuneEntityData.Applyability.Spells;
 						} break;
 						default: {
 							// An unknown Applyability number throws rather than falling back to a
@@ -751,13 +751,13 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 		if(c != default(global::Phoenix.RunesGatchaMachineData.RewardChestType)) {
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader((int)1, global::ProtoBuf.WireType.Variant, b);
 			switch(c) {
-				case global::Phoenix.RunesGatchaMachineData.RewardChestType.Unknown: {
+				case global::Phoenix.RunesGatchaMachineData.RewardChestType.Common: {
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)0, b);
 				} break;
-				case global::Phoenix.RunesGatchaMachineData.RewardChestType.Gold: {
+				case global::Phoenix.RunesGatchaMachineData.RewardChestType.Unique: {
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, b);
 				} break;
-				case global::Phoenix.RunesGatchaMachineData.RewardChestType.Silver: {
+				case global::Phoenix.RunesGatchaMachineData.RewardChestType.Rare: {
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, b);
 				} break;
 				default: {

@@ -30,16 +30,16 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
                     ProtoReader.NoteObject(created, reader);
                     data = created;
                 }
-                // The wire carries the declared position (0 Wood, 1 Silver, 2 Gold), not the
+                // The wire carries the declared position (0 Common, 1 Unique, 2 Rare), not the
                 // enum's underlying value, so reordering the enum members does not change stored
                 // data but changing this table does.
                 intValue = reader.ReadInt32();
                 switch (intValue) {
-                         case 0: chestType = Phoenix.RunesGatchaMachineData.RewardChestType.Wood; break;
-                         case 1: chestType = Phoenix.RunesGatchaMachineData.RewardChestType.Silver; break;
-                         case 2: chestType = Phoenix.RunesGatchaMachineData.RewardChestType.Gold; break;
+                         case 0: chestType = Phoenix.RunesGatchaMachineData.RewardChestType.Common; break;
+                         case 1: chestType = Phoenix.RunesGatchaMachineData.RewardChestType.Unique; break;
+                         case 2: chestType = Phoenix.RunesGatchaMachineData.RewardChestType.Rare; break;
                          // Any other number throws, so data with a newer chest type fails to load
-                         // instead of silently mapping to Wood.
+                         // instead of silently mapping to Common.
                          default:
                              reader.ThrowEnumException(typeof (Phoenix.RunesGatchaMachineData.RewardChestType), intValue);
                              break;
@@ -178,21 +178,21 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
         // has value zero is never written, and on read Mode then keeps the target's existing
         // value.
         if (mode != 0) {
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             modeValue = mode;
             // Writes the member's position, not its numeric value. This table has to stay in step
             // with the switch in the reader, or values round-trip to a different mode.
             switch (modeValue) {
-                    case RunesGatchaMachineLootTableData.LootMode.Random:
+                    case RunesGatchaMachineLootTableData.LootMode.ChancePerRarity:
                         ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case RunesGatchaMachineLootTableData.LootMode.NeighbourIncrease:
+                    case RunesGatchaMachineLootTableData.LootMode.SpecificRune:
                         ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case RunesGatchaMachineLootTableData.LootMode.AddProgressByNeighbour:
+                    case RunesGatchaMachineLootTableData.LootMode.ProbabilityTable:
                         ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case RunesGatchaMachineLootTableData.LootMode.ReceiveProgressByNeighbour:
+                    case RunesGatchaMachineLootTableData.LootMode.ProbabilityPerUnit:
                         ProtoWriter.WriteInt32(3, writer);
                         break;
                     default:
@@ -225,7 +225,7 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
         } else {}
         int rune = data.Rune;
         if (rune != 0) {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
             ProtoWriter.WriteInt32(rune, writer);
         } else {}
         // Each map entry goes out as its own field-6 sub-message, in the dictionary's enumeration
@@ -263,7 +263,7 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
         // Only true is written; false is the absence of field 8.
         if (considerNeighbours) {
             ProtoWriter.WriteFieldHeader(8,
-                                         WireType.Varint,
+                                         WireType.Variant,
                                          writer);
             ProtoWriter.WriteBoolean(considerNeighbours, writer);
         } else {}
@@ -291,11 +291,11 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
                 }
                 intValue = reader.ReadInt32();
                 switch (intValue) {
-                         case 0: mode = RunesGatchaMachineLootTableData.LootMode.Random; break;
-                         case 1: mode = RunesGatchaMachineLootTableData.LootMode.NeighbourIncrease; break;
-                         case 2: mode = RunesGatchaMachineLootTableData.LootMode.AddProgressByNeighbour; break;
+                         case 0: mode = RunesGatchaMachineLootTableData.LootMode.ChancePerRarity; break;
+                         case 1: mode = RunesGatchaMachineLootTableData.LootMode.SpecificRune; break;
+                         case 2: mode = RunesGatchaMachineLootTableData.LootMode.ProbabilityTable; break;
                          case 3:
-                             mode = RunesGatchaMachineLootTableData.LootMode.ReceiveProgressByNeighbour; break;
+                             mode = RunesGatchaMachineLootTableData.LootMode.ProbabilityPerUnit; break;
                          default:
                              reader.ThrowEnumException(typeof (RunesGatchaMachineLootTableData.LootMode), intValue);
                              break;
@@ -490,15 +490,15 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
         }
         ShopItemType type = data.Type;
         // As with loot modes, the member whose underlying value is zero is never written, and the
-        // wire number is the member's position (GemPack 0, Deal 1).
+        // wire number is the member's position (Building 0, Gems 1).
         if (type != 0) {
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ShopItemType typeValue = type;
             switch (typeValue) {
-                    case ShopItemType.GemPack:
+                    case ShopItemType.Building:
                         ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case ShopItemType.Deal:
+                    case ShopItemType.Gems:
                         ProtoWriter.WriteInt32(1, writer);
                         break;
                     default:
@@ -515,31 +515,31 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
         } else {}
         int item = data.Item;
         if (item != 0) {
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
             ProtoWriter.WriteInt32(item, writer);
         } else {}
         int menuOrder = data.MenuOrder;
         if (menuOrder != 0) {
-            ProtoWriter.WriteFieldHeader(6, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
             ProtoWriter.WriteInt32(menuOrder, writer);
         } else {}
         OfferItemType offerType = data.OfferType;
         if (offerType != 0) {
-            ProtoWriter.WriteFieldHeader(7, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
             OfferItemType offerValue = offerType;
-            // Position table Shinies 0, XP 1, Rubies 2, EliteTroopsPack 3. It must match the
+            // Position table None 0, BestOffer 1, MostPopular 2, Free30 3. It must match the
             // reader's switch at field 7.
             switch (offerValue) {
-                    case OfferItemType.Shinies:
+                    case OfferItemType.None:
                         ProtoWriter.WriteInt32(0, writer);
                         break;
-                    case OfferItemType.XP:
+                    case OfferItemType.BestOffer:
                         ProtoWriter.WriteInt32(1, writer);
                         break;
-                    case OfferItemType.Rubies:
+                    case OfferItemType.MostPopular:
                         ProtoWriter.WriteInt32(2, writer);
                         break;
-                    case OfferItemType.EliteTroopsPack:
+                    case OfferItemType.Free30:
                         ProtoWriter.WriteInt32(3, writer);
                         break;
                     default:
@@ -549,22 +549,22 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
         }
         int maxQuantity = data.MaxQuantity;
         if (maxQuantity != 0) {
-            ProtoWriter.WriteFieldHeader(8, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
             ProtoWriter.WriteInt32(maxQuantity, writer);
         } else {}
         int townHallLevel = data.TownHallLevel;
         if (townHallLevel != 0) {
-            ProtoWriter.WriteFieldHeader(9, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(9, WireType.Variant, writer);
             ProtoWriter.WriteInt32(townHallLevel, writer);
         } else {}
         int playerXp = data.PlayerXP;
         if (playerXp != 0) {
-            ProtoWriter.WriteFieldHeader(10, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
             ProtoWriter.WriteInt32(playerXp, writer);
         } else {}
         int productId = data.ProductID;
         if (productId != 0) {
-            ProtoWriter.WriteFieldHeader(11, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(11, WireType.Variant, writer);
             ProtoWriter.WriteInt32(productId, writer);
         } else {}
         DalviVan.AssetPath<GameObject> iconPath = data.IconPath;
@@ -630,8 +630,8 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
                 }
                 intValue = reader.ReadInt32();
                 switch (intValue) {
-                         case 0: itemType = ShopItemType.GemPack; break;
-                         case 1: itemType = ShopItemType.Deal; break;
+                         case 0: itemType = ShopItemType.Building; break;
+                         case 1: itemType = ShopItemType.Gems; break;
                          default:
                              reader.ThrowEnumException(typeof (ShopItemType), intValue);
                              break;
@@ -689,11 +689,11 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
                 }
                 intValue = reader.ReadInt32();
                 switch (intValue) {
-                         case 0: offerType = OfferItemType.Shinies; break;
-                         case 1: offerType = OfferItemType.XP; break;
-                         case 2: offerType = OfferItemType.Rubies; break;
+                         case 0: offerType = OfferItemType.None; break;
+                         case 1: offerType = OfferItemType.BestOffer; break;
+                         case 2: offerType = OfferItemType.MostPopular; break;
                          case 3:
-                             offerType = OfferItemType.EliteTroopsPack; break;
+                             offerType = OfferItemType.Free30; break;
                          default:
                              reader.ThrowEnumException(typeof (OfferItemType), intValue);
                              break;

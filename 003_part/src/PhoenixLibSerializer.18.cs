@@ -227,7 +227,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
         int x = _write_object_ref.x;
         if (x != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
             // The Varint wire type in the header must match WriteInt32's encoding; the reader's
             // ReadInt32 depends on it to decode the value.
             ProtoBuf.ProtoWriter.WriteInt32(x, dest);
@@ -235,7 +235,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
         int y = _write_object_ref.y;
         if (y != 0)
         {
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
             ProtoBuf.ProtoWriter.WriteInt32(y, dest);
         }
     }

@@ -262,67 +262,67 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 	private static void Write(Phoenix.GuildTaskType value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (value) {
-		case Phoenix.GuildTaskType.GIVE_TROOPS_PERFECT:
+		case Phoenix.GuildTaskType.Badges:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
-		case Phoenix.GuildTaskType.GIVE_TROOPS_HP:
+		case Phoenix.GuildTaskType.DonateGold:
 			ProtoWriter.WriteInt32(2, writer);
 			break;
-		case Phoenix.GuildTaskType.GIVE_TROOPS_RANGED:
+		case Phoenix.GuildTaskType.DonateElixir:
 			ProtoWriter.WriteInt32(3, writer);
 			break;
-		case Phoenix.GuildTaskType.GIVE_TROOPS_MELEE:
+		case Phoenix.GuildTaskType.PvP3StarFights:
 			ProtoWriter.WriteInt32(4, writer);
 			break;
-		case Phoenix.GuildTaskType.BUILD_DEFENSE_TOWER:
+		case Phoenix.GuildTaskType.DonateRuneDust:
 			ProtoWriter.WriteInt32(5, writer);
 			break;
-		case Phoenix.GuildTaskType.BUILD_BANK:
+		case Phoenix.GuildTaskType.CollectRuneDust:
 			ProtoWriter.WriteInt32(6, writer);
 			break;
-		case Phoenix.GuildTaskType.BUILD_HOUSE_LEVEL_1:
+		case Phoenix.GuildTaskType.UseRuneDustToEnhance:
 			ProtoWriter.WriteInt32(7, writer);
 			break;
-		case Phoenix.GuildTaskType.BUILD_ALL_HOUSES_LEVEL_1:
+		case Phoenix.GuildTaskType.ReachGuildChestLevel3:
 			ProtoWriter.WriteInt32(8, writer);
 			break;
-		case Phoenix.GuildTaskType.BUILD_HEALER:
+		case Phoenix.GuildTaskType.ReachGuildChestLevel4:
 			ProtoWriter.WriteInt32(9, writer);
 			break;
-		case Phoenix.GuildTaskType.BUILD_EXPERIENCE_BUILDING:
+		case Phoenix.GuildTaskType.ReachGuildChestLevel5:
 			ProtoWriter.WriteInt32(10, writer);
 			break;
-		case Phoenix.GuildTaskType.BUILD_ASSAULT_WEAPON:
+		case Phoenix.GuildTaskType.OpenTimeChest:
 			ProtoWriter.WriteInt32(11, writer);
 			break;
-		case Phoenix.GuildTaskType.BUILD_UPGRADE_WORKSHOP:
+		case Phoenix.GuildTaskType.UseUnit_Gunner:
 			ProtoWriter.WriteInt32(12, writer);
 			break;
-		case Phoenix.GuildTaskType.BUILD_ROAD:
+		case Phoenix.GuildTaskType.UseUnit_Warrior:
 			ProtoWriter.WriteInt32(13, writer);
 			break;
-		case Phoenix.GuildTaskType.BUILD_GEM_BOOSTER:
+		case Phoenix.GuildTaskType.UseUnit_Healer:
 			ProtoWriter.WriteInt32(14, writer);
 			break;
-		case Phoenix.GuildTaskType.UPGRADE_BANK:
+		case Phoenix.GuildTaskType.UseUnit_Bat:
 			ProtoWriter.WriteInt32(15, writer);
 			break;
-		case Phoenix.GuildTaskType.GATHER_CRYSTALS:
+		case Phoenix.GuildTaskType.UseUnit_Dragon:
 			ProtoWriter.WriteInt32(16, writer);
 			break;
-		case Phoenix.GuildTaskType.GATHER_ENERGY:
+		case Phoenix.GuildTaskType.UseUnit_Boar:
 			ProtoWriter.WriteInt32(17, writer);
 			break;
-		case Phoenix.GuildTaskType.GATHER_CLANSMEN:
+		case Phoenix.GuildTaskType.UseUnit_Catapult:
 			ProtoWriter.WriteInt32(18, writer);
 			break;
-		case Phoenix.GuildTaskType.GRIND_UNIT_UPGRADE:
+		case Phoenix.GuildTaskType.UseUnit_Walker:
 			ProtoWriter.WriteInt32(19, writer);
 			break;
-		case Phoenix.GuildTaskType.SPEND_POINTS:
+		case Phoenix.GuildTaskType.UseUnit_Tank:
 			ProtoWriter.WriteInt32(20, writer);
 			break;
-		case Phoenix.GuildTaskType.BATTLE_POINTS:
+		case Phoenix.GuildTaskType.UseUnit_Shaman:
 			ProtoWriter.WriteInt32(21, writer);
 			break;
 		default:
@@ -339,67 +339,67 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 		int number = reader.ReadInt32();
 		switch (number) {
 		case 1:
-			result = Phoenix.GuildTaskType.GIVE_TROOPS_PERFECT;
+			result = Phoenix.GuildTaskType.Badges;
 			break;
 		case 2:
-			result = Phoenix.GuildTaskType.GIVE_TROOPS_HP;
+			result = Phoenix.GuildTaskType.DonateGold;
 			break;
 		case 3:
-			result = Phoenix.GuildTaskType.GIVE_TROOPS_RANGED;
+			result = Phoenix.GuildTaskType.DonateElixir;
 			break;
 		case 4:
-			result = Phoenix.GuildTaskType.GIVE_TROOPS_MELEE;
+			result = Phoenix.GuildTaskType.PvP3StarFights;
 			break;
 		case 5:
-			result = Phoenix.GuildTaskType.BUILD_DEFENSE_TOWER;
+			result = Phoenix.GuildTaskType.DonateRuneDust;
 			break;
 		case 6:
-			result = Phoenix.GuildTaskType.BUILD_BANK;
+			result = Phoenix.GuildTaskType.CollectRuneDust;
 			break;
 		case 7:
-			result = Phoenix.GuildTaskType.BUILD_HOUSE_LEVEL_1;
+			result = Phoenix.GuildTaskType.UseRuneDustToEnhance;
 			break;
 		case 8:
-			result = Phoenix.GuildTaskType.BUILD_ALL_HOUSES_LEVEL_1;
+			result = Phoenix.GuildTaskType.ReachGuildChestLevel3;
 			break;
 		case 9:
-			result = Phoenix.GuildTaskType.BUILD_HEALER;
+			result = Phoenix.GuildTaskType.ReachGuildChestLevel4;
 			break;
 		case 10:
-			result = Phoenix.GuildTaskType.BUILD_EXPERIENCE_BUILDING;
+			result = Phoenix.GuildTaskType.ReachGuildChestLevel5;
 			break;
 		case 11:
-			result = Phoenix.GuildTaskType.BUILD_ASSAULT_WEAPON;
+			result = Phoenix.GuildTaskType.OpenTimeChest;
 			break;
 		case 12:
-			result = Phoenix.GuildTaskType.BUILD_UPGRADE_WORKSHOP;
+			result = Phoenix.GuildTaskType.UseUnit_Gunner;
 			break;
 		case 13:
-			result = Phoenix.GuildTaskType.BUILD_ROAD;
+			result = Phoenix.GuildTaskType.UseUnit_Warrior;
 			break;
 		case 14:
-			result = Phoenix.GuildTaskType.BUILD_GEM_BOOSTER;
+			result = Phoenix.GuildTaskType.UseUnit_Healer;
 			break;
 		case 15:
-			result = Phoenix.GuildTaskType.UPGRADE_BANK;
+			result = Phoenix.GuildTaskType.UseUnit_Bat;
 			break;
 		case 16:
-			result = Phoenix.GuildTaskType.GATHER_CRYSTALS;
+			result = Phoenix.GuildTaskType.UseUnit_Dragon;
 			break;
 		case 17:
-			result = Phoenix.GuildTaskType.GATHER_ENERGY;
+			result = Phoenix.GuildTaskType.UseUnit_Boar;
 			break;
 		case 18:
-			result = Phoenix.GuildTaskType.GATHER_CLANSMEN;
+			result = Phoenix.GuildTaskType.UseUnit_Catapult;
 			break;
 		case 19:
-			result = Phoenix.GuildTaskType.GRIND_UNIT_UPGRADE;
+			result = Phoenix.GuildTaskType.UseUnit_Walker;
 			break;
 		case 20:
-			result = Phoenix.GuildTaskType.SPEND_POINTS;
+			result = Phoenix.GuildTaskType.UseUnit_Tank;
 			break;
 		case 21:
-			result = Phoenix.GuildTaskType.BATTLE_POINTS;
+			result = Phoenix.GuildTaskType.UseUnit_Shaman;
 			break;
 		default:
 			reader.ThrowEnumException(typeof(Phoenix.GuildTaskType), number);
@@ -408,12 +408,12 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 		return result;
 	}
 	/// <summary>
-	/// GEM is the only member that can be written, as 0. Any other value throws.
+	/// Gems is the only member that can be written, as 0. Any other value throws.
 	/// </summary>
 	private static void Write(Phoenix.InAppReward value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (value) {
-		case Phoenix.InAppReward.GEM:
+		case Phoenix.InAppReward.Gems:
 			ProtoWriter.WriteInt32(0, writer);
 			break;
 		default:
@@ -426,7 +426,7 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 		int number = reader.ReadInt32();
 		switch (number) {
 		case 0:
-			result = Phoenix.InAppReward.GEM;
+			result = Phoenix.InAppReward.Gems;
 			break;
 		default:
 			reader.ThrowEnumException(typeof(Phoenix.InAppReward), number);
@@ -500,10 +500,10 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 	private static void Write(Phoenix.BuffType value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (value) {
-		case Phoenix.BuffType.BONUS:
+		case Phoenix.BuffType.Pernament:
 			ProtoWriter.WriteInt32(0, writer);
 			break;
-		case Phoenix.BuffType.PENALTY:
+		case Phoenix.BuffType.Temporary:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
 		default:
@@ -516,10 +516,10 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 		int number = reader.ReadInt32();
 		switch (number) {
 		case 0:
-			result = Phoenix.BuffType.BONUS;
+			result = Phoenix.BuffType.Pernament;
 			break;
 		case 1:
-			result = Phoenix.BuffType.PENALTY;
+			result = Phoenix.BuffType.Temporary;
 			break;
 		default:
 			reader.ThrowEnumException(typeof(Phoenix.BuffType), number);
@@ -530,10 +530,10 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 	private static void Write(Phoenix.BuffAffectedStateType value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (value) {
-		case Phoenix.BuffAffectedStateType.IN_HIDEOUT:
+		case Phoenix.BuffAffectedStateType.CurrentState:
 			ProtoWriter.WriteInt32(0, writer);
 			break;
-		case Phoenix.BuffAffectedStateType.IN_MULTIPLAYER:
+		case Phoenix.BuffAffectedStateType.OriginalState:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
 		default:
@@ -546,10 +546,10 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 		int number = reader.ReadInt32();
 		switch (number) {
 		case 0:
-			result = Phoenix.BuffAffectedStateType.IN_HIDEOUT;
+			result = Phoenix.BuffAffectedStateType.CurrentState;
 			break;
 		case 1:
-			result = Phoenix.BuffAffectedStateType.IN_MULTIPLAYER;
+			result = Phoenix.BuffAffectedStateType.OriginalState;
 			break;
 		default:
 			reader.ThrowEnumException(typeof(Phoenix.BuffAffectedStateType), number);
@@ -560,10 +560,10 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 	private static void Write(Phoenix.BuffData.AttachmentPoint value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (value) {
-		case Phoenix.BuffData.AttachmentPoint.CENTER:
+		case Phoenix.BuffData.AttachmentPoint.Attachment:
 			ProtoWriter.WriteInt32(0, writer);
 			break;
-		case Phoenix.BuffData.AttachmentPoint.BOTTOM:
+		case Phoenix.BuffData.AttachmentPoint.Aura:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
 		default:
@@ -576,10 +576,10 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 		int number = reader.ReadInt32();
 		switch (number) {
 		case 0:
-			result = Phoenix.BuffData.AttachmentPoint.CENTER;
+			result = Phoenix.BuffData.AttachmentPoint.Attachment;
 			break;
 		case 1:
-			result = Phoenix.BuffData.AttachmentPoint.BOTTOM;
+			result = Phoenix.BuffData.AttachmentPoint.Aura;
 			break;
 		default:
 			reader.ThrowEnumException(typeof(Phoenix.BuffData.AttachmentPoint), number);
@@ -590,10 +590,10 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 	private static void Write(Phoenix.ShoppingMode value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (value) {
-		case Phoenix.ShoppingMode.SHOPPING_ONLY:
+		case Phoenix.ShoppingMode.Single:
 			ProtoWriter.WriteInt32(0, writer);
 			break;
-		case Phoenix.ShoppingMode.SHOPPING_AND_EQUIP:
+		case Phoenix.ShoppingMode.Multiple:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
 		default:
@@ -606,10 +606,10 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 		int number = reader.ReadInt32();
 		switch (number) {
 		case 0:
-			result = Phoenix.ShoppingMode.SHOPPING_ONLY;
+			result = Phoenix.ShoppingMode.Single;
 			break;
 		case 1:
-			result = Phoenix.ShoppingMode.SHOPPING_AND_EQUIP;
+			result = Phoenix.ShoppingMode.Multiple;
 			break;
 		default:
 			reader.ThrowEnumException(typeof(Phoenix.ShoppingMode), number);
@@ -646,19 +646,19 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 	private static void Write(Phoenix.UnitEntityData.UnitType value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (value) {
-		case Phoenix.UnitEntityData.UnitType.MELEE:
+		case Phoenix.UnitEntityData.UnitType.None:
 			ProtoWriter.WriteInt32(0, writer);
 			break;
-		case Phoenix.UnitEntityData.UnitType.RANGED:
+		case Phoenix.UnitEntityData.UnitType.Infantry:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
-		case Phoenix.UnitEntityData.UnitType.FLYING_MELEE:
+		case Phoenix.UnitEntityData.UnitType.Mounted:
 			ProtoWriter.WriteInt32(2, writer);
 			break;
-		case Phoenix.UnitEntityData.UnitType.FLYING_RANGED:
+		case Phoenix.UnitEntityData.UnitType.Machines:
 			ProtoWriter.WriteInt32(3, writer);
 			break;
-		case Phoenix.UnitEntityData.UnitType.HERO_BLUE:
+		case Phoenix.UnitEntityData.UnitType.Summons:
 			ProtoWriter.WriteInt32(4, writer);
 			break;
 		default:
@@ -674,19 +674,19 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 		int number = reader.ReadInt32();
 		switch (number) {
 		case 0:
-			result = Phoenix.UnitEntityData.UnitType.MELEE;
+			result = Phoenix.UnitEntityData.UnitType.None;
 			break;
 		case 1:
-			result = Phoenix.UnitEntityData.UnitType.RANGED;
+			result = Phoenix.UnitEntityData.UnitType.Infantry;
 			break;
 		case 2:
-			result = Phoenix.UnitEntityData.UnitType.FLYING_MELEE;
+			result = Phoenix.UnitEntityData.UnitType.Mounted;
 			break;
 		case 3:
-			result = Phoenix.UnitEntityData.UnitType.FLYING_RANGED;
+			result = Phoenix.UnitEntityData.UnitType.Machines;
 			break;
 		case 4:
-			result = Phoenix.UnitEntityData.UnitType.HERO_BLUE;
+			result = Phoenix.UnitEntityData.UnitType.Summons;
 			break;
 		default:
 			reader.ThrowEnumException(typeof(Phoenix.UnitEntityData.UnitType), number);
@@ -723,33 +723,31 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 	private static void Write(Phoenix.PlayerMapBuilding.BuildingAction value, ProtoWriter writer) {
 		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		switch (value) {
-		case Phoenix.PlayerMapBuilding.BuildingAction.Select:
+		case Phoenix.PlayerMapBuilding.BuildingAction.NONE:
 			ProtoWriter.WriteInt32(0, writer);
 			break;
-		case Phoenix.PlayerMapBuilding.BuildingAction.Deselect:
+		case Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE:
 			ProtoWriter.WriteInt32(1, writer);
 			break;
-		case Phoenix.PlayerMapBuilding.BuildingAction.Start:
+		case Phoenix.PlayerMapBuilding.BuildingAction.PRODUCTION:
 			ProtoWriter.WriteInt32(2, writer);
 			break;
-		case Phoenix.PlayerMapBuilding.BuildingAction.Cancel:
+		case Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE_TROOP:
 			ProtoWriter.WriteInt32(4, writer);
 			break;
-		case Phoenix.PlayerMapBuilding.BuildingAction.Instabuild:
+		case Phoenix.PlayerMapBuilding.BuildingAction.REFUEL:
 			ProtoWriter.WriteInt32(8, writer);
 			break;
-		case Phoenix.PlayerMapBuilding.BuildingAction.Sellback:
+		case Phoenix.PlayerMapBuilding.BuildingAction.SWITCHING:
 			ProtoWriter.WriteInt32(16, writer);
 			break;
-		case Phoenix.PlayerMapBuilding.BuildingAction.Upgrade:
+		case Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE_SPELL:
 			ProtoWriter.WriteInt32(32, writer);
 			break;
-		case Phoenix.PlayerMapBuilding.BuildingAction.Place:
+		case Phoenix.PlayerMapBuilding.BuildingAction.BUILDING:
 			ProtoWriter.WriteInt32(64, writer);
 			break;
-		// The value 128 has no named member here, so it is matched by casting; it still
-		// round-trips as 128 and is not rejected.
-		case (Phoenix.PlayerMapBuilding.BuildingAction)128:
+		case Phoenix.PlayerMapBuilding.BuildingAction.REMOVING:
 			ProtoWriter.WriteInt32(128, writer);
 			break;
 		default:
@@ -764,31 +762,31 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
 		// number such as 12 reaches the default branch and throws.
 		switch (number) {
 		case 0:
-			result = Phoenix.PlayerMapBuilding.BuildingAction.Select;
+			result = Phoenix.PlayerMapBuilding.BuildingAction.NONE;
 			break;
 		case 1:
-			result = Phoenix.PlayerMapBuilding.BuildingAction.Deselect;
+			result = Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE;
 			break;
 		case 2:
-			result = Phoenix.PlayerMapBuilding.BuildingAction.Start;
+			result = Phoenix.PlayerMapBuilding.BuildingAction.PRODUCTION;
 			break;
 		case 4:
-			result = Phoenix.PlayerMapBuilding.BuildingAction.Cancel;
+			result = Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE_TROOP;
 			break;
 		case 8:
-			result = Phoenix.PlayerMapBuilding.BuildingAction.Instabuild;
+			result = Phoenix.PlayerMapBuilding.BuildingAction.REFUEL;
 			break;
 		case 16:
-			result = Phoenix.PlayerMapBuilding.BuildingAction.Sellback;
+			result = Phoenix.PlayerMapBuilding.BuildingAction.SWITCHING;
 			break;
 		case 32:
-			result = Phoenix.PlayerMapBuilding.BuildingAction.Upgrade;
+			result = Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE_SPELL;
 			break;
 		case 64:
-			result = Phoenix.PlayerMapBuilding.BuildingAction.Place;
+			result = Phoenix.PlayerMapBuilding.BuildingAction.BUILDING;
 			break;
 		case 128:
-			result = (Phoenix.PlayerMapBuilding.BuildingAction)128;
+			result = Phoenix.PlayerMapBuilding.BuildingAction.REMOVING;
 			break;
 		default:
 			reader.ThrowEnumException(typeof(Phoenix.PlayerMapBuilding.BuildingAction), number);

@@ -14,15 +14,15 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 	}
 	private static void Write(Phoenix.SoloMapData.MissionType gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
-		// Enum members are mapped by name to fixed wire numbers (Normal=0, Elite=1), not by their
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+		// Enum members are mapped by name to fixed wire numbers (SoloMap=0, SoloTask=1), not by their
 		// numeric value. Reordering the C# enum therefore keeps old data readable, but a new
 		// member must get a new number in both Write and Read, or writing it throws.
-		if (gen0 == Phoenix.SoloMapData.MissionType.Normal)
+		if (gen0 == Phoenix.SoloMapData.MissionType.SoloMap)
 		{
 			ProtoWriter.WriteInt32(0, writer);
 		}
-		else if (gen0 == Phoenix.SoloMapData.MissionType.Elite)
+		else if (gen0 == Phoenix.SoloMapData.MissionType.SoloTask)
 		{
 			ProtoWriter.WriteInt32(1, writer);
 		}
@@ -41,7 +41,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 		{
 			if (num == 1)
 			{
-				result = Phoenix.SoloMapData.MissionType.Elite;
+				result = Phoenix.SoloMapData.MissionType.SoloTask;
 			}
 			else
 			{
@@ -50,32 +50,32 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 		}
 		else
 		{
-			result = Phoenix.SoloMapData.MissionType.Normal;
+			result = Phoenix.SoloMapData.MissionType.SoloMap;
 		}
 		return result;
 	}
 	private static void Write(Phoenix.MissionType gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
-		// The wire numbers are PvP=0, Normal=1, Elite=2, EliteRepeat=3 and Story=4. Read must map
-		// them back the same way; for example, 3 read back gives EliteRepeat.
-		if (gen0 == Phoenix.MissionType.PvP)
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+		// The wire numbers are Adventure=0, Economy=1, Magic=2, Units=3 and Defense=4. Read must map
+		// them back the same way; for example, 3 read back gives Units.
+		if (gen0 == Phoenix.MissionType.Adventure)
 		{
 			ProtoWriter.WriteInt32(0, writer);
 		}
-		else if (gen0 == Phoenix.MissionType.Normal)
+		else if (gen0 == Phoenix.MissionType.Economy)
 		{
 			ProtoWriter.WriteInt32(1, writer);
 		}
-		else if (gen0 == Phoenix.MissionType.Elite)
+		else if (gen0 == Phoenix.MissionType.Magic)
 		{
 			ProtoWriter.WriteInt32(2, writer);
 		}
-		else if (gen0 == Phoenix.MissionType.EliteRepeat)
+		else if (gen0 == Phoenix.MissionType.Units)
 		{
 			ProtoWriter.WriteInt32(3, writer);
 		}
-		else if (gen0 == Phoenix.MissionType.Story)
+		else if (gen0 == Phoenix.MissionType.Defense)
 		{
 			ProtoWriter.WriteInt32(4, writer);
 		}
@@ -98,7 +98,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 					{
 						if (num == 4)
 						{
-							result = Phoenix.MissionType.Story;
+							result = Phoenix.MissionType.Defense;
 						}
 						else
 						{
@@ -107,37 +107,37 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 					}
 					else
 					{
-						result = Phoenix.MissionType.EliteRepeat;
+						result = Phoenix.MissionType.Units;
 					}
 				}
 				else
 				{
-					result = Phoenix.MissionType.Elite;
+					result = Phoenix.MissionType.Magic;
 				}
 			}
 			else
 			{
-				result = Phoenix.MissionType.Normal;
+				result = Phoenix.MissionType.Economy;
 			}
 		}
 		else
 		{
-			result = Phoenix.MissionType.PvP;
+			result = Phoenix.MissionType.Adventure;
 		}
 		return result;
 	}
 	private static void Write(Phoenix.SpellEntityData.SpellType gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
-		if (gen0 == Phoenix.SpellEntityData.SpellType.AxeThrow)
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+		if (gen0 == Phoenix.SpellEntityData.SpellType.Attack)
 		{
 			ProtoWriter.WriteInt32(0, writer);
 		}
-		else if (gen0 == Phoenix.SpellEntityData.SpellType.Ordinary)
+		else if (gen0 == Phoenix.SpellEntityData.SpellType.Defense)
 		{
 			ProtoWriter.WriteInt32(1, writer);
 		}
-		else if (gen0 == Phoenix.SpellEntityData.SpellType.Storm)
+		else if (gen0 == Phoenix.SpellEntityData.SpellType.Support)
 		{
 			ProtoWriter.WriteInt32(2, writer);
 		}
@@ -156,7 +156,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 			{
 				if (num == 2)
 				{
-					result = Phoenix.SpellEntityData.SpellType.Storm;
+					result = Phoenix.SpellEntityData.SpellType.Support;
 				}
 				else
 				{
@@ -165,18 +165,18 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 			}
 			else
 			{
-				result = Phoenix.SpellEntityData.SpellType.Ordinary;
+				result = Phoenix.SpellEntityData.SpellType.Defense;
 			}
 		}
 		else
 		{
-			result = Phoenix.SpellEntityData.SpellType.AxeThrow;
+			result = Phoenix.SpellEntityData.SpellType.Attack;
 		}
 		return result;
 	}
 	private static void Write(Phoenix.TerritoryOwnership gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		// This enum is written as a raw cast with no member check, so any int value passes.
 		// Reading it back returns even undefined values unchanged. Its wire numbers therefore
 		// follow the C# values, and renumbering the enum changes what stored data means.
@@ -188,7 +188,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 	}
 	private static void Write(Phoenix.SpellStats gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32((int)gen0, writer);
 	}
 	private static Phoenix.SpellStats Read(Phoenix.SpellStats gen0, ProtoReader reader)
@@ -197,7 +197,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 	}
 	private static void Write(Phoenix.UpgradeProperty gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
 		ProtoWriter.WriteInt32((int)gen0, writer);
 	}
 	private static Phoenix.UpgradeProperty Read(Phoenix.UpgradeProperty gen0, ProtoReader reader)
@@ -206,34 +206,34 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 	}
 	private static void Write(Phoenix.UnitEntityData.WeakStrongAgainstType gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
-		// The wire numbers run from None=0 through Mechanical=6, in the order listed. Any other
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+		// The wire numbers run from None=0 through Towers=6, in the order listed. Any other
 		// value, including combined flags, throws.
 		if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.None)
 		{
 			ProtoWriter.WriteInt32(0, writer);
 		}
-		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Human)
+		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Infantry)
 		{
 			ProtoWriter.WriteInt32(1, writer);
 		}
-		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Animal)
+		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Mounted)
 		{
 			ProtoWriter.WriteInt32(2, writer);
 		}
-		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Undead)
+		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Machines)
 		{
 			ProtoWriter.WriteInt32(3, writer);
 		}
-		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Spirit)
+		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Resources)
 		{
 			ProtoWriter.WriteInt32(4, writer);
 		}
-		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Elf)
+		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Bunkers)
 		{
 			ProtoWriter.WriteInt32(5, writer);
 		}
-		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Mechanical)
+		else if (gen0 == Phoenix.UnitEntityData.WeakStrongAgainstType.Towers)
 		{
 			ProtoWriter.WriteInt32(6, writer);
 		}
@@ -262,7 +262,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 							{
 								if (num == 6)
 								{
-									result = Phoenix.UnitEntityData.WeakStrongAgainstType.Mechanical;
+									result = Phoenix.UnitEntityData.WeakStrongAgainstType.Towers;
 								}
 								else
 								{
@@ -271,27 +271,27 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 							}
 							else
 							{
-								result = Phoenix.UnitEntityData.WeakStrongAgainstType.Elf;
+								result = Phoenix.UnitEntityData.WeakStrongAgainstType.Bunkers;
 							}
 						}
 						else
 						{
-							result = Phoenix.UnitEntityData.WeakStrongAgainstType.Spirit;
+							result = Phoenix.UnitEntityData.WeakStrongAgainstType.Resources;
 						}
 					}
 					else
 					{
-						result = Phoenix.UnitEntityData.WeakStrongAgainstType.Undead;
+						result = Phoenix.UnitEntityData.WeakStrongAgainstType.Machines;
 					}
 				}
 				else
 				{
-					result = Phoenix.UnitEntityData.WeakStrongAgainstType.Animal;
+					result = Phoenix.UnitEntityData.WeakStrongAgainstType.Mounted;
 				}
 			}
 			else
 			{
-				result = Phoenix.UnitEntityData.WeakStrongAgainstType.Human;
+				result = Phoenix.UnitEntityData.WeakStrongAgainstType.Infantry;
 			}
 		}
 		else
@@ -302,8 +302,8 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 	}
 	private static void Write(Phoenix.RuneRarity gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
-		// Rarity is stored as Common=0, Rare=1, Epic=2 and Legendary=3.
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+		// Rarity is stored as Common=0, Rare=1, Legendary=2 and Count=3.
 		if (gen0 == Phoenix.RuneRarity.Common)
 		{
 			ProtoWriter.WriteInt32(0, writer);
@@ -312,11 +312,11 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 		{
 			ProtoWriter.WriteInt32(1, writer);
 		}
-		else if (gen0 == Phoenix.RuneRarity.Epic)
+		else if (gen0 == Phoenix.RuneRarity.Legendary)
 		{
 			ProtoWriter.WriteInt32(2, writer);
 		}
-		else if (gen0 == Phoenix.RuneRarity.Legendary)
+		else if (gen0 == Phoenix.RuneRarity.Count)
 		{
 			ProtoWriter.WriteInt32(3, writer);
 		}
@@ -337,7 +337,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 				{
 					if (num == 3)
 					{
-						result = Phoenix.RuneRarity.Legendary;
+						result = Phoenix.RuneRarity.Count;
 					}
 					else
 					{
@@ -346,7 +346,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 				}
 				else
 				{
-					result = Phoenix.RuneRarity.Epic;
+					result = Phoenix.RuneRarity.Legendary;
 				}
 			}
 			else
@@ -362,17 +362,17 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 	}
 	private static void Write(Phoenix.RuneEntityData.Applyability gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
-		// The wire numbers are Equipment=0, Stat=1 and Packet=2.
-		if (gen0 == Phoenix.RuneEntityData.Applyability.Equipment)
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+		// The wire numbers are Both=0, Units=1 and Spells=2.
+		if (gen0 == Phoenix.RuneEntityData.Applyability.Both)
 		{
 			ProtoWriter.WriteInt32(0, writer);
 		}
-		else if (gen0 == Phoenix.RuneEntityData.Applyability.Stat)
+		else if (gen0 == Phoenix.RuneEntityData.Applyability.Units)
 		{
 			ProtoWriter.WriteInt32(1, writer);
 		}
-		else if (gen0 == Phoenix.RuneEntityData.Applyability.Packet)
+		else if (gen0 == Phoenix.RuneEntityData.Applyability.Spells)
 		{
 			ProtoWriter.WriteInt32(2, writer);
 		}
@@ -391,7 +391,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 			{
 				if (num == 2)
 				{
-					result = Phoenix.RuneEntityData.Applyability.Packet;
+					result = Phoenix.RuneEntityData.Applyability.Spells;
 				}
 				else
 				{
@@ -400,12 +400,12 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 			}
 			else
 			{
-				result = Phoenix.RuneEntityData.Applyability.Stat;
+				result = Phoenix.RuneEntityData.Applyability.Units;
 			}
 		}
 		else
 		{
-			result = Phoenix.RuneEntityData.Applyability.Equipment;
+			result = Phoenix.RuneEntityData.Applyability.Both;
 		}
 		return result;
 	}
@@ -495,17 +495,17 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 	}
 	private static void Write(Phoenix.RunesGatchaMachineData.RewardChestType gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
-		// The wire numbers are Bronze=0, Silver=1 and Gold=2.
-		if (gen0 == Phoenix.RunesGatchaMachineData.RewardChestType.Bronze)
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+		// The wire numbers are Common=0, Unique=1 and Rare=2.
+		if (gen0 == Phoenix.RunesGatchaMachineData.RewardChestType.Common)
 		{
 			ProtoWriter.WriteInt32(0, writer);
 		}
-		else if (gen0 == Phoenix.RunesGatchaMachineData.RewardChestType.Silver)
+		else if (gen0 == Phoenix.RunesGatchaMachineData.RewardChestType.Unique)
 		{
 			ProtoWriter.WriteInt32(1, writer);
 		}
-		else if (gen0 == Phoenix.RunesGatchaMachineData.RewardChestType.Gold)
+		else if (gen0 == Phoenix.RunesGatchaMachineData.RewardChestType.Rare)
 		{
 			ProtoWriter.WriteInt32(2, writer);
 		}
@@ -524,7 +524,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 			{
 				if (num == 2)
 				{
-					result = Phoenix.RunesGatchaMachineData.RewardChestType.Gold;
+					result = Phoenix.RunesGatchaMachineData.RewardChestType.Rare;
 				}
 				else
 				{
@@ -533,33 +533,33 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 			}
 			else
 			{
-				result = Phoenix.RunesGatchaMachineData.RewardChestType.Silver;
+				result = Phoenix.RunesGatchaMachineData.RewardChestType.Unique;
 			}
 		}
 		else
 		{
-			result = Phoenix.RunesGatchaMachineData.RewardChestType.Bronze;
+			result = Phoenix.RunesGatchaMachineData.RewardChestType.Common;
 		}
 		return result;
 	}
 	private static void Write(Phoenix.RunesGatchaMachineLootTableData.LootMode gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
-		// The wire numbers are SingleChance=0, MultiChance=1, GuaranteedOne=2 and
-		// GuaranteedOneMultiChance=3.
-		if (gen0 == Phoenix.RunesGatchaMachineLootTableData.LootMode.SingleChance)
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+		// The wire numbers are ChancePerRarity=0, SpecificRune=1, ProbabilityTable=2 and
+		// ProbabilityPerUnit=3.
+		if (gen0 == Phoenix.RunesGatchaMachineLootTableData.LootMode.ChancePerRarity)
 		{
 			ProtoWriter.WriteInt32(0, writer);
 		}
-		else if (gen0 == Phoenix.RunesGatchaMachineLootTableData.LootMode.MultiChance)
+		else if (gen0 == Phoenix.RunesGatchaMachineLootTableData.LootMode.SpecificRune)
 		{
 			ProtoWriter.WriteInt32(1, writer);
 		}
-		else if (gen0 == Phoenix.RunesGatchaMachineLootTableData.LootMode.GuaranteedOne)
+		else if (gen0 == Phoenix.RunesGatchaMachineLootTableData.LootMode.ProbabilityTable)
 		{
 			ProtoWriter.WriteInt32(2, writer);
 		}
-		else if (gen0 == Phoenix.RunesGatchaMachineLootTableData.LootMode.GuaranteedOneMultiChance)
+		else if (gen0 == Phoenix.RunesGatchaMachineLootTableData.LootMode.ProbabilityPerUnit)
 		{
 			ProtoWriter.WriteInt32(3, writer);
 		}
@@ -580,7 +580,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 				{
 					if (num == 3)
 					{
-						result = Phoenix.RunesGatchaMachineLootTableData.LootMode.GuaranteedOneMultiChance;
+						result = Phoenix.RunesGatchaMachineLootTableData.LootMode.ProbabilityPerUnit;
 					}
 					else
 					{
@@ -589,29 +589,29 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 				}
 				else
 				{
-					result = Phoenix.RunesGatchaMachineLootTableData.LootMode.GuaranteedOne;
+					result = Phoenix.RunesGatchaMachineLootTableData.LootMode.ProbabilityTable;
 				}
 			}
 			else
 			{
-				result = Phoenix.RunesGatchaMachineLootTableData.LootMode.MultiChance;
+				result = Phoenix.RunesGatchaMachineLootTableData.LootMode.SpecificRune;
 			}
 		}
 		else
 		{
-			result = Phoenix.RunesGatchaMachineLootTableData.LootMode.SingleChance;
+			result = Phoenix.RunesGatchaMachineLootTableData.LootMode.ChancePerRarity;
 		}
 		return result;
 	}
 	private static void Write(Phoenix.ShopItemType gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
-		// The wire numbers are Unit=0 and Building=1.
-		if (gen0 == Phoenix.ShopItemType.Unit)
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+		// The wire numbers are Building=0 and Gems=1.
+		if (gen0 == Phoenix.ShopItemType.Building)
 		{
 			ProtoWriter.WriteInt32(0, writer);
 		}
-		else if (gen0 == Phoenix.ShopItemType.Building)
+		else if (gen0 == Phoenix.ShopItemType.Gems)
 		{
 			ProtoWriter.WriteInt32(1, writer);
 		}
@@ -628,7 +628,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 		{
 			if (num == 1)
 			{
-				result = Phoenix.ShopItemType.Building;
+				result = Phoenix.ShopItemType.Gems;
 			}
 			else
 			{
@@ -637,27 +637,27 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 		}
 		else
 		{
-			result = Phoenix.ShopItemType.Unit;
+			result = Phoenix.ShopItemType.Building;
 		}
 		return result;
 	}
 	private static void Write(Phoenix.OfferItemType gen0, ProtoWriter writer)
 	{
-		ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
-		// The wire numbers are Cosmetic=0, Booster=1, Currency=2 and Other=3.
-		if (gen0 == Phoenix.OfferItemType.Cosmetic)
+		ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
+		// The wire numbers are None=0, BestOffer=1, MostPopular=2 and Free30=3.
+		if (gen0 == Phoenix.OfferItemType.None)
 		{
 			ProtoWriter.WriteInt32(0, writer);
 		}
-		else if (gen0 == Phoenix.OfferItemType.Booster)
+		else if (gen0 == Phoenix.OfferItemType.BestOffer)
 		{
 			ProtoWriter.WriteInt32(1, writer);
 		}
-		else if (gen0 == Phoenix.OfferItemType.Currency)
+		else if (gen0 == Phoenix.OfferItemType.MostPopular)
 		{
 			ProtoWriter.WriteInt32(2, writer);
 		}
-		else if (gen0 == Phoenix.OfferItemType.Other)
+		else if (gen0 == Phoenix.OfferItemType.Free30)
 		{
 			ProtoWriter.WriteInt32(3, writer);
 		}
@@ -678,7 +678,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 				{
 					if (num == 3)
 					{
-						result = Phoenix.OfferItemType.Other;
+						result = Phoenix.OfferItemType.Free30;
 					}
 					else
 					{
@@ -687,17 +687,17 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel
 				}
 				else
 				{
-					result = Phoenix.OfferItemType.Currency;
+					result = Phoenix.OfferItemType.MostPopular;
 				}
 			}
 			else
 			{
-				result = Phoenix.OfferItemType.Booster;
+				result = Phoenix.OfferItemType.BestOffer;
 			}
 		}
 		else
 		{
-			result = Phoenix.OfferItemType.Cosmetic;
+			result = Phoenix.OfferItemType.None;
 		}
 		return result;
 	}

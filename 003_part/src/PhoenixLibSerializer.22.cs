@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using DalviVan;
-using PhoenixLib;
-using PhoenixProto;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using Phoenix;

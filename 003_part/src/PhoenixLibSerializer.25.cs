@@ -8,7 +8,7 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 	/// pairing; a key paired with the wrong type throws InvalidCastException when the cast runs. A
 	/// key outside 0 to 133 matches no case, so nothing is written and no error is raised.
 	/// </summary>
-	protected internal void Serialize(int key, object value, ProtoBuf.ProtoWriter dest) {
+	protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest) {
 		// Keys form one dense run from 0 to 133 with no gaps. A new type needs its own key, and
 		// existing keys must not be renumbered while anything still uses them, since each key
 		// selects one cast and one writer.

@@ -454,27 +454,27 @@ public sealed partial class PhoenixLibSerializer : TypeModel
             // writing a number the reader would reject.
             switch (taskType)
             {
-                case GuildTaskType.Boss01: ProtoWriter.WriteInt32(1, writer); break;
-                case GuildTaskType.Boss02: ProtoWriter.WriteInt32(2, writer); break;
-                case GuildTaskType.Boss03: ProtoWriter.WriteInt32(3, writer); break;
-                case GuildTaskType.Boss04: ProtoWriter.WriteInt32(4, writer); break;
-                case GuildTaskType.Boss05: ProtoWriter.WriteInt32(5, writer); break;
-                case GuildTaskType.Boss06: ProtoWriter.WriteInt32(6, writer); break;
-                case GuildTaskType.Boss07: ProtoWriter.WriteInt32(7, writer); break;
-                case GuildTaskType.Boss08: ProtoWriter.WriteInt32(8, writer); break;
-                case GuildTaskType.Boss09: ProtoWriter.WriteInt32(9, writer); break;
-                case GuildTaskType.Boss10: ProtoWriter.WriteInt32(10, writer); break;
-                case GuildTaskType.Boss11: ProtoWriter.WriteInt32(11, writer); break;
-                case GuildTaskType.Boss12: ProtoWriter.WriteInt32(12, writer); break;
-                case GuildTaskType.Boss13: ProtoWriter.WriteInt32(13, writer); break;
-                case GuildTaskType.Boss14: ProtoWriter.WriteInt32(14, writer); break;
-                case GuildTaskType.Boss15: ProtoWriter.WriteInt32(15, writer); break;
-                case GuildTaskType.Boss16: ProtoWriter.WriteInt32(16, writer); break;
-                case GuildTaskType.Boss17: ProtoWriter.WriteInt32(17, writer); break;
-                case GuildTaskType.Boss18: ProtoWriter.WriteInt32(18, writer); break;
-                case GuildTaskType.Boss19: ProtoWriter.WriteInt32(19, writer); break;
-                case GuildTaskType.Boss20: ProtoWriter.WriteInt32(20, writer); break;
-                case GuildTaskType.Boss21: ProtoWriter.WriteInt32(21, writer); break;
+                case GuildTaskType.Badges: ProtoWriter.WriteInt32(1, writer); break;
+                case GuildTaskType.DonateGold: ProtoWriter.WriteInt32(2, writer); break;
+                case GuildTaskType.DonateElixir: ProtoWriter.WriteInt32(3, writer); break;
+                case GuildTaskType.PvP3StarFights: ProtoWriter.WriteInt32(4, writer); break;
+                case GuildTaskType.DonateRuneDust: ProtoWriter.WriteInt32(5, writer); break;
+                case GuildTaskType.CollectRuneDust: ProtoWriter.WriteInt32(6, writer); break;
+                case GuildTaskType.UseRuneDustToEnhance: ProtoWriter.WriteInt32(7, writer); break;
+                case GuildTaskType.ReachGuildChestLevel3: ProtoWriter.WriteInt32(8, writer); break;
+                case GuildTaskType.ReachGuildChestLevel4: ProtoWriter.WriteInt32(9, writer); break;
+                case GuildTaskType.ReachGuildChestLevel5: ProtoWriter.WriteInt32(10, writer); break;
+                case GuildTaskType.OpenTimeChest: ProtoWriter.WriteInt32(11, writer); break;
+                case GuildTaskType.UseUnit_Gunner: ProtoWriter.WriteInt32(12, writer); break;
+                case GuildTaskType.UseUnit_Warrior: ProtoWriter.WriteInt32(13, writer); break;
+                case GuildTaskType.UseUnit_Healer: ProtoWriter.WriteInt32(14, writer); break;
+                case GuildTaskType.UseUnit_Bat: ProtoWriter.WriteInt32(15, writer); break;
+                case GuildTaskType.UseUnit_Dragon: ProtoWriter.WriteInt32(16, writer); break;
+                case GuildTaskType.UseUnit_Boar: ProtoWriter.WriteInt32(17, writer); break;
+                case GuildTaskType.UseUnit_Catapult: ProtoWriter.WriteInt32(18, writer); break;
+                case GuildTaskType.UseUnit_Walker: ProtoWriter.WriteInt32(19, writer); break;
+                case GuildTaskType.UseUnit_Tank: ProtoWriter.WriteInt32(20, writer); break;
+                case GuildTaskType.UseUnit_Shaman: ProtoWriter.WriteInt32(21, writer); break;
                 default: ProtoWriter.ThrowEnumException(writer, taskType); break;
             }
         }
@@ -510,27 +510,27 @@ public sealed partial class PhoenixLibSerializer : TypeModel
                     // be read by this code.
                     switch (TaskType)
                     {
-                        case 1: taskType = GuildTaskType.Boss01; break;
-                        case 2: taskType = GuildTaskType.Boss02; break;
-                        case 3: taskType = GuildTaskType.Boss03; break;
-                        case 4: taskType = GuildTaskType.Boss04; break;
-                        case 5: taskType = GuildTaskType.Boss05; break;
-                        case 6: taskType = GuildTaskType.Boss06; break;
-                        case 7: taskType = GuildTaskType.Boss07; break;
-                        case 8: taskType = GuildTaskType.Boss08; break;
-                        case 9: taskType = GuildTaskType.Boss09; break;
-                        case 10: taskType = GuildTaskType.Boss10; break;
-                        case 11: taskType = GuildTaskType.Boss11; break;
-                        case 12: taskType = GuildTaskType.Boss12; break;
-                        case 13: taskType = GuildTaskType.Boss13; break;
-                        case 14: taskType = GuildTaskType.Boss14; break;
-                        case 15: taskType = GuildTaskType.Boss15; break;
-                        case 16: taskType = GuildTaskType.Boss16; break;
-                        case 17: taskType = GuildTaskType.Boss17; break;
-                        case 18: taskType = GuildTaskType.Boss18; break;
-                        case 19: taskType = GuildTaskType.Boss19; break;
-                        case 20: taskType = GuildTaskType.Boss20; break;
-                        case 21: taskType = GuildTaskType.Boss21; break;
+                        case 1: taskType = GuildTaskType.Badges; break;
+                        case 2: taskType = GuildTaskType.DonateGold; break;
+                        case 3: taskType = GuildTaskType.DonateElixir; break;
+                        case 4: taskType = GuildTaskType.PvP3StarFights; break;
+                        case 5: taskType = GuildTaskType.DonateRuneDust; break;
+                        case 6: taskType = GuildTaskType.CollectRuneDust; break;
+                        case 7: taskType = GuildTaskType.UseRuneDustToEnhance; break;
+                        case 8: taskType = GuildTaskType.ReachGuildChestLevel3; break;
+                        case 9: taskType = GuildTaskType.ReachGuildChestLevel4; break;
+                        case 10: taskType = GuildTaskType.ReachGuildChestLevel5; break;
+                        case 11: taskType = GuildTaskType.OpenTimeChest; break;
+                        case 12: taskType = GuildTaskType.UseUnit_Gunner; break;
+                        case 13: taskType = GuildTaskType.UseUnit_Warrior; break;
+                        case 14: taskType = GuildTaskType.UseUnit_Healer; break;
+                        case 15: taskType = GuildTaskType.UseUnit_Bat; break;
+                        case 16: taskType = GuildTaskType.UseUnit_Dragon; break;
+                        case 17: taskType = GuildTaskType.UseUnit_Boar; break;
+                        case 18: taskType = GuildTaskType.UseUnit_Catapult; break;
+                        case 19: taskType = GuildTaskType.UseUnit_Walker; break;
+                        case 20: taskType = GuildTaskType.UseUnit_Tank; break;
+                        case 21: taskType = GuildTaskType.UseUnit_Shaman; break;
                         default: reader.ThrowEnumException(typeof(GuildTaskType), TaskType); break;
                     }
                     // When field 1 appears more than once, the last value wins.

@@ -5,7 +5,7 @@ using ProtoBuf.Meta;
 
 public sealed partial class PhoenixLibSerializer : TypeModel {
     /// <summary>
-    /// Serializes one InAppProductData as protobuf fields 1-7; null strings and zero or Nothing
+    /// Serializes one InAppProductData as protobuf fields 1-7; null strings and zero or Gems
     /// values are left out, so the reader sees them as absent and keeps the object's defaults.
     /// </summary>
     static void Write(Phoenix.InAppProductData obj, ProtoWriter writer) {
@@ -39,14 +39,14 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
         }
 #region RewardType
         Phoenix.InAppReward rewardType = obj.RewardType;
-        // Nothing is the default and is never written, so an empty product costs no bytes for this
+        // Gems is the default and is never written, so an empty product costs no bytes for this
         // field.
-        if(rewardType != Phoenix.InAppReward.Nothing) {
+        if(rewardType != Phoenix.InAppReward.Gems) {
             ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
-            // Nothing is the only value mapped to a wire number, so any other value that gets past
+            // Gems is the only value mapped to a wire number, so any other value that gets past
             // the check throws instead of being written.
             switch(rewardType) {
-            case Phoenix.InAppReward.Nothing:ProtoWriter.WriteInt32(0, writer); break;
+            case Phoenix.InAppReward.Gems:ProtoWriter.WriteInt32(0, writer); break;
             default:ProtoWriter.ThrowEnumException(writer, rewardType); break;
             }
         }
@@ -100,7 +100,7 @@ public sealed partial class PhoenixLibSerializer : TypeModel {
             // Only wire value 0 is recognised; any other number throws rather than being stored as
             // an undefined enum value.
             switch(rewardValue) {
-            case ((int)0): Phoenix.InAppReward rewardType = Phoenix.InAppReward.Nothing; obj.RewardType = rewardType; break;
+            case ((int)0): Phoenix.InAppReward rewardType = Phoenix.InAppReward.Gems; obj.RewardType = rewardType; break;
             default: reader.ThrowEnumException(typeof(Phoenix.InAppReward), rewardValue); break;
             }
             break;

@@ -1,5 +1,3 @@
-using PhoenixLib;
-using PhoenixProto;
 using System;
 using ProtoBuf;
 using ProtoBuf.Meta;

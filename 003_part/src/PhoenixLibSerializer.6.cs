@@ -41,16 +41,16 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 			global::ProtoBuf.ProtoWriter.EndSubItem(tmpToken4, dest);
 		}
 		// A field is written only when it differs from its default. For this to round-trip, the
-		// reader relies on a new BuildingEntityData already holding the same default (Click here),
+		// reader relies on a new BuildingEntityData already holding the same default (Single here),
 		// because an absent field is never assigned.
-		if(obj.ShoppingMode != global::Phoenix.ShoppingMode.Click) {
+		if(obj.ShoppingMode != global::Phoenix.ShoppingMode.Single) {
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 			global::Phoenix.ShoppingMode tmpVal4 = obj.ShoppingMode;
-			if(tmpVal4 == global::Phoenix.ShoppingMode.Click) {
-				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.ShoppingMode.Click, dest);
+			if(tmpVal4 == global::Phoenix.ShoppingMode.Single) {
+				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.ShoppingMode.Single, dest);
 			}
-			else if(tmpVal4 == global::Phoenix.ShoppingMode.Drag) {
-				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.ShoppingMode.Drag, dest);
+			else if(tmpVal4 == global::Phoenix.ShoppingMode.Multiple) {
+				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.ShoppingMode.Multiple, dest);
 			}
 			else {
 				global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmpVal4);
@@ -119,23 +119,23 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 			bool tmpVal4 = obj.HideableIfUnitAbove;
 			global::ProtoBuf.ProtoWriter.WriteBoolean(tmpVal4, dest);
 		}
-		if(obj.UnitType != global::Phoenix.UnitEntityData.UnitType.Unit) {
+		if(obj.UnitType != global::Phoenix.UnitEntityData.UnitType.None) {
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, dest);
 			global::Phoenix.UnitEntityData.UnitType tmpVal4 = obj.UnitType;
-			if(tmpVal4 == global::Phoenix.UnitEntityData.UnitType.Unit) {
-				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.UnitEntityData.UnitType.Unit, dest);
+			if(tmpVal4 == global::Phoenix.UnitEntityData.UnitType.None) {
+				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.UnitEntityData.UnitType.None, dest);
 			}
-			else if(tmpVal4 == global::Phoenix.UnitEntityData.UnitType.Wall) {
-				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.UnitEntityData.UnitType.Wall, dest);
+			else if(tmpVal4 == global::Phoenix.UnitEntityData.UnitType.Infantry) {
+				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.UnitEntityData.UnitType.Infantry, dest);
 			}
-			else if(tmpVal4 == global::Phoenix.UnitEntityData.UnitType.Defender) {
-				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.UnitEntityData.UnitType.Defender, dest);
+			else if(tmpVal4 == global::Phoenix.UnitEntityData.UnitType.Mounted) {
+				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.UnitEntityData.UnitType.Mounted, dest);
 			}
-			else if(tmpVal4 == global::Phoenix.UnitEntityData.UnitType.Trap) {
-				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.UnitEntityData.UnitType.Trap, dest);
+			else if(tmpVal4 == global::Phoenix.UnitEntityData.UnitType.Machines) {
+				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.UnitEntityData.UnitType.Machines, dest);
 			}
-			else if(tmpVal4 == global::Phoenix.UnitEntityData.UnitType.Rubble) {
-				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.UnitEntityData.UnitType.Rubble, dest);
+			else if(tmpVal4 == global::Phoenix.UnitEntityData.UnitType.Summons) {
+				global::ProtoBuf.ProtoWriter.WriteInt32((int)global::Phoenix.UnitEntityData.UnitType.Summons, dest);
 			}
 			else {
 				global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmpVal4);
@@ -266,13 +266,13 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 					if(obj == null) { global::ProtoBuf.ProtoReader.NoteObject(obj = new global::Phoenix.BuildingEntityData(), source); }
 					int tmpVal8 = source.ReadInt32();
 					global::Phoenix.ShoppingMode tmpDest8;
-					// Only Click and Drag are accepted. Any other number throws, and the default
+					// Only Single and Multiple are accepted. Any other number throws, and the default
 					// assignment after the throw exists only to satisfy definite assignment.
-					if(tmpVal8 == (int)global::Phoenix.ShoppingMode.Click) {
-						tmpDest8 = global::Phoenix.ShoppingMode.Click;
+					if(tmpVal8 == (int)global::Phoenix.ShoppingMode.Single) {
+						tmpDest8 = global::Phoenix.ShoppingMode.Single;
 					}
-					else if(tmpVal8 == (int)global::Phoenix.ShoppingMode.Drag) {
-						tmpDest8 = global::Phoenix.ShoppingMode.Drag;
+					else if(tmpVal8 == (int)global::Phoenix.ShoppingMode.Multiple) {
+						tmpDest8 = global::Phoenix.ShoppingMode.Multiple;
 					}
 					else {
 						source.ThrowEnumException(typeof(global::Phoenix.ShoppingMode), tmpVal8); tmpDest8 = default(global::Phoenix.ShoppingMode);
@@ -362,20 +362,20 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 					// Only the five listed UnitType values are accepted. Adding a member to the
 					// enum requires a branch here and in Write, or data holding it throws in both
 					// directions.
-					if(tmpVal16 == (int)global::Phoenix.UnitEntityData.UnitType.Unit) {
-						tmpDest16 = global::Phoenix.UnitEntityData.UnitType.Unit;
+					if(tmpVal16 == (int)global::Phoenix.UnitEntityData.UnitType.None) {
+						tmpDest16 = global::Phoenix.UnitEntityData.UnitType.None;
 					}
-					else if(tmpVal16 == (int)global::Phoenix.UnitEntityData.UnitType.Wall) {
-						tmpDest16 = global::Phoenix.UnitEntityData.UnitType.Wall;
+					else if(tmpVal16 == (int)global::Phoenix.UnitEntityData.UnitType.Infantry) {
+						tmpDest16 = global::Phoenix.UnitEntityData.UnitType.Infantry;
 					}
-					else if(tmpVal16 == (int)global::Phoenix.UnitEntityData.UnitType.Defender) {
-						tmpDest16 = global::Phoenix.UnitEntityData.UnitType.Defender;
+					else if(tmpVal16 == (int)global::Phoenix.UnitEntityData.UnitType.Mounted) {
+						tmpDest16 = global::Phoenix.UnitEntityData.UnitType.Mounted;
 					}
-					else if(tmpVal16 == (int)global::Phoenix.UnitEntityData.UnitType.Trap) {
-						tmpDest16 = global::Phoenix.UnitEntityData.UnitType.Trap;
+					else if(tmpVal16 == (int)global::Phoenix.UnitEntityData.UnitType.Machines) {
+						tmpDest16 = global::Phoenix.UnitEntityData.UnitType.Machines;
 					}
-					else if(tmpVal16 == (int)global::Phoenix.UnitEntityData.UnitType.Rubble) {
-						tmpDest16 = global::Phoenix.UnitEntityData.UnitType.Rubble;
+					else if(tmpVal16 == (int)global::Phoenix.UnitEntityData.UnitType.Summons) {
+						tmpDest16 = global::Phoenix.UnitEntityData.UnitType.Summons;
 					}
 					else {
 						source.ThrowEnumException(typeof(global::Phoenix.UnitEntityData.UnitType), tmpVal16); tmpDest16 = default(global::Phoenix.UnitEntityData.UnitType);
@@ -476,17 +476,17 @@ public sealed partial class PhoenixLibSerializer : ProtoBuf.Meta.TypeModel {
 		}
 		// None is the skipped default for both collision masks and flags. Any set bit causes the
 		// raw int to be written.
-		if(obj.CollisionFlags != global::Phoenix.CollisionFlags.None) {
+		if(obj.CollisionFlags != (global::Phoenix.CollisionFlags)0) {
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
 			global::Phoenix.CollisionFlags tmpVal28 = obj.CollisionFlags;
 			global::ProtoBuf.ProtoWriter.WriteInt32((int)tmpVal28, dest);
 		}
-		if(obj.CollisionMask != global::Phoenix.CollisionMasks.None) {
+		if(obj.CollisionMask != (global::Phoenix.CollisionMasks)0) {
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
 			global::Phoenix.CollisionMasks tmpVal29 = obj.CollisionMask;
 			global::ProtoBuf.ProtoWriter.WriteInt32((int)tmpVal29, dest);
 		}
-		if(obj.RVOCollisionMask != global::Phoenix.CollisionMasks.None) {
+		if(obj.RVOCollisionMask != (global::Phoenix.CollisionMasks)0) {
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
 			global::Phoenix.CollisionMasks tmpVal30 = obj.RVOCollisionMask;
 			global::ProtoBuf.ProtoWriter.WriteInt32((int)tmpVal30, dest);

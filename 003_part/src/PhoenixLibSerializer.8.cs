@@ -12,17 +12,17 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
     }
     int sizeX = data.SizeX;
     if (sizeX != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(sizeX, writer);
     }
     int sizeY = data.SizeY;
     if (sizeY != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(sizeY, writer);
     }
     bool applyScreenShake = data.ApplyScreenShakeOnDestroy;
     if (applyScreenShake) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteBoolean(applyScreenShake, writer);
     }
     float collisionWeight = data.CollisionWeight;
@@ -35,25 +35,25 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
     // true. Changing this condition without changing the type's initial value would flip stored
     // prefabs on the next load.
     if (!rotatePrefab) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteBoolean(rotatePrefab, writer);
     }
     bool integrateWithTerrain = data.IntegrateWithTerrain;
     // Same inverted rule as field 5: IntegrateWithTerrain is written only when false, and absence
     // means true.
     if (!integrateWithTerrain) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteBoolean(integrateWithTerrain, writer);
     }
     bool unitSlot = data.UnitSlot;
     if (unitSlot) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteBoolean(unitSlot, writer);
     }
     global::Phoenix.PlayerMapBuilding.BuildingAction defaultAction = data.DefaultAction;
     // Zero is the skipped default, so case 0 below can only be hit on read, never on write.
     if (defaultAction != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
       // Only single flag values 0, 1, 2, 4 ... 128 are accepted; a combined value such as 3 (1 |
       // 2) or any other undeclared number throws rather than being written.
       switch ((int)defaultAction) {
@@ -81,87 +81,87 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
     }
     int actionHelperYPos = data.ActionHelperYPos;
     if (actionHelperYPos != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(actionHelperYPos, writer);
     }
     int gold = data.Gold;
     if (gold != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(gold, writer);
     }
     int elixir = data.Elixir;
     if (elixir != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(elixir, writer);
     }
     int resource2 = data.Resource2;
     if (resource2 != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(resource2, writer);
     }
     int resource3 = data.Resource3;
     if (resource3 != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(resource3, writer);
     }
     int productionGold = data.ProdutionGold;
     if (productionGold != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(15, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(productionGold, writer);
     }
     int productionElixir = data.ProdutionElixir;
     if (productionElixir != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(16, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(productionElixir, writer);
     }
     int productionRes2 = data.ProdutionRes2;
     if (productionRes2 != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(17, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(productionRes2, writer);
     }
     int productionRes3 = data.ProdutionRes3;
     if (productionRes3 != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(18, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(productionRes3, writer);
     }
     int maxGold = data.MaxGold;
     if (maxGold != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(19, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(19, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(maxGold, writer);
     }
     int maxElixir = data.MaxElixir;
     if (maxElixir != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(20, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(maxElixir, writer);
     }
     int maxRes2 = data.MaxRes2;
     if (maxRes2 != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(21, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(maxRes2, writer);
     }
     int maxRes3 = data.MaxRes3;
     if (maxRes3 != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(22, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(22, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(maxRes3, writer);
     }
     int maxQueueSlots = data.MaxQueueSlots;
     if (maxQueueSlots != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(23, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(23, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(maxQueueSlots, writer);
     }
     int storageCapacity = data.StorageCapacity;
     if (storageCapacity != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(24, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(24, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(storageCapacity, writer);
     }
     int bunkerWaveCount = data.Bunker_WaveCount;
     if (bunkerWaveCount != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(25, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(25, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(bunkerWaveCount, writer);
     }
     int bunkerWaveTimer = data.Bunker_WaveTimer;
     if (bunkerWaveTimer != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(26, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(26, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(bunkerWaveTimer, writer);
     }
     float maxMana = data.MaxMana;
@@ -394,12 +394,12 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
     }
     int storageCost = data.StorageCost;
     if (storageCost != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(storageCost, writer);
     }
     int squadSize = data.SquadSize;
     if (squadSize != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(squadSize, writer);
     }
     float switchTroopsTime = data.SwitchTroopsTime;
@@ -409,12 +409,12 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
     }
     int recruitTime = data.RecruitTime;
     if (recruitTime != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(recruitTime, writer);
     }
     int recruitmentPrice = data.RecruitmentPrice;
     if (recruitmentPrice != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32(recruitmentPrice, writer);
     }
     float collisionWeightModifier = data.CollisionWeightModifier;
@@ -426,19 +426,19 @@ public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeMod
     // CollisionMasks values go out as raw ints with no check against declared values, so combined
     // masks are written unchanged; unlike DefaultAction, no value throws.
     if (weightCollisionMask != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32((int)weightCollisionMask, writer);
     }
     global::Phoenix.CollisionMasks weightModifierCollisionMask = data.WeightModifierCollisionMask;
     if (weightModifierCollisionMask != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32((int)weightModifierCollisionMask, writer);
     }
     global::Phoenix.UnitUpgradeProperty upgradeProperty = data.UpgradeProperty;
     // UpgradeProperty is written as its raw int with no range check, and zero is left out as the
     // default.
     if (upgradeProperty != 0) {
-      global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, writer);
+      global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, writer);
       global::ProtoBuf.ProtoWriter.WriteInt32((int)upgradeProperty, writer);
     }
     global::DalviVan.AssetPath<global::UnityEngine.GameObject> showcaseIcon = data.ShowcaseIcon;

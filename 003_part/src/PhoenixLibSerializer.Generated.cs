@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DalviVan;
 using ProtoBuf;
 using Phoenix;
-using PhoenixProto;
 using UnityEngine;
 public sealed partial class PhoenixLibSerializer : global::ProtoBuf.Meta.TypeModel
 {

@@ -7,8 +7,6 @@ using ProtoBuf.Meta;
 
 public sealed partial class PhoenixLibSerializer : TypeModel
 {
-	private static readonly Dictionary<Type, int> knownTypes;
-
 	/// <summary>
 	/// Fields 1, 2 and 3 carry the bool, int and float maps; Read switches on the same numbers, so
 	/// a number changed here must change there too. Each map entry becomes its own length-prefixed

@@ -131,12 +131,12 @@ public sealed partial class PhoenixSerializer : TypeModel {
             ProtoWriter.EndSubItem(token, writer);
         }
         ELoginContext tmp0 = obj.LoginContext;
-        if(tmp0 != ELoginContext.New) {
+        if(tmp0 != ELoginContext.eConnecting) {
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             switch(tmp0) {
-            case ELoginContext.New: ProtoWriter.WriteInt32(0,writer); break;
-            case ELoginContext.NewMessage: ProtoWriter.WriteInt32(1,writer); break;
-            case ELoginContext.EportalNotChosen: ProtoWriter.WriteInt32(2,writer); break;
+            case ELoginContext.eConnecting: ProtoWriter.WriteInt32(0,writer); break;
+            case ELoginContext.eConnectingPlatform: ProtoWriter.WriteInt32(1,writer); break;
+            case ELoginContext.eDisconnectingPlatform: ProtoWriter.WriteInt32(2,writer); break;
             default: ProtoWriter.ThrowEnumException(writer, tmp0); break;
             }
         }
@@ -177,9 +177,9 @@ public sealed partial class PhoenixSerializer : TypeModel {
             case 2: {
                 if(obj == null) ProtoReader.NoteObject(obj = new CServer_LoginFailed(), reader);
                 switch(num0 = reader.ReadInt32()) {
-                case 0: xx = ELoginContext.New; break;
-                case 1: xx = ELoginContext.NewMessage; break;
-                case 2: xx = ELoginContext.EportalNotChosen; break;
+                case 0: xx = ELoginContext.eConnecting; break;
+                case 1: xx = ELoginContext.eConnectingPlatform; break;
+                case 2: xx = ELoginContext.eDisconnectingPlatform; break;
                 default: reader.ThrowEnumException(typeof(ELoginContext), num0); break;
                 }
                 ELoginContext tmp2 = xx;
@@ -236,12 +236,12 @@ public sealed partial class PhoenixSerializer : TypeModel {
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
         ProtoWriter.WriteUInt32(tmp1,writer);
         ELoginContext tmp2 = obj.LoginContext;
-        if(tmp2 != ELoginContext.New) {
+        if(tmp2 != ELoginContext.eConnecting) {
             ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
             switch(tmp2) {
-            case ELoginContext.New: ProtoWriter.WriteInt32(0,writer); break;
-            case ELoginContext.NewMessage: ProtoWriter.WriteInt32(1,writer); break;
-            case ELoginContext.EportalNotChosen: ProtoWriter.WriteInt32(2,writer); break;
+            case ELoginContext.eConnecting: ProtoWriter.WriteInt32(0,writer); break;
+            case ELoginContext.eConnectingPlatform: ProtoWriter.WriteInt32(1,writer); break;
+            case ELoginContext.eDisconnectingPlatform: ProtoWriter.WriteInt32(2,writer); break;
             default: ProtoWriter.ThrowEnumException(writer, tmp2); break;
             }
         }
@@ -284,9 +284,9 @@ public sealed partial class PhoenixSerializer : TypeModel {
                 if(obj == null) ProtoReader.NoteObject(obj = new CServer_LoginSucceeded(), reader);
                 int num0 = default;
                 switch(num0 = reader.ReadInt32()) {
-                case 0: zz = ELoginContext.New; break;
-                case 1: zz = ELoginContext.NewMessage; break;
-                case 2: zz = ELoginContext.EportalNotChosen; break;
+                case 0: zz = ELoginContext.eConnecting; break;
+                case 1: zz = ELoginContext.eConnectingPlatform; break;
+                case 2: zz = ELoginContext.eDisconnectingPlatform; break;
                 default: reader.ThrowEnumException(typeof(ELoginContext), num0); break;
                 }
                 ELoginContext tmp6 = zz;
@@ -363,10 +363,10 @@ public sealed partial class PhoenixSerializer : TypeModel {
         EMergingAccountResult tmp1 = obj.Result;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
         switch(tmp1) {
-        case EMergingAccountResult.Success: ProtoWriter.WriteInt32(0,writer); break;
-        case EMergingAccountResult.NameAlreadyExists: ProtoWriter.WriteInt32(1,writer); break;
-        case EMergingAccountResult.EportalAccountAlreadyHasPhoenixAccount: ProtoWriter.WriteInt32(2,writer); break;
-        case EMergingAccountResult.PhoenixAccountAlreadyHasEportalAccount: ProtoWriter.WriteInt32(3,writer); break;
+        case EMergingAccountResult.eSuccess: ProtoWriter.WriteInt32(0,writer); break;
+        case EMergingAccountResult.eCodeUnableToGenerate: ProtoWriter.WriteInt32(1,writer); break;
+        case EMergingAccountResult.eCodeInvalid: ProtoWriter.WriteInt32(2,writer); break;
+        case EMergingAccountResult.eUnableToMerge: ProtoWriter.WriteInt32(3,writer); break;
         default: ProtoWriter.ThrowEnumException(writer, tmp1); break;
         }
         ProtoWriter.AppendExtensionData(obj, writer);
@@ -397,10 +397,10 @@ public sealed partial class PhoenixSerializer : TypeModel {
             case 3: {
                 if(obj == null) ProtoReader.NoteObject(obj = new CServer_MergeAccountsResult(), reader);
                 switch(num0 = reader.ReadInt32()) {
-                case 0: xx = EMergingAccountResult.Success; break;
-                case 1: xx = EMergingAccountResult.NameAlreadyExists; break;
-                case 2: xx = EMergingAccountResult.EportalAccountAlreadyHasPhoenixAccount; break;
-                case 3: xx = EMergingAccountResult.PhoenixAccountAlreadyHasEportalAccount; break;
+                case 0: xx = EMergingAccountResult.eSuccess; break;
+                case 1: xx = EMergingAccountResult.eCodeUnableToGenerate; break;
+                case 2: xx = EMergingAccountResult.eCodeInvalid; break;
+                case 3: xx = EMergingAccountResult.eUnableToMerge; break;
                 default: reader.ThrowEnumException(typeof(EMergingAccountResult), num0); break;
                 }
                 EMergingAccountResult tmp3 = xx;
@@ -429,10 +429,10 @@ public sealed partial class PhoenixSerializer : TypeModel {
         EMergingAccountResult tmp0 = obj.Result;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
         switch(tmp0) {
-        case EMergingAccountResult.Success: ProtoWriter.WriteInt32(0,writer); break;
-        case EMergingAccountResult.NameAlreadyExists: ProtoWriter.WriteInt32(1,writer); break;
-        case EMergingAccountResult.EportalAccountAlreadyHasPhoenixAccount: ProtoWriter.WriteInt32(2,writer); break;
-        case EMergingAccountResult.PhoenixAccountAlreadyHasEportalAccount: ProtoWriter.WriteInt32(3,writer); break;
+        case EMergingAccountResult.eSuccess: ProtoWriter.WriteInt32(0,writer); break;
+        case EMergingAccountResult.eCodeUnableToGenerate: ProtoWriter.WriteInt32(1,writer); break;
+        case EMergingAccountResult.eCodeInvalid: ProtoWriter.WriteInt32(2,writer); break;
+        case EMergingAccountResult.eUnableToMerge: ProtoWriter.WriteInt32(3,writer); break;
         default: ProtoWriter.ThrowEnumException(writer, tmp0); break;
         }
         string tmp1 = obj.Name;

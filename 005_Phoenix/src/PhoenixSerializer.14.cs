@@ -56,16 +56,16 @@ public sealed partial class PhoenixSerializer : TypeModel {
 					switch (value)
 					{
 					case 0:
-						f = Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_NoErrorOk;
+						f = Phoenix.NetProtocol.EMergingAccountResult.eSuccess;
 						break;
 					case 1:
-						f = Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_NoErrorMergeable;
+						f = Phoenix.NetProtocol.EMergingAccountResult.eCodeUnableToGenerate;
 						break;
 					case 2:
-						f = Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_ErrorAlreadyMerged;
+						f = Phoenix.NetProtocol.EMergingAccountResult.eCodeInvalid;
 						break;
 					case 3:
-						f = Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_ErrorPlatformAccountExists;
+						f = Phoenix.NetProtocol.EMergingAccountResult.eUnableToMerge;
 						break;
 					default:
 						// Any result number outside 0 to 3 throws here, so a peer with a newer
@@ -156,21 +156,21 @@ public sealed partial class PhoenixSerializer : TypeModel {
 		// The result header is written before the value is checked. An unlisted enum value
 		// therefore throws after the header is already in the output, and the writer is left
 		// partway through.
-		ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+		ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 		// The wire numbers 0 to 3 must match the switch in both Read methods. Changing one side
 		// alone makes every older message fail to read or read wrongly.
 		switch (result)
 		{
-		case Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_NoErrorOk:
+		case Phoenix.NetProtocol.EMergingAccountResult.eSuccess:
 			ProtoWriter.WriteInt32(0, b);
 			break;
-		case Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_NoErrorMergeable:
+		case Phoenix.NetProtocol.EMergingAccountResult.eCodeUnableToGenerate:
 			ProtoWriter.WriteInt32(1, b);
 			break;
-		case Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_ErrorAlreadyMerged:
+		case Phoenix.NetProtocol.EMergingAccountResult.eCodeInvalid:
 			ProtoWriter.WriteInt32(2, b);
 			break;
-		case Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_ErrorPlatformAccountExists:
+		case Phoenix.NetProtocol.EMergingAccountResult.eUnableToMerge:
 			ProtoWriter.WriteInt32(3, b);
 			break;
 		default:
@@ -231,16 +231,16 @@ public sealed partial class PhoenixSerializer : TypeModel {
 					switch (value)
 					{
 					case 0:
-						f = Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_NoErrorOk;
+						f = Phoenix.NetProtocol.EMergingAccountResult.eSuccess;
 						break;
 					case 1:
-						f = Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_NoErrorMergeable;
+						f = Phoenix.NetProtocol.EMergingAccountResult.eCodeUnableToGenerate;
 						break;
 					case 2:
-						f = Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_ErrorAlreadyMerged;
+						f = Phoenix.NetProtocol.EMergingAccountResult.eCodeInvalid;
 						break;
 					case 3:
-						f = Phoenix.NetProtocol.EMergingAccountResult.EMergingAccountResult_ErrorPlatformAccountExists;
+						f = Phoenix.NetProtocol.EMergingAccountResult.eUnableToMerge;
 						break;
 					default:
 						b.ThrowEnumException(typeof(Phoenix.NetProtocol.EMergingAccountResult), value);
@@ -288,7 +288,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
 		// Zero is the skip value. A negative timestamp is written as a ten-byte varint.
 		if (timestamp != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt64(timestamp, b);
 		}
 		string name = a.Name;
@@ -310,7 +310,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
 		long pvPProtectionEnd = a.PvPProtectionEnd;
 		if (pvPProtectionEnd != 0)
 		{
-			ProtoWriter.WriteFieldHeader(5, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
 			ProtoWriter.WriteInt64(pvPProtectionEnd, b);
 		}
 		string language = a.Language;
@@ -323,7 +323,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
 		// Only true is written, so false and a missing field read back the same way.
 		if (initialBattleTrigger)
 		{
-			ProtoWriter.WriteFieldHeader(7, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(7, WireType.Variant, b);
 			ProtoWriter.WriteBoolean(initialBattleTrigger, b);
 		}
 		ProtoWriter.AppendExtensionData(a, b);
@@ -466,7 +466,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
 		int chestId = a.ChestId;
 		if (chestId != 0)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt32(chestId, b);
 		}
 		// Each rune is written with its own field 3 header, never packed. An empty list therefore
@@ -481,7 +481,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
 				{
 					// Negative rune ids are legal, but as Int32 varints each takes ten bytes.
 					int current = enumerator.Current;
-					ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+					ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 					ProtoWriter.WriteInt32(current, b);
 				}
 			}
@@ -558,7 +558,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
 						SubItemToken token2 = ProtoReader.StartSubItem(b);
 						// Inside a packed block, values are read until the sub-item's length is
 						// used up. A zero-length block adds nothing.
-						while (ProtoReader.HasSubValue(WireType.Varint, b))
+						while (ProtoReader.HasSubValue(WireType.Variant, b))
 						{
 							list.Add(b.ReadInt32());
 						}
@@ -602,19 +602,19 @@ public sealed partial class PhoenixSerializer : TypeModel {
 		// leaves MissionId at whatever the new object holds.
 		if (missionId != -1)
 		{
-			ProtoWriter.WriteFieldHeader(2, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
 			ProtoWriter.WriteInt32(missionId, b);
 		}
 		int rune = a.Rune;
 		if (rune != 0)
 		{
-			ProtoWriter.WriteFieldHeader(3, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(3, WireType.Variant, b);
 			ProtoWriter.WriteInt32(rune, b);
 		}
 		int item = a.Item;
 		if (item != 0)
 		{
-			ProtoWriter.WriteFieldHeader(4, WireType.Varint, b);
+			ProtoWriter.WriteFieldHeader(4, WireType.Variant, b);
 			ProtoWriter.WriteInt32(item, b);
 		}
 		ProtoWriter.AppendExtensionData(a, b);

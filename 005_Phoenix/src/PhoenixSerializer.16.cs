@@ -139,16 +139,16 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
                 // instead of being sent.
                 switch (x)
                 {
-                    case global::Phoenix.NetProtocol.EMergingAccountResult.MergingSuccess:
+                    case global::Phoenix.NetProtocol.EMergingAccountResult.eSuccess:
                         ProtoWriter.WriteInt32((int)0, writer);
                         break;
-                    case global::Phoenix.NetProtocol.EMergingAccountResult.MergingFail:
+                    case global::Phoenix.NetProtocol.EMergingAccountResult.eCodeUnableToGenerate:
                         ProtoWriter.WriteInt32((int)1, writer);
                         break;
-                    case global::Phoenix.NetProtocol.EMergingAccountResult.MergingAlreadyMerged:
+                    case global::Phoenix.NetProtocol.EMergingAccountResult.eCodeInvalid:
                         ProtoWriter.WriteInt32((int)2, writer);
                         break;
-                    case global::Phoenix.NetProtocol.EMergingAccountResult.MergingAlreadyFree:
+                    case global::Phoenix.NetProtocol.EMergingAccountResult.eUnableToMerge:
                         ProtoWriter.WriteInt32((int)3, writer);
                         break;
                     default:
@@ -212,10 +212,10 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
                     global::Phoenix.NetProtocol.EMergingAccountResult x = default(global::Phoenix.NetProtocol.EMergingAccountResult);
                     switch (tmp)
                     {
-                        case 0 : x = global::Phoenix.NetProtocol.EMergingAccountResult.MergingSuccess; break;
-                        case 1 : x = global::Phoenix.NetProtocol.EMergingAccountResult.MergingFail; break;
-                        case 2 : x = global::Phoenix.NetProtocol.EMergingAccountResult.MergingAlreadyMerged; break;
-                        case 3 : x = global::Phoenix.NetProtocol.EMergingAccountResult.MergingAlreadyFree; break;
+                        case 0 : x = global::Phoenix.NetProtocol.EMergingAccountResult.eSuccess; break;
+                        case 1 : x = global::Phoenix.NetProtocol.EMergingAccountResult.eCodeUnableToGenerate; break;
+                        case 2 : x = global::Phoenix.NetProtocol.EMergingAccountResult.eCodeInvalid; break;
+                        case 3 : x = global::Phoenix.NetProtocol.EMergingAccountResult.eUnableToMerge; break;
                         default:
                             reader.ThrowEnumException(typeof(global::Phoenix.NetProtocol.EMergingAccountResult), tmp);
                             break;

@@ -835,22 +835,22 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
         // peers reading the value.
         switch (value)
         {
-            case Phoenix.NetProtocol.EClientPlatform.ANDROID:
+            case Phoenix.NetProtocol.EClientPlatform.eUnknownPlatform:
                 global::ProtoBuf.ProtoWriter.WriteInt32(0, dest);
                 break;
-            case Phoenix.NetProtocol.EClientPlatform.IOS:
+            case Phoenix.NetProtocol.EClientPlatform.eStandalone:
                 global::ProtoBuf.ProtoWriter.WriteInt32(1, dest);
                 break;
-            case Phoenix.NetProtocol.EClientPlatform.STANDALONE:
+            case Phoenix.NetProtocol.EClientPlatform.eAndroid:
                 global::ProtoBuf.ProtoWriter.WriteInt32(2, dest);
                 break;
-            case Phoenix.NetProtocol.EClientPlatform.EDITOR:
+            case Phoenix.NetProtocol.EClientPlatform.eiOS:
                 global::ProtoBuf.ProtoWriter.WriteInt32(3, dest);
                 break;
-            case Phoenix.NetProtocol.EClientPlatform.WEBPLAYER:
+            case Phoenix.NetProtocol.EClientPlatform.eWebGL:
                 global::ProtoBuf.ProtoWriter.WriteInt32(4, dest);
                 break;
-            case Phoenix.NetProtocol.EClientPlatform.WEBGL:
+            case Phoenix.NetProtocol.EClientPlatform.eWebPlayer:
                 global::ProtoBuf.ProtoWriter.WriteInt32(5, dest);
                 break;
             default:

@@ -4,7 +4,7 @@ using ProtoBuf;
 public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 {
     /// <summary>
-    /// There is no Write for EClientPlatform in this class, so only the decode direction is handled
+    /// The Write for EClientPlatform stands in PhoenixSerializer.17.cs; only the decode direction is handled
     /// here; the accepted numbers run 0 through 5 and anything else is rejected.
     /// </summary>
     private static EClientPlatform Read(EClientPlatform value, ProtoReader reader)
@@ -12,15 +12,15 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
         int number = reader.ReadInt32();
         switch (number)
         {
-            case 0: return EClientPlatform.Unknown;
-            case 1: return EClientPlatform.Windows;
-            case 2: return EClientPlatform.Android;
-            case 3: return EClientPlatform.IOS;
-            case 4: return EClientPlatform.MacOS;
-            case 5: return EClientPlatform.WebGL;
+            case 0: return EClientPlatform.eUnknownPlatform;
+            case 1: return EClientPlatform.eStandalone;
+            case 2: return EClientPlatform.eAndroid;
+            case 3: return EClientPlatform.eiOS;
+            case 4: return EClientPlatform.eWebGL;
+            case 5: return EClientPlatform.eWebPlayer;
         }
         // ThrowEnumException is expected to throw, and the default return after it exists only so
-        // the method compiles; callers should never receive Unknown from this path, only from an
+        // the method compiles; callers should never receive eUnknownPlatform from this path, only from an
         // explicit 0.
         reader.ThrowEnumException(typeof(EClientPlatform), number);
         return default(EClientPlatform);
@@ -30,12 +30,12 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
     {
         // The header is always field 1 as a varint, written before the value is checked, so an
         // invalid value fails after the header is already in the output stream.
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value)
         {
-            case EDisconnectReason.Normal:
-            case EDisconnectReason.Kicked:
-            case EDisconnectReason.Timeout:
+            case EDisconnectReason.eUnknown:
+            case EDisconnectReason.eInactive:
+            case EDisconnectReason.eCommandFailed:
                 // Writing goes through the enum's numeric value, so renumbering a member here
                 // changes what goes on the wire and breaks peers that still use the old numbers.
                 ProtoWriter.WriteInt32((int)value, writer);
@@ -56,10 +56,10 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
         switch (number)
         {
             // Zero decodes to the first member in each of these readers, so a stream carrying 0
-            // yields Normal rather than being treated as missing.
-            case 0: return EDisconnectReason.Normal;
-            case 1: return EDisconnectReason.Kicked;
-            case 2: return EDisconnectReason.Timeout;
+            // yields eUnknown rather than being treated as missing.
+            case 0: return EDisconnectReason.eUnknown;
+            case 1: return EDisconnectReason.eInactive;
+            case 2: return EDisconnectReason.eCommandFailed;
         }
         reader.ThrowEnumException(typeof(EDisconnectReason), number);
         return default(EDisconnectReason);
@@ -67,12 +67,12 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 
     private static void Write(EGuildChestState value, ProtoWriter writer)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value)
         {
-            case EGuildChestState.Locked:
-            case EGuildChestState.Available:
-            case EGuildChestState.Claimed:
+            case EGuildChestState.eChestLocked:
+            case EGuildChestState.eChestUnlocked:
+            case EGuildChestState.eChestCollected:
                 // Write and Read must list the same members; adding a state to only one side makes
                 // values that can be sent but not received, or the reverse.
                 ProtoWriter.WriteInt32((int)value, writer);
@@ -88,9 +88,9 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
         int number = reader.ReadInt32();
         switch (number)
         {
-            case 0: return EGuildChestState.Locked;
-            case 1: return EGuildChestState.Available;
-            case 2: return EGuildChestState.Claimed;
+            case 0: return EGuildChestState.eChestLocked;
+            case 1: return EGuildChestState.eChestUnlocked;
+            case 2: return EGuildChestState.eChestCollected;
         }
         reader.ThrowEnumException(typeof(EGuildChestState), number);
         return default(EGuildChestState);
@@ -98,13 +98,13 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 
     private static void Write(EGuildSearchRequestOrder value, ProtoWriter writer)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value)
         {
-            case EGuildSearchRequestOrder.Default:
-            case EGuildSearchRequestOrder.Level:
-            case EGuildSearchRequestOrder.MemberCount:
-            case EGuildSearchRequestOrder.Activity:
+            case EGuildSearchRequestOrder.eOrderByName:
+            case EGuildSearchRequestOrder.eOrderByMembers:
+            case EGuildSearchRequestOrder.eOrderByRankReq:
+            case EGuildSearchRequestOrder.eOrderByCastleReq:
                 // The four orders map to 0 through 3 on read, so this cast is only correct while
                 // the enum keeps those underlying values.
                 ProtoWriter.WriteInt32((int)value, writer);
@@ -120,10 +120,10 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
         int number = reader.ReadInt32();
         switch (number)
         {
-            case 0: return EGuildSearchRequestOrder.Default;
-            case 1: return EGuildSearchRequestOrder.Level;
-            case 2: return EGuildSearchRequestOrder.MemberCount;
-            case 3: return EGuildSearchRequestOrder.Activity;
+            case 0: return EGuildSearchRequestOrder.eOrderByName;
+            case 1: return EGuildSearchRequestOrder.eOrderByMembers;
+            case 2: return EGuildSearchRequestOrder.eOrderByRankReq;
+            case 3: return EGuildSearchRequestOrder.eOrderByCastleReq;
         }
         reader.ThrowEnumException(typeof(EGuildSearchRequestOrder), number);
         return default(EGuildSearchRequestOrder);
@@ -131,12 +131,12 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 
     private static void Write(ELoginContext value, ProtoWriter writer)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value)
         {
-            case ELoginContext.Normal:
-            case ELoginContext.Reconnect:
-            case ELoginContext.SwitchAccount:
+            case ELoginContext.eConnecting:
+            case ELoginContext.eConnectingPlatform:
+            case ELoginContext.eDisconnectingPlatform:
                 ProtoWriter.WriteInt32((int)value, writer);
                 break;
             default:
@@ -150,9 +150,9 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
         int number = reader.ReadInt32();
         switch (number)
         {
-            case 0: return ELoginContext.Normal;
-            case 1: return ELoginContext.Reconnect;
-            case 2: return ELoginContext.SwitchAccount;
+            case 0: return ELoginContext.eConnecting;
+            case 1: return ELoginContext.eConnectingPlatform;
+            case 2: return ELoginContext.eDisconnectingPlatform;
         }
         reader.ThrowEnumException(typeof(ELoginContext), number);
         return default(ELoginContext);
@@ -160,13 +160,13 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 
     private static void Write(EMailType value, ProtoWriter writer)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value)
         {
-            case EMailType.System:
-            case EMailType.Player:
-            case EMailType.Guild:
-            case EMailType.Reward:
+            case EMailType.eLeagueReward:
+            case EMailType.eSocialReward:
+            case EMailType.eFreeGift:
+            case EMailType.eGuildChestReward:
                 ProtoWriter.WriteInt32((int)value, writer);
                 break;
             default:
@@ -180,10 +180,10 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
         int number = reader.ReadInt32();
         switch (number)
         {
-            case 0: return EMailType.System;
-            case 1: return EMailType.Player;
-            case 2: return EMailType.Guild;
-            case 3: return EMailType.Reward;
+            case 0: return EMailType.eLeagueReward;
+            case 1: return EMailType.eSocialReward;
+            case 2: return EMailType.eFreeGift;
+            case 3: return EMailType.eGuildChestReward;
         }
         reader.ThrowEnumException(typeof(EMailType), number);
         return default(EMailType);
@@ -191,14 +191,14 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 
     private static void Write(EMergingAccountResult value, ProtoWriter writer)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value)
         {
-            case EMergingAccountResult.Success:
-            case EMergingAccountResult.AlreadyMerged:
-            case EMergingAccountResult.NotFound:
-            case EMergingAccountResult.Failed:
-                // Failed is a normal wire value (3) here, distinct from the exception raised for
+            case EMergingAccountResult.eSuccess:
+            case EMergingAccountResult.eCodeUnableToGenerate:
+            case EMergingAccountResult.eCodeInvalid:
+            case EMergingAccountResult.eUnableToMerge:
+                // eUnableToMerge is a normal wire value (3) here, distinct from the exception raised for
                 // unlisted numbers.
                 ProtoWriter.WriteInt32((int)value, writer);
                 break;
@@ -213,10 +213,10 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
         int number = reader.ReadInt32();
         switch (number)
         {
-            case 0: return EMergingAccountResult.Success;
-            case 1: return EMergingAccountResult.AlreadyMerged;
-            case 2: return EMergingAccountResult.NotFound;
-            case 3: return EMergingAccountResult.Failed;
+            case 0: return EMergingAccountResult.eSuccess;
+            case 1: return EMergingAccountResult.eCodeUnableToGenerate;
+            case 2: return EMergingAccountResult.eCodeInvalid;
+            case 3: return EMergingAccountResult.eUnableToMerge;
         }
         reader.ThrowEnumException(typeof(EMergingAccountResult), number);
         return default(EMergingAccountResult);
@@ -224,19 +224,19 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 
     private static void Write(EMessageChannel value, ProtoWriter writer)
     {
-        ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+        ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
         switch (value)
         {
-            case EMessageChannel.World:
-            case EMessageChannel.Guild:
-            case EMessageChannel.Private:
-            case EMessageChannel.Team:
-            case EMessageChannel.System:
-            case EMessageChannel.Announcement:
-            case EMessageChannel.All:
+            case EMessageChannel.eDefault:
+            case EMessageChannel.eLogin:
+            case EMessageChannel.eGame:
+            case EMessageChannel.ePvP:
+            case EMessageChannel.eInternal:
+            case EMessageChannel.eAdminTool:
+            case EMessageChannel.eMisc:
                 // The enum value is cast straight to its wire number, so reads only round-trip if
                 // each member's underlying value matches the case number in Read below (for
-                // example All must be 255).
+                // example eMisc must be 255).
                 ProtoWriter.WriteInt32((int)value, writer);
                 break;
             default:
@@ -250,16 +250,16 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
         int number = reader.ReadInt32();
         switch (number)
         {
-            case 0: return EMessageChannel.World;
-            case 1: return EMessageChannel.Guild;
-            case 2: return EMessageChannel.Private;
-            case 3: return EMessageChannel.Team;
+            case 0: return EMessageChannel.eDefault;
+            case 1: return EMessageChannel.eLogin;
+            case 2: return EMessageChannel.eGame;
+            case 3: return EMessageChannel.ePvP;
             // Channel numbers jump from 3 to 16, 32 and 255, so a new channel cannot simply take
             // the next number after an existing one; the reader accepts only these exact numbers,
             // and any value in between is rejected as unknown.
-            case 16: return EMessageChannel.System;
-            case 32: return EMessageChannel.Announcement;
-            case 255: return EMessageChannel.All;
+            case 16: return EMessageChannel.eInternal;
+            case 32: return EMessageChannel.eAdminTool;
+            case 255: return EMessageChannel.eMisc;
         }
         reader.ThrowEnumException(typeof(EMessageChannel), number);
         return default(EMessageChannel);

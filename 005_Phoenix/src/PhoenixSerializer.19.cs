@@ -17,146 +17,158 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
         // contiguous. 263, 811 and 847 to 862 have no case and are rejected.
         switch (value)
         {
-            case 1: __result = global::Phoenix.NetProtocol.EMessageType.C2L_Login; break;
-            case 257: __result = global::Phoenix.NetProtocol.EMessageType.L2C_RedirectToGameServer; break;
-            case 258: __result = global::Phoenix.NetProtocol.EMessageType.L2C_ClientVersionRespone; break;
-            case 259: __result = global::Phoenix.NetProtocol.EMessageType.L2C_WorldLoginResult; break;
-            case 260: __result = global::Phoenix.NetProtocol.EMessageType.L2C_LeaderboardNames; break;
-            case 261: __result = global::Phoenix.NetProtocol.EMessageType.L2C_LeaderboardKills; break;
-            case 262: __result = global::Phoenix.NetProtocol.EMessageType.L2C_LeaderboardGuilds; break;
-            case 264: __result = global::Phoenix.NetProtocol.EMessageType.L2C_NameChangeResult; break;
-            case 265: __result = global::Phoenix.NetProtocol.EMessageType.L2C_ServerGroupsMsg; break;
-            case 266: __result = global::Phoenix.NetProtocol.EMessageType.L2C_OpenCloseNameChange; break;
-            case 267: __result = global::Phoenix.NetProtocol.EMessageType.L2C_ChatMsg; break;
-            case 268: __result = global::Phoenix.NetProtocol.EMessageType.L2C_GuildResult; break;
-            case 269: __result = global::Phoenix.NetProtocol.EMessageType.L2C_GuildRemove; break;
-            case 270: __result = global::Phoenix.NetProtocol.EMessageType.L2C_GuildMemberUpdate; break;
-            case 271: __result = global::Phoenix.NetProtocol.EMessageType.L2C_CreateGuildResult; break;
-            case 513: __result = global::Phoenix.NetProtocol.EMessageType.W2C_WorldLoginResponse; break;
-            case 514: __result = global::Phoenix.NetProtocol.EMessageType.W2C_CreateNewCharacterServerMsg; break;
-            case 515: __result = global::Phoenix.NetProtocol.EMessageType.W2C_EnterWorldServerMsg; break;
-            case 516: __result = global::Phoenix.NetProtocol.EMessageType.W2C_EnterWorldWithLocationServerMsg; break;
-            case 517: __result = global::Phoenix.NetProtocol.EMessageType.W2C_PlayerQuests; break;
-            case 518: __result = global::Phoenix.NetProtocol.EMessageType.W2C_Time; break;
-            case 519: __result = global::Phoenix.NetProtocol.EMessageType.W2C_NewCharacterInformation; break;
-            case 520: __result = global::Phoenix.NetProtocol.EMessageType.W2C_SetInventoryItem; break;
-            case 521: __result = global::Phoenix.NetProtocol.EMessageType.W2C_AddInventoryItem; break;
-            case 522: __result = global::Phoenix.NetProtocol.EMessageType.W2C_RemoveInventoryItem; break;
-            case 523: __result = global::Phoenix.NetProtocol.EMessageType.W2C_SetProfileDataInt32; break;
-            case 524: __result = global::Phoenix.NetProtocol.EMessageType.W2C_SetProfileDataFloat; break;
-            case 525: __result = global::Phoenix.NetProtocol.EMessageType.W2C_NewDataAvailable; break;
-            case 769: __result = global::Phoenix.NetProtocol.EMessageType.C2W_ClientVersionMessage; break;
-            case 770: __result = global::Phoenix.NetProtocol.EMessageType.C2W_ReloadWorldRequest; break;
-            case 771: __result = global::Phoenix.NetProtocol.EMessageType.C2W_Location; break;
-            case 772: __result = global::Phoenix.NetProtocol.EMessageType.C2W_LocationWithMoveInformation; break;
-            case 773: __result = global::Phoenix.NetProtocol.EMessageType.C2W_RequestQuestEvents; break;
-            case 774: __result = global::Phoenix.NetProtocol.EMessageType.C2W_CreateNewCharacterClientMsg; break;
-            case 775: __result = global::Phoenix.NetProtocol.EMessageType.C2W_EnterWorldClientMsg; break;
-            case 776: __result = global::Phoenix.NetProtocol.EMessageType.C2W_EnterWorldWithLocationClientMsg; break;
-            case 777: __result = global::Phoenix.NetProtocol.EMessageType.C2W_NPCAction; break;
-            case 778: __result = global::Phoenix.NetProtocol.EMessageType.C2W_NPCDone; break;
-            case 779: __result = global::Phoenix.NetProtocol.EMessageType.C2W_AttackPlayerMsg; break;
-            case 780: __result = global::Phoenix.NetProtocol.EMessageType.C2W_AttackEnemyMsg; break;
-            case 781: __result = global::Phoenix.NetProtocol.EMessageType.C2W_AttackEnemyUpdateMessage; break;
-            case 782: __result = global::Phoenix.NetProtocol.EMessageType.C2W_SetPlayerDead; break;
-            case 783: __result = global::Phoenix.NetProtocol.EMessageType.C2W_RemoveItem; break;
-            case 784: __result = global::Phoenix.NetProtocol.EMessageType.C2W_PlayerLootDropped; break;
-            case 785: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GatherStart; break;
-            case 786: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GatherAbort; break;
-            case 787: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GatherFinished; break;
-            case 788: __result = global::Phoenix.NetProtocol.EMessageType.C2W_CraftItem; break;
-            case 789: __result = global::Phoenix.NetProtocol.EMessageType.C2W_MoveInventoryItem; break;
-            case 790: __result = global::Phoenix.NetProtocol.EMessageType.C2W_SpellCastMessage; break;
-            case 791: __result = global::Phoenix.NetProtocol.EMessageType.C2W_SpellDamageMessage; break;
-            case 792: __result = global::Phoenix.NetProtocol.EMessageType.C2W_DyeFameStart; break;
-            case 793: __result = global::Phoenix.NetProtocol.EMessageType.C2W_DyeFame; break;
-            case 794: __result = global::Phoenix.NetProtocol.EMessageType.C2W_DyeFameAbort; break;
-            case 795: __result = global::Phoenix.NetProtocol.EMessageType.C2W_Teleport; break;
-            case 796: __result = global::Phoenix.NetProtocol.EMessageType.C2W_TeleportStart; break;
-            case 797: __result = global::Phoenix.NetProtocol.EMessageType.C2W_TeleportAbort; break;
-            case 798: __result = global::Phoenix.NetProtocol.EMessageType.C2W_OtherDataMessage; break;
-            case 799: __result = global::Phoenix.NetProtocol.EMessageType.C2W_RequestQuests; break;
-            case 800: __result = global::Phoenix.NetProtocol.EMessageType.C2W_FinishQuest; break;
-            case 801: __result = global::Phoenix.NetProtocol.EMessageType.C2W_FinishQuestById; break;
-            case 802: __result = global::Phoenix.NetProtocol.EMessageType.C2W_ItemShopAction; break;
-            case 803: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GetAreaState; break;
-            case 804: __result = global::Phoenix.NetProtocol.EMessageType.C2W_CaptureOutpost; break;
-            case 805: __result = global::Phoenix.NetProtocol.EMessageType.C2W_CaptureAbort; break;
-            case 806: __result = global::Phoenix.NetProtocol.EMessageType.C2W_Event; break;
-            case 807: __result = global::Phoenix.NetProtocol.EMessageType.C2W_RequestCrystalSurfer; break;
-            case 808: __result = global::Phoenix.NetProtocol.EMessageType.C2W_RegisterCrystalSurfer; break;
-            case 809: __result = global::Phoenix.NetProtocol.EMessageType.C2W_ExitCrystalSurfer; break;
-            case 810: __result = global::Phoenix.NetProtocol.EMessageType.C2W_CrystalSurferResult; break;
+            case 1: __result = global::Phoenix.NetProtocol.EMessageType.eServer_ChannelDisabled; break;
+            case 257: __result = global::Phoenix.NetProtocol.EMessageType.eClient_Hello; break;
+            case 258: __result = global::Phoenix.NetProtocol.EMessageType.eServer_Hello; break;
+            case 259: __result = global::Phoenix.NetProtocol.EMessageType.eServer_WrongClient; break;
+            case 260: __result = global::Phoenix.NetProtocol.EMessageType.eClient_TryLogin; break;
+            case 261: __result = global::Phoenix.NetProtocol.EMessageType.eServer_LoginSucceeded; break;
+            case 262: __result = global::Phoenix.NetProtocol.EMessageType.eServer_LoginFailed; break;
+            case 264: __result = global::Phoenix.NetProtocol.EMessageType.eServer_Maintenance; break;
+            case 265: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PreMaintenance; break;
+            case 266: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GenerateMergingCode; break;
+            case 267: __result = global::Phoenix.NetProtocol.EMessageType.eServer_MergingCode; break;
+            case 268: __result = global::Phoenix.NetProtocol.EMessageType.eClient_ApproveMerging; break;
+            case 269: __result = global::Phoenix.NetProtocol.EMessageType.eServer_MergeAccountsResult; break;
+            case 270: __result = global::Phoenix.NetProtocol.EMessageType.eClient_SendMergeCode; break;
+            case 271: __result = global::Phoenix.NetProtocol.EMessageType.eServer_MergeTryResult; break;
+            case 513: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetPlayerBlob; break;
+            case 514: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PlayerBlob; break;
+            case 515: __result = global::Phoenix.NetProtocol.EMessageType.eServer_UpdateResources; break;
+            case 516: __result = global::Phoenix.NetProtocol.EMessageType.eServer_ProductRecived; break;
+            case 517: __result = global::Phoenix.NetProtocol.EMessageType.eServer_AsyncPvPLock; break;
+            case 518: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GetPlayerSummary; break;
+            case 519: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PlayerSummary; break;
+            case 520: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PlayerGetRunesResult; break;
+            case 521: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PlayerGetSoloRewards; break;
+            case 522: __result = global::Phoenix.NetProtocol.EMessageType.eClient_ExecCommand; break;
+            case 523: __result = global::Phoenix.NetProtocol.EMessageType.eClient_BattleResult; break;
+            case 524: __result = global::Phoenix.NetProtocol.EMessageType.eClient_SendSocialGifts; break;
+            case 525: __result = global::Phoenix.NetProtocol.EMessageType.eClient_ResetGuildChest; break;
+            case 769: __result = global::Phoenix.NetProtocol.EMessageType.eClient_PvPGetRandomPlayerBlob; break;
+            case 770: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PvPPlayerBlob; break;
+            case 771: __result = global::Phoenix.NetProtocol.EMessageType.eClient_PvPSendReplay; break;
+            case 772: __result = global::Phoenix.NetProtocol.EMessageType.eClient_PvPGetReplay; break;
+            case 773: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PvPReplay; break;
+            case 774: __result = global::Phoenix.NetProtocol.EMessageType.eClient_PvPGetBattlesLog; break;
+            case 775: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PvPBattlesLog; break;
+            case 776: __result = global::Phoenix.NetProtocol.EMessageType.eClient_PvPStartBattle; break;
+            case 777: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PvPBattleStarted; break;
+            case 778: __result = global::Phoenix.NetProtocol.EMessageType.eClient_PvPBattleOponent; break;
+            case 779: __result = global::Phoenix.NetProtocol.EMessageType.eServer_UpdateProtectionTime; break;
+            case 780: __result = global::Phoenix.NetProtocol.EMessageType.eClient_CreateGuild; break;
+            case 781: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildCreated; break;
+            case 782: __result = global::Phoenix.NetProtocol.EMessageType.eClient_DisbandGuild; break;
+            case 783: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildDisbanded; break;
+            case 784: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetPlayerGuild; break;
+            case 785: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PlayerGuildData; break;
+            case 786: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildRemoveMember; break;
+            case 787: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildMemberRemoved; break;
+            case 788: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildPromoteMember; break;
+            case 789: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildMemberPromoted; break;
+            case 790: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildDemoteMember; break;
+            case 791: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildMemberDemoted; break;
+            case 792: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildSendRequest; break;
+            case 793: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildRequestSend; break;
+            case 794: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildAcceptRequest; break;
+            case 795: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildRequestAccepted; break;
+            case 796: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildRejectRequest; break;
+            case 797: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildRequestRejected; break;
+            case 798: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildGetPendingRequests; break;
+            case 799: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildPendingRequests; break;
+            case 800: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildGetMembers; break;
+            case 801: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildMembers; break;
+            case 802: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildSearchResult; break;
+            case 803: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildSearchData; break;
+            case 804: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildSearchRequest; break;
+            case 805: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetGuildPlayer; break;
+            case 806: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GetGuildPlayerResult; break;
+            case 807: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetGuildPlayerFame; break;
+            case 808: __result = global::Phoenix.NetProtocol.EMessageType.eClient_OpenGuildChest; break;
+            case 809: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildPlayerFameResult; break;
+            case 810: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetGuildFame; break;
             // From here on, the numeric block does not follow the name prefix: W2C and L2C names
             // sit among the C2W codes. Take a message's direction from its name, not from its
             // number.
-            case 812: __result = global::Phoenix.NetProtocol.EMessageType.W2C_PlayersDied; break;
-            case 813: __result = global::Phoenix.NetProtocol.EMessageType.L2C_Broadcast; break;
-            case 814: __result = global::Phoenix.NetProtocol.EMessageType.L2C_PlayerJoinedGuild; break;
-            case 815: __result = global::Phoenix.NetProtocol.EMessageType.C2W_PlayerChannelCommand; break;
-            case 816: __result = global::Phoenix.NetProtocol.EMessageType.C2W_MoveToOffhand; break;
-            case 817: __result = global::Phoenix.NetProtocol.EMessageType.W2C_HitCounter; break;
-            case 818: __result = global::Phoenix.NetProtocol.EMessageType.C2W_ResetAdminPasswordCommand; break;
-            case 819: __result = global::Phoenix.NetProtocol.EMessageType.C2W_SetAdminPasswordCommand; break;
-            case 820: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GMCommandResult; break;
-            case 821: __result = global::Phoenix.NetProtocol.EMessageType.C2W_ShiftItem; break;
-            case 822: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GmCommand; break;
-            case 823: __result = global::Phoenix.NetProtocol.EMessageType.L2C_PerformanceStats; break;
-            case 824: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GuildChestItem; break;
-            case 825: __result = global::Phoenix.NetProtocol.EMessageType.C2G_GuildChestState; break;
-            case 826: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GuildWebCommand; break;
-            case 827: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GuildCacheQueryRequest; break;
-            case 828: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GuildCacheQueryResponse; break;
-            case 829: __result = global::Phoenix.NetProtocol.EMessageType.C2W_LeaderboardRequest; break;
-            case 830: __result = global::Phoenix.NetProtocol.EMessageType.C2W_FmeaLeaderboardRequest; break;
-            case 831: __result = global::Phoenix.NetProtocol.EMessageType.C2W_FcmLeaderboardRequest; break;
-            case 832: __result = global::Phoenix.NetProtocol.EMessageType.C2W_GmCommandRequest; break;
-            case 833: __result = global::Phoenix.NetProtocol.EMessageType.C2W_AvaRequest; break;
-            case 834: __result = global::Phoenix.NetProtocol.EMessageType.C2W_FishingRequest; break;
-            case 835: __result = global::Phoenix.NetProtocol.EMessageType.C2W_StuckRequest; break;
-            case 836: __result = global::Phoenix.NetProtocol.EMessageType.C2W_MapRequest; break;
-            case 837: __result = global::Phoenix.NetProtocol.EMessageType.C2W_RezChestCommand; break;
-            case 838: __result = global::Phoenix.NetProtocol.EMessageType.C2G_CheckAppVersion; break;
-            case 839: __result = global::Phoenix.NetProtocol.EMessageType.C2G_GetWorkersInfo; break;
-            case 840: __result = global::Phoenix.NetProtocol.EMessageType.C2G_RedirectRequest; break;
-            case 841: __result = global::Phoenix.NetProtocol.EMessageType.C2G_UpdateBattleInformation; break;
-            case 842: __result = global::Phoenix.NetProtocol.EMessageType.C2G_ClusterWorkerInfoRequest; break;
-            case 843: __result = global::Phoenix.NetProtocol.EMessageType.C2G_ChangeGuildTag; break;
-            case 844: __result = global::Phoenix.NetProtocol.EMessageType.L2C_NewQuests; break;
-            case 845: __result = global::Phoenix.NetProtocol.EMessageType.W2C_NewStealthState; break;
-            case 846: __result = global::Phoenix.NetProtocol.EMessageType.W2C_NewPartyMember; break;
-            case 863: __result = global::Phoenix.NetProtocol.EMessageType.W2C_CrystalSurfer; break;
-            case 4097: __result = global::Phoenix.NetProtocol.EMessageType.L2C_Close; break;
-            case 8193: __result = global::Phoenix.NetProtocol.EMessageType.W2C_ItemShopItems; break;
-            case 8194: __result = global::Phoenix.NetProtocol.EMessageType.W2C_ItemShopInventory; break;
-            case 8195: __result = global::Phoenix.NetProtocol.EMessageType.W2C_ItemShopAction; break;
-            case 8196: __result = global::Phoenix.NetProtocol.EMessageType.W2C_ItemShopMessage; break;
-            case 8197: __result = global::Phoenix.NetProtocol.EMessageType.W2C_ItemShopInvalidArticle; break;
-            case 8198: __result = global::Phoenix.NetProtocol.EMessageType.W2C_OutpostOwnershipUpdate; break;
-            case 8199: __result = global::Phoenix.NetProtocol.EMessageType.W2C_AreaState; break;
-            case 8200: __result = global::Phoenix.NetProtocol.EMessageType.W2C_OutpostReport; break;
-            case 8201: __result = global::Phoenix.NetProtocol.EMessageType.W2C_GuildChestState; break;
-            case 8202: __result = global::Phoenix.NetProtocol.EMessageType.W2C_GuildChestItem; break;
-            case 8203: __result = global::Phoenix.NetProtocol.EMessageType.W2C_GuildChestLog; break;
-            case 8204: __result = global::Phoenix.NetProtocol.EMessageType.W2C_RemotePopupMessage; break;
-            case 8205: __result = global::Phoenix.NetProtocol.EMessageType.W2C_LeaderboardResult; break;
-            case 8206: __result = global::Phoenix.NetProtocol.EMessageType.W2C_GmCommandResult; break;
-            case 8207: __result = global::Phoenix.NetProtocol.EMessageType.W2C_StuckResult; break;
-            case 8208: __result = global::Phoenix.NetProtocol.EMessageType.W2C_LocationStampedResult; break;
-            case 8209: __result = global::Phoenix.NetProtocol.EMessageType.W2C_Cooldown; break;
-            case 8210: __result = global::Phoenix.NetProtocol.EMessageType.W2C_AllowUseStuckChest; break;
-            case 8211: __result = global::Phoenix.NetProtocol.EMessageType.W2C_PartySpectate; break;
-            case 8212: __result = global::Phoenix.NetProtocol.EMessageType.W2C_StaticDungeons; break;
-            case 8213: __result = global::Phoenix.NetProtocol.EMessageType.W2C_RandomDungeons; break;
-            case 65281: __result = global::Phoenix.NetProtocol.EMessageType.G2C_CheckAppVersionResponse; break;
-            case 65282: __result = global::Phoenix.NetProtocol.EMessageType.G2C_GetWorkersInfoResponse; break;
-            case 65283: __result = global::Phoenix.NetProtocol.EMessageType.G2C_RedirectResponse; break;
-            case 65284: __result = global::Phoenix.NetProtocol.EMessageType.G2C_ClusterWorkerInfoResponse; break;
+            case 812: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetGuildChestState; break;
+            case 813: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildChestStateResult; break;
+            case 814: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildGetPlayerGuildReq; break;
+            case 815: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildPlayerReqResult; break;
+            case 816: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildChestOpened; break;
+            case 817: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetChatPassword; break;
+            case 818: __result = global::Phoenix.NetProtocol.EMessageType.eServer_ChatPasswordResult; break;
+            case 819: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildLeave; break;
+            case 820: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildChangeOptions; break;
+            case 821: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildOptionsChanged; break;
+            case 822: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildPlayerGetGuildReq; break;
+            case 823: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildPlayerGetGuildReqResult; break;
+            case 824: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GuildPlayerCancelGuildReq; break;
+            case 825: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetPlayerMailList; break;
+            case 826: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PlayerMailList; break;
+            case 827: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetPlayerLeagueData; break;
+            case 828: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PlayerLeagueData; break;
+            case 829: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetPlayerGlobalRankData; break;
+            case 830: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PlayerGlobalRankData; break;
+            case 831: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetGuildGlobalRankData; break;
+            case 832: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildGlobalRankData; break;
+            case 833: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetPlayerLeagueDetails; break;
+            case 834: __result = global::Phoenix.NetProtocol.EMessageType.eServer_PlayerLeagueDetails; break;
+            case 835: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetSummonersCampDetails; break;
+            case 836: __result = global::Phoenix.NetProtocol.EMessageType.eServer_SummonersCampDetails; break;
+            case 837: __result = global::Phoenix.NetProtocol.EMessageType.eClient_SummonersCampRecruit; break;
+            case 838: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetSocialRecipients; break;
+            case 839: __result = global::Phoenix.NetProtocol.EMessageType.eServer_SocialRecipients; break;
+            case 840: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetCallToArmsStatus; break;
+            case 841: __result = global::Phoenix.NetProtocol.EMessageType.eServer_CallToArmsStatus; break;
+            case 842: __result = global::Phoenix.NetProtocol.EMessageType.eClient_SendCallToArms; break;
+            case 843: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetGuildProperties; break;
+            case 844: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildProperties; break;
+            case 845: __result = global::Phoenix.NetProtocol.EMessageType.eClient_GetGuildTasks; break;
+            case 846: __result = global::Phoenix.NetProtocol.EMessageType.eServer_GuildTasks; break;
+            case 863: __result = global::Phoenix.NetProtocol.EMessageType.eClient_UseCallToArms; break;
+            case 4097: __result = global::Phoenix.NetProtocol.EMessageType.eInternal_ClientMessage; break;
+            case 8193: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_ClientConnected; break;
+            case 8194: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_ClientDisconnected; break;
+            case 8195: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_GetPlayerData; break;
+            case 8196: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_PlayerData; break;
+            case 8197: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_SetPlayerData; break;
+            case 8198: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_DisconnectClient; break;
+            case 8199: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_FindPlayerById; break;
+            case 8200: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_FindPlayerByName; break;
+            case 8201: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_FindPlayerResult; break;
+            case 8202: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_Authorize; break;
+            case 8203: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_AuthorizeResult; break;
+            case 8204: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_FindGuildById; break;
+            case 8205: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_FindGuildByName; break;
+            case 8206: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_FindGuildResult; break;
+            case 8207: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_GetGuildData; break;
+            case 8208: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_GuildData; break;
+            case 8209: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_SetGuildData; break;
+            case 8210: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_SetPlayerGuild; break;
+            case 8211: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_GetPlayerMessages; break;
+            case 8212: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_PlayerMessages; break;
+            case 8213: __result = global::Phoenix.NetProtocol.EMessageType.eAdminTool_CreatePlayerMessage; break;
+            case 65281: __result = global::Phoenix.NetProtocol.EMessageType.eClient_Ping; break;
+            case 65282: __result = global::Phoenix.NetProtocol.EMessageType.eServer_Pong; break;
+            case 65283: __result = global::Phoenix.NetProtocol.EMessageType.eClient_KeepAlive; break;
+            case 65284: __result = global::Phoenix.NetProtocol.EMessageType.eServer_Disconnect; break;
             // Any unlisted value throws instead of producing a default or raw enum value. A newer
             // peer sending an unknown code therefore aborts the read of the enclosing message.
             default: source.ThrowEnumException(typeof(global::Phoenix.NetProtocol.EMessageType), value); break;
         }
         return __result;
+    }
+    /// <summary>
+    /// Writes an EMessageType as field 1 with its declared value, the same codes the Read above
+    /// accepts; a value that is no declared member throws.
+    /// </summary>
+    private static void Write(global::Phoenix.NetProtocol.EMessageType value, global::ProtoBuf.ProtoWriter dest)
+    {
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
+        if (global::System.Enum.IsDefined(typeof(global::Phoenix.NetProtocol.EMessageType), value))
+            global::ProtoBuf.ProtoWriter.WriteInt32((int)value, dest);
+        else
+            global::ProtoBuf.ProtoWriter.ThrowEnumException(dest, value);
     }
     /// <summary>
     /// Writes a GlobalGuildEntry as fields 1 to 5. These numbers and wire types are the contract
@@ -171,7 +183,7 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
         uint guildId = obj.GuildId;
         // Numeric fields here are written even when zero. Example: GuildId 300 becomes tag byte
         // 0x08, then the varint 0xAC 0x02.
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(guildId, dest);
         string guildName = obj.GuildName;
         // Only null is skipped. An empty name is still written as a zero-length field 2.
@@ -181,15 +193,15 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.WriteString(guildName, dest);
         }
         uint totalFame = obj.TotalFame;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(totalFame, dest);
         uint members = obj.Members;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(members, dest);
         ulong banner = obj.Banner;
         // A ulong varint takes 1 to 10 bytes depending on magnitude, so large banner values cost
         // up to 10 bytes plus the tag.
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt64(banner, dest);
 
         // Re-emits fields that were not recognised when this object was read. A message relayed
@@ -264,7 +276,7 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
     {
         if((object)obj.GetType() != (object)typeof(global::Phoenix.NetProtocol.GlobalPlayerEntry)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Phoenix.NetProtocol.GlobalPlayerEntry), obj.GetType());
         uint playerId = obj.PlayerId;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(playerId, dest);
         string playerName = obj.PlayerName;
         if(playerName != null)
@@ -273,10 +285,10 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
             global::ProtoBuf.ProtoWriter.WriteString(playerName, dest);
         }
         uint badges = obj.Badges;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(badges, dest);
         uint leagueType = obj.LeagueType;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(leagueType, dest);
         string guildName = obj.GuildName;
         // Unlike PlayerName, an empty GuildName is omitted as well as a null one. On the wire, "no
@@ -353,11 +365,11 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
     {
         if((object)obj.GetType() != (object)typeof(global::Phoenix.NetProtocol.GuildMember)) global::ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(global::Phoenix.NetProtocol.GuildMember), obj.GetType());
         uint playerId = obj.PlayerId;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(playerId, dest);
         // Rank is written even when zero, so a zero rank does reach the reader.
         uint guildRank = obj.GuildRank;
-        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+        global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
         global::ProtoBuf.ProtoWriter.WriteUInt32(guildRank, dest);
         string name = obj.Name;
         if(name != null)
@@ -371,7 +383,7 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
         // whose Fame is 0 still holds 500 afterwards.
         if(fame != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(fame, dest);
         }
         uint fameTotal = obj.FameTotal;
@@ -379,7 +391,7 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
         // fresh object.
         if(fameTotal != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(fameTotal, dest);
         }
         uint chestState = obj.ChestState;
@@ -387,14 +399,14 @@ public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
         // constructor's value.
         if(chestState != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(chestState, dest);
         }
         uint pvpBadges = obj.PvPBadges;
         // Zero PvP badges are left off the wire, following the same merge caveat as Fame.
         if(pvpBadges != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(pvpBadges, dest);
         }
 

@@ -69,7 +69,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
             uint val0 = instance.PlayerID;
         if(val0 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val0, dest);
         }
         string val1 = instance.PlayerName;
@@ -131,7 +131,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
             uint val0 = instance.PlayerID;
         if(val0 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val0, dest);
         }
         List<global::Phoenix.NetProtocol.CAdminTool_PlayerMessages.Message> val1 = instance.Messages;
@@ -201,7 +201,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
             uint val0 = instance.CreateTimestamp;
         if(val0 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val0, dest);
         }
         global::Phoenix.NetProtocol.EMailType val1 = instance.Type;
@@ -209,22 +209,22 @@ public sealed partial class PhoenixSerializer : TypeModel {
         // the default it starts with.
         if(val1 != default(global::Phoenix.NetProtocol.EMailType))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             // Each known mail type maps to a fixed wire number from 0 to 3. These numbers are the
             // wire contract and must match the read mapping below. A mail type outside these four
             // cases throws instead of writing an unmapped number.
             switch(val1)
             {
-                case global::Phoenix.NetProtocol.EMailType.Normal:
+                case global::Phoenix.NetProtocol.EMailType.eLeagueReward:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)0, dest);
                     break;
-                case global::Phoenix.NetProtocol.EMailType.QueenPromotion:
+                case global::Phoenix.NetProtocol.EMailType.eSocialReward:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)1, dest);
                     break;
-                case global::Phoenix.NetProtocol.EMailType.GuildPromotion:
+                case global::Phoenix.NetProtocol.EMailType.eFreeGift:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)2, dest);
                     break;
-                case global::Phoenix.NetProtocol.EMailType.GuildInvite:
+                case global::Phoenix.NetProtocol.EMailType.eGuildChestReward:
                     global::ProtoBuf.ProtoWriter.WriteInt32((int)3, dest);
                     break;
                 default:
@@ -260,10 +260,10 @@ public sealed partial class PhoenixSerializer : TypeModel {
                     int enumValue = source.ReadInt32();
                     switch(enumValue)
 {
-    case 0: tmp1 = global::Phoenix.NetProtocol.EMailType.Normal; break;
-    case 1: tmp1 = global::Phoenix.NetProtocol.EMailType.QueenPromotion; break;
-    case 2: tmp1 = global::Phoenix.NetProtocol.EMailType.GuildPromotion; break;
-    case 3: tmp1 = global::Phoenix.NetProtocol.EMailType.GuildInvite; break;
+    case 0: tmp1 = global::Phoenix.NetProtocol.EMailType.eLeagueReward; break;
+    case 1: tmp1 = global::Phoenix.NetProtocol.EMailType.eSocialReward; break;
+    case 2: tmp1 = global::Phoenix.NetProtocol.EMailType.eFreeGift; break;
+    case 3: tmp1 = global::Phoenix.NetProtocol.EMailType.eGuildChestReward; break;
     // Any other number, including a negative one, throws, so a record with an unknown mail type is
     // rejected instead of being stored.
     default: source.ThrowEnumException(typeof(global::Phoenix.NetProtocol.EMailType), enumValue); break;
@@ -295,7 +295,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
             uint val0 = instance.ID;
         if(val0 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val0, dest);
         }
         string val1 = instance.Name;
@@ -307,32 +307,32 @@ public sealed partial class PhoenixSerializer : TypeModel {
         uint val2 = instance.Level;
         if(val2 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val2, dest);
         }
         uint val3 = instance.Fame;
         if(val3 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val3, dest);
         }
         uint val4 = instance.MinimumPlayerRank;
         if(val4 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val4, dest);
         }
         uint val5 = instance.MinimumCastleLevel;
         if(val5 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val5, dest);
         }
         bool val6 = instance.IsPrivate;
         // The boolean is written only when true. An absent field 7 reads back as false.
         if(val6)
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteBoolean(val6, dest);
         }
         string val7 = instance.Message;
@@ -346,7 +346,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
         // zero takes none because the field is skipped.
         if(val8 != default(ulong))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt64(val8, dest);
         }
         global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);
@@ -422,7 +422,7 @@ public sealed partial class PhoenixSerializer : TypeModel {
             uint val0 = instance.PlayerID;
         if(val0 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val0, dest);
         }
         string val1 = instance.PlayerName;
@@ -478,13 +478,13 @@ public sealed partial class PhoenixSerializer : TypeModel {
             uint val0 = instance.PlayerId;
         if(val0 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val0, dest);
         }
         uint val1 = instance.GuildId;
         if(val1 != default(uint))
         {
-            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, dest);
+            global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, dest);
             global::ProtoBuf.ProtoWriter.WriteUInt32(val1, dest);
         }
         global::ProtoBuf.ProtoWriter.AppendExtensionData(instance, dest);

@@ -587,19 +587,19 @@ public sealed partial class PhoenixSerializer : TypeModel {
 				// wire format, but a new member must be added here and in Read, or writing it
 				// throws.
 				switch (______local2) {
-					case Phoenix.NetProtocol.EMailType.MT_NewRelationship: {
+					case Phoenix.NetProtocol.EMailType.eLeagueReward: {
 						ProtoWriter.WriteInt32(0, ______ctx);
 						break;
 					}
-					case Phoenix.NetProtocol.EMailType.MT_ItemReceived: {
+					case Phoenix.NetProtocol.EMailType.eSocialReward: {
 						ProtoWriter.WriteInt32(1, ______ctx);
 						break;
 					}
-					case Phoenix.NetProtocol.EMailType.MT_RelationshipChest: {
+					case Phoenix.NetProtocol.EMailType.eFreeGift: {
 						ProtoWriter.WriteInt32(2, ______ctx);
 						break;
 					}
-					case Phoenix.NetProtocol.EMailType.MT_LimitedTimeDeal: {
+					case Phoenix.NetProtocol.EMailType.eGuildChestReward: {
 						ProtoWriter.WriteInt32(3, ______ctx);
 						break;
 					}
@@ -681,19 +681,19 @@ public sealed partial class PhoenixSerializer : TypeModel {
 					int num = ______ctx.ReadInt32();
 					switch (num) {
 						case 0: {
-							______tmpEnum = Phoenix.NetProtocol.EMailType.MT_NewRelationship;
+							______tmpEnum = Phoenix.NetProtocol.EMailType.eLeagueReward;
 							break;
 						}
 						case 1: {
-							______tmpEnum = Phoenix.NetProtocol.EMailType.MT_ItemReceived;
+							______tmpEnum = Phoenix.NetProtocol.EMailType.eSocialReward;
 							break;
 						}
 						case 2: {
-							______tmpEnum = Phoenix.NetProtocol.EMailType.MT_RelationshipChest;
+							______tmpEnum = Phoenix.NetProtocol.EMailType.eFreeGift;
 							break;
 						}
 						case 3: {
-							______tmpEnum = Phoenix.NetProtocol.EMailType.MT_LimitedTimeDeal;
+							______tmpEnum = Phoenix.NetProtocol.EMailType.eGuildChestReward;
 							break;
 						}
 						default: {

@@ -616,14 +616,14 @@ public sealed partial class PhoenixSerializer : TypeModel
             {
                 // Only these members are written as their integer value. A member added to
                 // BuildingAction must also be added here, or writing it throws.
-                case PlayerMapBuilding.BuildingAction.BASE_MAIN_BUILDING_UPGRADING:
-                case PlayerMapBuilding.BuildingAction.BASE_GATHERING_RESOURCES:
-                case PlayerMapBuilding.BuildingAction.BASE_BUILDING_UPGRADING:
-                case PlayerMapBuilding.BuildingAction.BASE_ARMY_MANAGER_CONSTRUCTION:
-                case PlayerMapBuilding.BuildingAction.BASE_ARMY_MANAGER_UPGRADING:
-                case PlayerMapBuilding.BuildingAction.BASE_MEGALAB_CONSTRUCTION:
-                case PlayerMapBuilding.BuildingAction.BASE_GEARFORGE_CONSTRUCTION:
-                case PlayerMapBuilding.BuildingAction.BASE_STORAGE_UPGRADING:
+                case PlayerMapBuilding.BuildingAction.UPGRADE:
+                case PlayerMapBuilding.BuildingAction.PRODUCTION:
+                case PlayerMapBuilding.BuildingAction.UPGRADE_TROOP:
+                case PlayerMapBuilding.BuildingAction.REFUEL:
+                case PlayerMapBuilding.BuildingAction.SWITCHING:
+                case PlayerMapBuilding.BuildingAction.UPGRADE_SPELL:
+                case PlayerMapBuilding.BuildingAction.BUILDING:
+                case PlayerMapBuilding.BuildingAction.REMOVING:
                     ProtoWriter.WriteInt32((int)action, writer);
                     break;
                 default:

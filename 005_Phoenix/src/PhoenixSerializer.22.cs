@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using ProtoBuf;
 using XInt = System.Int32;
 
-public sealed class PhoenixSerializer : ProtoBuf.Meta.TypeModel {
+public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel {
 	static Phoenix.PlayerMapBuilding Read(Phoenix.PlayerMapBuilding obj, ProtoReader reader) {
 		// Holds the decoded action between the switch and the assignment; it starts at the enum
 		// default and is overwritten on each occurrence of field 30, so the last value on the wire
@@ -54,31 +54,31 @@ public sealed class PhoenixSerializer : ProtoBuf.Meta.TypeModel {
 					// ThrowEnumException rather than mapped.
 					switch (actionValue) {
 						case 0:
-							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.Nothing;
+							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.NONE;
 							break;
 						case 1:
-							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.UpgradeStarted;
+							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE;
 							break;
 						case 2:
-							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.UpgradeFinished;
+							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.PRODUCTION;
 							break;
 						case 4:
-							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.ProdHalt;
+							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE_TROOP;
 							break;
 						case 8:
-							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.ProdResume;
+							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.REFUEL;
 							break;
 						case 16:
-							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.ProdStarted;
+							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.SWITCHING;
 							break;
 						case 32:
-							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.ProdFinished;
+							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE_SPELL;
 							break;
 						case 64:
-							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.ProdCancelled;
+							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.BUILDING;
 							break;
 						case 128:
-							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.UpgradeCancelled;
+							oneof_Action = Phoenix.PlayerMapBuilding.BuildingAction.REMOVING;
 							break;
 						default:
 							reader.ThrowEnumException(typeof (Phoenix.PlayerMapBuilding.BuildingAction), actionValue);
@@ -143,31 +143,31 @@ public sealed class PhoenixSerializer : ProtoBuf.Meta.TypeModel {
 	static void Write(Phoenix.PlayerMapBuilding.BuildingAction value, ProtoWriter dest) {
 		ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (value) {
-			case Phoenix.PlayerMapBuilding.BuildingAction.Nothing:
+			case Phoenix.PlayerMapBuilding.BuildingAction.NONE:
 				ProtoWriter.WriteInt32(0, dest);
 				break;
-			case Phoenix.PlayerMapBuilding.BuildingAction.UpgradeStarted:
+			case Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE:
 				ProtoWriter.WriteInt32(1, dest);
 				break;
-			case Phoenix.PlayerMapBuilding.BuildingAction.UpgradeFinished:
+			case Phoenix.PlayerMapBuilding.BuildingAction.PRODUCTION:
 				ProtoWriter.WriteInt32(2, dest);
 				break;
-			case Phoenix.PlayerMapBuilding.BuildingAction.ProdHalt:
+			case Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE_TROOP:
 				ProtoWriter.WriteInt32(4, dest);
 				break;
-			case Phoenix.PlayerMapBuilding.BuildingAction.ProdResume:
+			case Phoenix.PlayerMapBuilding.BuildingAction.REFUEL:
 				ProtoWriter.WriteInt32(8, dest);
 				break;
-			case Phoenix.PlayerMapBuilding.BuildingAction.ProdStarted:
+			case Phoenix.PlayerMapBuilding.BuildingAction.SWITCHING:
 				ProtoWriter.WriteInt32(16, dest);
 				break;
-			case Phoenix.PlayerMapBuilding.BuildingAction.ProdFinished:
+			case Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE_SPELL:
 				ProtoWriter.WriteInt32(32, dest);
 				break;
-			case Phoenix.PlayerMapBuilding.BuildingAction.ProdCancelled:
+			case Phoenix.PlayerMapBuilding.BuildingAction.BUILDING:
 				ProtoWriter.WriteInt32(64, dest);
 				break;
-			case Phoenix.PlayerMapBuilding.BuildingAction.UpgradeCancelled:
+			case Phoenix.PlayerMapBuilding.BuildingAction.REMOVING:
 				ProtoWriter.WriteInt32(128, dest);
 				break;
 			default:
@@ -184,31 +184,31 @@ public sealed class PhoenixSerializer : ProtoBuf.Meta.TypeModel {
 		int wireValue = source.ReadInt32();
 		switch (wireValue) {
 			case 0:
-				result = Phoenix.PlayerMapBuilding.BuildingAction.Nothing;
+				result = Phoenix.PlayerMapBuilding.BuildingAction.NONE;
 				break;
 			case 1:
-				result = Phoenix.PlayerMapBuilding.BuildingAction.UpgradeStarted;
+				result = Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE;
 				break;
 			case 2:
-				result = Phoenix.PlayerMapBuilding.BuildingAction.UpgradeFinished;
+				result = Phoenix.PlayerMapBuilding.BuildingAction.PRODUCTION;
 				break;
 			case 4:
-				result = Phoenix.PlayerMapBuilding.BuildingAction.ProdHalt;
+				result = Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE_TROOP;
 				break;
 			case 8:
-				result = Phoenix.PlayerMapBuilding.BuildingAction.ProdResume;
+				result = Phoenix.PlayerMapBuilding.BuildingAction.REFUEL;
 				break;
 			case 16:
-				result = Phoenix.PlayerMapBuilding.BuildingAction.ProdStarted;
+				result = Phoenix.PlayerMapBuilding.BuildingAction.SWITCHING;
 				break;
 			case 32:
-				result = Phoenix.PlayerMapBuilding.BuildingAction.ProdFinished;
+				result = Phoenix.PlayerMapBuilding.BuildingAction.UPGRADE_SPELL;
 				break;
 			case 64:
-				result = Phoenix.PlayerMapBuilding.BuildingAction.ProdCancelled;
+				result = Phoenix.PlayerMapBuilding.BuildingAction.BUILDING;
 				break;
 			case 128:
-				result = Phoenix.PlayerMapBuilding.BuildingAction.UpgradeCancelled;
+				result = Phoenix.PlayerMapBuilding.BuildingAction.REMOVING;
 				break;
 			default:
 				source.ThrowEnumException(typeof (Phoenix.PlayerMapBuilding.BuildingAction), wireValue);

@@ -13,7 +13,7 @@ public sealed partial class PhoenixSerializer : TypeModel
 	/// throws InvalidCastException instead of being written. Keys run from 0 to 181 without gaps,
 	/// one per type, 182 in all.
 	/// </summary>
-	protected internal override void Serialize(int key, object value, ProtoWriter dest)
+	protected override void Serialize(int key, object value, ProtoWriter dest)
 	{
 		// There is no default branch. A key outside 0 to 181 matches nothing, and the method
 		// returns without writing anything and without any error. The cases follow the ordinal

@@ -498,8 +498,8 @@ public sealed partial class PhoenixSerializer : TypeModel {
 		}
 		// obj.BuildNumber
 		uint valueBuildNumber = obj.BuildNumber;
-		// In this message, default values are left off the wire: a 0 BuildNumber, NONE,
-		// PLATFORM_INVALID, and null or empty strings. A reader then sees these fields as absent
+		// In this message, default values are left off the wire: a 0 BuildNumber, eConnecting,
+		// eUnknownPlatform, and null or empty strings. A reader then sees these fields as absent
 		// and keeps its defaults.
 		if (valueBuildNumber != default(uint)) {
 		ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
@@ -509,17 +509,17 @@ public sealed partial class PhoenixSerializer : TypeModel {
 		Phoenix.NetProtocol.ELoginContext valueLoginContext = obj.LoginContext;
 		// Only the three known ELoginContext values can be written. Any other value cast into the
 		// enum throws instead of sending an integer the reader would reject.
-		if (valueLoginContext != Phoenix.NetProtocol.ELoginContext.NONE) {
+		if (valueLoginContext != Phoenix.NetProtocol.ELoginContext.eConnecting) {
 		ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
 		switch (valueLoginContext) {
-			case Phoenix.NetProtocol.ELoginContext.NONE:
-				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.ELoginContext.NONE, writer);
+			case Phoenix.NetProtocol.ELoginContext.eConnecting:
+				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.ELoginContext.eConnecting, writer);
 				break;
-			case Phoenix.NetProtocol.ELoginContext.LOGOUT_OPTIONS_SCREEN:
-				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.ELoginContext.LOGOUT_OPTIONS_SCREEN, writer);
+			case Phoenix.NetProtocol.ELoginContext.eConnectingPlatform:
+				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.ELoginContext.eConnectingPlatform, writer);
 				break;
-			case Phoenix.NetProtocol.ELoginContext.AUTO_LOGIN_ON_LOADING_PROFILE:
-				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.ELoginContext.AUTO_LOGIN_ON_LOADING_PROFILE, writer);
+			case Phoenix.NetProtocol.ELoginContext.eDisconnectingPlatform:
+				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.ELoginContext.eDisconnectingPlatform, writer);
 				break;
 			default:
 				ProtoWriter.ThrowEnumException(writer, valueLoginContext);
@@ -530,26 +530,26 @@ public sealed partial class PhoenixSerializer : TypeModel {
 		Phoenix.NetProtocol.EClientPlatform valueClientPlatform = obj.ClientPlatform;
 		// Only the listed EClientPlatform values can be written. Any other value throws here,
 		// which matches the reader's own check for fields 4 and 5.
-		if (valueClientPlatform != Phoenix.NetProtocol.EClientPlatform.PLATFORM_INVALID) {
+		if (valueClientPlatform != Phoenix.NetProtocol.EClientPlatform.eUnknownPlatform) {
 		ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
 		switch (valueClientPlatform) {
-			case Phoenix.NetProtocol.EClientPlatform.PLATFORM_INVALID:
-				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.PLATFORM_INVALID, writer);
+			case Phoenix.NetProtocol.EClientPlatform.eUnknownPlatform:
+				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.eUnknownPlatform, writer);
 				break;
-			case Phoenix.NetProtocol.EClientPlatform.PLATFORM_WEB_FLASH:
-				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.PLATFORM_WEB_FLASH, writer);
+			case Phoenix.NetProtocol.EClientPlatform.eStandalone:
+				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.eStandalone, writer);
 				break;
-			case Phoenix.NetProtocol.EClientPlatform.PLATFORM_WEB_HTML:
-				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.PLATFORM_WEB_HTML, writer);
+			case Phoenix.NetProtocol.EClientPlatform.eAndroid:
+				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.eAndroid, writer);
 				break;
-			case Phoenix.NetProtocol.EClientPlatform.PLATFORM_WIN:
-				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.PLATFORM_WIN, writer);
+			case Phoenix.NetProtocol.EClientPlatform.eiOS:
+				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.eiOS, writer);
 				break;
-			case Phoenix.NetProtocol.EClientPlatform.PLATFORM_MAC:
-				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.PLATFORM_MAC, writer);
+			case Phoenix.NetProtocol.EClientPlatform.eWebGL:
+				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.eWebGL, writer);
 				break;
-			case Phoenix.NetProtocol.EClientPlatform.PLATFORM_IOS_APP_STORE:
-				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.PLATFORM_IOS_APP_STORE, writer);
+			case Phoenix.NetProtocol.EClientPlatform.eWebPlayer:
+				ProtoWriter.WriteInt32((int)Phoenix.NetProtocol.EClientPlatform.eWebPlayer, writer);
 				break;
 			default:
 				ProtoWriter.ThrowEnumException(writer, valueClientPlatform);
@@ -639,13 +639,13 @@ public sealed partial class PhoenixSerializer : TypeModel {
 					// Any other number throws through ThrowEnumException.
 					switch (rawLoginContext) {
 						case 0:
-							loginContext = Phoenix.NetProtocol.ELoginContext.NONE;
+							loginContext = Phoenix.NetProtocol.ELoginContext.eConnecting;
 							break;
 						case 1:
-							loginContext = Phoenix.NetProtocol.ELoginContext.LOGOUT_OPTIONS_SCREEN;
+							loginContext = Phoenix.NetProtocol.ELoginContext.eConnectingPlatform;
 							break;
 						case 2:
-							loginContext = Phoenix.NetProtocol.ELoginContext.AUTO_LOGIN_ON_LOADING_PROFILE;
+							loginContext = Phoenix.NetProtocol.ELoginContext.eDisconnectingPlatform;
 							break;
 						default:
 							reader.ThrowEnumException(typeof(Phoenix.NetProtocol.ELoginContext), rawLoginContext);
@@ -667,22 +667,22 @@ public sealed partial class PhoenixSerializer : TypeModel {
 					// platform number throws rather than being stored as an undefined enum value.
 					switch (rawClientPlatform) {
 						case 0:
-							clientPlatform = Phoenix.NetProtocol.EClientPlatform.PLATFORM_INVALID;
+							clientPlatform = Phoenix.NetProtocol.EClientPlatform.eUnknownPlatform;
 							break;
 						case 1:
-							clientPlatform = Phoenix.NetProtocol.EClientPlatform.PLATFORM_WEB_FLASH;
+							clientPlatform = Phoenix.NetProtocol.EClientPlatform.eStandalone;
 							break;
 						case 2:
-							clientPlatform = Phoenix.NetProtocol.EClientPlatform.PLATFORM_WEB_HTML;
+							clientPlatform = Phoenix.NetProtocol.EClientPlatform.eAndroid;
 							break;
 						case 3:
-							clientPlatform = Phoenix.NetProtocol.EClientPlatform.PLATFORM_WIN;
+							clientPlatform = Phoenix.NetProtocol.EClientPlatform.eiOS;
 							break;
 						case 4:
-							clientPlatform = Phoenix.NetProtocol.EClientPlatform.PLATFORM_MAC;
+							clientPlatform = Phoenix.NetProtocol.EClientPlatform.eWebGL;
 							break;
 						case 5:
-							clientPlatform = Phoenix.NetProtocol.EClientPlatform.PLATFORM_IOS_APP_STORE;
+							clientPlatform = Phoenix.NetProtocol.EClientPlatform.eWebPlayer;
 							break;
 						default:
 							reader.ThrowEnumException(typeof(Phoenix.NetProtocol.EClientPlatform), rawClientPlatform);

@@ -93,22 +93,22 @@ public sealed partial class PhoenixSerializer : TypeModel
                         switch (num)
                         {
                             case 0:
-                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.EClientPlatformUnknown;
+                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.eUnknownPlatform;
                                 break;
                             case 1:
-                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.EClientPlatformAndroid;
+                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.eStandalone;
                                 break;
                             case 2:
-                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.EClientPlatformIOS;
+                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.eAndroid;
                                 break;
                             case 3:
-                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.EClientPlatformStandalone;
+                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.eiOS;
                                 break;
                             case 4:
-                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.EClientPlatformNest;
+                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.eWebGL;
                                 break;
                             case 5:
-                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.EClientPlatformRussianSocial;
+                                clientPlatform = Phoenix.NetProtocol.EClientPlatform.eWebPlayer;
                                 break;
                             default:
                                 // A wire value outside 0–5 throws instead of being stored. A new
@@ -239,16 +239,16 @@ public sealed partial class PhoenixSerializer : TypeModel
                         switch (num)
                         {
                             case 0:
-                                type = Phoenix.NetProtocol.EMailType.EMAIL_TYPE_UNKNOWN;
+                                type = Phoenix.NetProtocol.EMailType.eLeagueReward;
                                 break;
                             case 1:
-                                type = Phoenix.NetProtocol.EMailType.EMAIL_TYPE_EVENT;
+                                type = Phoenix.NetProtocol.EMailType.eSocialReward;
                                 break;
                             case 2:
-                                type = Phoenix.NetProtocol.EMailType.EMAIL_TYPE_ANSWER;
+                                type = Phoenix.NetProtocol.EMailType.eFreeGift;
                                 break;
                             case 3:
-                                type = Phoenix.NetProtocol.EMailType.EMAIL_TYPE_SURVEY;
+                                type = Phoenix.NetProtocol.EMailType.eGuildChestReward;
                                 break;
                             default:
                                 // A wire value outside 0–3 throws rather than being kept as a raw
@@ -701,10 +701,10 @@ public sealed partial class PhoenixSerializer : TypeModel
         }
 
         Phoenix.NetProtocol.EClientPlatform clientPlatform = a.ClientPlatform;
-        // Unknown maps to wire value 0, the protobuf default, and is not written. On read, an
-        // absent field 5 leaves ClientPlatform as the constructor set it. Unknown and "absent"
-        // only agree while Unknown stays mapped to 0.
-        if (clientPlatform != Phoenix.NetProtocol.EClientPlatform.EClientPlatformUnknown)
+        // eUnknownPlatform maps to wire value 0, the protobuf default, and is not written. On read, an
+        // absent field 5 leaves ClientPlatform as the constructor set it. eUnknownPlatform and "absent"
+        // only agree while eUnknownPlatform stays mapped to 0.
+        if (clientPlatform != Phoenix.NetProtocol.EClientPlatform.eUnknownPlatform)
         {
             ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
             // The enum is written through an explicit mapping rather than a cast. The wire numbers
@@ -712,22 +712,22 @@ public sealed partial class PhoenixSerializer : TypeModel
             // throws.
             switch (clientPlatform)
             {
-                case Phoenix.NetProtocol.EClientPlatform.EClientPlatformUnknown:
+                case Phoenix.NetProtocol.EClientPlatform.eUnknownPlatform:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case Phoenix.NetProtocol.EClientPlatform.EClientPlatformAndroid:
+                case Phoenix.NetProtocol.EClientPlatform.eStandalone:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case Phoenix.NetProtocol.EClientPlatform.EClientPlatformIOS:
+                case Phoenix.NetProtocol.EClientPlatform.eAndroid:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case Phoenix.NetProtocol.EClientPlatform.EClientPlatformStandalone:
+                case Phoenix.NetProtocol.EClientPlatform.eiOS:
                     ProtoWriter.WriteInt32(3, b);
                     break;
-                case Phoenix.NetProtocol.EClientPlatform.EClientPlatformNest:
+                case Phoenix.NetProtocol.EClientPlatform.eWebGL:
                     ProtoWriter.WriteInt32(4, b);
                     break;
-                case Phoenix.NetProtocol.EClientPlatform.EClientPlatformRussianSocial:
+                case Phoenix.NetProtocol.EClientPlatform.eWebPlayer:
                     ProtoWriter.WriteInt32(5, b);
                     break;
                 default:
@@ -779,23 +779,23 @@ public sealed partial class PhoenixSerializer : TypeModel
         }
 
         Phoenix.NetProtocol.EMailType type = a.Type;
-        if (type != Phoenix.NetProtocol.EMailType.EMAIL_TYPE_UNKNOWN)
+        if (type != Phoenix.NetProtocol.EMailType.eLeagueReward)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, b);
             // The explicit mapping keeps the mail-type wire numbers fixed regardless of the C#
             // enum values; an unmapped value throws.
             switch (type)
             {
-                case Phoenix.NetProtocol.EMailType.EMAIL_TYPE_UNKNOWN:
+                case Phoenix.NetProtocol.EMailType.eLeagueReward:
                     ProtoWriter.WriteInt32(0, b);
                     break;
-                case Phoenix.NetProtocol.EMailType.EMAIL_TYPE_EVENT:
+                case Phoenix.NetProtocol.EMailType.eSocialReward:
                     ProtoWriter.WriteInt32(1, b);
                     break;
-                case Phoenix.NetProtocol.EMailType.EMAIL_TYPE_ANSWER:
+                case Phoenix.NetProtocol.EMailType.eFreeGift:
                     ProtoWriter.WriteInt32(2, b);
                     break;
-                case Phoenix.NetProtocol.EMailType.EMAIL_TYPE_SURVEY:
+                case Phoenix.NetProtocol.EMailType.eGuildChestReward:
                     ProtoWriter.WriteInt32(3, b);
                     break;
                 default:

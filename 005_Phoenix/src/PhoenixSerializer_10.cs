@@ -351,7 +351,7 @@ public sealed partial class PhoenixSerializer : TypeModel
             ProtoWriter.WriteFieldHeader(11, WireType.String, dest);
             ProtoWriter.WriteString(tutorialSequence, dest);
         }
-        TutorialSequences startedSequences = instance.StartedSequences;
+        Phoenix.TutorialSequences startedSequences = instance.StartedSequences;
         bool flag20 = startedSequences != null;
         if (flag20)
         {
@@ -730,11 +730,11 @@ public sealed partial class PhoenixSerializer : TypeModel
                 // The current StartedSequences is passed in, so fields from the stream merge into
                 // an existing object instead of replacing it. Flags absent from the stream keep
                 // their present values.
-                TutorialSequences startedSequences = instance.StartedSequences;
+                Phoenix.TutorialSequences startedSequences = instance.StartedSequences;
                 SubItemToken token9 = ProtoReader.StartSubItem(source);
-                TutorialSequences value2 = PhoenixSerializer.Read(startedSequences, source);
+                Phoenix.TutorialSequences value2 = PhoenixSerializer.Read(startedSequences, source);
                 ProtoReader.EndSubItem(token9, source);
-                TutorialSequences tutorialSequences = value2;
+                Phoenix.TutorialSequences tutorialSequences = value2;
                 bool flag29 = tutorialSequences != null;
                 if (flag29)
                 {
@@ -766,12 +766,12 @@ public sealed partial class PhoenixSerializer : TypeModel
     /// Each flag is written only when it is true. A false flag produces no bytes, so a
     /// TutorialSequences with no true flags writes only its extension data.
     /// </summary>
-    private static void Write(TutorialSequences instance, ProtoWriter dest)
+    private static void Write(Phoenix.TutorialSequences instance, ProtoWriter dest)
     {
-        bool flag = instance.GetType() != typeof(TutorialSequences);
+        bool flag = instance.GetType() != typeof(Phoenix.TutorialSequences);
         if (flag)
         {
-            TypeModel.ThrowUnexpectedSubtype(typeof(TutorialSequences), instance.GetType());
+            TypeModel.ThrowUnexpectedSubtype(typeof(Phoenix.TutorialSequences), instance.GetType());
         }
         // Field order 1 to 4 matches Read. Adding a flag means giving it a new number here and in
         // Read.
@@ -810,19 +810,19 @@ public sealed partial class PhoenixSerializer : TypeModel
     /// Rebuilds TutorialSequences from the bool fields 1 to 4. When a non-null instance is passed
     /// in, as SoloMode does for field 12, only the fields present are overwritten.
     /// </summary>
-    private static TutorialSequences Read(TutorialSequences instance, ProtoReader source)
+    private static Phoenix.TutorialSequences Read(Phoenix.TutorialSequences instance, ProtoReader source)
     {
         int num;
         while ((num = source.ReadFieldHeader()) > 0)
         {
             bool flag = num == 1;
-            TutorialSequences tutorialSequences;
+            Phoenix.TutorialSequences tutorialSequences;
             bool flag2;
             if (flag)
             {
                 if (instance == null)
                 {
-                    tutorialSequences = new TutorialSequences();
+                    tutorialSequences = new Phoenix.TutorialSequences();
                     ProtoReader.NoteObject(tutorialSequences, source);
                     instance = tutorialSequences;
                 }
@@ -835,7 +835,7 @@ public sealed partial class PhoenixSerializer : TypeModel
             {
                 if (instance == null)
                 {
-                    tutorialSequences = new TutorialSequences();
+                    tutorialSequences = new Phoenix.TutorialSequences();
                     ProtoReader.NoteObject(tutorialSequences, source);
                     instance = tutorialSequences;
                 }
@@ -846,7 +846,7 @@ public sealed partial class PhoenixSerializer : TypeModel
             {
                 if (instance == null)
                 {
-                    tutorialSequences = new TutorialSequences();
+                    tutorialSequences = new Phoenix.TutorialSequences();
                     ProtoReader.NoteObject(tutorialSequences, source);
                     instance = tutorialSequences;
                 }
@@ -857,7 +857,7 @@ public sealed partial class PhoenixSerializer : TypeModel
             {
                 if (instance == null)
                 {
-                    tutorialSequences = new TutorialSequences();
+                    tutorialSequences = new Phoenix.TutorialSequences();
                     ProtoReader.NoteObject(tutorialSequences, source);
                     instance = tutorialSequences;
                 }
@@ -868,7 +868,7 @@ public sealed partial class PhoenixSerializer : TypeModel
             {
                 if (instance == null)
                 {
-                    tutorialSequences = new TutorialSequences();
+                    tutorialSequences = new Phoenix.TutorialSequences();
                     ProtoReader.NoteObject(tutorialSequences, source);
                     instance = tutorialSequences;
                 }
@@ -877,7 +877,7 @@ public sealed partial class PhoenixSerializer : TypeModel
         }
         if (instance == null)
         {
-            TutorialSequences tutorialSequences2 = new TutorialSequences();
+            Phoenix.TutorialSequences tutorialSequences2 = new Phoenix.TutorialSequences();
             ProtoReader.NoteObject(tutorialSequences2, source);
             instance = tutorialSequences2;
         }

@@ -16,13 +16,13 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 		// constructed value, so zero round-trips only if that value is zero.
 		if (unitEntityID != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(unitEntityID, dest);
 		}
 		int amount = obj.Amount;
 		if (amount != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(amount, dest);
 		}
 		// Unknown fields captured by Read are emitted after the known ones. A round trip keeps
@@ -203,7 +203,7 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 			{
 				// Each deck entry gets its own header (0x20, field 4 varint), so a deck of three
 				// ints carries three headers. A negative int is sign-extended and takes ten bytes.
-				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, dest);
+				ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, dest);
 				ProtoBuf.ProtoWriter.WriteInt32(current3, dest);
 			}
 		}
@@ -296,7 +296,7 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 				else
 				{
 					ProtoBuf.SubItemToken packedToken = ProtoBuf.ProtoReader.StartSubItem(source);
-					while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Varint, source))
+					while (ProtoBuf.ProtoReader.HasSubValue(ProtoBuf.WireType.Variant, source))
 					{
 						list3.Add(source.ReadInt32());
 					}
@@ -334,7 +334,7 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 		int databaseID = obj.DatabaseID;
 		if (databaseID != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(databaseID, dest);
 		}
 		long timestamp = obj.Timestamp;
@@ -342,7 +342,7 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 		// constructed value, and a negative timestamp takes ten bytes.
 		if (timestamp != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt64(timestamp, dest);
 		}
 		ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
@@ -584,10 +584,10 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 		// InventoryID and DatabaseID are always written, zero included, unlike the zero-skipping
 		// fields elsewhere. An Item is therefore at least four bytes, for example 08 00 10 00 when
 		// both are zero.
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		ProtoBuf.ProtoWriter.WriteInt32(inventoryID, dest);
 		int databaseID = obj.DatabaseID;
-		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 		ProtoBuf.ProtoWriter.WriteInt32(databaseID, dest);
 		// Field 10 is written only when New is false, so a true New travels as an absent field. On
 		// read, a missing field 10 leaves New at whatever a freshly constructed Item holds. A
@@ -595,7 +595,7 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 		bool @new = obj.New;
 		if (!@new)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteBoolean(@new, dest);
 		}
 		ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
@@ -673,18 +673,18 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 		int soloMissionId = obj.SoloMissionId;
 		// SoloMissionId is always written, even at zero, so a reader always sees field 1.
 		// Resource1 and Resource2 are skipped when zero.
-		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		ProtoBuf.ProtoWriter.WriteInt32(soloMissionId, dest);
 		int resource = obj.Resource1;
 		if (resource != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(resource, dest);
 		}
 		int resource2 = obj.Resource2;
 		if (resource2 != 0)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteInt32(resource2, dest);
 		}
 		ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);
@@ -846,7 +846,7 @@ public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 		// as the constructed default.
 		if (isAuthorized)
 		{
-			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, dest);
+			ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 			ProtoBuf.ProtoWriter.WriteBoolean(isAuthorized, dest);
 		}
 		ProtoBuf.ProtoWriter.AppendExtensionData(obj, dest);

@@ -217,7 +217,7 @@ public class ActionSlotBehaviour : MonoBehaviour
 		}
         
 		BattleManager manager =  DalviVan.GameFramework.Unity.GameFrameworkBehavior<Phoenix.PhoenixGame>.Instance.GameInstance.BattleManager;
-		if( manager != null && manager.BattleState == BattleManager.State.Started )
+		if( manager != null && manager.BattleState == BattleManager.State.Running )
 		{
             //Enable Up/Down animators
             if(m_button!=null&&m_animator!=null)
@@ -322,7 +322,7 @@ public class ActionSlotBehaviour : MonoBehaviour
 	protected void  RegisterToOnMapClick(string consoleCommand) 
 	{
 		// Clicks during the intro cut scene are ignored, leaving any previous receiver in place.
-		if( DalviVan.GameFramework.Unity.GameFrameworkBehavior<Phoenix.PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.IntroCutScene)
+		if( DalviVan.GameFramework.Unity.GameFrameworkBehavior<Phoenix.PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.ReplayMode)
 			return;
 			
 		m_consoleCommand = consoleCommand;	
@@ -331,7 +331,7 @@ public class ActionSlotBehaviour : MonoBehaviour
 
     protected virtual void OnMapClick()
     {
-        if(DalviVan.GameFramework.Unity.GameFrameworkBehavior<Phoenix.PhoenixGame>.Instance.GameInstance.BattleManager.BattleState == BattleManager.State.Inactive && UIWarmUpBehaviour.Instance != null)
+        if(DalviVan.GameFramework.Unity.GameFrameworkBehavior<Phoenix.PhoenixGame>.Instance.GameInstance.BattleManager.BattleState == BattleManager.State.WarmUp && UIWarmUpBehaviour.Instance != null)
         {
             UIWarmUpBehaviour.Instance.OnClickStart();
         }

@@ -1,6 +1,5 @@
 using DalviVan.GameFramework.Unity;
 using Phoenix;
-using Phoenix.Actor.Structure;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -180,10 +179,10 @@ public class ActorAudioBehaviour : MonoBehaviour
         if (m_actorBehaviour == null)
             return;
 
-        // The death sound is played only while the game is in the eQuit or eUnloadState state; in
+        // The death sound is played only while the game is in the AttackMode or ReplayMode state; in
         // any other state this returns first.
-        if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState != PhoenixGame.GameState.eQuit &&
-           GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState != PhoenixGame.GameState.eUnloadState)
+        if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState != PhoenixGame.GameState.AttackMode &&
+           GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState != PhoenixGame.GameState.ReplayMode)
             return;
        
         PlayAudio(m_deathAudio, 0f);

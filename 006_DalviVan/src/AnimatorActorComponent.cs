@@ -1,15 +1,10 @@
 using UnityEngine;
 using Phoenix;
-using Phoenix.Unity.Behaviors;
 using System;
 using System.Collections.Generic;
 
 using DalviVan;
 using DalviVan.Actor;
-using Phoenix.Unity.Behaviors;
-using Phoenix.Unity.Patterns;
-using Phoenix.Unity.View;
-using ReplaysDataIO = Phoenix.Common.Data.Memory;
 
 /// <summary>
 /// Feeds game-side actor state to every collected Animator and fires attack, death and named
@@ -256,7 +251,7 @@ public class AnimatorActorComponent : MonoBehaviour
 
         if(game != null)
         {
-            if (game.GlobalGameState == PhoenixGame.GameState.DefencePreview && game.ReplaysManager.IsDefending)
+            if (game.GlobalGameState == PhoenixGame.GameState.ReplayMode && game.ReplaysManager.IsDefending)
             {
                 angle += 180;
             }
@@ -327,7 +322,7 @@ public class AnimatorActorComponent : MonoBehaviour
 
     private void OnGameStateChanged(PhoenixGame.GameState gameState)
     {
-        SetBool(m_parameterIsEditMode, gameState == PhoenixGame.GameState.BuildMode);
+        SetBool(m_parameterIsEditMode, gameState == PhoenixGame.GameState.EditMode);
     }
 
     private void OnTicked()
@@ -345,7 +340,7 @@ public class AnimatorActorComponent : MonoBehaviour
             if(buildingData != null)      
                 UpdateContainer((CurrencyType)(buildingData.StorageResource() + 1), 0);
             PhoenixGame game = DalviVan.GameFramework.Unity.GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-            SetBool(m_parameterIsEditMode, game.GlobalGameState == PhoenixGame.GameState.BuildMode);
+            SetBool(m_parameterIsEditMode, game.GlobalGameState == PhoenixGame.GameState.EditMode);
             m_firstUpdateDone = true;
         }
 

@@ -4,7 +4,6 @@ using DalviVan;
 using Phoenix;
 using DalviVan.BehaviorTree;
 using DalviVan.GameFramework.Unity;
-using Phoenix.Actor.Structure;
 
 /// <summary>
 /// Each frame, copies the actor's target transforms into m_unitsAffected and moves this object to

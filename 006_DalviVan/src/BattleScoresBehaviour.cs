@@ -49,9 +49,9 @@ public class BattleScoresBehaviour : MonoBehaviour {
     if (m_text == null)
       return;
 
-    if (player == BattleManager.BattleWonPlayer.eBattleWonPlayer_Attacker)
+    if (player == BattleManager.BattleWonPlayer.Attacker)
       m_text.text = "Attacker won!";
-    else if (player == BattleManager.BattleWonPlayer.eBattleWonPlayer_Defender)
+    else if (player == BattleManager.BattleWonPlayer.Defender)
       m_text.text = "Defender won!";
   }
 

@@ -33,7 +33,7 @@ public class BattleTimerBehaviour : MonoBehaviour
 
         switch (m_game.BattleManager.BattleState)
         {
-          case BattleManager.State.Started:
+          case BattleManager.State.Running:
             // BattleLength is converted to milliseconds. For example, 180 with ms = 65500 leaves
             // 114500 ms, which is 114 s, shown as 1 and "54".
             uint battleLengthMs = (uint) (PhoenixGame.CurrentGameData.BattleLength * 1000);
@@ -50,7 +50,7 @@ public class BattleTimerBehaviour : MonoBehaviour
           case BattleManager.State.Finished:
             m_text.text = LocalizationKit.Loc._("UI_AttOver");
             break;
-          case BattleManager.State.Preparing:
+          case BattleManager.State.WarmUp:
             m_text.text = "";
             break;
         }

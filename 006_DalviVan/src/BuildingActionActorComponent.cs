@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Phoenix;
-using Phoenix.Communication.Login;
-using Phoenix.Communication.Core.PacketAction;
 using LocalizationKit;
 using System;
 using UnityEngine.UI;
@@ -49,7 +47,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 	/// Action seen on the previous tick. A change makes the bar replace its icon instead of keeping
 	/// it.
 	/// </summary>
-	private PlayerMapBuilding.BuildingAction m_lastAction = PlayerMapBuilding.BuildingAction.None;
+	private PlayerMapBuilding.BuildingAction m_lastAction = PlayerMapBuilding.BuildingAction.NONE;
 	/// <summary>
 	/// True while the bar shows troop production, so switching to or from construction forces the
 	/// icon to be replaced.
@@ -78,7 +76,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 		if( m_actionProgressBar != null )
 		{
 			//	if Actor is round to be destroyed, it wouldnt be notify,  so deactivated it
-			m_actionProgressBar.SetActive( state == PhoenixGame.GameState.Battle );
+			m_actionProgressBar.SetActive( state == PhoenixGame.GameState.EditMode );
 		}
 	}
 
@@ -115,7 +113,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 		
 		// Clearing these lets the next OnEnable subscribe again and treat the first action as new.
 		m_initialized = false;
-		m_lastAction = PlayerMapBuilding.BuildingAction.None;
+		m_lastAction = PlayerMapBuilding.BuildingAction.NONE;
 	}
 
 	public void Initialize()
@@ -365,7 +363,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 				false,
 				"UICoinTarget" ) );
 
-			DisplayResourceText( CurrencyType.Gold,	actor, quantity );
+			DisplayResourceText( CurrencyType.Soft1,	actor, quantity );
 		} 
 		else if( m_uiElixirPrefab != null )
 		{
@@ -376,7 +374,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 				false,
 				"UIElixirTarget" ) );
 
-			DisplayResourceText( CurrencyType.Elixir, actor, quantity );
+			DisplayResourceText( CurrencyType.Soft2, actor, quantity );
 		}
 
 		if (m_factor <= 0.1f)
@@ -405,7 +403,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 	{
 		PhoenixActor	actor = m_actorBehaviour.Actor as PhoenixActor;
 
-		if( actor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.None )
+		if( actor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.NONE )
 			return true;
 
 		BuildingEntityData	beData = PhoenixGame.BuildingEntityManager.FindDataByID( actor.PlayerMapBuilding.ID);
@@ -433,9 +431,9 @@ public class BuildingActionActorComponent : MonoBehaviour
 		if( phoenixGame == null )
 			return;
 
-		// Outside battle the collect button is hidden every tick. Note that m_button3d is
+		// Outside edit mode the collect button is hidden every tick. Note that m_button3d is
 		// dereferenced here without a null check.
-		if ( phoenixGame.GlobalGameState != PhoenixGame.GameState.Battle &&
+		if ( phoenixGame.GlobalGameState != PhoenixGame.GameState.EditMode &&
 			 m_mainButtonObject != null && 
 			 m_button3d.activeInHierarchy == true )
 		{
@@ -461,12 +459,12 @@ public class BuildingActionActorComponent : MonoBehaviour
 			return;
 		}
 
-		if( phoenixGame.GlobalGameState !=  PhoenixGame.GameState.Battle )
+		if( phoenixGame.GlobalGameState !=  PhoenixGame.GameState.EditMode )
 		{
-			// Outside battle only the scaffold is kept for build and clear actions. No bar or
+			// Outside edit mode only the scaffold is kept for upgrade and build actions. No bar or
 			// button logic runs.
-			if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Clear ||
-				phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.PlayerConstruction )
+			if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.BUILDING ||
+				phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE )
 			{
 				CreateScaffold();
 			}
@@ -494,10 +492,10 @@ public class BuildingActionActorComponent : MonoBehaviour
 			}
 		}
 
-		// The scaffold is removed with its animation as soon as the action is neither construction
-		// nor clear.
-		if( phoenixActor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.PlayerConstruction &&
-			phoenixActor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.Clear )
+		// The scaffold is removed with its animation as soon as the action is neither upgrade
+		// nor construction.
+		if( phoenixActor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.UPGRADE &&
+			phoenixActor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.BUILDING )
 		{
 			DestroyScaffold( false );
 		}
@@ -525,9 +523,9 @@ public class BuildingActionActorComponent : MonoBehaviour
 			progressBarUsed =  ( nextID == -1 ? false : true );
 		}
 
-		// Construction shows its own bar unless the building is also producing troops with time
+		// An upgrade shows its own bar unless the building is also producing troops with time
 		// left. In that case the production bar in the final branch wins.
-		if( phoenixActor.PlayerMapBuilding.Action ==  PlayerMapBuilding.BuildingAction.PlayerConstruction && (!progressBarUsed || nextProductionTime <= 0) )
+		if( phoenixActor.PlayerMapBuilding.Action ==  PlayerMapBuilding.BuildingAction.UPGRADE && (!progressBarUsed || nextProductionTime <= 0) )
 		{
 			CreateActionProgressBar();
 			CreateScaffold();
@@ -553,7 +551,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 
 			m_wasRecruiting = false;
 		}
-		else if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Production )
+		else if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.PRODUCTION )
 		{
 			int[] resources			= phoenixActor.ResourcesToCollect;
 			int resource			= nextData.ProductionResource();
@@ -581,7 +579,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 				DisableCollect();
 			}
 		}
-		else if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Clear )
+		else if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.BUILDING )
 		{
 			CreateActionProgressBar();
 			CreateScaffold();
@@ -594,7 +592,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 				return;
 			}
 
-			// Clearing uses the build time of the current level, not the next one.
+			// Construction uses the build time of the current level, not the next one.
 			BuildingData			bData = PhoenixGame.BuildingsDataManager.FindDataByID( buildingEntityData.GetLevel( phoenixActor.PlayerMapBuilding.BuildingLevel ));
 
 			if( bData == null )
@@ -604,7 +602,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 			
 			UpdateProgressBarValue( m_factor, bData.BuildTime - (int)timeCount, UIEditModeBehaviour.Instance.UIBuildingActionIco, m_lastAction != phoenixActor.PlayerMapBuilding.Action );
 		}
-		else if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.ClearInProgress )
+		else if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.REMOVING )
 		{
 			CreateActionProgressBar();
 			
@@ -625,7 +623,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 
 			UpdateProgressBarValue( m_factor, bData.BuildTime - (int)timeCount, UIEditModeBehaviour.Instance.UIRemovingActionIco, m_lastAction != phoenixActor.PlayerMapBuilding.Action );
 		}
-		else if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Recruit )
+		else if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE_TROOP )
 		{
 			CreateActionProgressBar();
 			
@@ -662,7 +660,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 			
 			UpdateProgressBarValue( m_factor, unitData.BuildTime - (int)timeCount, unitData.MainIconPath, m_lastAction != phoenixActor.PlayerMapBuilding.Action );
 		}
-		else if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UpgradeSpell )
+		else if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE_SPELL )
 		{
 			CreateActionProgressBar();
 			
@@ -700,7 +698,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 		}
 		else 
 		{
-			if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.PlayerConstruction )
+			if( phoenixActor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE )
 			{
 				CreateScaffold();
 			}

@@ -170,9 +170,9 @@ public class BuildingActionBarBehaviour : MonoBehaviour
 
     private void OnGlobalGameStateChanged(PhoenixGame.GameState state)
     {
-        // Hides the bar outside InGame; Update no longer runs while hidden, so icon loads wait
+        // Hides the bar outside EditMode; Update no longer runs while hidden, so icon loads wait
         // until it is shown.
-        gameObject.SetActive(state == PhoenixGame.GameState.InGame);
+        gameObject.SetActive(state == PhoenixGame.GameState.EditMode);
     }
 
     private IEnumerator SetActionIconCoroutine(AssetPath iconPath, Transform parent)

@@ -6,9 +6,7 @@ using UnityEngine.UI;
 using DalviVan.GameFramework.Unity;
 using Phoenix;
 using Time = UnityEngine.Time;
-using Commander;
 using LocalizationKit;
-using Utils;
 using DalviVan;
 using System;
 
@@ -227,7 +225,7 @@ public class BuildingActorBehaviour : ActorBehaviour
         // attacking player do not.
         showUnitOrClockAction = (actor != null && !actor.Player.IsAttacker && m_isABunker);
 
-        if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.Edit || showUnitOrClockAction)
+        if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.EditMode || showUnitOrClockAction)
             ShowUnitIconOrHelperActionOverBuilding(m_buildingCanvas, true);
 
         {
@@ -313,7 +311,7 @@ public class BuildingActorBehaviour : ActorBehaviour
             var game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
             // In edit mode the timer is not used, so the first wave's unit stands for the bunker
             // whenever the list is not empty.
-            if (game.GlobalGameState == PhoenixGame.GameState.Edit && actor.PlayerMapBuilding.BunkerWaveUnits.Count > 0)
+            if (game.GlobalGameState == PhoenixGame.GameState.EditMode && actor.PlayerMapBuilding.BunkerWaveUnits.Count > 0)
                 return actor.PlayerMapBuilding.BunkerWaveUnits[0];
 
             // Wave index is the elapsed fixed time divided by the bunker wave interval, using
@@ -453,7 +451,7 @@ public class BuildingActorBehaviour : ActorBehaviour
                         // Listeners are cleared on every refresh, so repeated calls do not queue
                         // the pop-up more than once.
                         button.onClick.RemoveAllListeners();
-                        if (game.GlobalGameState == PhoenixGame.GameState.Edit)
+                        if (game.GlobalGameState == PhoenixGame.GameState.EditMode)
                             button.onClick.AddListener(() => Command("g_pushPopUp bunker " + actor.PlayerMapBuilding.UniqueID));
                     }
                 }
@@ -461,7 +459,7 @@ public class BuildingActorBehaviour : ActorBehaviour
                 var u_buttons = u_bunkerUnitTransform.GetComponentsInChildren<Graphic>();
                 // The unit icon can be clicked only in edit mode; in battle it must not block
                 // input.
-                var u_state = game.GlobalGameState == PhoenixGame.GameState.Edit ? true : false;
+                var u_state = game.GlobalGameState == PhoenixGame.GameState.EditMode ? true : false;
                 for (int i = 0; i < u_buttons.Length; i++)
                 {
                     u_buttons[i].raycastTarget = u_state;
@@ -556,12 +554,12 @@ public class BuildingActorBehaviour : ActorBehaviour
 
         // The mode at Init decides which events are subscribed, and CleanUp reads the same flag so
         // that it unsubscribes exactly that set.
-        m_initializedInEditMode = (game.GlobalGameState == PhoenixGame.GameState.Edit);
+        m_initializedInEditMode = (game.GlobalGameState == PhoenixGame.GameState.EditMode);
         
         // This expression needs the actor to be a PhoenixActor, although the actor null check only
         // comes later.
         bool showUnitOrClockAction = (game.BattleManager != null && 
-            game.BattleManager.BattleState == BattleManager.State.InProgress && 
+            game.BattleManager.BattleState == BattleManager.State.Running && 
             (m_actorBehaviour.Actor as PhoenixActor).PlayerMapBuilding.UnitEntityID >= 0);
 
         if (actor != null)
@@ -637,8 +635,8 @@ public class BuildingActorBehaviour : ActorBehaviour
                 var data = PhoenixGame.BuildingEntityManager.FindDataByID(actor.PlayerMapBuilding.ID);
                 if (data != null)
                 {
-                    if ((game.GlobalGameState == PhoenixGame.GameState.Edit && data.ShowCanvasInEditMode) ||
-                        (game.GlobalGameState != PhoenixGame.GameState.Edit && data.ShowCanvasInAttackMode))
+                    if ((game.GlobalGameState == PhoenixGame.GameState.EditMode && data.ShowCanvasInEditMode) ||
+                        (game.GlobalGameState != PhoenixGame.GameState.EditMode && data.ShowCanvasInAttackMode))
                     {
                         attachments.m_canvas = CreateBuildingCanvas(transform);
                         UpdateCanvasRotation(attachments.m_canvas);
@@ -720,7 +718,7 @@ public class BuildingActorBehaviour : ActorBehaviour
             return;
         }
 
-        if (!unselect && actorTargeted.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Collect)
+        if (!unselect && actorTargeted.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.PRODUCTION)
         {
             var cpb = gameObject.GetComponent<BuildingActionActorComponent>();
             if (cpb != null)
@@ -731,8 +729,8 @@ public class BuildingActorBehaviour : ActorBehaviour
         var buildingData = (Actor as PhoenixActor).GetBuildingEntityData();
         if (buildingData != null)
         {
-            // Rotation arrows are only for buildings whose edit flags contain ALLOW_ROTATION.
-            if ((buildingData.EditModeFlags & MapEditModeFlags.ALLOW_ROTATION) == MapEditModeFlags.ALLOW_ROTATION)
+            // Movement arrows are only for buildings whose edit flags contain MOVING.
+            if ((buildingData.EditModeFlags & BuildingEntityData.EditFlags.MOVING) == BuildingEntityData.EditFlags.MOVING)
             {
                 SetMovementArrows(actorTargeted, !unselect);
             }

@@ -60,7 +60,7 @@ public class CallToArmsSlotBehaviour : ActionSlotBehaviour
 
     private void Update()
     {
-        if (m_game == null || m_game.GlobalGameState != PhoenixGame.GameState.Play || m_game.Player == null)
+        if (m_game == null || m_game.GlobalGameState != PhoenixGame.GameState.AttackMode || m_game.Player == null)
             return;
 
         if (m_button != null)

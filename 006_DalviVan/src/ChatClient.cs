@@ -5,6 +5,7 @@ using LocalizationKit;
 using UnityEngine;
 using Phoenix;
 using DalviVan;
+using MultiplatformSDK = DalviVan.MultiplatformSDK;
 using System.Collections;
 
 public class ChatClient : MonoBehaviour 
@@ -73,7 +74,7 @@ public class ChatClient : MonoBehaviour
 
     void OnLoginRequest()
     {
-        if (m_game == null || m_game.Player == null || m_game.GlobalGameState != Phoenix.PhoenixGame.GameState.OutGame)
+        if (m_game == null || m_game.Player == null || m_game.GlobalGameState != Phoenix.PhoenixGame.GameState.EditMode)
         {
             PhoenixLog.LogError("Error: Game or player is not ready to login to chat");
             return;
@@ -226,7 +227,7 @@ public class ChatClient : MonoBehaviour
 
     void OnGuildDataRecived()
     {
-        if (m_game == null || m_game.Player == null || m_game.GlobalGameState != Phoenix.PhoenixGame.GameState.OutGame)
+        if (m_game == null || m_game.Player == null || m_game.GlobalGameState != Phoenix.PhoenixGame.GameState.EditMode)
             return;
 
         m_guildDataReceived = true;
@@ -394,7 +395,7 @@ public class ChatClient : MonoBehaviour
 
 	void OnPresence(XMPPClient xmppClient, JId from, JId to, string type)
 	{
-        var messageType = ChatMessageType.Message;
+        var messageType = ChatMessageType.Normal;
         var user = GetUserName(from.Resource);
         var userId = GetUserId(from.Resource);
 

@@ -38,7 +38,7 @@ public class CinematicBehaviour : MonoBehaviour
         {
             return;
         }
-        if (gameInstance.GlobalGameState == PhoenixGame.GameState.Preview)
+        if (gameInstance.GlobalGameState == PhoenixGame.GameState.EditMode)
         {
             // Without both transforms the camera is not moved, but the edit-mode animation still
             // plays.
@@ -61,9 +61,9 @@ public class CinematicBehaviour : MonoBehaviour
             TriggerEnterEditMode();
             return;
         }
-        if (gameInstance.GlobalGameState == PhoenixGame.GameState.Lobby || gameInstance.GlobalGameState == PhoenixGame.GameState.PlacementStage)
+        if (gameInstance.GlobalGameState == PhoenixGame.GameState.AttackMode || gameInstance.GlobalGameState == PhoenixGame.GameState.ReplayMode)
         {
-            // Lobby and placement always start from a zeroed camera offset, and that zero is what
+            // Attack and replay always start from a zeroed camera offset, and that zero is what
             // Update then holds.
             m_cameraFXTransform.position = Vector3.zero;
             m_camFXOffset = m_cameraFXTransform.position;
@@ -106,7 +106,7 @@ public class CinematicBehaviour : MonoBehaviour
         {
             return;
         }
-        if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.Lobby || GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.PlacementStage)
+        if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.AttackMode || GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.ReplayMode)
         {
             SetupShipAnimation();
         }

@@ -100,15 +100,15 @@ public class DropPrefabOnEventActorComponent : MonoBehaviour
 
 		// The destroy effect is dropped only while searching, or in a battle after its first
 		// frame. Actors removed while the battle is being set up produce no effect.
-		bool isAfterGameTickTime = phoenixGame.GlobalGameState == PhoenixGame.GameState.PvP_SEARCH
-			|| (phoenixGame.GlobalGameState == PhoenixGame.GameState.PvP_BATTLE && phoenixGame.Timer.Frame > 1);
+		bool isAfterGameTickTime = phoenixGame.GlobalGameState == PhoenixGame.GameState.ReplayMode
+			|| (phoenixGame.GlobalGameState == PhoenixGame.GameState.AttackMode && phoenixGame.Timer.Frame > 1);
 		if (!isAfterGameTickTime)
 			return;
 
-		// Both checks must pass: no effect while the battle is STARTING, and none while
-		// SUMMING_LOOT unless a tutorial is running.
-		bool isPvpKillAndShowEffectTime = (phoenixGame.BattleManager?.BattleState != BattleManager.State.STARTING);
-		bool isPveKillAndShowEffectTime = (phoenixGame.BattleManager?.BattleState != BattleManager.State.SUMMING_LOOT)
+		// Both checks must pass: no effect while the battle is in WarmUp, and none while
+		// Finishing unless a tutorial is running.
+		bool isPvpKillAndShowEffectTime = (phoenixGame.BattleManager?.BattleState != BattleManager.State.WarmUp);
+		bool isPveKillAndShowEffectTime = (phoenixGame.BattleManager?.BattleState != BattleManager.State.Finishing)
 					|| TutorialEngine.Instance.IsTutorial;
 		if (!isPvpKillAndShowEffectTime || !isPveKillAndShowEffectTime)
 			return;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Phoenix;
-using Phoenix.Serialization;
 
 /// <summary>
 /// Persistent singleton mapping language codes to a font and a line spacing offset.

@@ -1,12 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Phoenix;
-using Phoenix.Serialization;
 using DalviVan;
-using DalviVan.Console;
-using DalviVan.Hooking;
-using DalviVan.MathKit;
-using DalviVan.UtilityKit;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
 

@@ -2,6 +2,7 @@ using DalviVan.GameFramework.Unity;
 using Phoenix;
 using UnityEngine;
 using DalviVan;
+using DalviVan.Actor;
 
 public class HealthBarActorComponent : MonoBehaviour
 {

@@ -195,14 +195,14 @@ public class InGameCameraBehaviour : MonoBehaviour
     void OnGameStateChanged(PhoenixGame.GameState state)
     {
         // Drag input is registered again whenever a battle or replay begins.
-        if (state == PhoenixGame.GameState.PreBattle || state == PhoenixGame.GameState.PlayingReplay)
+        if (state == PhoenixGame.GameState.AttackMode || state == PhoenixGame.GameState.ReplayMode)
         {
             InputSystemBehaviour.SetOnDragReceiver(OnMapDrag);
         }
 
         // The rig is flipped 180° only when watching a replay as the defender. Every other state
         // puts the normal orientation back.
-        if (state == PhoenixGame.GameState.PlayingReplay)
+        if (state == PhoenixGame.GameState.ReplayMode)
             m_invertedCamera = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.ReplaysManager.IsDefending;
         else
             m_invertedCamera = false;
@@ -313,8 +313,8 @@ public class InGameCameraBehaviour : MonoBehaviour
 
         float maxY = m_editMaxY;
         float minY = m_editMinY;
-        if (gameInstance.GlobalGameState == PhoenixGame.GameState.PreBattle || 
-            gameInstance.GlobalGameState == PhoenixGame.GameState.PlayingReplay)
+        if (gameInstance.GlobalGameState == PhoenixGame.GameState.AttackMode || 
+            gameInstance.GlobalGameState == PhoenixGame.GameState.ReplayMode)
         {
             maxY = m_battleMaxY;
             minY = m_battleMinY;
@@ -416,8 +416,8 @@ public class InGameCameraBehaviour : MonoBehaviour
 
         float maxY = m_editMaxY;
         float minY = m_editMinY;
-        if (gameInstance.GlobalGameState == PhoenixGame.GameState.PreBattle ||
-            gameInstance.GlobalGameState == PhoenixGame.GameState.PlayingReplay)
+        if (gameInstance.GlobalGameState == PhoenixGame.GameState.AttackMode ||
+            gameInstance.GlobalGameState == PhoenixGame.GameState.ReplayMode)
         {
             maxY = m_battleMaxY;
             minY = m_battleMinY;
@@ -527,8 +527,8 @@ public class InGameCameraBehaviour : MonoBehaviour
         Vector3 pointInScreenSpace;
         Vector3 pointInubrickSpace;
 
-        bool isLobby = gameInstance.GlobalGameState == PhoenixGame.GameState.Idle ||
-            gameInstance.GlobalGameState == PhoenixGame.GameState.IntroPlaying;
+        bool isLobby = gameInstance.GlobalGameState == PhoenixGame.GameState.EditMode ||
+            gameInstance.GlobalGameState == PhoenixGame.GameState.PreviewMode;
 
         // Each map corner is projected to the screen. If it shows inside its margin, a ray through
         // the margin line is cast to the ground and the rig is shifted by the gap, which brings

@@ -155,9 +155,9 @@ public class LootDropBuildingComponent : MonoBehaviour
 		// The explosion plays only during a running PvP search or battle. Any other state just
 		// unregisters the handler.
 		if (this.m_actorBehaviour == null || this.m_game.BattleManager == null
-			|| (this.m_game.GlobalGameState != PhoenixGame.GameState.PvP_SEARCH
-				&& this.m_game.GlobalGameState != PhoenixGame.GameState.PvP_BATTLE)
-			|| this.m_game.BattleManager.BattleState != BattleManager.State.RUNNING)
+			|| (this.m_game.GlobalGameState != PhoenixGame.GameState.ReplayMode
+				&& this.m_game.GlobalGameState != PhoenixGame.GameState.AttackMode)
+			|| this.m_game.BattleManager.BattleState != BattleManager.State.Running)
 		{
 			this.UnregisterEvents();
 			return;

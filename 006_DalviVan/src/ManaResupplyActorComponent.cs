@@ -1,7 +1,6 @@
 using UnityEngine;
 using Phoenix;
 using DalviVan.GameFramework.Unity;
-using DalviVan.Collections;
 
 /// <summary>
 /// Spawns animated mana pickups when a non-local player's actor is destroyed. Registration is
@@ -94,8 +93,8 @@ public class ManaResupplyActorComponent
         if (    m_actorBehaviour    == null
             ||  game.BattleManager  == null
             || !game.BattleManager.ShowResupplyMana
-            ||  game.GlobalGameState != PhoenixGame.GameState.BATTLE
-            ||  game.BattleManager.BattleState != BattleManager.State.RUNNING)
+            ||  game.GlobalGameState != PhoenixGame.GameState.AttackMode
+            ||  game.BattleManager.BattleState != BattleManager.State.Running)
         {
             UnregisterEvents();
             return;

@@ -119,7 +119,7 @@ public class MapBehavior : MonoBehaviour
                 // actorToColorMap so all cells of one actor match.
                 if (m_map.NavMesh.Polygons[i].rect.cellData.flags.flags != 0 && !m_debugPath)
                 {
-                    Color col = m_debugPath ? Color.yellow : new Color(1, Random.value, Random.value);
+                    Color col = m_debugPath ? Color.yellow : new Color(1, UnityEngine.Random.value, UnityEngine.Random.value);
 
                     if (m_map.NavMesh.Polygons[i].rect.cellData.actor != null)
                     {

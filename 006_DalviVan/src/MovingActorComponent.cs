@@ -98,7 +98,7 @@ public class MovingActorComponent
 
             AttachEditModeEvents();
 
-            if(m_actor.ActorType == PhoenixActorType.Projectile)
+            if(m_actor.ActorType == PhoenixActorType.Bullet)
             {
                 //adjust bullet spawn offset
                 PhoenixActor spawner = (m_actor.Spawner != null) ? m_actor.Spawner : m_actor;
@@ -168,7 +168,7 @@ public class MovingActorComponent
     void PrepareToTargetCurve()
     {
         PhoenixActor spawner = m_actor.Spawner;
-        if(m_actor.ActorType != PhoenixActorType.Projectile
+        if(m_actor.ActorType != PhoenixActorType.Bullet
             || spawner == null
             || spawner.GetUnityIntegrationData<GameObject>() == null
             || m_actor.TargetGroup == null
@@ -287,11 +287,11 @@ public class MovingActorComponent
 
     void OnGameStateChanged(PhoenixGame.GameState state)
     {
-        if(state == PhoenixGame.GameState.EDIT)
+        if(state == PhoenixGame.GameState.EditMode)
         {
             AttachEditModeEvents();
         }
-        else if(state == PhoenixGame.GameState.KINGDOM)
+        else if(state == PhoenixGame.GameState.AttackMode)
         {
             DettachEditModeEvents(false);
         }
@@ -300,7 +300,7 @@ public class MovingActorComponent
     void AttachEditModeEvents()
     {
         //non-tower buildings only tick in edit mode
-        if (!m_isTower && m_actor.ActorType == PhoenixActorType.Building && GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState != PhoenixGame.GameState.EDIT)
+        if (!m_isTower && m_actor.ActorType == PhoenixActorType.Building && GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState != PhoenixGame.GameState.EditMode)
         {
             return;
         }
@@ -339,7 +339,7 @@ public class MovingActorComponent
         m_lastRotation = m_nextRotation;
         m_lastDistanceFactor = m_nextDistanceFactor;
 
-        if (m_actor.ActorType == PhoenixActorType.Projectile)
+        if (m_actor.ActorType == PhoenixActorType.Bullet)
         {
             m_nextPosition = m_actor.LogicPosition + m_bulletSpawnPointOffset;
         }

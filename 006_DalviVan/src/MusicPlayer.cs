@@ -1,5 +1,5 @@
 using System.Collections;
-using DalviVan.GameFramework.GameBase;
+using static DalviVan.GameFramework.GameBase;
 using DalviVan.GameFramework.Unity;
 using Phoenix;
 using UnityEngine;
@@ -87,7 +87,7 @@ public class MusicPlayer : MonoBehaviour
         phoenixGame.GlobalGameStateChanged += OnGameStateChanged;
         phoenixGame.BattleStart += OnBattleStarted;
 
-        if (phoenixGame.GlobalGameState == PhoenixGame.GameState.EDITING)
+        if (phoenixGame.GlobalGameState == PhoenixGame.GameState.EditMode)
         {
             StartCoroutine(SwitchMusic(m_editModeMusic, m_editModeMusicURL));
         }
@@ -102,19 +102,19 @@ public class MusicPlayer : MonoBehaviour
     {
         switch (state)
         {
-            case PhoenixGame.GameState.EDITING:
+            case PhoenixGame.GameState.EditMode:
                 {
                     m_battleMusicPlaying = false;
                     StopAllCoroutines();
                     StartCoroutine(SwitchMusic(m_editModeMusic, m_editModeMusicURL));
                     break;
                 }
-            case PhoenixGame.GameState.COUNTDOWN:
+            case PhoenixGame.GameState.AttackMode:
                 {
                     PlayBattleMusic();
                     break;
                 }
-            case PhoenixGame.GameState.BATTLING:
+            case PhoenixGame.GameState.ReplayMode:
                 {
                     // Clearing the flag lets the battle sequence restart when the state moves from
                     // countdown to battling.
@@ -122,7 +122,7 @@ public class MusicPlayer : MonoBehaviour
                     PlayBattleMusic();
                     break;
                 }
-            case PhoenixGame.GameState.CREDIT:
+            case PhoenixGame.GameState.Preload:
                 {
                     ActorAudioBehaviour.ClearSoundsDictionary();
                     break;

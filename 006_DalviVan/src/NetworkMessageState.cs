@@ -2,17 +2,6 @@ using UnityEngine;
 
 using System.IO;
 
-using PhoenixLib.Encryption;
-using PhoenixLib.Networking;
-using PhoenixLib.Unity;
-using PhoenixLib.Serialization;
-using PhoenixLib.DotNetFramework;
-using Phoenix.Communication;
-using Phoenix.Communication.Monetization;
-using Phoenix.Communication.Encoding;
-using P31RestKit.Networking;
-using P31RestKit.Networking.Web;
-using P31RestKit;
 
 #if P31Debug
 using Phoenix.Debug;

@@ -2,8 +2,8 @@ using UnityEngine;
 using Phoenix;
 using DalviVan;
 using DalviVan.GameFramework.Unity;
-using DalviVan.MultiplatformSDK.LocalNotificationsProxy;
-using DalviVan.MultiplatformSDK.RemoteNotifications;
+using static DalviVan.MultiplatformSDK.LocalNotificationsProxy;
+using static DalviVan.MultiplatformSDK.RemoteNotifications;
 
 /// <summary>
 /// Class that holds configuration for the Notifications.

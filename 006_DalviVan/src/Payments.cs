@@ -135,7 +135,7 @@ public class Payments
     {
         Dictionary<string, MultiplatformSDK.GameProduct> resultProductsList = new Dictionary<string, MultiplatformSDK.GameProduct>();
 
-        uint itemsCount = PhoenixGame.InAppProductDataManager.ItemsCount;
+        int itemsCount = PhoenixGame.InAppProductDataManager.ItemsCount;
         for (int i = 0; i < itemsCount; ++i)
         {
             InAppProductData inAppData = PhoenixGame.InAppProductDataManager.GetDataByIndex(i);

@@ -4,7 +4,6 @@ using UnityEngine;
 using DalviVan;
 using DalviVan.BehaviorTree;
 using DalviVan.GameFramework;
-using DalviVan.Unity;
 using DalviVan.GameFramework.Unity;
 using DalviVan.MultiplatformSDK;
 using Phoenix;
@@ -755,9 +754,9 @@ public class PhoenixGameFramworkBehavior : GameFrameworkBehavior<PhoenixGame>
 
 		// The death is deferred only when four things hold together: an AnimatorActorComponent
 		// exists, its DeathDelayTime is non-zero, a BattleManager exists, and the battle state is
-		// LoadingEnvironmentPrefabOverBattle. In every other case the object goes straight back to
+		// Running. In every other case the object goes straight back to
 		// the depot. If there is no PrefabPath in that case, the object is left as it is.
-		if (aac == null || (aac != null && aac.DeathDelayTime == 0.0f) || GameInstance.BattleManager == null || GameInstance.BattleManager.BattleState != BattleManager.State.LoadingEnvironmentPrefabOverBattle)
+		if (aac == null || (aac != null && aac.DeathDelayTime == 0.0f) || GameInstance.BattleManager == null || GameInstance.BattleManager.BattleState != BattleManager.State.Running)
 		{
 			if (actorDestroyed.ObjectData.PrefabPath != null)
 			{
@@ -1083,7 +1082,7 @@ public class PhoenixGameFramworkBehavior : GameFrameworkBehavior<PhoenixGame>
 		bool isAttackerIntegrationActive = true;
 		// A coin flip picks which side gets its integration activated. The defender always gets
 		// the opposite value at line 1041, so exactly one side is active.
-		isAttackerIntegrationActive = Random.Range(0, 2) == 0 ? true : false;
+		isAttackerIntegrationActive = UnityEngine.Random.Range(0, 2) == 0 ? true : false;
 
 
 		GameObject loader = actor.GetUnityIntegrationData<GameObject>();
@@ -1383,7 +1382,7 @@ public class PhoenixGameFramworkBehavior : GameFrameworkBehavior<PhoenixGame>
 
 		AttachmentComponent targetAttachment = targetGo.GetComponent<AttachmentComponent>();
 
-		if (buffActor.GetObjectData<BuffData>()?.AttachmentPlace == BuffData.AttachmentPoint.Buff && targetAttachment?.m_buff != null)
+		if (buffActor.GetObjectData<BuffData>()?.AttachmentPlace == BuffData.AttachmentPoint.Attachment && targetAttachment?.m_buff != null)
 		{
 			// For the buff attachment point, the buff also aims its laser at the same attachment
 			// transform.
@@ -1416,7 +1415,7 @@ public class PhoenixGameFramworkBehavior : GameFrameworkBehavior<PhoenixGame>
 		prefabToLoad.m_isDone = true;
 	}
 
-	public IEnumerator CreatePrefabCoroutine(AssetPath assetPath, Transform parentTransform, AsyncPrefabLoadResult result)
+	public IEnumerator CreatePrefabCoroutine(AssetPath assetPath, Transform parentTransform, AsyncPrefabLoadResult result = null)
 	{
 		// This rejects a null path, a path with no bundle and no file, and a bundle name without a
 		// file. A file path with no bundle name is accepted.

@@ -21,7 +21,7 @@ public class PlayCollectAnimationTempObjectBehaviour : MonoBehaviour
 		if (resAnimation != null)
 		{
 			// The value is negated so the text shows a spend, e.g. a price of 12 shows -12.
-			resAnimation.Initialize(gameObject, textDuration, -value, Phoenix.CurrencyType.Stone);
+			resAnimation.Initialize(gameObject, textDuration, -value, Phoenix.CurrencyType.Hard1);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-using DalviVan.GameFramework.GameBase;
+using static DalviVan.GameFramework.GameBase;
 using Phoenix;
 using UnityEngine;
 using UnityEngine.UI;

@@ -413,7 +413,7 @@ public class RuneLabUnitShowcaseBehaviour : MonoBehaviour {
             }
         }
 
-        SetupHealing(m_unitEntityData?.StrongAgainst == UnitEntityData.WeakStrongAgainstType.Healer);
+        SetupHealing(m_unitEntityData?.StrongAgainst == UnitEntityData.WeakStrongAgainstType.None);
 
         if(m_specialIconPlace != null) {
             m_specialIconPlace.gameObject.SetActive(m_runeEntityData.SpecialBehaviour);

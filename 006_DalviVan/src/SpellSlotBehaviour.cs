@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DalviVan.GameFramework.Unity;
-using DalviVan.GameFramework.Services.Analytic;
 
 /// <summary>
 /// Spell button in battle. It greys out when mana is short, starts map targeting on click and
@@ -61,8 +60,8 @@ public class SpellSlotBehaviour : ActionSlotBehaviour
             return;
         }
 
-        m_canUseOnMyTerritory = spellSlot.SpellEntityData.CanUseOnTerritory(TerritoryOwnership.MyBase);
-        m_canUseOnEnemyTerritory = spellSlot.SpellEntityData.CanUseOnTerritory(TerritoryOwnership.Enemy);
+        m_canUseOnMyTerritory = spellSlot.SpellEntityData.CanUseOnTerritory(TerritoryOwnership.Mine);
+        m_canUseOnEnemyTerritory = spellSlot.SpellEntityData.CanUseOnTerritory(TerritoryOwnership.Enemys);
 
         // setup icon
         Transform iconLoc = transform.FindChild("Icon");
@@ -106,13 +105,13 @@ public class SpellSlotBehaviour : ActionSlotBehaviour
     }
 
     /// <summary>
-    /// Slots refresh only while the game is in the Playing state.
+    /// Slots refresh only while the game is in the AttackMode state.
     /// </summary>
     private void Update()
     {
         PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if (game == null ||
-            game.GlobalGameState != PhoenixGame.GameState.Playing ||
+            game.GlobalGameState != PhoenixGame.GameState.AttackMode ||
             game.Player == null ||
             game.Player.SpellSlotsManager == null)
         {

@@ -156,7 +156,7 @@ public class SpellSlotsBehaviour : ActionSlotsBehaviour
         }
 
         // The warning appears only while the battle is active.
-        if (game.BattleManager.BattleState != BattleManager.State.Active)
+        if (game.BattleManager.BattleState != BattleManager.State.Running)
         {
             return;
         }

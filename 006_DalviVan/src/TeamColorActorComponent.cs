@@ -1,7 +1,6 @@
 using UnityEngine;
 using Phoenix;
 using DalviVan.GameFramework.Unity;
-using DalviVan.Collections;
 
 /// <summary>
 /// Tints the renderers under "Graphics" through a property block, so shared materials are not
@@ -45,7 +44,7 @@ public class TeamColorActorComponent
             if (actor != null)
             {
                 bool bInDefenseMode = false;
-                if (actor.PhoenixGame != null && actor.PhoenixGame.GlobalGameState == PhoenixGame.GameState.KINGDOMDEFENSE_BATTLE
+                if (actor.PhoenixGame != null && actor.PhoenixGame.GlobalGameState == PhoenixGame.GameState.ReplayMode
                     && actor.PhoenixGame.ReplaysManager.IsDefending)
                 {
                     bInDefenseMode = true;

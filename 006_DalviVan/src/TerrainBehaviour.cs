@@ -227,7 +227,7 @@ public class TerrainBehaviour : MonoBehaviour {
         UpdateLayerMaskTexture();
     }
 
-    public void UpdateBuildingLayer(bool handleSelection)
+    public void UpdateBuildingLayer(bool handleSelection = false)
     {
         UpdateBuildingLayer(handleSelection, false, Vector3.zero, null);
     }
@@ -518,7 +518,7 @@ public class TerrainBehaviour : MonoBehaviour {
 
         // A destroyed actor of type None is treated as the end of the game, and all handlers are
         // detached.
-        if (actorDestroyed.ActorType == PhoenixActorType.None)
+        if (actorDestroyed.ActorType == PhoenixActorType.Map)
         {
             game.ActorDestroyed -= OnActorDestroyed;
             game.ActorBuildingMoving -= OnActorBuildingMoving;

@@ -75,7 +75,7 @@ public class TerritoryBorder: MonoBehaviour {
 
 	void OnGlobalGameStateChanged(Phoenix.PhoenixGame.GameState state)
 	{
-		m_enabled = state == Phoenix.PhoenixGame.GameState.InLevel || state == Phoenix.PhoenixGame.GameState.LoadingLevel;
+		m_enabled = state == Phoenix.PhoenixGame.GameState.AttackMode || state == Phoenix.PhoenixGame.GameState.ReplayMode;
 		m_meshRenderer.enabled = m_enabled;
 
 		int minVal = Phoenix.PhoenixGame.CurrentGameData.TerritoryMapMinBorder;

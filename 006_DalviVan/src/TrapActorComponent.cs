@@ -83,8 +83,8 @@ public class TrapActorComponent : MonoBehaviour
 
         // Visuals are hidden for non-attacking owners, in arena battles, and when replaying a
         // defence as the defender.
-        if (!m_actor.Player.IsAttacker || game.GlobalGameState == PhoenixGame.GameState.ARENA_BATTLE ||
-            (game.GlobalGameState == PhoenixGame.GameState.KINGDOMDEFENSE_BATTLE
+        if (!m_actor.Player.IsAttacker || game.GlobalGameState == PhoenixGame.GameState.PreviewMode ||
+            (game.GlobalGameState == PhoenixGame.GameState.ReplayMode
              && game.ReplaysManager.IsDefending))
         {
             m_graphicalComponent?.SetActive(false);

@@ -1,4 +1,3 @@
-using Anim;
 using DalviVan;
 using DalviVan.GameFramework.Unity;
 using DalviVan.Utils;

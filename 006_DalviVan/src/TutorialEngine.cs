@@ -779,14 +779,14 @@ public class TutorialEngine : MonoBehaviour
 
   void OnGameStateChanged(PhoenixGame.GameState state)
   {
-    // Entering the Playing state starts a tutorial check unless one is already running. Entering
-    // Battle records the solo mission used later by TryStartSoloMapStory.
-    if (state == PhoenixGame.GameState.Playing && !m_isTutorial)
+    // Entering the EditMode state starts a tutorial check unless one is already running. Entering
+    // AttackMode records the solo mission used later by TryStartSoloMapStory.
+    if (state == PhoenixGame.GameState.EditMode && !m_isTutorial)
     {
       StopAllCoroutines();
       StartCoroutine(CheckTutorials());
     }
-    else if (state == PhoenixGame.GameState.Battle)
+    else if (state == PhoenixGame.GameState.AttackMode)
     {
       PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
       if (game == null)
@@ -811,7 +811,7 @@ public class TutorialEngine : MonoBehaviour
       yield return null;
     }
 
-    if (game.GlobalGameState != PhoenixGame.GameState.Playing)
+    if (game.GlobalGameState != PhoenixGame.GameState.EditMode)
     {
       yield break;
     }

@@ -760,7 +760,7 @@ public class TutorialWaitForEvent : BehaviorNode
     {
         // EventArgs[1] is parsed on every matching event; a missing or non-numeric id throws here.
         // Only upgrade actions count.
-        if (EventArgs[0] == "BuildingActionEnd" && action == PlayerMapBuilding.BuildingAction.BA_Upgrade && actor.PlayerMapBuilding.ID == int.Parse(EventArgs[1]))
+        if (EventArgs[0] == "BuildingActionEnd" && action == PlayerMapBuilding.BuildingAction.UPGRADE && actor.PlayerMapBuilding.ID == int.Parse(EventArgs[1]))
         {
             m_status = BehaviorStatus.Success;
         }
@@ -792,11 +792,11 @@ public class TutorialWaitForEvent : BehaviorNode
 
     private void OnGameStateChanged(PhoenixGame.GameState state)
     {
-        if (state == PhoenixGame.GameState.Edit && EventArgs[0] == "EnterEditMode")
+        if (state == PhoenixGame.GameState.EditMode && EventArgs[0] == "EnterEditMode")
         {
             m_status = BehaviorStatus.Success;
         }
-        else if (state == PhoenixGame.GameState.Attack && EventArgs[0] == "EnterAttackMode")
+        else if (state == PhoenixGame.GameState.AttackMode && EventArgs[0] == "EnterAttackMode")
         {
             m_status = BehaviorStatus.Success;
         }
@@ -813,18 +813,18 @@ public class TutorialWaitForEvent : BehaviorNode
 
         PhoenixGame.GameState state = phoenixGame.GlobalGameState;
         // MapLoaded counts as done whenever the game is in Edit state.
-        if (state == PhoenixGame.GameState.Edit)
+        if (state == PhoenixGame.GameState.EditMode)
         {
             if (EventArgs[0] == "EnterEditMode" || EventArgs[0] == "MapLoaded")
             {
                 return true;
             }
         }
-        else if (state == PhoenixGame.GameState.Attack && EventArgs[0] == "EnterAttackMode")
+        else if (state == PhoenixGame.GameState.AttackMode && EventArgs[0] == "EnterAttackMode")
         {
             return true;
         }
-        else if (EventArgs[0] == "BattleStart" && state == PhoenixGame.GameState.Attack && phoenixGame.BattleManager != null && phoenixGame.BattleManager.BattleState == BattleManager.State.STATE_BATTLE)
+        else if (EventArgs[0] == "BattleStart" && state == PhoenixGame.GameState.AttackMode && phoenixGame.BattleManager != null && phoenixGame.BattleManager.BattleState == BattleManager.State.Running)
         {
             return true;
         }

@@ -4,10 +4,7 @@ using DalviVan;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
 using Phoenix;
-using P31RestKit;
 using UnityEngine.UI;
-using ProtoTurtleHub = Phoenix.ProtoTurtleHub;
-using UR = UnityEngineReplacement.UnityEngineUtils;
 using UI = UnityEngine.UI;
 using LocalizationKit;
 public class UIAdventurePopUpBehaviour : UIPopUpWindowBehaviour
@@ -149,7 +146,7 @@ public class UIAdventurePopUpBehaviour : UIPopUpWindowBehaviour
         Text priceToUpdate = null;
         // Shows the disabled button variant when hard currency is below the next-opponent cost,
         // and the active one otherwise. The price label on whichever variant is shown is updated.
-        if (game.Player.ResourceManager.GetResource(CurrencyType.Hard) < game.Player.GetPvpNextPlayerCost())
+        if (game.Player.ResourceManager.GetResource(CurrencyType.Soft1) < game.Player.GetPvpNextPlayerCost())
         {
             if (m_findOponentButton != null)
             {
@@ -591,9 +588,9 @@ public class UIAdventurePopUpBehaviour : UIPopUpWindowBehaviour
     {
         PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
 
-        // Soft currency is chosen when s1Val is positive, and hard currency otherwise, with the
+        // Gold (Soft1) is chosen when s1Val is positive, and elixir (Soft2) otherwise, with the
         // matching amount.
-        int resource = (s1Val > 0 ? (int)ProtoTurtleHub.protocol_PhoenixInfoType_Ids.SOFT_CURRENCY : (int)ProtoTurtleHub.protocol_PhoenixInfoType_Ids.HARD_CURRENCY);
+        int resource = (s1Val > 0 ? (int)CurrencyType.Soft1 : (int)CurrencyType.Soft2);
         int val = (s1Val > 0 ? s1Val : s2Val);
         int limit = game.ResourceLimit((CurrencyType)resource);
         // An amount within the storage limit can be bought, using refillResources for building id

@@ -527,7 +527,7 @@ public class UIArmyCampPopUpBehaviour : UIPopUpWindowBehaviour
         // keeps its previous value.
         var comp = pga.Selection.Count > 0 ? pga.Selection[0] : null;
         // Compare the actions in the building and it's length to selectable units that can speed it up
-        if (building.Action == PlayerMapBuilding.BuildingAction.UNIT_UPGRADE)
+        if (building.Action == PlayerMapBuilding.BuildingAction.UPGRADE_TROOP)
         {
             m_upgradeTimerPanel.SetActive(true);
             Text upgradeRemainingText = m_upgradeTimerPanel.GetComponentInChildren<Text>();

@@ -483,7 +483,7 @@ public class UIAttackPreviewPopUpBehaviour : UIPopUpWindowBehaviour
 
         // The button is greyed out while the Xp resource is below the cost; the price is shown in
         // both states.
-        if (phoenixGame.Player.ResourceManager.GetResource(CurrencyType.Xp) < phoenixGame.Player.GetPvpNextPlayerCost())
+        if (phoenixGame.Player.ResourceManager.GetResource(CurrencyType.Soft1) < phoenixGame.Player.GetPvpNextPlayerCost())
         {
             if (m_findOponentButton != null)
             {
@@ -540,7 +540,7 @@ public class UIAttackPreviewPopUpBehaviour : UIPopUpWindowBehaviour
 
         int starsNeeded = 0;
 
-        if(!phoenixGame.Player.PvPManager.AreLeaguesUnlocked(ref starsNeeded))
+        if(!phoenixGame.Player.PvPManager.AreLeaguesUnlocked(out starsNeeded))
         {
             // The rank that holds the unlocking stage gives the title named in the note; with no
             // such rank the note keeps its previous state.
@@ -687,7 +687,7 @@ public class UIAttackPreviewPopUpBehaviour : UIPopUpWindowBehaviour
             yield break;
 
         // The label is chosen once; a status change while the popup is open is not reflected.
-        var starting = (game.LeagueManager.LeagueStatus == LeagueStatus.InCooldown);
+        var starting = (game.LeagueManager.LeagueStatus == LeagueStatus.Cooldown);
 
         if(m_leagueTimeLabel != null)
         {

@@ -68,7 +68,7 @@ public class UIBattleBehaviour : MonoBehaviour
         if (m_game != null)
         {
             // Scouting Replay
-            if (m_game.GlobalGameState == PhoenixGame.GameState.REPLAYING)
+            if (m_game.GlobalGameState == PhoenixGame.GameState.ReplayMode)
             {
                 m_spellsSlots.SetActive(false);
                 m_unitsSlots.SetActive(false);
@@ -109,7 +109,7 @@ public class UIBattleBehaviour : MonoBehaviour
                 m_callToArmsSlot = comps[0];
                 // The slot is shown only in live battles when the player is in a guild and owns at
                 // least one call to arms.
-                m_callToArmsSlot.gameObject.SetActive(m_game.GuildManager.CallToArms.Owned > 0 && m_game.Player.GuildID > 0 && m_game.GlobalGameState == PhoenixGame.GameState.BATTLE);
+                m_callToArmsSlot.gameObject.SetActive(m_game.GuildManager.CallToArms.Owned > 0 && m_game.Player.GuildID > 0 && m_game.GlobalGameState == PhoenixGame.GameState.AttackMode);
             }
         }
 
@@ -187,7 +187,7 @@ public class UIBattleBehaviour : MonoBehaviour
     private bool IsBattleRunning()
     {
         return (m_game.BattleManager != null) &&
-            (m_game.BattleManager.BattleState == BattleManager.State.Initialized || m_game.BattleManager.BattleState == BattleManager.State.Started);
+            (m_game.BattleManager.BattleState == BattleManager.State.WarmUp || m_game.BattleManager.BattleState == BattleManager.State.Running);
     }
 
     private void OnBattleStart()
@@ -219,7 +219,7 @@ public class UIBattleBehaviour : MonoBehaviour
     {
         // Only remembers buildings owned by the attacking player; the camera later focuses on the
         // last one recorded.
-        if (!actorDestroyed.ActorType.Equals(PhoenixActorType.BUILDING) || !actorDestroyed.Player.IsAttacker)
+        if (!actorDestroyed.ActorType.Equals(PhoenixActorType.Building) || !actorDestroyed.Player.IsAttacker)
         {
             return;
         }
@@ -229,7 +229,7 @@ public class UIBattleBehaviour : MonoBehaviour
 
     private void OnBattleScoreChanged(int attackerScore, int defenderScore)
     {
-        if (m_game == null || m_game.BattleManager == null || m_game.BattleManager.BattleState != BattleManager.State.Started)
+        if (m_game == null || m_game.BattleManager == null || m_game.BattleManager.BattleState != BattleManager.State.Running)
         {
             return;
         }
@@ -275,18 +275,18 @@ public class UIBattleBehaviour : MonoBehaviour
             return;
         }
 
-        if ((m_game.BattleManager.BattleState == BattleManager.State.Initialized ||
-            m_game.BattleManager.BattleState == BattleManager.State.Started))
+        if ((m_game.BattleManager.BattleState == BattleManager.State.WarmUp ||
+            m_game.BattleManager.BattleState == BattleManager.State.Running))
         {
             // Progress is turned on once, not every tick; defense replays never show it.
-            if (m_battleProgress.activeInHierarchy || (m_game.GlobalGameState == PhoenixGame.GameState.REPLAYING && m_game.ReplaysManager.IsDefending))
+            if (m_battleProgress.activeInHierarchy || (m_game.GlobalGameState == PhoenixGame.GameState.ReplayMode && m_game.ReplaysManager.IsDefending))
             {
                 return;
             }
 
             m_battleProgress.SetActive(true);
 
-            if (m_game.GlobalGameState != PhoenixGame.GameState.REPLAYING)
+            if (m_game.GlobalGameState != PhoenixGame.GameState.ReplayMode)
             {
                 m_retreatButton.SetActive(true);
             }
@@ -300,7 +300,7 @@ public class UIBattleBehaviour : MonoBehaviour
 
             m_battleProgress.SetActive(false);
 
-            if (m_game.GlobalGameState != PhoenixGame.GameState.REPLAYING)
+            if (m_game.GlobalGameState != PhoenixGame.GameState.ReplayMode)
             {
                 m_retreatButton.SetActive(false);
             }

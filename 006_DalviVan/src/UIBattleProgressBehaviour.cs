@@ -40,7 +40,7 @@ public class UIBattleProgressBehaviour : MonoBehaviour
 		UpdateAnimator(phoenixGame.BattleManager.TotalScore);
 		// Set after UpdateAnimator, so the first star value is never negated, even in a defender
 		// replay.
-		m_defenderReplay = (phoenixGame.GlobalGameState == Phoenix.PhoenixGame.GameState.REPLAY && phoenixGame.ReplaysManager.IsDefending);
+		m_defenderReplay = (phoenixGame.GlobalGameState == Phoenix.PhoenixGame.GameState.ReplayMode && phoenixGame.ReplaysManager.IsDefending);
 	}
 
 

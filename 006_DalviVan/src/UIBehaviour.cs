@@ -550,7 +550,7 @@ public class UIBehaviour : MonoBehaviour
     private void OnBattleStarted()
     {
         AssetPath sceneToShow = m_uiData.BattleUIPrefab;
-        if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.Battle)
+        if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.AttackMode)
         {
             // A live battle replaces every other screen. Any other state, such as a replay, only
             // adds the replay panel on top.
@@ -568,7 +568,7 @@ public class UIBehaviour : MonoBehaviour
         // The battle UI is always shown first, then the warm-up or replay overlay is added on top
         // depending on whether this is a live battle.
         ShowOnly(ref m_battleUI, sceneToShow, true);
-        if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.Battle)
+        if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.AttackMode)
         {
             ShowPanel(ref m_warmupUI, m_uiData.WarmUpUIPrefab, true);
         }
@@ -586,7 +586,7 @@ public class UIBehaviour : MonoBehaviour
 
     private void OnGameStateChanged(PhoenixGame.GameState state)
     {
-        if (state == PhoenixGame.GameState.Mapboard)
+        if (state == PhoenixGame.GameState.EditMode)
         {
             //Show edit
             HidePanel(ref m_startupUI);
@@ -602,11 +602,11 @@ public class UIBehaviour : MonoBehaviour
     private void OnBattleEnd(BattleManager.BattleWonPlayer whoWon)
     {
         var gameInstance = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-        if (gameInstance.GlobalGameState == PhoenixGame.GameState.Battle && !TutorialEngine.Instance.IsTutorial)
+        if (gameInstance.GlobalGameState == PhoenixGame.GameState.AttackMode && !TutorialEngine.Instance.IsTutorial)
         {
             // After a won battle, a story sequence that starts takes the place of the victory
             // screen.
-            if (whoWon == BattleManager.BattleWonPlayer.Player && TutorialEngine.Instance.TryStartSoloMapStory())
+            if (whoWon == BattleManager.BattleWonPlayer.Attacker && TutorialEngine.Instance.TryStartSoloMapStory())
             {
                 return;
             }
@@ -1013,7 +1013,7 @@ public class UIBehaviour : MonoBehaviour
         // top pop-up if that window allows it. Otherwise, outside the web platform, it asks to
         // quit.
         if (Input.GetKeyDown(KeyCode.Escape) && !IsPopUpOpened("quitGame") 
-            && GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.Mapboard)
+            && GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState == PhoenixGame.GameState.EditMode)
         {
             var gameInstance = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
 
@@ -1401,7 +1401,7 @@ public class UIBehaviour : MonoBehaviour
             return;
         }
         var gameInstance = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-        if (gameInstance == null || gameInstance.Player == null || gameInstance.GlobalGameState != PhoenixGame.GameState.Mapboard)
+        if (gameInstance == null || gameInstance.Player == null || gameInstance.GlobalGameState != PhoenixGame.GameState.EditMode)
         {
             return;
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Phoenix;
 using UnityEngine.UI;
+using DalviVan;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
 using System.Collections;

@@ -47,12 +47,12 @@ public class UIBuyResourcesPopUpBehaviour : UIPopUpWindowBehaviour
 
         if (m_goldIcon != null)
         {
-            m_goldIcon.SetActive( resource == (int)CurrencyType.Gold );
+            m_goldIcon.SetActive( resource == (int)CurrencyType.Soft1 );
         }
 
         if (m_elixirIcon != null)
         {
-            m_elixirIcon.SetActive(resource == (int)CurrencyType.Elixir);
+            m_elixirIcon.SetActive(resource == (int)CurrencyType.Soft2);
         }
 
        var game =  DalviVan.GameFramework.Unity.GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;

@@ -101,7 +101,7 @@ public class UICampArmyPopUpBehaviour : UIPopUpWindowBehaviour
 			return false;
 		}
 		m_campType = (UnitEntityData.UnitType)Enum.Parse(typeof(UnitEntityData.UnitType), popUpInitParams[0]);
-		if (m_campType == UnitEntityData.UnitType.UNKNOWN)
+		if (m_campType == UnitEntityData.UnitType.None)
 		{
 			PhoenixLog.LogError("Army camp - type not set!");
 			base.enabled = false;
@@ -146,16 +146,16 @@ public class UICampArmyPopUpBehaviour : UIPopUpWindowBehaviour
 	{
 		return type switch
 		{
-			UnitEntityData.UnitType.INFANTRY => "UI_InfantryCamp",
-			UnitEntityData.UnitType.MOUNTED => "UI_MountedCamp",
-			UnitEntityData.UnitType.MACHINES => "UI_MachinesCamp",
+			UnitEntityData.UnitType.Infantry => "UI_InfantryCamp",
+			UnitEntityData.UnitType.Mounted => "UI_MountedCamp",
+			UnitEntityData.UnitType.Machines => "UI_MachinesCamp",
 			_ => "",
 		};
 	}
 
 	private void PrepareUnitsList()
 	{
-		if (m_campType == UnitEntityData.UnitType.UNKNOWN)
+		if (m_campType == UnitEntityData.UnitType.None)
 		{
 			return;
 		}
@@ -195,8 +195,8 @@ public class UICampArmyPopUpBehaviour : UIPopUpWindowBehaviour
 		{
 			PlayerMapBuilding playerBuildingForUnitType = m_game.Player.GetPlayerBuildingForUnitType(next);
 			// A neighbour camp is offered only if its building exists and its action is neither
-			// STORAGE_FULL nor BUILD.
-			if (playerBuildingForUnitType != null && playerBuildingForUnitType.Action != PlayerMapBuilding.BuildingAction.STORAGE_FULL && playerBuildingForUnitType.Action != PlayerMapBuilding.BuildingAction.BUILD)
+			// UPGRADE nor BUILDING.
+			if (playerBuildingForUnitType != null && playerBuildingForUnitType.Action != PlayerMapBuilding.BuildingAction.UPGRADE && playerBuildingForUnitType.Action != PlayerMapBuilding.BuildingAction.BUILDING)
 			{
 				// Two listeners in this order: the current popup is popped first, then the
 				// neighbour camp is pushed, so camp windows do not stack.
@@ -226,7 +226,7 @@ public class UICampArmyPopUpBehaviour : UIPopUpWindowBehaviour
 		while (next != m_campType)
 		{
 			PlayerMapBuilding playerBuildingForUnitType2 = m_game.Player.GetPlayerBuildingForUnitType(next);
-			if (playerBuildingForUnitType2 != null && playerBuildingForUnitType2.Action != PlayerMapBuilding.BuildingAction.STORAGE_FULL && playerBuildingForUnitType2.Action != PlayerMapBuilding.BuildingAction.BUILD)
+			if (playerBuildingForUnitType2 != null && playerBuildingForUnitType2.Action != PlayerMapBuilding.BuildingAction.UPGRADE && playerBuildingForUnitType2.Action != PlayerMapBuilding.BuildingAction.BUILDING)
 			{
 				m_prevBtn.onClick.AddListener(delegate
 				{
@@ -308,7 +308,7 @@ public class UICampArmyPopUpBehaviour : UIPopUpWindowBehaviour
 	{
 		// Without a valid camp type, prefab and container there is nothing to build, so an early
 		// OnEnable call before Initialize exits here.
-		if (m_campType == UnitEntityData.UnitType.UNKNOWN || m_unitSlotPrefab == null || m_armyContainer == null)
+		if (m_campType == UnitEntityData.UnitType.None || m_unitSlotPrefab == null || m_armyContainer == null)
 		{
 			return;
 		}
@@ -342,8 +342,8 @@ public class UICampArmyPopUpBehaviour : UIPopUpWindowBehaviour
 		// Index 0 shows Gold and index 1 shows Silver; the array needs at least two entries.
 		if (m_game != null && m_resources != null && m_resources.Length >= 2)
 		{
-			m_resources[0].text = m_game.Player.ResourceManager.GetResource(CurrencyType.Gold).ToString();
-			m_resources[1].text = m_game.Player.ResourceManager.GetResource(CurrencyType.Silver).ToString();
+			m_resources[0].text = m_game.Player.ResourceManager.GetResource(CurrencyType.Soft1).ToString();
+			m_resources[1].text = m_game.Player.ResourceManager.GetResource(CurrencyType.Soft2).ToString();
 		}
 	}
 

@@ -1,5 +1,6 @@
 using Phoenix;
 using DalviVan;
+using GameFramework = DalviVan.GameFramework;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
 using System.Collections.Generic;
@@ -140,7 +141,7 @@ public class UIChapterChestBehaviour : MonoBehaviour
 
         // Setup only runs once the match is over; otherwise the chest keeps its serialized look
         // and is not marked initialized.
-        if (game == null || game.GlobalGameState != PhoenixGame.GameState.PlayerMatchOver)
+        if (game == null || game.GlobalGameState != PhoenixGame.GameState.EditMode)
         {
             return;
         }

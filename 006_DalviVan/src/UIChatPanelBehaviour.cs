@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Phoenix;
 using DalviVan;
+using DalviVan.GameFramework.Unity;
 
 /// <summary>
 /// Chat panel for one room; rows are placed by hand from the top and hidden rows are kept for
@@ -64,12 +65,12 @@ public class UIChatPanelBehaviour : MonoBehaviour
 
     private void OnEnable()
     {
-        var game = PhoenixGame.Instance.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
 
         if (game == null)
             return;
 
-        if (m_chatTitle != null && m_chatType == ChatRoom.GuildChat && game.GuildManager.CurrentGuildData != null)
+        if (m_chatTitle != null && m_chatType == ChatRoom.Guild && game.GuildManager.CurrentGuildData != null)
             m_chatTitle.text = string.Format(LocalizationKit.Loc._("Guild_ChatTitle"), game.GuildManager.CurrentGuildData.Name);
 
         if (!ChatClient.GetInstance().IsConnected)
@@ -193,7 +194,7 @@ public class UIChatPanelBehaviour : MonoBehaviour
     {
         Debug.Log(m_chatType);
 
-        var game = PhoenixGame.Instance.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
 
         if (game == null)
             return;
@@ -214,7 +215,7 @@ public class UIChatPanelBehaviour : MonoBehaviour
         if (m_eventsAttached)
             return;
 
-        var game = PhoenixGame.Instance.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if (game == null)
             return;
 
@@ -225,7 +226,7 @@ public class UIChatPanelBehaviour : MonoBehaviour
         game.ChatError += OnChatError;
 
         // Join and leave notices exist only in guild chat.
-        if (m_chatType == ChatRoom.GuildChat)
+        if (m_chatType == ChatRoom.Guild)
         {
             game.UserJoinedChat += OnUserJoined;
             game.UserLeftChat += OnUserLeft;
@@ -239,7 +240,7 @@ public class UIChatPanelBehaviour : MonoBehaviour
         if (!m_eventsAttached)
             return;
 
-        var game = PhoenixGame.Instance.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if (game == null)
             return;
 
@@ -249,7 +250,7 @@ public class UIChatPanelBehaviour : MonoBehaviour
         game.ConnectedToChat -= OnConnectedToChat;
         game.ChatError -= OnChatError;
 
-        if (m_chatType == ChatRoom.GuildChat)
+        if (m_chatType == ChatRoom.Guild)
         {
             game.UserJoinedChat -= OnUserJoined;
             game.UserLeftChat -= OnUserLeft;
@@ -273,7 +274,7 @@ public class UIChatPanelBehaviour : MonoBehaviour
         if (m_chatType != chatType)
             return;
 
-        var game = PhoenixGame.Instance.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if (game == null)
             return;
 
@@ -318,7 +319,7 @@ public class UIChatPanelBehaviour : MonoBehaviour
     {
         yield return null;
 
-        var game = PhoenixGame.Instance.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if (game == null)
             yield break;
 
@@ -331,14 +332,14 @@ public class UIChatPanelBehaviour : MonoBehaviour
 
             switch(items[i].MessageType)
             {
-                case global::ChatMessageType.UserMessage:
+                case global::ChatMessageType.Normal:
                     OnMessageRecived(username, items[i].Message, items[i].UserId, m_chatType);
                     break;
-                case global::ChatMessageType.JoinGroup:
-                    OnUserJoined(username, ChatRoom.GuildChat);
+                case global::ChatMessageType.UserJoined:
+                    OnUserJoined(username, ChatRoom.Guild);
                     break;
-                case global::ChatMessageType.LeftGroup:
-                    OnUserLeft(username, ChatRoom.GuildChat);
+                case global::ChatMessageType.UserLeft:
+                    OnUserLeft(username, ChatRoom.Guild);
                     break;
             }
             // Builds one entry per frame to spread the layout cost.

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using DalviVan.GameFramework.Unity;
 using Phoenix;
-using Phoenix.Serialization;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -190,7 +189,7 @@ public class UICircularContextMenuBehaviour : MonoBehaviour
 		
 		// Removal or construction end closes the menu; other actions rebuild the buttons for the
 		// new state.
-		if (action == PlayerMapBuilding.BuildingAction.Remove || action == PlayerMapBuilding.BuildingAction.Construct)
+		if (action == PlayerMapBuilding.BuildingAction.REMOVING || action == PlayerMapBuilding.BuildingAction.BUILDING)
 		{
 			Destroy(gameObject);
 		}
@@ -283,12 +282,12 @@ public class UICircularContextMenuBehaviour : MonoBehaviour
 					var generic = prefab.GetComponent<UICircularContextMenuItemBehaviour>();
 					var accelerate = prefab.GetComponent<UICircularContextMenuAccelerateBehaviour>();
 
-					// Speed-up shows only while an action other than Editor runs; during Move only
+					// Speed-up shows only while an action other than PRODUCTION runs; during BUILDING only
 					// speed-up remains; remove hides while removing; upgrade hides at max level.
-					if ((accelerate != null && m_actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.None) || 
-						(accelerate == null && m_actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Move) ||
-						(accelerate != null && m_actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Editor) ||
-						(remove != null && m_actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Remove) ||
+					if ((accelerate != null && m_actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.NONE) || 
+						(accelerate == null && m_actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.BUILDING) ||
+						(accelerate != null && m_actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.PRODUCTION) ||
+						(remove != null && m_actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.REMOVING) ||
 						(buildingIsUpdating && !generic.m_showDuringUpdate) ||
 						(upgrade != null && buildingIsAtMaxLevel))
 					{

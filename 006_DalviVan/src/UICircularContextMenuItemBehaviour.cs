@@ -1,5 +1,4 @@
 using UnityEngine;
-using Phoenix.Serialization;
 
 /// <summary>
 /// Per-button flag checked while a building action is running.

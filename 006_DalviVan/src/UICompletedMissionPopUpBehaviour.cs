@@ -1,10 +1,7 @@
 using Phoenix;
 using DalviVan;
 using DalviVan.GameFramework;
-using DalviVan.GameFramework.Loading;
 using DalviVan.GameFramework.Unity;
-using DalviVan.GameFramework.Unity.AssetBundles;
-using DalviVan.GameFramework.Unity.Misc;
 using UnityEngine;
 using LocalizationKit;
 using UnityEngine.UI;

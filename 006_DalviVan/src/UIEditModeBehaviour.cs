@@ -184,7 +184,7 @@ public class UIEditModeBehaviour : MonoBehaviour
     /// The parameters are ignored; every counter is refreshed from the resource manager. That is
     /// why callers pass 0, 0, 0.
     /// </summary>
-    private void UpdateContainer(CurrencyType type, int val, TransactionType transaction = TransactionType.NONE)
+    private void UpdateContainer(CurrencyType type, int val, TransactionType transaction = TransactionType.NotDefined)
     {
         if (m_game == null || m_game.Player == null || m_game.Player.ResourceManager == null)
             return;
@@ -197,23 +197,23 @@ public class UIEditModeBehaviour : MonoBehaviour
             int maxResource = m_game.ResourceLimit(currency);
 
             Text te = m_resourceText[i];
-            if (currency == CurrencyType.HARD && te != null)
+            if (currency == CurrencyType.Hard1 && te != null)
             {
                 te.text = playerResource.ToString();
             }
 
-            if (currency != CurrencyType.HARD)
+            if (currency != CurrencyType.Hard1)
             {
                 Slider s = m_resourceCounters[i].GetComponentInChildren<Slider>();
                 if (s != null)
                     s.maxValue = maxResource;
 
-                if (currency == CurrencyType.SOFT)
+                if (currency == CurrencyType.Soft1)
                 {
                     // The buy-capacity button shows whenever storage is not exactly full.
                     m_buyCapacityGold.SetActive(playerResource != maxResource);
                 }
-                else if (currency == CurrencyType.PREMIUM)
+                else if (currency == CurrencyType.Soft2)
                 {
                     m_buyCapacityElixir.SetActive(playerResource != maxResource);
                 }
@@ -286,8 +286,8 @@ public class UIEditModeBehaviour : MonoBehaviour
         OnBattleLogsObtained();
         UpdateLeaguesButton();
 
-        m_helpshiftRoot.SetActive( !UnityEngine.RuntimePlatformExtension.IsWeb(Application.platform) );
-        m_screenControlsRoot.SetActive( UnityEngine.RuntimePlatformExtension.IsWeb(Application.platform) );
+        m_helpshiftRoot.SetActive( !Application.platform.IsWeb() );
+        m_screenControlsRoot.SetActive( Application.platform.IsWeb() );
     }
 
     void EnableGrid(bool state)
@@ -516,24 +516,24 @@ public class UIEditModeBehaviour : MonoBehaviour
 
     void OnBuildingActionEnd(PhoenixActor actor, PlayerMapBuilding.BuildingAction action, long timestamp, int param)
     {
-        if (action == PlayerMapBuilding.BuildingAction.PLACE || action == PlayerMapBuilding.BuildingAction.UPGRADE)
+        if (action == PlayerMapBuilding.BuildingAction.BUILDING || action == PlayerMapBuilding.BuildingAction.UPGRADE)
         {
             UpdateRunesButton();
             UpdateResourceCapacityCounters();
             UpdateWorkerInfo();
         }
 
-        if (action == PlayerMapBuilding.BuildingAction.UNIT_UNLOCK)
+        if (action == PlayerMapBuilding.BuildingAction.UPGRADE_TROOP)
         {            
             PushCommand("g_pushPopUp unitUnlocked " + param + " false", true);
         }
 
-        if (action == PlayerMapBuilding.BuildingAction.SPELL_UNLOCK)
+        if (action == PlayerMapBuilding.BuildingAction.UPGRADE_SPELL)
         {
             PushCommand("g_pushPopUp spellUnlocked " + param + " false", true);
         }
 
-        if (action == PlayerMapBuilding.BuildingAction.RESOURCE_COLLECT)
+        if (action == PlayerMapBuilding.BuildingAction.REMOVING)
         {
             UpdateWorkerInfo();
         }
@@ -670,7 +670,7 @@ public class UIEditModeBehaviour : MonoBehaviour
     {
         UpdateContainer(0, 0, 0);
 
-        if (actor.ActorType == PhoenixActorType.BUILDING && actor.PlayerMapBuilding.ID == PhoenixGame.CurrentGameData.TownHallBuilding)
+        if (actor.ActorType == PhoenixActorType.Building && actor.PlayerMapBuilding.ID == PhoenixGame.CurrentGameData.TownHallBuilding)
         {
             PushCommand("g_pushPopUp castleUpgraded", true);
         }
@@ -778,7 +778,7 @@ public class UIEditModeBehaviour : MonoBehaviour
 
     void OnGameStateChanged(PhoenixGame.GameState state)
     {
-        if (state == PhoenixGame.GameState.IN_GAME)
+        if (state == PhoenixGame.GameState.EditMode)
         {
             Setup();
             return;
@@ -807,8 +807,8 @@ public class UIEditModeBehaviour : MonoBehaviour
 
     void OnResourcesRefilled(CurrencyType currency, int amount)
     {
-        int silver = currency == CurrencyType.SOFT    ? amount : 0;
-        int elixir = currency == CurrencyType.PREMIUM ? amount : 0;
+        int silver = currency == CurrencyType.Soft1    ? amount : 0;
+        int elixir = currency == CurrencyType.Soft2 ? amount : 0;
 
         Transform camTransform = Camera.main.transform;
         Vector3 pos = camTransform.position + camTransform.forward * camTransform.position.y;
@@ -818,7 +818,7 @@ public class UIEditModeBehaviour : MonoBehaviour
         {
             StartCoroutine(LootCoinEffect.PlayCollectAnim(pos, m_uiCoinPrefab, Mathf.Min(m_coinCount, silver), m_coinInterval, m_coinTravelTime, false, "UICoinTarget"));
             PlaySound(m_lootGoldSound);
-            DisplayResourceText(CurrencyType.SOFT, Vector2.zero, silver);
+            DisplayResourceText(CurrencyType.Soft1, Vector2.zero, silver);
             nbRewards++;
         }
 
@@ -826,7 +826,7 @@ public class UIEditModeBehaviour : MonoBehaviour
         {
             StartCoroutine(LootCoinEffect.PlayCollectAnim(pos, m_uiElixirPrefab, Mathf.Min(m_elixirCount, elixir), m_elixirInterval, m_elixirTravelTime, false, "UIElixirTarget"));
             PlaySound(m_lootElixirSound);
-            DisplayResourceText(CurrencyType.PREMIUM, new Vector2(0, -m_missionRewardsDistance * nbRewards), elixir);
+            DisplayResourceText(CurrencyType.Soft2, new Vector2(0, -m_missionRewardsDistance * nbRewards), elixir);
             nbRewards++;
         }
     }
@@ -860,7 +860,7 @@ public class UIEditModeBehaviour : MonoBehaviour
         {
             StartCoroutine(LootCoinEffect.PlayCollectAnim(pos, m_uiCoinPrefab, Mathf.Min(m_coinCount, silver), m_coinInterval, m_coinTravelTime, false, "UICoinTarget"));
             PlaySound(m_lootGoldSound);
-            DisplayResourceText(CurrencyType.SOFT, Vector2.zero, silver);
+            DisplayResourceText(CurrencyType.Soft1, Vector2.zero, silver);
             nbRewards++;
         }
 
@@ -868,14 +868,14 @@ public class UIEditModeBehaviour : MonoBehaviour
         {
             StartCoroutine(LootCoinEffect.PlayCollectAnim(pos, m_uiElixirPrefab, Mathf.Min(m_elixirCount, elixir), m_elixirInterval, m_elixirTravelTime, false, "UIElixirTarget"));
             PlaySound(m_lootElixirSound);
-            DisplayResourceText(CurrencyType.PREMIUM, new Vector2(0, -m_missionRewardsDistance * nbRewards), elixir);
+            DisplayResourceText(CurrencyType.Soft2, new Vector2(0, -m_missionRewardsDistance * nbRewards), elixir);
             nbRewards++;
         }
 
         if (gems > 0)
         {
             StartCoroutine(LootCoinEffect.PlayCollectAnim(pos, m_uiGemsPrefab, Mathf.Min(m_gemsCount, gems), m_gemsInterval, m_gemsTravelTime, false, "UIStoneTarget"));
-            DisplayResourceText(CurrencyType.HARD, new Vector2(0, -m_missionRewardsDistance * nbRewards), gems);
+            DisplayResourceText(CurrencyType.Hard1, new Vector2(0, -m_missionRewardsDistance * nbRewards), gems);
         }
     }
 
@@ -1091,14 +1091,14 @@ public class UIEditModeBehaviour : MonoBehaviour
         // The count is checked before the queued build command has taken effect, so +1 accounts
         // for the building just ordered. THAmounts is indexed by town hall level and must have an
         // entry for every reachable level.
-        bool allCreated = m_buildingEntityData.ShoppingMode == ShoppingMode.SINGLE || m_game.Scene.CountBuildings(m_buildingEntityData.ID) + 1 >= m_buildingEntityData.THAmounts[townHallLevel];
+        bool allCreated = m_buildingEntityData.ShoppingMode == ShoppingMode.Single || m_game.Scene.CountBuildings(m_buildingEntityData.ID) + 1 >= m_buildingEntityData.THAmounts[townHallLevel];
 
         if (allCreated)
         {
             m_shopBuildingVisual.SetActive(false);
             CleanUp(true);
         }
-        else if (m_buildingEntityData.ShoppingMode == ShoppingMode.MULTIPLE)
+        else if (m_buildingEntityData.ShoppingMode == ShoppingMode.Multiple)
         {
             HandleMultiShopMode();
         }
@@ -1146,7 +1146,7 @@ public class UIEditModeBehaviour : MonoBehaviour
         }
 
 
-        if (fromUI && !val && m_buildingEntityData != null && m_buildingEntityData.ShoppingMode == ShoppingMode.MULTIPLE)
+        if (fromUI && !val && m_buildingEntityData != null && m_buildingEntityData.ShoppingMode == ShoppingMode.Multiple)
         {
             return;
         }
@@ -1192,7 +1192,7 @@ public class UIEditModeBehaviour : MonoBehaviour
             }
             buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(be.GetLevel(actor.PlayerMapBuilding.BuildingLevel + 1));
         }
-        else if (action == PlayerMapBuilding.BuildingAction.PLACE && m_buildingEntityData != null && m_buildingEntityData.ShoppingMode == ShoppingMode.MULTIPLE)
+        else if (action == PlayerMapBuilding.BuildingAction.BUILDING && m_buildingEntityData != null && m_buildingEntityData.ShoppingMode == ShoppingMode.Multiple)
         {
             int townHallLevel = m_game.Scene.GetTownHallLevel();
 
@@ -1236,7 +1236,7 @@ public class UIEditModeBehaviour : MonoBehaviour
             StartCoroutine(LootCoinEffect.PlayCollectAnim(actor.LogicPosition, m_uiElixirPrefab, Mathf.Min(m_elixirCount, elixirCount), m_elixirInterval, m_elixirTravelTime, true, "UIElixirTarget"));
             PlaySound(m_lootElixirSound);
             if (!UIBehaviour.AnyPopUpOpened())
-                DisplayResourceText(CurrencyType.PREMIUM, actor, -elixirCount);
+                DisplayResourceText(CurrencyType.Soft2, actor, -elixirCount);
         }
 
         if (coinsCount > 0 && m_uiCoinPrefab != null)
@@ -1244,7 +1244,7 @@ public class UIEditModeBehaviour : MonoBehaviour
             StartCoroutine(LootCoinEffect.PlayCollectAnim(actor.LogicPosition, m_uiCoinPrefab, Mathf.Min(m_coinCount, coinsCount), m_coinInterval, m_coinTravelTime, true, "UICoinTarget"));
             PlaySound(m_lootGoldSound);
             if (!UIBehaviour.AnyPopUpOpened())
-                DisplayResourceText(CurrencyType.SOFT, actor, -coinsCount);
+                DisplayResourceText(CurrencyType.Soft1, actor, -coinsCount);
         }
 
         // The id 3 comparison tests the level data id of the building whose action started.
@@ -1430,9 +1430,9 @@ public class UIEditModeBehaviour : MonoBehaviour
             SetGridSize(m_nonMoveModeGridSize);
         }
 
-        // In the menu state, the counters, cursor and protection are not updated; only the grid
+        // In the Preload state, the counters, cursor and protection are not updated; only the grid
         // size is.
-        if (m_game.GlobalGameState == PhoenixGame.GameState.MENU)
+        if (m_game.GlobalGameState == PhoenixGame.GameState.Preload)
         {
             return;
         }
@@ -1518,7 +1518,7 @@ public class UIEditModeBehaviour : MonoBehaviour
                 {
                     double increment = (m_barSpeeds[i] * m_barSpeed) * Time.deltaTime;
 
-                    if (i == (int)(CurrencyType.HARD))
+                    if (i == (int)(CurrencyType.Hard1))
                     {
                         increment *= m_hardCurrencyCounterSpeed;
                     }

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using PhoenixLib.ScriptCompendium;
 using LocalizationKit;
 using DalviVan;
+using GameFramework = DalviVan.GameFramework;
 
 /// <summary>
 /// Behavior class for UICastleUpgradedPopUpWindow
@@ -473,7 +473,7 @@ public class UIContextRemoveBehaviour : MonoBehaviour
 
         // While demolishing, the button is rewired to accelerate the demolition, and the gold
         // price UI is hidden in favour of the gem cost.
-        if (selected.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Demoloshing)
+        if (selected.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.REMOVING)
         {
             // All listeners are cleared first so repeated enables don't stack handlers. Any
             // listeners assigned in the inspector are removed too.

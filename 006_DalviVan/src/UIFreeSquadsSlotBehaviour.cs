@@ -1,8 +1,7 @@
 using Phoenix;
 using DalviVan;
 using DalviVan.GameFramework;
-using DalviVan.GameFramework.Unity.AssetBundles;
-using DalviVan.GameFramework.Unity.Misc;
+using DalviVan.GameFramework.Unity;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

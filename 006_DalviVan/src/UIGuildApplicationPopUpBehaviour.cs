@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Phoenix;
-using DalviVan.ConsoleCommands;
+using DalviVan.GameFramework.Unity;
 using DalviVan;
 
 /// <summary>
@@ -36,7 +36,7 @@ public class UIGuildApplicationPopUpBehaviour : UIPopUpWindowBehaviour
         if (!uint.TryParse(popUpInitParams[0], out guildId) || guildId == 0)
             return false;
 
-        var game = PhoenixGame.Instance.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         // The guild must already be cached; otherwise the popup does not open.
         m_data = game.GuildManager.FindCachedGuildByID(guildId);
         if (m_data == null)
@@ -63,7 +63,7 @@ public class UIGuildApplicationPopUpBehaviour : UIPopUpWindowBehaviour
         if (m_message == null)
             return;
 
-        var commands = PhoenixGame.Instance.GameInstance.CommandsManager;
+        var commands = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.CommandsManager;
         // An empty message is sent as "..." so the command always carries a text argument.
         commands.QueueCommandLine("g_guildApplyRequest " + m_data.ID + " " + (string.IsNullOrEmpty(m_message.text) ? "..." : m_message.text));
 	}

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Phoenix;
 using UnityEngine;
 using UnityEngine.UI;
+using static UIBehaviour;
 
 
 /// <summary>

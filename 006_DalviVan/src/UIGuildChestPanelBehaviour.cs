@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Phoenix;
 using DalviVan;
-using DalviVan.Console;
-using DalviVan.UtilityKit;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
 

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Phoenix;
 using DalviVan;
-using DalviVan.Console;
-using DalviVan.UtilityKit;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
 
@@ -337,22 +335,22 @@ public class UIGuildLevelingPanelBehaviour : MonoBehaviour
 
         string popUpToPush  = "";
 
-        if (type == GuildTaskType.Task_DonateChest ||
-            type == GuildTaskType.Task_DonateElixir ||
-            type == GuildTaskType.Task_DonateGold)
+        if (type == GuildTaskType.DonateRuneDust ||
+            type == GuildTaskType.DonateElixir ||
+            type == GuildTaskType.DonateGold)
         {
             game.CommandsManager.QueueCommandLine("g_appendPopUp guildDonate " + (int) guildTasks[index].TaskType);
             return;
         }
-        else if (type == GuildTaskType.PVE_FairyWoods ||
-                 type == GuildTaskType.PVE_ElvenForge ||
-                 type == GuildTaskType.PVE_EnchantedValley ||
-                 (type >= GuildTaskType.PVE_BanditsHut && type <= GuildTaskType.PVE_Tier1) ||
-                 type == GuildTaskType.PVE_MercenaryCamp ||
-                 type == GuildTaskType.PVE_MageQuartersthZone ||
-                 type == GuildTaskType.PVE_StoneHoardZone ||
-                 type == GuildTaskType.PVE_GoldMinesZone ||
-                 type == GuildTaskType.PVE_DraconiaCompleted)
+        else if (type == GuildTaskType.Badges ||
+                 type == GuildTaskType.PvP3StarFights ||
+                 type == GuildTaskType.CollectRuneDust ||
+                 (type >= GuildTaskType.UseUnit_Gunner && type <= GuildTaskType.UseUnit_Shaman) ||
+                 type == GuildTaskType.ReachGuildChestLevel3 ||
+                 type == GuildTaskType.ReachGuildChestLevel4 ||
+                 type == GuildTaskType.ReachGuildChestLevel5 ||
+                 type == GuildTaskType.Badges ||
+                 type == GuildTaskType.PvP3StarFights)
         {
             if (game.Player.Army.HaveAnyUnits())
             {
@@ -375,11 +373,11 @@ public class UIGuildLevelingPanelBehaviour : MonoBehaviour
                 popUpToPush = "g_selectBuilding " + infantaCampId;
             }
         }
-        else if (type == GuildTaskType.Task_GuildRune)
+        else if (type == GuildTaskType.UseRuneDustToEnhance)
         {
             popUpToPush = haveMine ? "g_pushPopUp runeLab" : "g_showShopUI true 2";
         }
-        else if (type == GuildTaskType.Task_BuyRune)
+        else if (type == GuildTaskType.OpenTimeChest)
         {
             popUpToPush = haveMine ? "g_pushPopUp runeShop" : "g_showShopUI true 2";
         }
@@ -398,26 +396,26 @@ public class UIGuildLevelingPanelBehaviour : MonoBehaviour
     {
         string textToBe     = "";
 
-        if (type == GuildTaskType.PVE_FairyWoods ||
-            type == GuildTaskType.PVE_ElvenForge ||
-            type == GuildTaskType.PVE_EnchantedValley ||
-            (type >= GuildTaskType.PVE_BanditsHut && type <= GuildTaskType.PVE_Tier1) ||
-            type == GuildTaskType.PVE_MercenaryCamp ||
-            type == GuildTaskType.PVE_MageQuartersthZone ||
-            type == GuildTaskType.PVE_StoneHoardZone ||
-            type == GuildTaskType.PVE_GoldMinesZone ||
-            type == GuildTaskType.PVE_DraconiaCompleted)
+        if (type == GuildTaskType.Badges ||
+            type == GuildTaskType.PvP3StarFights ||
+            type == GuildTaskType.CollectRuneDust ||
+            (type >= GuildTaskType.UseUnit_Gunner && type <= GuildTaskType.UseUnit_Shaman) ||
+            type == GuildTaskType.ReachGuildChestLevel3 ||
+            type == GuildTaskType.ReachGuildChestLevel4 ||
+            type == GuildTaskType.ReachGuildChestLevel5 ||
+            type == GuildTaskType.Badges ||
+            type == GuildTaskType.PvP3StarFights)
         {
             textToBe    = "Button_Fight";
         }
-        else if (type == GuildTaskType.Task_DonateChest ||
-                 type == GuildTaskType.Task_DonateElixir ||
-                 type == GuildTaskType.Task_DonateGold)
+        else if (type == GuildTaskType.DonateRuneDust ||
+                 type == GuildTaskType.DonateElixir ||
+                 type == GuildTaskType.DonateGold)
         {
             textToBe    = "UI_ButtonDonate";
         }
-        else if (type == GuildTaskType.Task_GuildRune ||
-                 type == GuildTaskType.Task_BuyRune)
+        else if (type == GuildTaskType.UseRuneDustToEnhance ||
+                 type == GuildTaskType.OpenTimeChest)
         {
             textToBe    = "Button_ShowMe";
         }

@@ -61,7 +61,7 @@ public class UIGuildMemberBarBehaviour : MonoBehaviour
             // other rank leaves icon at -1 and spawns nothing.
             switch (member.RankInGuild)
             {
-                case GuildRank.NoneValue:   icon = 0; break;
+                case GuildRank.Member:   icon = 0; break;
                 case GuildRank.Officer:     icon = 1; break;
                 case GuildRank.Leader:      icon = 2; break;
             }
@@ -114,7 +114,7 @@ public class UIGuildMemberBarBehaviour : MonoBehaviour
                 case GuildRank.Officer:
                     m_statusText.text = Loc._("Label_GuildRankOfficer");
                     break;
-                case GuildRank.NoneValue: 
+                case GuildRank.Member: 
                     m_statusText.text = Loc._("Label_GuildRankMember");
                     break;
             }

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Phoenix;
 using DalviVan;
-using DalviVan.ConsoleCommands;
+using DalviVan.GameFramework.Unity;
 
 /// <summary>
 /// Guild member list panel: members sorted by contribution, then pending applicants below a label
@@ -49,7 +49,7 @@ public class UIGuildMembersPanelBehaviour : MonoBehaviour
 
     private void OnEnable()
     {
-        var game = PhoenixGame.Instance?.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance?.GameInstance;
 
         if (game == null)
             return;
@@ -67,7 +67,7 @@ public class UIGuildMembersPanelBehaviour : MonoBehaviour
 
     private void OnDisable()
     {
-        var game = PhoenixGame.Instance?.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance?.GameInstance;
 
         if (game == null)
             return;
@@ -117,7 +117,7 @@ public class UIGuildMembersPanelBehaviour : MonoBehaviour
             AddMember(orderedMembers[i], i);
         }
 
-        var game = PhoenixGame.Instance?.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance?.GameInstance;
         if (game == null)
             return;
 
@@ -219,7 +219,7 @@ public class UIGuildMembersPanelBehaviour : MonoBehaviour
 
     private bool GetGuildData()
     {
-        var game = PhoenixGame.Instance?.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance?.GameInstance;
 
         if (game == null)
             return false;
@@ -243,7 +243,7 @@ public class UIGuildMembersPanelBehaviour : MonoBehaviour
 
     private void UpdateOfficersCount()
     {
-        var game = PhoenixGame.Instance?.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance?.GameInstance;
 
         if (game == null)
             return;
@@ -266,7 +266,7 @@ public class UIGuildMembersPanelBehaviour : MonoBehaviour
 
     private void UpdateMembersCount()
     {
-        var game = PhoenixGame.Instance?.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance?.GameInstance;
 
         if (game == null)
             return;
@@ -286,7 +286,7 @@ public class UIGuildMembersPanelBehaviour : MonoBehaviour
 
         while (true)
         {
-            var game = PhoenixGame.Instance?.GameInstance;
+            var game = GameFrameworkBehavior<PhoenixGame>.Instance?.GameInstance;
 
             if (game == null || game.GuildManager == null || game.GuildManager.CallToArms == null)
                 yield break;
@@ -309,7 +309,7 @@ public class UIGuildMembersPanelBehaviour : MonoBehaviour
 
     public void ShowCallToArms()
     {
-        var game = PhoenixGame.Instance?.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance?.GameInstance;
 
         if (game == null || m_guildData == null)
             return;

@@ -87,7 +87,7 @@ public class UIGuildOptionsMemberBarBehaviour : MonoBehaviour
 				m_itsYouPanel.SetActive(true);
 			}
 		}
-        else if (m_playerData.RankInGuild == GuildRank.NoneValue)
+        else if (m_playerData.RankInGuild == GuildRank.Member)
         {
             if(m_optionsPanel != null)
             {
@@ -120,7 +120,7 @@ public class UIGuildOptionsMemberBarBehaviour : MonoBehaviour
                     m_demoteButton.gameObject.SetActive(true);
                 }
             }
-            else if (m_memberData.RankInGuild == GuildRank.NoneValue)
+            else if (m_memberData.RankInGuild == GuildRank.Member)
             {
                 if (m_promoteButton != null)
                 {
@@ -152,7 +152,7 @@ public class UIGuildOptionsMemberBarBehaviour : MonoBehaviour
                 }
 
             }
-            else if (m_memberData.RankInGuild == GuildRank.NoneValue)
+            else if (m_memberData.RankInGuild == GuildRank.Member)
             {
                 if (m_promoteButton != null)
                 {
@@ -179,7 +179,7 @@ public class UIGuildOptionsMemberBarBehaviour : MonoBehaviour
                 case GuildRank.Officer:
                     m_status.text = Loc._("Label_GuildRankOfficer");
                     break;
-                case GuildRank.NoneValue:
+                case GuildRank.Member:
                     m_status.text = Loc._("Label_GuildRankMember");
                     break;
             }

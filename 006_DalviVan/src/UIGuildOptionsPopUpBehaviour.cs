@@ -46,8 +46,8 @@ public class UIGuildOptionsPopUpBehaviour : UIPopUpWindowBehaviour
         SetTitleBarEnabled(false);
         SetBackgroundEnabled(false);
 
-        m_guildData = PhoenixGame.Instance.GameInstance.GuildManager.CurrentGuildData;
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        m_guildData = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GuildManager.CurrentGuildData;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         m_playerMember = m_guildData.FindGuildPlayerByID(game.Player.ServerID);
 
         if (m_playerMember != null) {
@@ -129,32 +129,32 @@ public class UIGuildOptionsPopUpBehaviour : UIPopUpWindowBehaviour
     /// Delete guild.
     public void OnDisbandGuild()
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         game.CommandsManager.QueueCommandLine("g_pushPopUp guildDisbandConfirm");
     }
 
     /// Leave this guild.
     public void OnLeaveGuild()
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         game.CommandsManager.QueueCommandLine("g_pushPopUp guildLeaveConfirm");
     }
 
     public void OnPromoteMember(GuildMemberData memeber)
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         game.CommandsManager.QueueCommandLine("g_guildPromotePlayer " + memeber.PlayerID);
     }
 
     public void OnDemoteMember(GuildMemberData memeber)
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         game.CommandsManager.QueueCommandLine("g_guildDemotePlayer " + memeber.PlayerID);
     }
 
     public void OnRemoveMember(GuildMemberData memeber)
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         game.CommandsManager.QueueCommandLine("g_guildRemovePlayer " + memeber.PlayerID);
     }
 
@@ -162,7 +162,7 @@ public class UIGuildOptionsPopUpBehaviour : UIPopUpWindowBehaviour
     {
         if (m_eventsAttached)
             return;
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if (game == null)
             return;
         game.GuildMemberPromoted += OnMemberPromoted;
@@ -175,7 +175,7 @@ public class UIGuildOptionsPopUpBehaviour : UIPopUpWindowBehaviour
     {
         if (!m_eventsAttached)
             return;
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if (game == null)
             return;
         game.GuildMemberPromoted -= OnMemberPromoted;
@@ -218,7 +218,7 @@ public class UIGuildOptionsPopUpBehaviour : UIPopUpWindowBehaviour
 
 	void UpdateOfficersCount()
 	{
-        var game = PhoenixGame.Instance.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if (game == null || m_guildData == null)
             return;
 

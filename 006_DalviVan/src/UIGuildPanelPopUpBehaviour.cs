@@ -3,9 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DalviVan;
 using DalviVan.GameFramework.Unity;
-using DalviVan.SharedData;
 using Phoenix;
-using Phoenix.Scoring;
 using System.Collections;
 
 /// Behaviour of the guild panel pop up component.
@@ -74,7 +72,7 @@ public class UIGuildPanelPopUpBehaviour : UIPopUpWindowBehaviour
         // Show the loading panel until the member list arrives; OnGuildDataLoaded swaps it for the
         // content panel.
         SetupLoading();
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         StartCoroutine(GetGuildData());
         // These handlers are removed in OnDestroy; each Initialize call adds them again, so
         // calling it twice on one object would make them fire twice.
@@ -97,7 +95,7 @@ public class UIGuildPanelPopUpBehaviour : UIPopUpWindowBehaviour
     IEnumerator GetGuildData()
     {
         m_gettingData = true;
-        var game = PhoenixGame.Instance.GameInstance;
+        var game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         int retrynum = 10;
         float retryInterval = 3;
         // The loop checks m_gettingData only after each wait, so a reply that lands mid-wait stops
@@ -118,7 +116,7 @@ public class UIGuildPanelPopUpBehaviour : UIPopUpWindowBehaviour
 
     void OnDestroy()
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if (game == null)
             return;
         game.PopUpPopped -= OnPopUpPopped;
@@ -178,7 +176,7 @@ public class UIGuildPanelPopUpBehaviour : UIPopUpWindowBehaviour
             AddMember(members[i], i);
         }
 
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         m_playerMember = m_guildData.FindGuildPlayerByID(game.Player.ServerID);
 
         // Pending requests are listed only for ranks above Member. m_playerMember must be found
@@ -200,12 +198,12 @@ public class UIGuildPanelPopUpBehaviour : UIPopUpWindowBehaviour
 
     bool GuildChestUnlocked
     {
-        get { return m_guildData.ChestState == GuildData.CHEST_OPEN; }
+        get { return m_guildData.ChestState == (uint)Phoenix.NetProtocol.EGuildChestState.eChestUnlocked; }
     }
 
     bool PlayerHasCollectedTheChest
     {
-        get { return m_playerMember.ChestState == GuildData.CHEST_OPEN; }
+        get { return m_playerMember.ChestState == (uint)Phoenix.NetProtocol.EGuildChestState.eChestCollected; }
     }
 
     bool ChestResetTimeHasPassed
@@ -241,7 +239,7 @@ public class UIGuildPanelPopUpBehaviour : UIPopUpWindowBehaviour
 
     void UpdateFameCounter()
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if (m_playerMember == null)
             return;
 
@@ -288,8 +286,8 @@ public class UIGuildPanelPopUpBehaviour : UIPopUpWindowBehaviour
 
     void SetupGuildData()
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
-        m_guildData = PhoenixGame.Instance.GameInstance.GuildManager.CurrentGuildData;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
+        m_guildData = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GuildManager.CurrentGuildData;
         m_playerMember = m_guildData.FindGuildPlayerByID(game.Player.ServerID);
     }
 
@@ -324,7 +322,7 @@ public class UIGuildPanelPopUpBehaviour : UIPopUpWindowBehaviour
         if (UIBehaviour.Instance.IsPopUpOpened("createGuild"))
             return;
 
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         game.CommandsManager.QueueCommandLine("g_guildGetMembers");
         game.CommandsManager.QueueCommandLine("g_guildGetPendingRequests");
         // The old bars are dropped and the loading panel is shown until GotGuildMembers fires
@@ -336,7 +334,7 @@ public class UIGuildPanelPopUpBehaviour : UIPopUpWindowBehaviour
 
     private void OnChestOpened(int runeEntityDataID)
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         game.CommandsManager.QueueCommandLine("g_pushPopUp youDiscovered " + runeEntityDataID.ToString() + " guildPanel");
     }
 
@@ -352,7 +350,7 @@ public class UIGuildPanelPopUpBehaviour : UIPopUpWindowBehaviour
         }
         else
         {
-            PhoenixGame game = PhoenixGame.Instance.GameInstance;
+            PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
             game.CommandsManager.QueueCommandLine("g_guildOpenChest");
             // Guild data is asked for again so the button and counter update through
             // OnGuildDataRecived.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DalviVan.SharedData;
 using Phoenix;
 using DalviVan.GameFramework.Unity;
 using LocalizationKit;
@@ -31,7 +30,7 @@ public class UIGuildPendingMemberBarBehaviour : UIPopUpWindowBehaviour
 
     public void Initialize(GuildMemberData member, int posOnList)
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
 
         var backgroundImage = GetComponentInChildren<Image>();
         // Odd rows hide their background image, which gives alternating row shading.
@@ -60,7 +59,7 @@ public class UIGuildPendingMemberBarBehaviour : UIPopUpWindowBehaviour
 
     public void OnSeeRequest()
     {
-        PhoenixGame game = PhoenixGame.Instance.GameInstance;
+        PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         // Opens the application view pop up for this requester by player ID.
         game.CommandsManager.QueueCommandLine("g_pushPopUp guildViewApp " + m_id);
     }

@@ -14,6 +14,22 @@ public class UIGuildReward : MonoBehaviour
     GameObject m_lockIcon;
 
     /// <summary>
+    /// Shows the icon of the reward's type with its amount, and the lock while the tier is not
+    /// reached.
+    /// </summary>
+    public void Setup(GuildChestRewardsData data, bool unlocked)
+    {
+        int type = GetTypeFromReward(data);
+        for (int i = 0; i < m_rewardIcons.Length; ++i)
+        {
+            m_rewardIcons[i].SetActive(i == type);
+        }
+
+        m_value.text = GetAmountFromReward(data).ToString();
+        m_lockIcon.SetActive(!unlocked);
+    }
+
+    /// <summary>
     /// Picks the icon index from the first positive field in this fixed priority order; a rune and
     /// a chest share index 6. It must stay in step with GetAmountFromReward.
     /// </summary>

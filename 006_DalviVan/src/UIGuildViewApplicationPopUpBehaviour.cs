@@ -78,11 +78,11 @@ public class UIGuildViewApplicationPopUpBehaviour : UIPopUpWindowBehaviour
             if (m_acceptButton != null)
             {
                 // Only chiefs and pioneers may act on a request; other members can still view it.
-                m_acceptButton.interactable = game.Player.GuildRank == GuildRank.CHIEF || game.Player.GuildRank == GuildRank.PIONEER;
+                m_acceptButton.interactable = game.Player.GuildRank == GuildRank.Leader || game.Player.GuildRank == GuildRank.Officer;
             }
             if (m_rejectButton != null)
             {
-                m_rejectButton.interactable = game.Player.GuildRank == GuildRank.CHIEF || game.Player.GuildRank == GuildRank.PIONEER;
+                m_rejectButton.interactable = game.Player.GuildRank == GuildRank.Leader || game.Player.GuildRank == GuildRank.Officer;
             }
             return true;
         }

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using DalviVan;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
-using Holoville.HOTween.Examples;
 using LocalizationKit;
 using Phoenix;
-using Phoenix.Console;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -243,11 +241,11 @@ public class UIInboxMessageItemBehaviour : UIRewardsItemBehaviour
 
 		switch(m_mailData.MailType)
 		{
-		case MailType.LEAGUE_REWARD:
+		case MailType.LeagueReward:
 			localizationId = "UI_Gift_LeagueRewardTitle";
 			break;
 
-		case MailType.GUILD_REWARD:
+		case MailType.GuildReward:
 			localizationId = "UI_Gift_GuildReward";
 			break;
 		}
@@ -269,11 +267,11 @@ public class UIInboxMessageItemBehaviour : UIRewardsItemBehaviour
 
 		switch(m_mailData.MailType)
 		{
-		case MailType.LEAGUE_REWARD:
+		case MailType.LeagueReward:
 			popupName = "g_pushAndWaitForPopUp" + " " + "leaguesView" + " " + 1;
 			break;
 
-		case MailType.GUILD_REWARD:
+		case MailType.GuildReward:
 			popupName = "g_pushAndWaitForPopUp" + " " + "guildPanel";
 			break;
 		}

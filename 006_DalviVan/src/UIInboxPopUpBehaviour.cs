@@ -8,7 +8,6 @@ using DalviVan.GameFramework.Unity;
 using Phoenix.NetProtocol;
 using DalviVan.MultiplatformSDK;
 using LocalizationKit;
-using DalviVan.Console;
 
 
 public class UIInboxPopUpBehaviour : UIPopUpWindowBehaviour
@@ -209,19 +208,19 @@ public class UIInboxPopUpBehaviour : UIPopUpWindowBehaviour
 		GameObject mailPrefab = null;
 		switch(type)
 		{
-		case MailType.LEAGUE_REWARD:
+		case MailType.LeagueReward:
 			mailPrefab = m_messagePrefab?.gameObject;
 			break;
 
-		case MailType.SOCIAL:
+		case MailType.SocialReward:
 			mailPrefab = m_socialRewardPrefab?.gameObject;
 			break;
 
-		case MailType.GUILD_REWARD:
+		case MailType.GuildReward:
 			mailPrefab = m_messagePrefab?.gameObject;
 			break;
 
-		case MailType.GIFT:
+		case MailType.FreeGift:
 			mailPrefab = m_freeGiftPrefab?.gameObject;
 			break;
 		}

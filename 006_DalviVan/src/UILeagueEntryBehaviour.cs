@@ -145,15 +145,15 @@ public class UILeagueEntryBehaviour : MonoBehaviour
         }
         if (m_commonRune != null)
         {
-            m_commonRune.SetActive(runeData != null && runeData.Rarity == RuneRarity.COMMON);
+            m_commonRune.SetActive(runeData != null && runeData.Rarity == RuneRarity.Common);
         }
         if (m_rareRune != null)
         {
-            m_rareRune.SetActive(runeData != null && runeData.Rarity == RuneRarity.RARE);
+            m_rareRune.SetActive(runeData != null && runeData.Rarity == RuneRarity.Rare);
         }
         if (m_legendaryRune != null)
         {
-            m_legendaryRune.SetActive(runeData != null && runeData.Rarity == RuneRarity.LEGENDARY);
+            m_legendaryRune.SetActive(runeData != null && runeData.Rarity == RuneRarity.Legendary);
         }
 
         // One label shows the largest resource amount, e.g. Gold 500 and Gems 20 gives "+500"; the

@@ -178,7 +178,7 @@ public class UILeagueInfoPopUpBehaviour : UIPopUpWindowBehaviour
 						Destroy(orangeIcon.gameObject);
 						Destroy(purpleIcon.gameObject);
 					}
-					else if (runeData.Rarity == RuneRarity.Ancient)
+					else if (runeData.Rarity == RuneRarity.Legendary)
 					{
 						orangeIcon.gameObject.SetActive(true);
 						Destroy(greenIcon.gameObject);
@@ -186,7 +186,7 @@ public class UILeagueInfoPopUpBehaviour : UIPopUpWindowBehaviour
 					}
 					else
 					{
-						// Any rarity other than Common or Ancient uses the purple icon.
+						// Any rarity other than Common or Legendary uses the purple icon.
 						purpleIcon.gameObject.SetActive(true);
 						Destroy(greenIcon.gameObject);
 						Destroy(orangeIcon.gameObject);

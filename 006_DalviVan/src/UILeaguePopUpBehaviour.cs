@@ -5,6 +5,7 @@ using Phoenix;
 using DalviVan;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
+using static UIBehaviour;
 
 /// <summary>
 /// Pop-up showing the current league, its rank icon and a season timer.

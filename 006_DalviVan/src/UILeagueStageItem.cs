@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using Phoenix;
 using DalviVan.GameFramework.Unity;
 using DalviVan;
-using DalviVan.GameFramework.Collections;
 using LocalizationKit;
 
 

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using DalviVan;
 using DalviVan.GameFramework.Unity;
 using Phoenix;
-using Phoenix.GameEntities.Replays;
 
 /// <summary>
 /// Ranking window with four tabs: 0 current league, 1 previous league, 2 global players, 3 global
@@ -199,7 +198,7 @@ public class UILeaguesViewPopUpBehaviour : UIPopUpWindowBehaviour
 
         // Label choice follows LeagueStatus only; the remaining time itself comes from
         // GetTargetTime.
-        bool leaguesAreActive = game.LeagueManager.LeagueStatus == LeagueStatus.kActive;
+        bool leaguesAreActive = game.LeagueManager.LeagueStatus == LeagueStatus.Started;
         if (m_timerLabel != null)
         {
             if (!leaguesAreActive)

@@ -39,7 +39,7 @@ public class UILootCounterBehaviour : MonoBehaviour
 
         // When a replay is loaded in which this player defended, the attacker and defender sides
         // swap.
-        if (game.GlobalGameState == PhoenixGame.GameState.LoadPlayerData && game.ReplaysManager.IsDefending)
+        if (game.GlobalGameState == PhoenixGame.GameState.ReplayMode && game.ReplaysManager.IsDefending)
         {
             m_attacker = !m_attacker;
         }
@@ -87,7 +87,7 @@ public class UILootCounterBehaviour : MonoBehaviour
 
         // Unsubscribes once a battle is seen, so the maximum is fixed at the first tick of the
         // battle. Outside battle the bar is simply shown full.
-        m_battleRunning = game.BattleManager.BattleState == BattleManager.State.Battle || game.BattleManager.BattleState == BattleManager.State.BattleContinue;
+        m_battleRunning = game.BattleManager.BattleState == BattleManager.State.Running || game.BattleManager.BattleState == BattleManager.State.Finishing;
         if (m_battleRunning)
         {
             if (m_attacker)
@@ -193,7 +193,7 @@ public class UILootCounterBehaviour : MonoBehaviour
         // missions and only from the attacker's side.
         if (game.CurrentSoloMission == -1)
         {
-            if (( m_attacker && game.GlobalGameState == PhoenixGame.GameState.LoadPlayerEditData ) || ( game.GlobalGameState == PhoenixGame.GameState.LoadPlayerData && !game.ReplaysManager.IsDefending))
+            if (( m_attacker && game.GlobalGameState == PhoenixGame.GameState.AttackMode ) || ( game.GlobalGameState == PhoenixGame.GameState.ReplayMode && !game.ReplaysManager.IsDefending))
             {
                 return PhoenixGame.CurrentGameData.PvPAttackerMultiplierBonus;
             }

@@ -279,7 +279,7 @@ public class UIMagicSchoolPopUpBehaviour : UIPopUpWindowBehaviour
 
         // Reads m_magicSchoolActor without a null check, so Initialize must set it before this
         // runs. It does so before its first call.
-        if (actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Upgrading)
+        if (actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE_SPELL)
         {
             m_upgradeTimerPanel.SetActive(true);
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Phoenix;
-using Phoenix.Debug;
 using DalviVan.GameFramework.Unity;
 
 public class UIManaBarBehaviour : MonoBehaviour {

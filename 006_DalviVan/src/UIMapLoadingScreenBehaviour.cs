@@ -14,7 +14,7 @@ public class UIMapLoadingScreenBehaviour: MonoBehaviour
     {
 		// One background is picked at random and the rest are turned off.
 		if (m_background != null && m_background.Length > 0) {
-			int index = Random.Range (0, m_background.Length);
+			int index = UnityEngine.Random.Range (0, m_background.Length);
 			for (int i = 0; i < m_background.Length; i++) {
 				m_background [i].SetActive (index == i);
 			}
@@ -109,7 +109,7 @@ public class UIMapLoadingScreenBehaviour: MonoBehaviour
             {
                 UIBlackoutBehaviour.Instance.ShowClear();
 				if (m_background != null && m_background.Length > 0) {
-					int index = Random.Range (0, m_background.Length);
+					int index = UnityEngine.Random.Range (0, m_background.Length);
 					for (int i = 0; i < m_background.Length; i++) {
 						m_background [i].SetActive (index == i);
 					}

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using Phoenix;
-using Phoenix.Debug;
 using LocalizationKit;
 using DalviVan;
 using DalviVan.GameFramework.Unity;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Phoenix;
-using Phoenix.Debug;
 using DalviVan;
 using DalviVan.GameFramework.Unity;
 
@@ -17,7 +16,7 @@ public class UIMissingGemsPopUpBehaviour : UIPopUpWindowBehaviour {
             return false;
         }
         int gems =
-            GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.Player.ResourceManager.GetResource(CurrencyType.Type2);
+            GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.Player.ResourceManager.GetResource(CurrencyType.Hard1);
 
         int requiredGems = -1;
         // -1 counts as invalid, just like text that doesn't parse.

@@ -1,4 +1,5 @@
 using DalviVan;
+using MultiplatformSDK = DalviVan.MultiplatformSDK;
 using Phoenix;
 using System.Collections;
 using UnityEngine;

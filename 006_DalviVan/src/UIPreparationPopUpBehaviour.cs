@@ -1,4 +1,3 @@
-using DalviVan.GameFramework.Networking;
 using Phoenix;
 using DalviVan.GameFramework.Unity;
 using System;
@@ -7,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using DalviVan;
-using DalviVan.Wibro;
 
 /// <summary>
 /// Popup that lets the player choose which owned troops and spells form the battle deck; the first

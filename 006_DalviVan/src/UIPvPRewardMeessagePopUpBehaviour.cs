@@ -28,7 +28,7 @@ public class UIPvPRewardMeessagePopUpBehaviour : UIPopUpWindowBehaviour
             return false;
         }
         PhoenixGame game = PhoenixGameBehaviour.Instance.GameInstance;
-        int player_gems = game.Player.ResourceManager.GetResource(CurrencyType.Gem);
+        int player_gems = game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
 
         int amount = -1;
         // -1 is kept as the "not set" value, so a literal -1 is rejected along with text that

@@ -56,11 +56,11 @@ public class UIPvPRewardsPopUpBehaviour : UIPopUpWindowBehaviour
 	public override bool Initialize(UIBehaviour popUpManager, string[] popUpInitParams, string popupName = "")
 	{
 		base.Initialize(popUpManager, popUpInitParams, popupName);
-		SetTitleBarEnabled(switchState: true);
-		SetTitleBarMainEnabled(switchState: false);
-		SetBackgroundEnabled(isEnabled: false);
-		SetBackButtonEnabled(isEnabled: false);
-		SetCloseButtonEnabled(isEnabled: false);
+		SetTitleBarEnabled(true);
+		SetTitleBarMainEnabled(false);
+		SetBackgroundEnabled(false);
+		SetBackButtonEnabled(false);
+		SetCloseButtonEnabled(false);
 		SetBackgroundAlpha(0.9f);
 		PhoenixGame gameInstance = DalviVan.GameFramework.Unity.GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
 		// The list is shared with the PvP manager, so removals here change the pending rewards
@@ -157,7 +157,7 @@ public class UIPvPRewardsPopUpBehaviour : UIPopUpWindowBehaviour
 	private System.Collections.IEnumerator CreateRune()
 	{
 		yield return null;
-		UIRuneIconBehaviour.CreateRuneIconAtPlace(m_runeSpot, m_runePrefab, m_runeEntity, zoomOnInstantiate: true, scaleByParent: true);
+		UIRuneIconBehaviour.CreateRuneIconAtPlace(m_runeSpot, m_runePrefab, m_runeEntity);
 	}
 	/// <summary>
 	/// Shows the gain over the base value, base * (mod + add) - base; base 100, mod 1.2, add 0
@@ -275,7 +275,7 @@ public class UIPvPRewardsPopUpBehaviour : UIPopUpWindowBehaviour
 				float num2 = m_runeData.CriticalChanceMul * criticalChance + m_runeData.CriticalChanceAdd;
 				int num3 = Mathf.RoundToInt(num);
 				float num4 = num2;
-				m_critical.text = "<color=#8aff00>x" + num3.ToString() + " " + LocalizationKit.Loc._("Rune_Info_Damage") + " (" + UIBehaviour.FactorToPercentageString(num4, signed: true, alwaysShowDecimals: true) + " " + LocalizationKit.Loc._("Rune_Info_Luck") + ")</color>";
+				m_critical.text = "<color=#8aff00>x" + num3.ToString() + " " + LocalizationKit.Loc._("Rune_Info_Damage") + " (" + UIBehaviour.FactorToPercentageString(num4) + " " + LocalizationKit.Loc._("Rune_Info_Luck") + ")</color>";
 			}
 			else
 			{

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using DalviVan.GameFramework.Unity;
 using DalviVan;
-using DalviVan.Wibro;
 
 /// <summary>
 /// Popup for one recruitment camp, chosen by a UnitType name in the first init param, with unit
@@ -58,7 +57,7 @@ public class UIRecruitmentCampPopUpBehaviour : UIPopUpWindowBehaviour
         }
 
         m_campType = (UnitEntityData.UnitType)Enum.Parse(typeof(UnitEntityData.UnitType), popUpInitParams[0]);
-        if (m_campType == UnitEntityData.UnitType.UNITTYPE_INVALID)
+        if (m_campType == UnitEntityData.UnitType.None)
         {
             PhoenixLog.LogError("Army camp - type not set!");
             this.enabled = false;
@@ -134,7 +133,7 @@ public class UIRecruitmentCampPopUpBehaviour : UIPopUpWindowBehaviour
 
     void UpdateWindow()
     {
-        if (m_campType == UnitEntityData.UnitType.UNITTYPE_INVALID || m_unitSlots == null || m_game == null)
+        if (m_campType == UnitEntityData.UnitType.None || m_unitSlots == null || m_game == null)
             return;
 
         UpdateResources();
@@ -162,8 +161,8 @@ public class UIRecruitmentCampPopUpBehaviour : UIPopUpWindowBehaviour
             return;
 
         // The elixir label shows the GOLD resource.
-        m_elixirCount.text = m_game.Player.ResourceManager.GetResource(CurrencyType.GOLD).ToString();
-        m_gemsCount.text = m_game.Player.ResourceManager.GetResource(CurrencyType.GEMS).ToString();
+        m_elixirCount.text = m_game.Player.ResourceManager.GetResource(CurrencyType.Soft2).ToString();
+        m_gemsCount.text = m_game.Player.ResourceManager.GetResource(CurrencyType.Hard1).ToString();
     }
 
     void SetupNavigationButtons(UnitEntityData.UnitType m_campType)
@@ -179,7 +178,7 @@ public class UIRecruitmentCampPopUpBehaviour : UIPopUpWindowBehaviour
         m_prevBtn.onClick.RemoveAllListeners();
         m_nextBtn.onClick.RemoveAllListeners();
         // Walks the enum forward, wrapping through EnumHelper, to the first other camp whose
-        // building exists and is not in the Investigate state; the walk ends on getting back to
+        // building exists and is not in the BUILDING state; the walk ends on getting back to
         // this camp.
         _startType = EnumHelper.Next(m_campType);
         while (_startType != m_campType)
@@ -187,7 +186,7 @@ public class UIRecruitmentCampPopUpBehaviour : UIPopUpWindowBehaviour
             var campBuilding = m_game.Player.GetPlayerBuildingForUnitType(_startType);
             if (campBuilding != null)
             {
-                if (campBuilding.Action != PlayerMapBuilding.BuildingAction.Investigate)
+                if (campBuilding.Action != PlayerMapBuilding.BuildingAction.BUILDING)
                 {
                     // The button closes this popup, then opens the found camp; camp is copied into
                     // a local so the lambda keeps that value.
@@ -213,7 +212,7 @@ public class UIRecruitmentCampPopUpBehaviour : UIPopUpWindowBehaviour
             var campBuilding = m_game.Player.GetPlayerBuildingForUnitType(_startType);
             if (campBuilding != null)
             {
-                if (campBuilding.Action != PlayerMapBuilding.BuildingAction.Investigate)
+                if (campBuilding.Action != PlayerMapBuilding.BuildingAction.BUILDING)
                 {
                     m_prevBtn.onClick.AddListener(() => { ActionButton("g_popPopUp"); });
 
@@ -248,7 +247,7 @@ public class UIRecruitmentCampPopUpBehaviour : UIPopUpWindowBehaviour
     /// </summary>
     void PrepareUnitsList()
     {
-        if (m_campType == UnitEntityData.UnitType.UNITTYPE_INVALID)
+        if (m_campType == UnitEntityData.UnitType.None)
             return;
         if (m_campUnits == null)
             m_campUnits = new List<UnitEntityData>();

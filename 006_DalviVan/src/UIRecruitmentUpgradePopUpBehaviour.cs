@@ -1,7 +1,5 @@
 using DalviVan;
-using DalviVan.GameFramework.Data;
 using DalviVan.GameFramework.Unity;
-using DalviVan.Protobuffer;
 using LocalizationKit;
 using Phoenix;
 using System;
@@ -57,7 +55,7 @@ public class UIRecruitmentUpgradePopUpBehaviour : UIPopUpWindowBehaviour
         m_campType = (UnitEntityData.UnitType)Enum.Parse(typeof(UnitEntityData.UnitType), popUpInitParams[0]);
 
         // NONE parses successfully but has no units, so it is rejected and the behaviour disabled.
-        if (m_campType == UnitEntityData.UnitType.NONE)
+        if (m_campType == UnitEntityData.UnitType.None)
         {
             PhoenixLog.LogError("Army camp - type not set!");
             this.enabled = false;
@@ -103,16 +101,16 @@ public class UIRecruitmentUpgradePopUpBehaviour : UIPopUpWindowBehaviour
     {
         switch (type)
         {
-            case UnitEntityData.UnitType.INFANTRY: return "UI_InfantryCamp";
-            case UnitEntityData.UnitType.MOUNTED: return "UI_MountedCamp";
-            case UnitEntityData.UnitType.MACHINES: return "UI_MachinesCamp";
+            case UnitEntityData.UnitType.Infantry: return "UI_InfantryCamp";
+            case UnitEntityData.UnitType.Mounted: return "UI_MountedCamp";
+            case UnitEntityData.UnitType.Machines: return "UI_MachinesCamp";
             default: return "";
         }
     }
 
     void PrepareUnitsList()
     {
-        if (m_campType == UnitEntityData.UnitType.NONE)
+        if (m_campType == UnitEntityData.UnitType.None)
             return;
 
         if (m_campUnits == null)
@@ -176,7 +174,7 @@ public class UIRecruitmentUpgradePopUpBehaviour : UIPopUpWindowBehaviour
                     // of the preceding category (enum value minus one); otherwise it is the
                     // previous slot in this camp. With i == 0 in INFANTRY the lookup uses slot -1,
                     // which matches nothing and leaves "ERROR" as the name.
-                    var parentUnit = i == 0 && m_campType > UnitEntityData.UnitType.INFANTRY?
+                    var parentUnit = i == 0 && m_campType > UnitEntityData.UnitType.Infantry?
                         GetUnit(i, (int)m_campType - 1) : GetUnit(i - 1, (int)m_campType);
 
                     if (parentUnit != null)

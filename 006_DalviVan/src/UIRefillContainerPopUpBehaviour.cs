@@ -79,7 +79,7 @@ public class UIRefillContainerPopUpBehaviour : UIPopUpWindowBehaviour
         }
 
         // Any currency other than gold gets the elixir title.
-        m_mainTitle.text = resource == (int)CurrencyType.Gold ? Loc._("Title_RefillGoldContainer") : Loc._("Title_RefillElixirContainer");
+        m_mainTitle.text = resource == (int)CurrencyType.Soft1 ? Loc._("Title_RefillGoldContainer") : Loc._("Title_RefillElixirContainer");
 
         m_currencyType = (CurrencyType)resource;
 
@@ -92,7 +92,7 @@ public class UIRefillContainerPopUpBehaviour : UIPopUpWindowBehaviour
 
     private void UpdateIcons()
     {
-        bool gold = m_currencyType == CurrencyType.Gold;
+        bool gold = m_currencyType == CurrencyType.Soft1;
 
         for (int i = 0; i < m_goldIcons.Length; i++)
         {

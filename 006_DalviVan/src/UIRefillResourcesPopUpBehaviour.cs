@@ -53,14 +53,14 @@ public class UIRefillResourcesPopUpBehaviour : UIPopUpWindowBehaviour
         }
         if (m_goldIcon != null)
         {
-            m_goldIcon.SetActive(resource == (int)CurrencyType.Gold);
+            m_goldIcon.SetActive(resource == (int)CurrencyType.Soft1);
         }
         if (m_elixirIcon != null)
         {
-            m_elixirIcon.SetActive(resource == (int)CurrencyType.Elixir);
+            m_elixirIcon.SetActive(resource == (int)CurrencyType.Soft2);
         }
 
-        string currency = resource == (int)CurrencyType.Gold ? "Build_GoldCont" : "Build_ElixirCont";
+        string currency = resource == (int)CurrencyType.Soft1 ? "Build_GoldCont" : "Build_ElixirCont";
         // The data value is a fraction, so 0.25 shows as 25 in the message.
         int percentage = (int)(PhoenixGame.CurrentGameData.RefillLootContainerPercentage * 100);
 

@@ -11,8 +11,8 @@ public class UIRetreatPopUpBehaviour : UIPopUpWindowBehaviour
         base.Initialize(popUpManager, popUpInitParams, popupName);
 
         PhoenixGame game = PhoenixGameBehaviour.Instance.GameInstance;
-        // Retreat opens only during the BATTLE state of an active battle.
-        if (game == null || game.BattleManager == null || game.BattleManager.BattleState != BattleManager.State.BATTLE)
+        // Retreat opens only during the Running state of an active battle.
+        if (game == null || game.BattleManager == null || game.BattleManager.BattleState != BattleManager.State.Running)
         {
             return false;
         }

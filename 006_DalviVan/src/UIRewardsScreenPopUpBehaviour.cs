@@ -511,7 +511,7 @@ public class UIRewardsScreenPopUpBehaviour : UIPopUpWindowBehaviour
         {
             // The disabled variant shows when premium currency is below the next-opponent cost.
             // Equal funds still enable the button.
-            if (game.Player.ResourceManager.GetResource(CurrencyType.PREMIUM) < game.Player.GetPvpNextPlayerCost())
+            if (game.Player.ResourceManager.GetResource(CurrencyType.Soft1) < game.Player.GetPvpNextPlayerCost())
             {
                 if (m_findOponentButton != null)
                 {

@@ -5,6 +5,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using DalviVan;
 using DalviVan.GameFramework.Unity;
+using static UIBehaviour;
 
 public class UIRuneBoostPopUpBehaviour : UIPopUpWindowBehaviour
 {
@@ -208,7 +209,7 @@ public class UIRuneBoostPopUpBehaviour : UIPopUpWindowBehaviour
         int statsAffected = CountAffectedStats(maxRuneData);
         // The && binds tighter than the ||. The test reads: common rarity, or (fewer than 3 core
         // stats and no evade or critical change).
-        if (red.Rarity == RuneRarity.COMMON || statsAffected < 3 && !EvadeOrCriticalAffected(maxRuneData))
+        if (red.Rarity == RuneRarity.Common || statsAffected < 3 && !EvadeOrCriticalAffected(maxRuneData))
         {
             if (m_commonBaseStats != null)
             {
@@ -353,7 +354,7 @@ public class UIRuneBoostPopUpBehaviour : UIPopUpWindowBehaviour
             // The max tier's MinXp is the XP ceiling. The slider never offers dust beyond what
             // reaches it.
             int maxXpTier3 = m_maxRuneData.MinXp;
-            int currentDust = game.Player.ResourceManager.GetResource(CurrencyType.RUNE_DUST);
+            int currentDust = game.Player.ResourceManager.GetResource(CurrencyType.Soft3);
             int currentXp = m_rune.Xp;
             int missingXp = maxXpTier3 - currentXp;
             // This converts the missing XP into dust. With 300 XP missing and a multiplier of 2,
@@ -486,7 +487,7 @@ public class UIRuneBoostPopUpBehaviour : UIPopUpWindowBehaviour
         this.m_affectedBulletData = PhoenixGame.BulletsDataManager.FindDataByID(m_affectedUnitData.Bullet);
         if (m_runeDustAmount != null)
         {
-            m_runeDustAmount.text = game.Player.ResourceManager.GetResource(CurrencyType.RUNE_DUST).ToString();
+            m_runeDustAmount.text = game.Player.ResourceManager.GetResource(CurrencyType.Soft3).ToString();
         }
         // This out parameter also overwrites m_runeEntity. The lerped data is refreshed for the
         // rune's current XP.
@@ -700,7 +701,7 @@ public class UIRuneBoostPopUpBehaviour : UIPopUpWindowBehaviour
         }
 
         // Units strong against healers swap the damage icons and labels for healing ones.
-        SetupHealing(m_affectedUnitEntityData != null && m_affectedUnitEntityData.StrongAgainst == UnitEntityData.WeakStrongAgainstType.HEALERS);
+        SetupHealing(m_affectedUnitEntityData != null && m_affectedUnitEntityData.StrongAgainst == UnitEntityData.WeakStrongAgainstType.None);
         // This is set last, so only a fill that fully succeeds stops the half-way slider reset.
         m_initialized = true;
         return true;

@@ -288,7 +288,7 @@ public class UIRuneDiscoveredPanelBehaviour : MonoBehaviour
 			}
         }
 
-		SetupHealing(m_affectedUnitEntityData?.StrongAgainst == UnitEntityData.WeakStrongAgainstType.WeakToAlliesAndStrongAgainstEnemies);
+		SetupHealing(m_affectedUnitEntityData?.StrongAgainst == UnitEntityData.WeakStrongAgainstType.None);
 		
         return true;
     }

@@ -5,8 +5,7 @@ using System.Collections;
 using UnityEngine.Events;
 using System.Collections.Generic;
 using DalviVan;
-using Shared;
-using PK;
+using GameFramework = DalviVan.GameFramework;
 using LocalizationKit;
 
 public class UIRuneDiscoveredPopUpBehaviour : UIPopUpWindowBehaviour
@@ -384,7 +383,7 @@ public class UIRuneDiscoveredPopUpBehaviour : UIPopUpWindowBehaviour
 		}
 
 		// Healers are units marked WeakHeal; a null entity data counts as a damage dealer.
-		SetupHealing(m_affectedUnitEntityData?.StrongAgainst == UnitEntityData.WeakStrongAgainstType.WeakHeal);
+		SetupHealing(m_affectedUnitEntityData?.StrongAgainst == UnitEntityData.WeakStrongAgainstType.None);
 
 		return true;
 	}

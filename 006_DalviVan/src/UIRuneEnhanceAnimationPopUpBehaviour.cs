@@ -141,10 +141,10 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
         {
             return false;
         }
-        SetBackgroundEnabled(enabled: false);
-        SetTitleBarEnabled(enabled: false);
-        SetBackButtonEnabled(enabled: false);
-        SetCloseButtonEnabled(enabled: false);
+        SetBackgroundEnabled(false);
+        SetTitleBarEnabled(false);
+        SetBackButtonEnabled(false);
+        SetCloseButtonEnabled(false);
         if (m_audioSource != null && UIBehaviour.Instance != null)
         {
             m_audioSource.outputAudioMixerGroup = UIBehaviour.Instance.GetUIAudioGroup();
@@ -186,7 +186,7 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
                 uIRuneBuilderBehaviour.Rebuild(m_runeInvId);
             }
         }
-        UIRuneIconBehaviour.CreateRuneIconAtPlace(m_runeIconPlace.transform, m_runeInvId, m_runeDisplayIconPrefab, m_runeEntity, propagateUserInputWhenPinched: true);
+        UIRuneIconBehaviour.CreateRuneIconAtPlace(m_runeIconPlace.transform, m_runeInvId, m_runeDisplayIconPrefab, m_runeEntity);
         if (m_runeAnimation != null)
         {
             Animator component2 = m_runeAnimation.GetComponent<Animator>();
@@ -325,7 +325,7 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
             int maxValue = Mathf.RoundToInt(num2 - m_affectedUnitData.Health);
             if (m_healthText != null)
             {
-                UIBehaviour.UpdateFieldValues(m_healthText, isPercentValue: true, upgradedValue, baseValue);
+                UIBehaviour.UpdateFieldValues(m_healthText, true, upgradedValue, baseValue);
             }
             UIBehaviour.SetupUpgradeBar(m_upgradeHpSlider, 0f, upgradedValue, baseValue, maxValue);
         }
@@ -344,7 +344,7 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
             int num9 = Mathf.RoundToInt(num6 - m_affectedBulletData.Damage);
             if (m_damageText != null)
             {
-                UIBehaviour.UpdateFieldValues(m_damageText, isPercentValue: true, Mathf.RoundToInt(currentValue), Mathf.RoundToInt(value), isNegativeValue: false, isValueUp: true);
+                UIBehaviour.UpdateFieldValues(m_damageText, true, Mathf.RoundToInt(currentValue), Mathf.RoundToInt(value));
             }
             UIBehaviour.SetupUpgradeBar(m_upgradeDamageSlider, 0f, currentValue, value, num9);
         }
@@ -364,7 +364,7 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
             {
                 float currentValue2 = num10;
                 float baseValue2 = num13;
-                UIBehaviour.UpdateFieldValues(m_apsText, isPercentValue: true, currentValue2, baseValue2);
+                UIBehaviour.UpdateFieldValues(m_apsText, true, currentValue2, baseValue2);
             }
             UIBehaviour.SetupUpgradeBar(m_upgradeApsSlider, 0f, num10, num13, num11);
         }
@@ -380,7 +380,7 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
             float num17 = m_baseRuneData.ArmorMod * m_affectedUnitData.Armor + m_baseRuneData.ArmorAdd;
             if (m_armorText != null)
             {
-                UIBehaviour.UpdateFieldValues(m_armorText, isPercentValue: true, Mathf.RoundToInt(num14), Mathf.RoundToInt(num17));
+                UIBehaviour.UpdateFieldValues(m_armorText, true, Mathf.RoundToInt(num14), Mathf.RoundToInt(num17));
             }
             UIBehaviour.SetupUpgradeBar(m_upgradeArmorSlider, 0f, num14, num17, num15);
         }
@@ -400,7 +400,7 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
             {
                 float currentValue3 = num18;
                 float baseValue3 = changedValue;
-                UIBehaviour.UpdateFieldValues(m_evadeText, isPercentValue: true, currentValue3, baseValue3);
+                UIBehaviour.UpdateFieldValues(m_evadeText, true, currentValue3, baseValue3);
             }
             UIBehaviour.SetupUpgradeBar(m_upgradeEvadeSlider, 0f, num18, changedValue, num19);
         }
@@ -434,7 +434,7 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
                 if (num27 - num28 > 0f)
                 {
                     Text criticalText3 = m_criticalText;
-                    criticalText3.text = criticalText3.text + " <color=#8aff00>" + UIBehaviour.FactorToPercentageString(num27 - num28, isPositiveChangeGood: true, fullValue: true) + "</color>";
+                    criticalText3.text = criticalText3.text + " <color=#8aff00>" + UIBehaviour.FactorToPercentageString(num27 - num28) + "</color>";
                 }
                 Text criticalText4 = m_criticalText;
                 criticalText4.text = criticalText4.text + " " + Loc._("Rune_Info_Luck") + ")";
@@ -470,7 +470,7 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
             }
         }
         // Null unit entity data counts as not a healer.
-        SetupHealing(m_affectedUnitEntityData?.StrongAgainst == global::Phoenix.UnitEntityData.WeakStrongAgainstType.Healer);
+        SetupHealing(m_affectedUnitEntityData?.StrongAgainst == global::Phoenix.UnitEntityData.WeakStrongAgainstType.None);
         return true;
     }
 

@@ -287,7 +287,7 @@ public class UIRuneIconBehaviour : MonoBehaviour
         
         // Only runes bound to one unit show that unit's icon; runes for all units hide the
         // container.
-        if (runeEntity.ApplyableTo != RuneEntityData.Applyability.All_unit)
+        if (runeEntity.ApplyableTo != RuneEntityData.Applyability.Spells)
         {
             UnlockEntity unlockEntity;
             UnitEntityData unitEntityData;
@@ -310,7 +310,7 @@ public class UIRuneIconBehaviour : MonoBehaviour
                 SetUnitIconActive(false);
             }
         }
-        else if (runeEntity.ApplyableTo != RuneEntityData.Applyability.Untradable)
+        else if (runeEntity.ApplyableTo != RuneEntityData.Applyability.Units)
         {
             SetUnitIconActive(false);
         }

@@ -295,7 +295,7 @@ public class UIRuneInfoPopUpBehaviour : UIPopUpWindowBehaviour
 		// The layout is chosen from the max tier, so it stays the same as the rune levels up.
 		// Common rarity always gets the common layout. Other rarities get it only when fewer than
 		// three base stats change and neither evasion nor critical changes.
-		if (red.Rarity == RuneRarity.COMMON || (affected < 3 && !EvadeOrCriticalAffected(maxRuneData)))
+		if (red.Rarity == RuneRarity.Common || (affected < 3 && !EvadeOrCriticalAffected(maxRuneData)))
 		{
 			if (m_commonBaseStats != null)
 			{
@@ -557,7 +557,7 @@ public class UIRuneInfoPopUpBehaviour : UIPopUpWindowBehaviour
 		}
 
 		// equip button setup
-		if(m_runeEntity.ApplyableTo != RuneEntityData.Applyability.SPELL)
+		if(m_runeEntity.ApplyableTo != RuneEntityData.Applyability.Spells)
 		{ 
 			if (game.Player.GetUnitWithRuneEquipped(m_runeInventoryId) == null)
 			{
@@ -977,7 +977,7 @@ public class UIRuneInfoPopUpBehaviour : UIPopUpWindowBehaviour
 
 		UpdateTierColors ();
 
-        SetupHealing( m_affectedUnitEntityData?.StrongAgainst == UnitEntityData.WeakStrongAgainstType.Healer );
+        SetupHealing( m_affectedUnitEntityData?.StrongAgainst == UnitEntityData.WeakStrongAgainstType.None );
 
         return true;
 	}

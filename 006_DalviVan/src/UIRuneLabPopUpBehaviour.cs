@@ -3,19 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using Phoenix;
 using DalviVan;
-using DalviVan.Localization;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
-using Phoenix.Map;
 using LocalizationKit;
-using Phoenix.Messaging;
 using UnityEngine;
 using UnityEngine.UI;
-using Phoenix.Jobs;
-using Phoenix.Effects;
-using Phoenix.Unity;
-using Phoenix.Scenarios;
-using Phoenix.Pathfinding;
 
 public class UIRuneLabPopUpBehaviour : UIPopUpWindowBehaviour
 {
@@ -165,7 +157,7 @@ public class UIRuneLabPopUpBehaviour : UIPopUpWindowBehaviour
         if (m_runeDustAmount != null)
         {
             PhoenixGame g = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-            m_runeDustAmount.text = g.Player.ResourceManager.GetResource(CurrencyType.RuneDust).ToString();
+            m_runeDustAmount.text = g.Player.ResourceManager.GetResource(CurrencyType.Soft3).ToString();
         }
 
         m_activeTab = ActiveTab.Storage;
@@ -432,7 +424,7 @@ public class UIRuneLabPopUpBehaviour : UIPopUpWindowBehaviour
                             UnitEntityData ued = PhoenixGame.UnitEntityManager.GetDataByIndex(i);
                             if (ued.IsEnabled)
                             {
-                                if (ued.UnitCategory != UnitEntityData.UnitType.Neutral)
+                                if (ued.UnitCategory != UnitEntityData.UnitType.None)
                                 {
                                     UnlockEntity unlock = game.Player.GetUnitEntityByDatabaseID(ued.ID);
                                     if (unlock != null)
@@ -466,7 +458,7 @@ public class UIRuneLabPopUpBehaviour : UIPopUpWindowBehaviour
                             UnitEntityData ued = PhoenixGame.UnitEntityManager.GetDataByIndex(i);
                             if (ued.IsEnabled)
                             {
-                                if (ued.UnitCategory != UnitEntityData.UnitType.Neutral)
+                                if (ued.UnitCategory != UnitEntityData.UnitType.None)
                                 {
                                     UnlockEntity unlock = game.Player.GetUnitEntityByDatabaseID(ued.ID);
                                     if (unlock != null)
@@ -877,7 +869,7 @@ public class UIRuneLabPopUpBehaviour : UIPopUpWindowBehaviour
         if (m_runeDustAmount != null)
         {
             PhoenixGame g = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-            m_runeDustAmount.text = g.Player.ResourceManager.GetResource(CurrencyType.RuneDust).ToString();
+            m_runeDustAmount.text = g.Player.ResourceManager.GetResource(CurrencyType.Soft3).ToString();
         }
 
         if (m_activeTab == ActiveTab.Shop)

@@ -47,11 +47,11 @@ public class UIRuneSelectionPopUpBehaviour : UIPopUpWindowBehaviour
 		// Any first parameter other than "unit" is treated as a building target.
 		if (popUpInitParams[0] == "unit")
 		{
-			ApplyableTo = RuneEntityData.Applyability.OnUnitEntity;
+			ApplyableTo = RuneEntityData.Applyability.Units;
 		}
 		else
 		{
-			ApplyableTo = RuneEntityData.Applyability.OnBuildingEntity;
+			ApplyableTo = RuneEntityData.Applyability.Spells;
 		}
 		// A missing, non-numeric or negative ID fails initialization before any icons are built.
 		if (!int.TryParse(popUpInitParams[1], out m_entityID) || m_entityID < 0)
@@ -95,7 +95,7 @@ public class UIRuneSelectionPopUpBehaviour : UIPopUpWindowBehaviour
 				RuneData runeData = null;
 				if (gameInstance.Player.GetRuneDatasFromInventoryID(gameInstance.Player.Inventory.Runes[j].InventoryID, out rune, out runeEntity, out runeData, true))
 				{
-					if (runeEntity.ApplyableTo != ApplyableTo && runeEntity.ApplyableTo != RuneEntityData.Applyability.OnAnyEntity)
+					if (runeEntity.ApplyableTo != ApplyableTo && runeEntity.ApplyableTo != RuneEntityData.Applyability.Both)
 					{
 						continue;
 					}
@@ -161,7 +161,7 @@ public class UIRuneSelectionPopUpBehaviour : UIPopUpWindowBehaviour
 		UIRuneIconBehaviour component = gameObject.GetComponent<UIRuneIconBehaviour>();
 		if (component != null)
 		{
-			component.UpdateGraphics(rune.InventoryID, full: true, cutLevel: true);
+			component.UpdateGraphics(rune.InventoryID);
 		}
 		UIRuneBuilderBehaviour component2 = gameObject.GetComponent<UIRuneBuilderBehaviour>();
 		if (component2 != null)

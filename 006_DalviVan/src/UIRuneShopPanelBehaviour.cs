@@ -203,7 +203,7 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 			instance.Player.GetItemsOfType(list, m_chestData.KeyItem);
 		}
 		// With no key, the gem price must be affordable or the missing-gems popup is pushed.
-		if (list.Count == 0 && !instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice))
+		if (list.Count == 0 && !instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice, 0, 0, 0))
 		{
 			instance.CommandsManager.QueueCommandLine("g_pushPopUp missingGems " + m_gatchaMachineData.HardCurrencyPrice);
 			return;
@@ -313,7 +313,7 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 			}
 			ChestData chestData = PhoenixGame.ChestDataManager.FindDataByID(m_multiChestDatabaseId);
 			RunesGatchaMachineData runesGatchaMachineData = PhoenixGame.RunesGatchaMachinesManager.FindDataByID(chestData.GatchaID);
-			if (!instance.Player.ResourceManager.CheckResources(runesGatchaMachineData.HardCurrencyPrice))
+			if (!instance.Player.ResourceManager.CheckResources(runesGatchaMachineData.HardCurrencyPrice, 0, 0, 0))
 			{
 				instance.CommandsManager.QueueCommandLine("g_pushPopUp missingGems " + runesGatchaMachineData.HardCurrencyPrice);
 				return;
@@ -416,7 +416,7 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 					return;
 				}
 				// The price turns red when the player cannot afford it.
-				string text = (instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice) ? "#fff" : "#f00");
+				string text = (instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice, 0, 0, 0) ? "#fff" : "#f00");
 				m_gemCost.text = LocalizationKit.Loc._("UI_Open") + " <color=" + text + ">" + m_gatchaMachineData.HardCurrencyPrice + "</color>";
 			}
 		}
@@ -426,7 +426,7 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 			{
 				return;
 			}
-			string text2 = (instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice) ? "#fff" : "#f00");
+			string text2 = (instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice, 0, 0, 0) ? "#fff" : "#f00");
 			// This branch writes to m_gemCost without the null check used in the standard branch.
 			m_gemCost.text = "1 x <color=" + text2 + ">" + m_gatchaMachineData.HardCurrencyPrice + "</color>";
 			if (m_fiveGemCost != null)

@@ -208,7 +208,7 @@ public class UISCRecruitmentPopUpBehaviour : UIPopUpWindowBehaviour
 			for(int i = 0; i < PhoenixGame.UnitEntityManager.ItemsCount; i++)
 			{
 				var ued = PhoenixGame.UnitEntityManager.GetDataByIndex(i);
-				if(ued != null && ued.UnitCategory == UnitEntityData.UnitType.ww2)
+				if(ued != null && ued.UnitCategory == UnitEntityData.UnitType.Summons)
 				{
 					m_unitEntityData = ued;
 					break;
@@ -246,7 +246,7 @@ public class UISCRecruitmentPopUpBehaviour : UIPopUpWindowBehaviour
 		}
 		var maxQueue = PhoenixGame.CurrentGameData.SummonersCampMaxUnits;
 
-		var currentSC = game.Player.ResourceManager.GetResource(CurrencyType.SummonerRobe);
+		var currentSC = game.Player.ResourceManager.GetResource(CurrencyType.Soft4);
 
 		// Value used for cooldown timer
 		var currentUTC = RealTime.UnixTimestamp;
@@ -340,7 +340,7 @@ public class UISCRecruitmentPopUpBehaviour : UIPopUpWindowBehaviour
 
 		// Today's recruitment count indexes the price table, so it must stay below the table
 		// length.
-		if(game.Player.ResourceManager.GetResource(CurrencyType.SummonerRobe) < PhoenixGame.CurrentGameData.SummonersCampPrice[ThisDayRecruitments()] ||
+		if(game.Player.ResourceManager.GetResource(CurrencyType.Soft4) < PhoenixGame.CurrentGameData.SummonersCampPrice[ThisDayRecruitments()] ||
 		   readyUnits >= PhoenixGame.CurrentGameData.SummonersCampMaxUnits ||
 		   !game.Player.Army.CanAddToQueue(m_unitEntityData.ID)) // Check if queue is occupied
 		{
@@ -507,7 +507,7 @@ public class UISCRecruitmentPopUpBehaviour : UIPopUpWindowBehaviour
         }
 
         // The unit type is written into the command by its enum name.
-        GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.CommandsManager.QueueCommandLine("g_removeUnitsFromFactory " + UnitEntityData.UnitType.ww2 + " " + m_unitEntityData.ID);
+        GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.CommandsManager.QueueCommandLine("g_removeUnitsFromFactory " + UnitEntityData.UnitType.Summons + " " + m_unitEntityData.ID);
 
         GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.CommandsManager.QueueCommandLine("g_getSCDetails");
 

@@ -18,8 +18,8 @@ public class UISelectionContextBehaviour : MonoBehaviour
 		var buildingAction = actor.PlayerMapBuilding.Action;
 		// The button is only hidden, never reshown, so a reused panel keeps it hidden.
 		if(m_upgradeButton != null &&
-		   buildingAction != PlayerMapBuilding.BuildingAction.none &&
-		   buildingAction != PlayerMapBuilding.BuildingAction.upgrade)
+		   buildingAction != PlayerMapBuilding.BuildingAction.NONE &&
+		   buildingAction != PlayerMapBuilding.BuildingAction.PRODUCTION)
 		{
 			m_upgradeButton.gameObject.SetActive(false);
 		}

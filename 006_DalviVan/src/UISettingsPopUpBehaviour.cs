@@ -6,15 +6,12 @@ using System.Linq;
 using System.Text;
 
 using Phoenix;
-using Phoenix.Authentication;
 using Phoenix.NetProtocol;
 
 using DalviVan;
 using DalviVan.GameFramework.Unity;
-using DalviVan.GameFramework.Unity.Audio;
 using DalviVan.MultiplatformSDK;
 using DalviVan.GameFramework;
-using DalviVan.GameFramework.Unity.Utilities;
 using LocalizationKit;
 
 public class UISettingsPopUpBehaviour : UIPopUpWindowBehaviour {
@@ -199,7 +196,7 @@ public class UISettingsPopUpBehaviour : UIPopUpWindowBehaviour {
 		game.CommandsManager.QueueCommandLine("g_appendPopUp networkMessage NetworkMsg_PleaseWait true");
 
 		if (PlatformConnector.Connected) {
-			game.SendTryLogin(ELoginContext.LOGIN_CONTEXT_RECONNECT);
+			game.SendTryLogin(ELoginContext.eDisconnectingPlatform);
 		} else {
 			PlatformConnector.ConnectToPlatform(new PlatformConnector.PlatformConnectorConfig() { GameServices = true }, OnPlatformConnected);
 		}
@@ -226,7 +223,7 @@ public class UISettingsPopUpBehaviour : UIPopUpWindowBehaviour {
 				NetworkManager.Singleton.AppleId = platformId;
 				break;
 			}
-			game.SendTryLogin(ELoginContext.LOGIN_CONTEXT_GAMECENTER_CONNECT);
+			game.SendTryLogin(ELoginContext.eConnectingPlatform);
 		} else {
 			game.CommandsManager.QueueCommandLine("g_popPopUp");
 		}

@@ -1,5 +1,5 @@
 using DalviVan;
-using DalviVan.GameFramework.GameBase;
+using static DalviVan.GameFramework.GameBase;
 using DalviVan.GameFramework.Unity;
 using LocalizationKit;
 using Phoenix;
@@ -87,7 +87,7 @@ public class UIShopItemBehaviour : MonoBehaviour
 
         // Products never enter the selected state; a click on one goes to the else branch and
         // starts a purchase.
-        if (!m_selected && m_shopData.Type != Phoenix.ShopItemType.Product)
+        if (!m_selected && m_shopData.Type != Phoenix.ShopItemType.Gems)
         {
             Transform parent = transform.parent;
             if (parent != null)
@@ -122,7 +122,7 @@ public class UIShopItemBehaviour : MonoBehaviour
                 PhoenixGame gameInstance = gameBehavior.GameInstance;
                 gameInstance.InvokeShopButtonSelected(m_shopData.ID, m_shopData.Item, false);
             }
-            else if(m_shopData.Type == ShopItemType.Product)
+            else if(m_shopData.Type == ShopItemType.Gems)
             {
                 InAppProductData productData = PhoenixGame.InAppProductDataManager.FindDataByID(m_shopData.ProductID);
                 if (productData != null)
@@ -216,7 +216,7 @@ public class UIShopItemBehaviour : MonoBehaviour
 
         // Products also attach from OnEnable; the m_eventsAttached flag keeps the handler from
         // being added twice.
-        if(shopData.Type == ShopItemType.Product)
+        if(shopData.Type == ShopItemType.Gems)
         {
             AttachEvents();
         }
@@ -304,7 +304,7 @@ public class UIShopItemBehaviour : MonoBehaviour
 
     public void UpdateRequirements()
     {
-        if (m_shopData == null || m_shopData.Type == Phoenix.ShopItemType.Product)
+        if (m_shopData == null || m_shopData.Type == Phoenix.ShopItemType.Gems)
         {
             return;
         }
@@ -525,7 +525,7 @@ public class UIShopItemBehaviour : MonoBehaviour
                 }
                 path = buildingData.MainIconPath;
             }
-            else if(m_shopData.Type == ShopItemType.Product)
+            else if(m_shopData.Type == ShopItemType.Gems)
             {
                 path = m_shopData.IconPath;
             }
@@ -543,7 +543,7 @@ public class UIShopItemBehaviour : MonoBehaviour
 
     private void UpdateOfferType(OfferItemType offerType)
     {
-        if (offerType == OfferItemType.NONE || m_offerItems == null)
+        if (offerType == OfferItemType.None || m_offerItems == null)
         {
             return;
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine.UI;
 using DalviVan;
+using DalviVan.GameFramework.Unity;
 using Phoenix;
 
 /// <summary>

@@ -1,10 +1,8 @@
 using UnityEngine;
 using Phoenix;
-using Phoenix.Logging;
 using DalviVan.GameFramework;
 using UnityEngine.UI;
 using DalviVan.GameFramework.Unity;
-using Phoenix.Unity.Behaviours.Slots;
 
 public class UISlotCapacityBehaviour : MonoBehaviour {
 	public int m_slotId;
@@ -47,8 +45,8 @@ public class UISlotCapacityBehaviour : MonoBehaviour {
 			}
 		}
 		
-		UnitActionSlotData buildingData = slot.GetBuildingData();
-		UnitActionSlotData originalBuildingData = slot.GetOriginalBuildingData();
+		BuildingData buildingData = slot.GetBuildingData();
+		BuildingData originalBuildingData = slot.GetOriginalBuildingData();
 		
 	}
 }

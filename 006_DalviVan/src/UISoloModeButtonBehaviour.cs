@@ -70,7 +70,7 @@ public class UISoloModeButtonBehaviour : MonoBehaviour
     }
 
     if (PhoenixGameFramworkBehavior.Instance.GameInstance.Player == null ||
-        PhoenixGameFramworkBehavior.Instance.GameInstance.GlobalGameState != PhoenixGame.GameState.Connected)
+        PhoenixGameFramworkBehavior.Instance.GameInstance.GlobalGameState != PhoenixGame.GameState.EditMode)
     {
       return false;
     }
@@ -329,7 +329,7 @@ public class UISoloModeButtonBehaviour : MonoBehaviour
 
   private void CollectMissionRewards(int id)
   {
-    PhoenixGameFramworkBehavior instance = PhoenixGameFramworkBehavior.Instance;
+    PhoenixGameFramworkBehavior instance = PhoenixGameFramworkBehavior.Instance as PhoenixGameFramworkBehavior;
 
     instance.GameInstance.CommandsManager.QueueCommandLine("g_collectMissionReward " + id + " mission");
     instance.GameInstance.CommandsManager.QueueCommandLine("g_popPopUp");
@@ -341,7 +341,7 @@ public class UISoloModeButtonBehaviour : MonoBehaviour
   /// </summary>
   private void StartMission(int id)
   {
-    PhoenixGameFramworkBehavior instance = PhoenixGameFramworkBehavior.Instance;
+    PhoenixGameFramworkBehavior instance = PhoenixGameFramworkBehavior.Instance as PhoenixGameFramworkBehavior;
     var player = instance.GameInstance.Player;
 
     instance.GameInstance.CurrentSoloMission = id;

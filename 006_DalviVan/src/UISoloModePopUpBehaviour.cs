@@ -143,7 +143,7 @@ public class UISoloModePopUpBehaviour : UIPopUpWindowBehaviour {
     if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.Player == null)
       return;
 
-    if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState != PhoenixGame.GameState.eGameState_Playing)
+    if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.GlobalGameState != PhoenixGame.GameState.EditMode)
       return;
 
     UpdateWindow();

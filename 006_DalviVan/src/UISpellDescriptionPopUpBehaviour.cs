@@ -253,7 +253,7 @@ public class UISpellDescriptionPopUpBehaviour : UIPopUpWindowBehaviour
         // Setup duration
         if (m_duration != null)
         {
-            if (m_spellEntityData.CanDisplayStat(SpellStats.Lifetime))
+            if (m_spellEntityData.CanDisplayStat(SpellStats.Duration))
             {
                 PositionStat(m_duration, m_spellData.Lifetime.ToString() + " " + LocalizationKit.Loc._("Label_SecondsUnit"), ref posIndex);
             }
@@ -266,7 +266,7 @@ public class UISpellDescriptionPopUpBehaviour : UIPopUpWindowBehaviour
         // Setup range
         if (m_range != null)
         {
-            if (m_spellEntityData.CanDisplayStat(SpellStats.UsableRadius))
+            if (m_spellEntityData.CanDisplayStat(SpellStats.Range))
             {
                 PositionStat(m_range, m_spellData.GetUsableRange().ToString() + " " + LocalizationKit.Loc._("Label_MetersUnit"), ref posIndex);
             }
@@ -375,7 +375,7 @@ public class UISpellDescriptionPopUpBehaviour : UIPopUpWindowBehaviour
         }
 
         // Setup class
-        if (m_spellEntityData.CanDisplayStat(SpellStats.SpellType))
+        if (m_spellEntityData.CanDisplayStat(SpellStats.Class))
         {
             string spellCathegory = "";
 

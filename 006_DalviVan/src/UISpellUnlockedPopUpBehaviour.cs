@@ -255,7 +255,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
         // the count and the player are checked first.
         if (game.Selection.Count > 0 && game.Player != null)
         {
-            isNewConstruction = game.Selection[0].PlayerMapBuilding.Action != PlayerMapBuilding.ActionType.NONE;
+            isNewConstruction = game.Selection[0].PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.NONE;
         }
 
         if (!isNewConstruction && nextLevelSpellData == null)
@@ -276,7 +276,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
             UnitData lvl1UnitData = PhoenixGame.UnitsDataManager.FindDataByID(lvl1SpellData.UnitID);
             UnitData nextLevelUnitData = PhoenixGame.UnitsDataManager.FindDataByID(nextLevelSpellData.UnitID);
 
-            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.HEALTH))
+            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.Health))
             {
                 UpdateFieldValues(m_spellHealth, m_unitData.Health, nextLevelUnitData.Health);
                 UIBehaviour.SetupUpgradeBar(m_upgradeHealthSlider, 0, m_unitData.Health, nextLevelUnitData.Health, maxLevelUnitData.Health);
@@ -286,7 +286,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
                 m_upgradeHealthSlider.transform.parent.gameObject.SetActive(false);
             }
 
-            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.DAMAGE))
+            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.Damage))
             {
                 BulletData currentBullet = null;
                 BulletData nextBullet = null;
@@ -318,7 +318,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
                 m_upgradeDamageSlider.transform.parent.gameObject.SetActive(false);
             }
 
-            if(m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.RANGE))
+            if(m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.Range))
             {
                 UpdateFieldValues(m_spellRange, m_spellData.GetUsableRange(), nextLevelSpellData.GetUsableRange(), false, LocalizationKit.Loc._("Label_MetersUnit"));
                 UIBehaviour.SetupUpgradeBar(m_upgradeRangeSlider, 0, m_spellData.GetUsableRange(), nextLevelSpellData.GetUsableRange(), maxLevelSpellData.GetUsableRange());
@@ -328,7 +328,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
                 m_upgradeRangeSlider.transform.parent.gameObject.SetActive(false);
             }
 
-            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.EXTRA_SPEED))
+            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.ExtraSpeed))
             {
                 float total = m_spellData.CustomProperties.GetFloatValue("ExtraSpeed");
                 float newVal = nextLevelSpellData.CustomProperties.GetFloatValue("ExtraSpeed");
@@ -343,7 +343,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
                 m_upgradeExtraSpeedSlider.transform.parent.gameObject.SetActive(false);
             }
 
-            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.EXTRA_DAMAGE))
+            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.ExtraDamage))
             {
                 float total = m_spellData.CustomProperties.GetFloatValue("ExtraDamage");
                 float newVal = nextLevelSpellData.CustomProperties.GetFloatValue("ExtraDamage");
@@ -358,7 +358,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
                 m_upgradeExtraDamageSlider.transform.parent.gameObject.SetActive(false);
             }
 
-            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.DURATION))
+            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.Duration))
             {
                 float total = m_spellData.CustomProperties.GetFloatValue("Duration");
                 float newVal = nextLevelSpellData.CustomProperties.GetFloatValue("Duration");
@@ -373,7 +373,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
                 m_upgradeDurationSlider.transform.parent.gameObject.SetActive(false);
             }
 
-            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.STUN_DURATION))
+            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.StunDuration))
             {
                 // StunDuration is divided by 1000, which turns milliseconds into the seconds
                 // label. For example, 2500 is shown as 2.5, which displays as "3" after rounding.
@@ -390,7 +390,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
                 m_upgradeStunDurationSlider.transform.parent.gameObject.SetActive(false);
             }
 
-            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.ANTI_ARMOUR_DURATION))
+            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.AntiArmorDuration))
             {
                 float total = m_spellData.CustomProperties.GetFloatValue("AntiArmorDuration");
                 float newVal = nextLevelSpellData.CustomProperties.GetFloatValue("AntiArmorDuration");
@@ -405,7 +405,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
                 m_upgradeAntiArmourDurationSlider.transform.parent.gameObject.SetActive(false);
             }
 
-            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.HEALING))
+            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.Healing))
             {
                 // Healing is read from each level's buff Value. All four buff IDs must resolve,
                 // because their results are dereferenced without checks.
@@ -426,7 +426,7 @@ public class UISpellUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
             }
 
 
-            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.MANA))
+            if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.ManaCost))
             {
                 UpdateFieldValues(m_spellManaCost, m_spellData.ManaCost, nextLevelSpellData.ManaCost);
                 UIBehaviour.SetupUpgradeBar(m_upgradeManaCostSlider, 0, m_spellData.ManaCost, nextLevelSpellData.ManaCost, maxLevelSpellData.ManaCost);

@@ -337,7 +337,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 		bool buildingIsBusy = false;
 		if (game.Selection.Count > 0 && game.Player != null)
 		{
-			buildingIsBusy = game.Selection[0].PlayerMapBuilding.Action != BuildingAction.None;
+			buildingIsBusy = game.Selection[0].PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.NONE;
 		}
 
 		if (nextLevelData == null)
@@ -407,7 +407,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 				UnitData firstLevelUnitData = PhoenixGame.UnitsDataManager.FindDataByID(firstLevelData.UnitID);
 				UnitData nextLevelUnitData = PhoenixGame.UnitsDataManager.FindDataByID(nextLevelData.UnitID);
 
-				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.HEALTH))
+				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.Health))
 				{
 					// Unlike the max-level path, this path expects m_unitData and the bullet data
 					// to exist whenever the property is shown.
@@ -419,7 +419,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 					m_upgradeHealthSlider.transform.parent.gameObject.SetActive(false);
 				}
 
-				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.BULLET_DAMAGE))
+				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.Damage))
 				{
 					BulletData bulletData = null;
 					BulletData nextLevelBulletData = null;
@@ -452,7 +452,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 					m_upgradeDamageSlider.transform.parent.gameObject.SetActive(false);
 				}
 
-				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.RANGE))
+				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.Range))
 				{
 					UpdateFieldValues(m_spellRange, m_spellData.GetUsableRange(), nextLevelData.GetUsableRange(), false,
 						LocalizationKit.Loc._("Label_MetersUnit"));
@@ -463,7 +463,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 					m_upgradeRangeSlider.transform.parent.gameObject.SetActive(false);
 				}
 
-				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.EXTRA_SPEED))
+				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.ExtraSpeed))
 				{
 					float data = m_spellData.CustomProperties.GetFloatValue("ExtraSpeed");
 					float nextlev = nextLevelData.CustomProperties.GetFloatValue("ExtraSpeed");
@@ -478,7 +478,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 					m_upgradeExtraSpeedSlider.transform.parent.gameObject.SetActive(false);
 				}
 
-				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.EXTRA_DAMAGE))
+				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.ExtraDamage))
 				{
 					float data = m_spellData.CustomProperties.GetFloatValue("ExtraDamage");
 					float nextlev = nextLevelData.CustomProperties.GetFloatValue("ExtraDamage");
@@ -493,7 +493,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 					m_upgradeExtraDamageSlider.transform.parent.gameObject.SetActive(false);
 				}
 
-				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.DURATION))
+				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.Duration))
 				{
 					float data = m_spellData.CustomProperties.GetFloatValue("Duration");
 					float nextlev = nextLevelData.CustomProperties.GetFloatValue("Duration");
@@ -509,7 +509,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 					m_upgradeDurationSlider.transform.parent.gameObject.SetActive(false);
 				}
 
-				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.STUN_DURATION))
+				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.StunDuration))
 				{
 					// Stun duration is stored in milliseconds and shown in seconds; 2500 is shown
 					// as 2.5 before rounding, which displays 3.
@@ -527,7 +527,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 					m_upgradeStunDurationSlider.transform.parent.gameObject.SetActive(false);
 				}
 
-				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.ANTI_ARMOR_DURATION))
+				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.AntiArmorDuration))
 				{
 					float data = m_spellData.CustomProperties.GetFloatValue("AntiArmorDuration");
 					float nextlev = nextLevelData.CustomProperties.GetFloatValue("AntiArmorDuration");
@@ -543,7 +543,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 					m_upgradeAntiArmourDurationSlider.transform.parent.gameObject.SetActive(false);
 				}
 
-				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.HEALING))
+				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.Healing))
 				{
 					float data = PhoenixGame.BuffsDataManager.FindDataByID(m_spellData.Buff).Value;
 					float nextlev = PhoenixGame.BuffsDataManager.FindDataByID(nextLevelData.Buff).Value;
@@ -558,7 +558,7 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 					m_healingSlider.transform.parent.gameObject.SetActive(false);
 				}
 
-				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.MANA_COST))
+				if (m_spellEntityData.CanDisplayUpgradeProperty(UpgradeProperty.ManaCost))
 				{
 					UpdateFieldValues(m_spellManaCost, m_spellData.ManaCost, nextLevelData.ManaCost);
 					UIBehaviour.SetupUpgradeBar(m_upgradeManaCostSlider, 0, m_spellData.ManaCost, nextLevelData.ManaCost, maxLevelData.ManaCost);
@@ -603,16 +603,16 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 			m_spellMaxLevelPanel.gameObject.SetActive(true);
 		}
 		// Duration is read here as an int, but as a float in the unlocked view.
-		FillMax(UpgradeProperty.DURATION, m_spellDuration, m_upgradeDurationSlider, m_spellData.CustomProperties.GetValue<int>("Duration"), LocalizationKit.Loc._("Label_SecondsUnit"));
-		FillMax(UpgradeProperty.ANTI_ARMOR_DURATION, m_spellAntiArmourDuration, m_upgradeAntiArmourDurationSlider, m_spellData.CustomProperties.GetFloatValue("AntiArmorDuration"), LocalizationKit.Loc._("Label_SecondsUnit"));
-		FillMax(UpgradeProperty.EXTRA_DAMAGE, m_spellExtraDamage, m_upgradeExtraDamageSlider, m_spellData.CustomProperties.GetFloatValue("ExtraDamage"));
-		FillMax(UpgradeProperty.EXTRA_SPEED, m_spellExtraSpeed, m_upgradeExtraSpeedSlider, m_spellData.CustomProperties.GetFloatValue("ExtraSpeed"));
+		FillMax(UpgradeProperty.Duration, m_spellDuration, m_upgradeDurationSlider, m_spellData.CustomProperties.GetValue<int>("Duration"), LocalizationKit.Loc._("Label_SecondsUnit"));
+		FillMax(UpgradeProperty.AntiArmorDuration, m_spellAntiArmourDuration, m_upgradeAntiArmourDurationSlider, m_spellData.CustomProperties.GetFloatValue("AntiArmorDuration"), LocalizationKit.Loc._("Label_SecondsUnit"));
+		FillMax(UpgradeProperty.ExtraDamage, m_spellExtraDamage, m_upgradeExtraDamageSlider, m_spellData.CustomProperties.GetFloatValue("ExtraDamage"));
+		FillMax(UpgradeProperty.ExtraSpeed, m_spellExtraSpeed, m_upgradeExtraSpeedSlider, m_spellData.CustomProperties.GetFloatValue("ExtraSpeed"));
 		// A missing unit or buff displays as 0 instead of failing.
-		FillMax(UpgradeProperty.HEALTH, m_spellHealth, m_upgradeHealthSlider, m_unitData == null ? 0 : m_unitData.Health);
-		FillMax(UpgradeProperty.MANA_COST, m_spellManaCost, m_upgradeManaCostSlider, m_spellData.ManaCost);
-		FillMax(UpgradeProperty.RANGE, m_spellRange, m_upgradeRangeSlider, m_spellData.GetUsableRange(), LocalizationKit.Loc._("Label_MetersUnit"));
-		FillMax(UpgradeProperty.STUN_DURATION, m_spellStunDuration, m_upgradeStunDurationSlider, m_spellData.CustomProperties.GetFloatValue("StunDuration") / 1000, LocalizationKit.Loc._("Label_SecondsUnit"));
-		FillMax(UpgradeProperty.HEALING, m_healing, m_healingSlider, PhoenixGame.BuffsDataManager.FindDataByID(m_spellData.Buff)?.Value ?? 0);
+		FillMax(UpgradeProperty.Health, m_spellHealth, m_upgradeHealthSlider, m_unitData == null ? 0 : m_unitData.Health);
+		FillMax(UpgradeProperty.ManaCost, m_spellManaCost, m_upgradeManaCostSlider, m_spellData.ManaCost);
+		FillMax(UpgradeProperty.Range, m_spellRange, m_upgradeRangeSlider, m_spellData.GetUsableRange(), LocalizationKit.Loc._("Label_MetersUnit"));
+		FillMax(UpgradeProperty.StunDuration, m_spellStunDuration, m_upgradeStunDurationSlider, m_spellData.CustomProperties.GetFloatValue("StunDuration") / 1000, LocalizationKit.Loc._("Label_SecondsUnit"));
+		FillMax(UpgradeProperty.Healing, m_healing, m_healingSlider, PhoenixGame.BuffsDataManager.FindDataByID(m_spellData.Buff)?.Value ?? 0);
 
 		bool shallUseUnitBullet = m_spellEntityData.CustomProperties.GetValue<bool>("UseUnitBullet");
 
@@ -633,11 +633,11 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 		if (bullet != null)
 		{
 			maxLevelBulletDamage = bullet.Damage;
-			FillMax(UpgradeProperty.BULLET_DAMAGE, m_spellDamage, m_upgradeDamageSlider, maxLevelBulletDamage);
+			FillMax(UpgradeProperty.Damage, m_spellDamage, m_upgradeDamageSlider, maxLevelBulletDamage);
 		}
 		else
 		{
-			FillMax(UpgradeProperty.BULLET_DAMAGE, m_spellDamage, m_upgradeDamageSlider, 0);
+			FillMax(UpgradeProperty.Damage, m_spellDamage, m_upgradeDamageSlider, 0);
 		}
 
 		if (m_upgradeToLevelText != null)

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using DalviVan.GameFramework.Unity;
 
 using Phoenix;
-using Phoenix.GameEntities.Replays;
 using DalviVan;
 
 /// <summary>

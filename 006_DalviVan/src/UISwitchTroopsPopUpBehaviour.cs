@@ -1,3 +1,4 @@
+using DalviVan;
 using DalviVan.GameFramework.Unity;
 using LocalizationKit;
 using Phoenix;

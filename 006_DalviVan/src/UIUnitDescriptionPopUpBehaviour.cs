@@ -142,7 +142,7 @@ public class UIUnitDescriptionPopUpBehaviour : UIPopUpWindowBehaviour
 		}
 
 		// Healing units show a heal icon and label instead of the damage ones.
-		var IsStrongAgainst = uedData.StrongAgainst == UnitEntityData.WeakStrongAgainstType.Healing;
+		var IsStrongAgainst = uedData.StrongAgainst == UnitEntityData.WeakStrongAgainstType.None;
 		m_damageImage.SetActive(!IsStrongAgainst);
 		m_healImage.SetActive(IsStrongAgainst);
 		m_damageHealLabel.text = IsStrongAgainst ? "Icon_Healing".Loc() : "Icon_Damage".Loc();

@@ -6,8 +6,6 @@ using DalviVan;
 using DalviVan.GameFramework.Unity;
 using LocalizationKit;
 using Phoenix;
-using AssemblyCSharp;
-using GameFramework.GameStates;
 
 /// <summary>
 /// Pop-up listing unlocked units in category tabs; clicking a unit's icon equips the rune whose

@@ -162,7 +162,7 @@ public class UIUnitUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
         if (maxUnitData != null)
         {
             // Upgrade: HP.
-            if (nextUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.Hp))
+            if (nextUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.Health))
             {
                 // Bars run from 0 to the max-level value, showing old and new positions; e.g.
                 // health 100 to 120 with max 200 fills half then 60%.
@@ -186,7 +186,7 @@ public class UIUnitUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
             // Upgrade: DPS.
             BulletData maxBullet = PhoenixGame.BulletsDataManager.FindDataByID(maxUnitData.Bullet);
             BulletData minBullet = PhoenixGame.BulletsDataManager.FindDataByID(minUnitData.Bullet);
-            if (nextUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.DamagePerSecond) && maxBullet != null && minBullet != null)
+            if (nextUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.Damage) && maxBullet != null && minBullet != null)
             {
                 // DPS is bullet damage times attacks per second; e.g. 12 damage at 0.5 attacks per
                 // second gives 6.
@@ -203,7 +203,7 @@ public class UIUnitUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
             }
 
             // Upgrade: SQUAD SIZE.
-            if (nextUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.SquadSize))
+            if (nextUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.SquadCapacity))
             {
                 UIBehaviour.UpdateFieldValues(m_unitSquadSize, true, m_unitData.SquadSize, nextUnitData.SquadSize, false, false, false, true, true, true);
                 UIBehaviour.SetupUpgradeBar(m_upgradeSquadSizeSlider, 0.0f, m_unitData.SquadSize, nextUnitData.SquadSize, maxUnitData.SquadSize);

@@ -33,10 +33,10 @@ public class UIUpgradeToBuyPopUpBehaviour : UIPopUpWindowBehaviour
             m_buildingIcons[i].SetActive(i + 1 == m_resource);
         }
         base.Initialize(popUpManager, popUpInitParams, popupName);
-        SetBackgroundEnabled(enable: false);
-        SetTitleBarEnabled(enable: false);
-        SetBackButtonEnabled(enable: false);
-        SetCloseButtonEnabled(enable: false);
+        SetBackgroundEnabled(false);
+        SetTitleBarEnabled(false);
+        SetBackButtonEnabled(false);
+        SetCloseButtonEnabled(false);
         return true;
     }
 
@@ -49,7 +49,7 @@ public class UIUpgradeToBuyPopUpBehaviour : UIPopUpWindowBehaviour
         PhoenixGame instance = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         long mask = ArchetypeData.IdToMask(PhoenixGame.ArchetypeDataManager.FindDataByName("Container").ID);
         List<PhoenixActor> list = new List<PhoenixActor>();
-        instance.Scene.GetBuildingsWithArchetype(mask, list, sorted: true);
+        instance.Scene.GetBuildingsWithArchetype(mask, list, true);
         PhoenixActor phoenixActor = null;
         // 1000 acts as a ceiling any real level stays below; the strict < keeps the first building
         // found at a given level, in the sorted order.
@@ -57,7 +57,7 @@ public class UIUpgradeToBuyPopUpBehaviour : UIPopUpWindowBehaviour
         for (int i = 0; i < list.Count; i++)
         {
             BuildingData objectData = list[i].GetObjectData<BuildingData>();
-            if (objectData != null && objectData.DefaultAction != PlayerMapBuilding.BuildingAction.NOT_BUILT && ((objectData.MaxGold > 0 && m_resource == 1) || (objectData.MaxElixir > 0 && m_resource == 2)) && list[i].PlayerMapBuilding.BuildingLevel < lowestLevel && objectData.StorageResource() >= 0)
+            if (objectData != null && objectData.DefaultAction != PlayerMapBuilding.BuildingAction.BUILDING && ((objectData.MaxGold > 0 && m_resource == 1) || (objectData.MaxElixir > 0 && m_resource == 2)) && list[i].PlayerMapBuilding.BuildingLevel < lowestLevel && objectData.StorageResource() >= 0)
             {
                 phoenixActor = list[i];
                 lowestLevel = phoenixActor.PlayerMapBuilding.BuildingLevel;

@@ -9,6 +9,7 @@ using DalviVan;
 using DalviVan.GameFramework.Unity;
 using LocalizationKit;
 using Phoenix;
+using static UIBehaviour;
 
 
 public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
@@ -199,7 +200,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 
 		if ( maxLevelUnitData != null )
 		{
-			if ( maxLevelUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.isHpBarDisplayed) )
+			if ( maxLevelUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.Health) )
 			{
 				SetupUpgradeBar(m_upgradeHpSlider, 0f, 1f, 1f, 1f);
 				UpdateFieldValues(m_unitHp, false, maxLevelUnitData.Health, maxLevelUnitData.Health);
@@ -209,7 +210,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 				TurnOffSlider(m_upgradeHpSlider);
 			}
 
-			if ( maxLevelUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.isArmorDisplayed) )
+			if ( maxLevelUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.Armor) )
 			{
 				SetupUpgradeBar(m_upgradeArmorSlider, 0, 1f, 1f, 1f);
 				UpdateFieldValues(m_unitArmor, false, maxLevelUnitData.Armor, maxLevelUnitData.Armor);
@@ -222,7 +223,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 			// DPS is bullet damage times attacks per second. It needs a text field and bullet
 			// data, and otherwise the bar is hidden. Bullet data comes from the current level,
 			// while attack rate comes from the max level.
-			if ( maxLevelUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.isDPSBarDisplayed) &&
+			if ( maxLevelUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.Damage) &&
 				m_unitDamagePerSecond != null && m_bulletData != null )
 			{
 				float dps = m_bulletData.Damage * maxLevelUnitData.AttacksPerSecond;
@@ -235,7 +236,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 				TurnOffSlider(m_upgradeDPSSlider);
 			}
 
-			if ( maxLevelUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.isSquadSizeDisplayed) )
+			if ( maxLevelUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.SquadCapacity) )
 			{
 				SetupUpgradeBar(m_upgradeSquadSizeSlider, 0, 1f, 1f, 1f);
 				UpdateFieldValues(m_unitSquadSize, false, maxLevelUnitData.SquadSize, maxLevelUnitData.SquadSize);
@@ -245,7 +246,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 				TurnOffSlider(m_upgradeSquadSizeSlider);
 			}
 
-			if ( maxLevelUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.isRecruitmentPriceDisplayed) )
+			if ( maxLevelUnitData.CanDisplayUpgradeProperty(UnitUpgradeProperty.SquadCost) )
 			{
 				SetupUpgradeBar(m_upgradeSquadCostSlider, 0f, 1f, 1f, 1f);
 				UpdateFieldValues(m_unitSquadCost, false, maxLevelUnitData.RecruitmentPrice, maxLevelUnitData.RecruitmentPrice);
@@ -313,7 +314,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 
 		// Any running action on the army camp blocks troop upgrades, so the button is disabled and
 		// grayed.
-		bool buildingUpgrading = playerBuilding.Action != BasicAction.None;
+		bool buildingUpgrading = playerBuilding.Action != PlayerMapBuilding.BuildingAction.NONE;
 
 		if ( m_upgradeButton != null )
 		{
@@ -367,7 +368,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 
 				if ( currentLevelUnitData != null )
 				{
-					if ( nextLevelData.CanDisplayUpgradeProperty(UnitUpgradeProperty.isHpBarDisplayed) )
+					if ( nextLevelData.CanDisplayUpgradeProperty(UnitUpgradeProperty.Health) )
 					{
 						// Bar arguments in order are minimum, current value, next value and
 						// maximum. For example, HP 100 going to 120 with a max of 200 fills 0.5,
@@ -379,7 +380,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 						TurnOffSlider(m_upgradeHpSlider);
 					}
 
-					if ( nextLevelData.CanDisplayUpgradeProperty(UnitUpgradeProperty.isArmorDisplayed) )
+					if ( nextLevelData.CanDisplayUpgradeProperty(UnitUpgradeProperty.Armor) )
 					{
 						SetupUpgradeBar(m_upgradeArmorSlider, 0, m_unitData.Armor, nextLevelData.Armor, currentLevelUnitData.Armor);
 					}
@@ -391,7 +392,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 					BulletData currentLevelBulletData = PhoenixGame.BulletsDataManager.FindDataByID(currentLevelUnitData.Bullet);
 					BulletData firstLevelBulletData = PhoenixGame.BulletsDataManager.FindDataByID(maxLevelUnitData.Bullet);
 
-					if ( nextLevelData.CanDisplayUpgradeProperty(UnitUpgradeProperty.isDPSBarDisplayed) &&
+					if ( nextLevelData.CanDisplayUpgradeProperty(UnitUpgradeProperty.Damage) &&
 						 currentLevelBulletData != null && firstLevelBulletData != null )
 					{
 						float baseDPS = m_bulletData.Damage * m_unitData.AttacksPerSecond;
@@ -405,7 +406,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 						TurnOffSlider(m_upgradeDPSSlider);
 					}
 
-					if ( nextLevelData.CanDisplayUpgradeProperty(UnitUpgradeProperty.isSquadSizeDisplayed) )
+					if ( nextLevelData.CanDisplayUpgradeProperty(UnitUpgradeProperty.SquadCapacity) )
 					{
 						// Squad size and cost labels are set only when displayable. HP, armor and
 						// DPS labels are set later, inside the MaxLevel check.
@@ -417,7 +418,7 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 						TurnOffSlider(m_upgradeSquadSizeSlider);
 					}
 
-					if ( nextLevelData.CanDisplayUpgradeProperty(UnitUpgradeProperty.isRecruitmentPriceDisplayed) )
+					if ( nextLevelData.CanDisplayUpgradeProperty(UnitUpgradeProperty.SquadCost) )
 					{
 						UpdateFieldValues(m_unitSquadCost, true, m_unitData.RecruitmentPrice, nextLevelData.RecruitmentPrice, false, false, false);
 						SetupUpgradeBar(m_upgradeSquadCostSlider, 0, m_unitData.RecruitmentPrice, nextLevelData.RecruitmentPrice, currentLevelUnitData.RecruitmentPrice);

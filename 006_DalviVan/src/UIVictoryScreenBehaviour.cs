@@ -248,7 +248,7 @@ public class UIVictoryScreenBehaviour : UIPopUpWindowBehaviour
 
                 HandleUiElements(false);
                 break;
-            case BattleManager.BattleWonPlayer.Draw:
+            case BattleManager.BattleWonPlayer.NoOne:
                 if(MusicPlayer.Instance != null)
                 {
                     MusicPlayer.Instance?.OverrideMusic(MusicPlayer.Instance.BattleWonMusic, MusicPlayer.Instance.BattleWonMusicURL);

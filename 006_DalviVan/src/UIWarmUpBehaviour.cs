@@ -71,13 +71,13 @@ public class UIWarmUpBehaviour : MonoBehaviour
 		}
 
 		// The next button starts enabled only if current gold covers the skip cost.
-		UpdateNextButton(game.Player.ResourceManager.GetResource(CurrencyType.Gold) >= game.Player.GetPvpNextPlayerCost());
+		UpdateNextButton(game.Player.ResourceManager.GetResource(CurrencyType.Soft1) >= game.Player.GetPvpNextPlayerCost());
 
 		if (m_leaguePointsRoot != null)
 		{
 			// League points are shown only in a PvP battle with leagues unlocked, a league above
 			// zero and a league in progress.
-			m_leaguePointsRoot.SetActive(game.BattleManager.InPvp && game.GlobalGameState == PhoenixGame.GameState.Battle && game.Player.PvPManager.AreLeaguesUnlocked() && game.LeagueManager.CurrentLeague > 0 && game.LeagueManager.IsLeagueInProgress());
+			m_leaguePointsRoot.SetActive(game.BattleManager.InPvp && game.GlobalGameState == PhoenixGame.GameState.AttackMode && game.Player.PvPManager.AreLeaguesUnlocked() && game.LeagueManager.CurrentLeague > 0 && game.LeagueManager.IsLeagueInProgress());
 			if (m_leaguePointsRoot.activeInHierarchy)
 			{
 				if(m_leaguePointsToWin != null)
@@ -331,7 +331,7 @@ public class UIWarmUpBehaviour : MonoBehaviour
 			}
 			// When gold is short, the grayed-out button shows the cost instead of the active
 			// button.
-			if (game.Player.ResourceManager.GetResource(CurrencyType.Gold) < game.Player.GetPvpNextPlayerCost())
+			if (game.Player.ResourceManager.GetResource(CurrencyType.Soft1) < game.Player.GetPvpNextPlayerCost())
 			{
 				if (m_nextPlayerButton != null)
 				{

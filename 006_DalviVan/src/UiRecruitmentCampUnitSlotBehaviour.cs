@@ -36,7 +36,7 @@ public class UIRecruitmentCampUnitSlotBehaviour : MonoBehaviour {
 	#region Member Variables
 	private UnitEntityData m_currentEntityData;
 	private UnitData m_currentUnitData;
-	private Queue m_armyQueue;
+	private Phoenix.Queue m_armyQueue;
 	private long m_productionTimestamp;
 	private int m_maxQueueSlots;
 	private bool m_isUnlocked;
@@ -260,7 +260,7 @@ public class UIRecruitmentCampUnitSlotBehaviour : MonoBehaviour {
     private Color GetPriceColor()
     {
         PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-        if (m_currentUnitData != null && game.Player.ResourceManager.GetResource(CurrencyType.Elixir) < m_currentUnitData.RecruitmentPrice)
+        if (m_currentUnitData != null && game.Player.ResourceManager.GetResource(CurrencyType.Soft2) < m_currentUnitData.RecruitmentPrice)
         {
             return m_redColor;
         }
@@ -347,7 +347,7 @@ public class UIRecruitmentCampUnitSlotBehaviour : MonoBehaviour {
         // and its single-unit production time is stored for the progress wheel.
         for (int i = 0; i < 4; i++)
         {
-            Queue queue = game.Player.Army.GetQueueData(m_currentEntityData.UnitCategory, i);
+            Phoenix.Queue queue = game.Player.Army.GetQueueData(m_currentEntityData.UnitCategory, i);
             // Empty queues and queues for other units are ignored. A finished queue therefore
             // never replaces m_armyQueue here, so Update and OnTicked have to hide the panel once
             // its Amount drops below 1.

@@ -1,5 +1,4 @@
 using DalviVan.GameFramework.Unity;
-using DalviVan.GameFramework.Functional;
 using Phoenix;
 using UnityEngine;
 

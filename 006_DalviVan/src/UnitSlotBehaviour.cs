@@ -162,9 +162,9 @@ public class UnitSlotBehaviour : ActionSlotBehaviour
 	private void OnTick()
 	{
 		PhoenixGame phoenixGame = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-		if(phoenixGame==null || (phoenixGame.GlobalGameState != PhoenixGame.GameState.FindGame && phoenixGame.GlobalGameState != PhoenixGame.GameState.Battle))
+		if(phoenixGame==null || (phoenixGame.GlobalGameState != PhoenixGame.GameState.AttackMode && phoenixGame.GlobalGameState != PhoenixGame.GameState.AttackMode))
 		{
-			// Once the game leaves FindGame and Battle, the tick handler removes itself. Only
+			// Once the game leaves AttackMode, the tick handler removes itself. Only
 			// OnEnable adds it again.
 			if(phoenixGame != null)
 				phoenixGame.Ticked -= OnTick;
@@ -174,7 +174,7 @@ public class UnitSlotBehaviour : ActionSlotBehaviour
 		if(phoenixGame.Player == null)
 			return;
 		
-		PlayerBase player = phoenixGame.Player;
+		Player player = phoenixGame.Player;
 		if(player==null || player.UnitSlotsManager==null)
 		{
 			return;
@@ -213,7 +213,7 @@ public class UnitSlotBehaviour : ActionSlotBehaviour
 	void Update()
 	{
 		PhoenixGame phoenixGame = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-		if(phoenixGame==null || (phoenixGame.GlobalGameState != PhoenixGame.GameState.FindGame && phoenixGame.GlobalGameState != PhoenixGame.GameState.Battle))
+		if(phoenixGame==null || (phoenixGame.GlobalGameState != PhoenixGame.GameState.AttackMode && phoenixGame.GlobalGameState != PhoenixGame.GameState.AttackMode))
 		{
 			if(phoenixGame != null)
 				phoenixGame.Ticked -= OnTick;
@@ -223,7 +223,7 @@ public class UnitSlotBehaviour : ActionSlotBehaviour
 		if(phoenixGame.Player == null)
 			return;
 
-		PlayerBase player = phoenixGame.Player;
+		Player player = phoenixGame.Player;
 		if(player==null || player.UnitSlotsManager==null)
 		{
 			return;
@@ -315,7 +315,7 @@ public class UnitSlotBehaviour : ActionSlotBehaviour
 			m_supply.text = "x"+podCount;
 		}
 
-		if(game.BattleManager != null && game.BattleManager.BattleState == BattleManager.State.InProgress)
+		if(game.BattleManager != null && game.BattleManager.BattleState == BattleManager.State.Running)
 		{
 			slot.Validate();
 		}
@@ -337,7 +337,7 @@ public class UnitSlotBehaviour : ActionSlotBehaviour
 
 		// The bar waits until the battle is in progress. If BattleManager goes null, it stops
 		// without filling.
-		while(game.BattleManager != null && game.BattleManager.BattleState != BattleManager.State.InProgress)
+		while(game.BattleManager != null && game.BattleManager.BattleState != BattleManager.State.Running)
 		{
 			yield return new WaitForEndOfFrame();
 		}

@@ -488,7 +488,7 @@ public class WallActorComponent : MonoBehaviour
     {
         // Edit-mode handlers are dropped on entering Play. OnMapLoaded and Initialize reconnect
         // them in edit mode.
-        if (state == PhoenixGame.GameState.Play)
+        if (state == PhoenixGame.GameState.AttackMode)
         {
             DettachEditModeEvents();
         }

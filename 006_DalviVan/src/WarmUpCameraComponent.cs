@@ -1,6 +1,5 @@
 using UnityEngine;
 using Phoenix;
-using DarkTonic.MasterAudio;
 using DalviVan.GameFramework.Unity;
 
 public class WarmUpCameraComponent : MonoBehaviour 

@@ -1,4 +1,4 @@
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 
 namespace DalviVan

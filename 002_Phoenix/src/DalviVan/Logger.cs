@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 
 namespace DalviVan
 {
-	public static class Logger 
+	public static class PhoenixLog
 	{
 		private static List <IListener> m_listeners = new List <IListener> ();
 		private static Queue <string> m_logBuffer = new Queue <string> ();

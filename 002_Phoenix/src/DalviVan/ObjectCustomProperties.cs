@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 
 namespace DalviVan

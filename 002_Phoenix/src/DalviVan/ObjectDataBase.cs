@@ -1,5 +1,5 @@
 using System;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 
 namespace DalviVan

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-using Phoenix.Newtonsoft.Json;
-using Phoenix.Newtonsoft.Json.Bson;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Bson;
 using ProtoBuf;
 
 namespace DalviVan
@@ -93,7 +93,7 @@ namespace DalviVan
 				return false;
 			}
 
-			Phoenix.Newtonsoft.Json.JsonSerializerSettings settings = new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto };
+			Newtonsoft.Json.JsonSerializerSettings settings = new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto };
 			m_data = (ObjectDataManagerData<T>)JsonConvert.DeserializeObject<ObjectDataManagerData<T>>(json, settings);
 
 			PrepareIdToDataCache();
@@ -172,7 +172,7 @@ namespace DalviVan
 
 		public string SaveToString()
 		{
-			Phoenix.Newtonsoft.Json.JsonSerializerSettings settings = new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto };
+			Newtonsoft.Json.JsonSerializerSettings settings = new JsonSerializerSettings() { TypeNameHandling = TypeNameHandling.Auto };
 			return JsonConvert.SerializeObject(m_data, Formatting.Indented, settings);
 		}
 

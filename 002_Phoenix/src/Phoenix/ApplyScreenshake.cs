@@ -1,5 +1,6 @@
 using UnityEngine;
 
+using DalviVan;
 using DalviVan.BehaviorTree;
 
 namespace Phoenix

@@ -266,7 +266,7 @@ namespace Phoenix
 			{
 				// While a building is reinforcing, its queues keep resetting their start time, so
 				// production makes no progress.
-				bool busy = this.m_pmb[i].Action == PlayerMapBuilding.BuildingAction.StartReinforcementQueue;
+				bool busy = this.m_pmb[i].Action == PlayerMapBuilding.BuildingAction.UPGRADE;
 				this.TickFactory(this.m_army.Factory[i], busy);
 			}
 		}
@@ -531,12 +531,12 @@ namespace Phoenix
 		{
 			int num = 0;
 			UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(ueid);
-			if (unitEntityData == null || unitEntityData.UnitCategory == UnitEntityData.UnitType.Invalid)
+			if (unitEntityData == null || unitEntityData.UnitCategory == UnitEntityData.UnitType.None)
 			{
 				return false;
 			}
 			int num2 = 0;
-			BuildingData buildingForUnitEntity = this.m_player.GetBuildingForUnitEntity(unitEntityData.ID, out num2);
+			BuildingData buildingForUnitEntity = this.m_player.GetBuildingForUnitEntity(unitEntityData.ID, ref num2);
 			if (buildingForUnitEntity == null)
 			{
 				return false;
@@ -748,7 +748,7 @@ namespace Phoenix
 
 		public ArmyFactory GetFactoryByUnityType(UnitEntityData.UnitType ut)
 		{
-			if ((int)(ut - 1) >= this.m_army.Factory.Count || ut == UnitEntityData.UnitType.Invalid)
+			if ((int)(ut - 1) >= this.m_army.Factory.Count || ut == UnitEntityData.UnitType.None)
 			{
 				return null;
 			}

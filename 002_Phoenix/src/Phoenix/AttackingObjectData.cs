@@ -1,7 +1,5 @@
 using DalviVan;
 using DalviVan.SecureTypes;
-using DalviVan.Serialization;
-using Phoenix.Scenes;
 using ProtoBuf;
 using UnityEngine;
 using System.Collections.Generic;
@@ -150,11 +148,11 @@ namespace Phoenix
     /// The three members below have no ProtoMember, so serialization skips them; ApplyDelta clears
     /// the two mods.
     /// </summary>
-    [Phoenix.Newtonsoft.Json.JsonIgnore]
+    [Newtonsoft.Json.JsonIgnore]
     public ArmorTypeData ArmorTypeMod { get; set; }
-    [Phoenix.Newtonsoft.Json.JsonIgnore]
+    [Newtonsoft.Json.JsonIgnore]
     public DamageTypeModData DamageTypeMod { get; set; }
-    [Phoenix.Newtonsoft.Json.JsonIgnore]
+    [Newtonsoft.Json.JsonIgnore]
     public float AttackPowerMul { get; set; } = 1.0f;
 
     public AttackingObjectData() {}

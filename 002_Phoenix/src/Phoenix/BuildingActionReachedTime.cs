@@ -34,14 +34,14 @@ namespace Phoenix
 
             long currentTimestamp = RealTime.UnixTimestamp;
 
-            BuildingEntityData currentEntityData = this.PhoenixGame.BuildingEntityManager.FindDataByID(myBuilding.PlayerMapBuilding.ID);
+            BuildingEntityData currentEntityData = PhoenixGame.BuildingEntityManager.FindDataByID(myBuilding.PlayerMapBuilding.ID);
             if (currentEntityData == null)
             {
                 PhoenixLog.Log("Error: Current building Entity data not found!");
                 return BehaviorStatus.Failure;
             }
             // Data for the building's current level, used for the Recruit production check.
-            BuildingData currentBuildingData = this.PhoenixGame.BuildingsDataManager.FindDataByID(currentEntityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel));
+            BuildingData currentBuildingData = PhoenixGame.BuildingsDataManager.FindDataByID(currentEntityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel));
             if (currentBuildingData == null)
             {
                 return BehaviorStatus.Failure;
@@ -49,17 +49,17 @@ namespace Phoenix
 
             // Build measures against the next level's BuildTime, because the level being built is
             // one above the current BuildingLevel.
-            if (Action == PlayerMapBuilding.BuildingAction.Build)
+            if (Action == PlayerMapBuilding.BuildingAction.BUILDING)
             {
                 long actionStamp = currentTimestamp - myBuilding.PlayerMapBuilding.ActionTimeStamp;
 
-                BuildingEntityData entityData = this.PhoenixGame.BuildingEntityManager.FindDataByID(myBuilding.PlayerMapBuilding.ID);
+                BuildingEntityData entityData = PhoenixGame.BuildingEntityManager.FindDataByID(myBuilding.PlayerMapBuilding.ID);
                 if (entityData == null)
                 {
                     PhoenixLog.Log("Error: Building Entity data not found!");
                     return BehaviorStatus.Failure;
                 }
-                BuildingData buildingData = this.PhoenixGame.BuildingsDataManager.FindDataByID(entityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel + 1));
+                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(entityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel + 1));
                 if (buildingData == null)
                 {
                     return BehaviorStatus.Failure;
@@ -72,17 +72,17 @@ namespace Phoenix
                     return BehaviorStatus.Success;
                 }
             }
-            else if (Action == PlayerMapBuilding.BuildingAction.Upgrade)
+            else if (Action == PlayerMapBuilding.BuildingAction.UPGRADE)
             {
                 long actionStamp = currentTimestamp - myBuilding.PlayerMapBuilding.ActionTimeStamp;
 
-                BuildingEntityData entityData = this.PhoenixGame.BuildingEntityManager.FindDataByID(myBuilding.PlayerMapBuilding.ID);
+                BuildingEntityData entityData = PhoenixGame.BuildingEntityManager.FindDataByID(myBuilding.PlayerMapBuilding.ID);
                 if (entityData == null)
                 {
                     PhoenixLog.Log("Error: Building Entity data not found!");
                     return BehaviorStatus.Failure;
                 }
-                BuildingData buildingData = this.PhoenixGame.BuildingsDataManager.FindDataByID(entityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel));
+                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(entityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel));
                 if (buildingData == null)
                 {
                     return BehaviorStatus.Failure;
@@ -93,7 +93,7 @@ namespace Phoenix
                     return BehaviorStatus.Success;
                 }
             }
-            else if (Action == PlayerMapBuilding.BuildingAction.Recruit)
+            else if (Action == PlayerMapBuilding.BuildingAction.PRODUCTION)
             {
                 // A negative production rate fails here before any storage ratio is formed.
                 if (currentBuildingData.Production() < 0)
@@ -109,7 +109,7 @@ namespace Phoenix
                     return BehaviorStatus.Success;
                 }
             }
-            else if (Action == PlayerMapBuilding.BuildingAction.RecruitInQueue)
+            else if (Action == PlayerMapBuilding.BuildingAction.UPGRADE_TROOP)
             {
                 // ActionParam holds the unit entity ID here; a unit not found among the unlocks
                 // keeps level -1, so the lookup below asks for level 0.
@@ -128,22 +128,22 @@ namespace Phoenix
 
                 // The results of both lookups are used without null checks, so a missing entity or
                 // level throws instead of failing.
-                int unitDataId = this.PhoenixGame.UnitEntityManager.FindDataByID(entityId).GetLevel(unitLevel + 1);
-                var unitData = this.PhoenixGame.UnitsDataManager.FindDataByID(unitDataId);
+                int unitDataId = PhoenixGame.UnitEntityManager.FindDataByID(entityId).GetLevel(unitLevel + 1);
+                var unitData = PhoenixGame.UnitsDataManager.FindDataByID(unitDataId);
 
                 if (Factor <= actionStamp / (float)unitData.BuildTime)
                 {
                     return BehaviorStatus.Success;
                 }
             }
-            else if (Action == PlayerMapBuilding.BuildingAction.RecruitUnit)
+            else if (Action == PlayerMapBuilding.BuildingAction.REFUEL)
             {
                 float actionStamp = currentTimestamp - myBuilding.PlayerMapBuilding.ActionTimeStamp;
                 // The recruit time falls back to 1 second when no unit data is found, so the ratio
                 // quickly reaches the cap of 1.
                 float time = 1;
 
-                UnitEntityData unitEntityData = this.PhoenixGame.UnitEntityManager.FindDataByID(myBuilding.PlayerMapBuilding.UnitEntityID);
+                UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(myBuilding.PlayerMapBuilding.UnitEntityID);
                 if (unitEntityData == null)
                 {
                     PhoenixLog.Log("Error: Unit Entity data not found!");
@@ -151,7 +151,7 @@ namespace Phoenix
                 }
                 // The level index is built from the menu grid position, MenuOrderY * 5 +
                 // MenuOrderX; for example row 2, column 3 gives 13.
-                UnitData unitData = this.PhoenixGame.UnitsDataManager.FindDataByID(unitEntityData.GetLevel(unitEntityData.MenuOrderY * 5 + unitEntityData.MenuOrderX));
+                UnitData unitData = PhoenixGame.UnitsDataManager.FindDataByID(unitEntityData.GetLevel(unitEntityData.MenuOrderY * 5 + unitEntityData.MenuOrderX));
                 if (unitData != null)
                 {
                     time = unitData.RecruitTime;
@@ -162,7 +162,7 @@ namespace Phoenix
                     return BehaviorStatus.Success;
                 }
             }
-            else if (Action == PlayerMapBuilding.BuildingAction.UpgradeSpell)
+            else if (Action == PlayerMapBuilding.BuildingAction.UPGRADE_SPELL)
             {
                 float actionStamp = currentTimestamp - myBuilding.PlayerMapBuilding.ActionTimeStamp;
                 // If any lookup fails, time stays 0 and the float division gives infinity (or NaN
@@ -170,7 +170,7 @@ namespace Phoenix
                 float time = 0;
 
                 int spellEntityId = myBuilding.PlayerMapBuilding.ActionParam;
-                SpellEntityData spellEntityData = this.PhoenixGame.SpellEntityManager.FindDataByID(spellEntityId);
+                SpellEntityData spellEntityData = PhoenixGame.SpellEntityManager.FindDataByID(spellEntityId);
                 if (spellEntityData != null)
                 {
                     UnlockEntity unlockEntity = myBuilding.Player.GetSpellEntityByDatabaseID(spellEntityId);
@@ -181,7 +181,7 @@ namespace Phoenix
                         int spellDataId = spellEntityData.GetLevel(unlockEntity.Level + 1);
                         if (spellDataId > -1)
                         {
-                            var spellData = this.PhoenixGame.SpellsDataManager.FindDataByID(spellDataId);
+                            var spellData = PhoenixGame.SpellsDataManager.FindDataByID(spellDataId);
                             if (spellData != null)
                             {
                                 time = spellData.UpgradeTime;
@@ -195,17 +195,17 @@ namespace Phoenix
                     return BehaviorStatus.Success;
                 }
             }
-            else if (Action == PlayerMapBuilding.BuildingAction.Destroy)
+            else if (Action == PlayerMapBuilding.BuildingAction.REMOVING)
             {
                 long actionStamp = currentTimestamp - myBuilding.PlayerMapBuilding.ActionTimeStamp;
 
-                BuildingEntityData entityData = this.PhoenixGame.BuildingEntityManager.FindDataByID(myBuilding.PlayerMapBuilding.ID);
+                BuildingEntityData entityData = PhoenixGame.BuildingEntityManager.FindDataByID(myBuilding.PlayerMapBuilding.ID);
                 if (entityData == null)
                 {
                     PhoenixLog.Log("Error: Building Entity data not found!");
                     return BehaviorStatus.Failure;
                 }
-                BuildingData buildingData = this.PhoenixGame.BuildingsDataManager.FindDataByID(entityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel));
+                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(entityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel));
                 if (buildingData == null)
                 {
                     return BehaviorStatus.Failure;

@@ -52,7 +52,7 @@ namespace Phoenix
     [ProtoMember(7), ShowPropertyInInspector(Category = "Attack")]
     public bool UnitSlot { get; set; }
 
-    [ProtoMember(8), DefaultValue(PlayerMapBuilding.BuildingAction.Move), ShowPropertyInInspector(Category = "Edit Mode")]
+    [ProtoMember(8), DefaultValue(PlayerMapBuilding.BuildingAction.NONE), ShowPropertyInInspector(Category = "Edit Mode")]
     public PlayerMapBuilding.BuildingAction DefaultAction { get; set; }
 
     [ShowPropertyInInspector(Category = "Edit Mode")]

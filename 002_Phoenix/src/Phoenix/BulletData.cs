@@ -11,9 +11,9 @@ namespace Phoenix
     [ProtoContract(UseProtoMembersOnly = true)]
     public class BulletData : MobileObjectData
     {
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         private DamageTypeData m_damageTypeData;
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         public DamageTypeData DamageTypeData
         {
             get { return m_damageTypeData; }

@@ -34,7 +34,7 @@ namespace Phoenix
         {
             this.CollisionFlags = CollisionFlags.Building;
             // All mask bits are set, so every category is considered by default.
-            this.CollisionMask = (CollisionMasks)-1;
+            this.CollisionMask = (CollisionMasks)(-1);
         }
 
         protected override BehaviorStatus OnTick()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using DalviVan;
+using DalviVan.GameFramework;
 using System.IO;
 using System.Reflection;
 using System.Globalization;
@@ -224,6 +225,31 @@ namespace Phoenix
         #endregion Constructor
 
 		#region Commands
+		/// <summary>
+		/// Makes every prefixed bool, int, float or string property a console command of the same
+		/// name ("d_showDebugMap true"), with its inspector description as the help text.
+		/// </summary>
+		public static void RegisterCommands(CommandsManager commandsManager)
+		{
+			foreach (PropertyInfo property in typeof(Config).GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+			{
+				EngineConsoleCommandDelegate handler = null;
+				if (property.PropertyType == typeof(bool))
+					handler = ExecuteCommand_BoolProperty;
+				else if (property.PropertyType == typeof(int))
+					handler = ExecuteCommand_IntProperty;
+				else if (property.PropertyType == typeof(float))
+					handler = ExecuteCommand_FloatProperty;
+				else if (property.PropertyType == typeof(string))
+					handler = ExecuteCommand_StringProperty;
+				if (handler == null || !property.Name.Contains("_"))
+					continue;
+				object[] attributes = property.GetCustomAttributes(typeof(ShowPropertyInInspectorAttribute), true);
+				string description = attributes.Length > 0 ? ((ShowPropertyInInspectorAttribute)attributes[0]).Description : null;
+				commandsManager.RegisterCommand(property.Name, handler, description ?? property.Name);
+			}
+		}
+
 		/// <summary>
 		/// Returns null after printing the current value when only the name is given, so callers
 		/// treat null as done. A name with no matching property makes property null and the print

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using DalviVan.BehaviorTree;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 namespace Phoenix
 {
@@ -113,7 +113,7 @@ namespace Phoenix
                 }
                 else
                 {
-                    bulletData = this.PhoenixGame.BulletsDataManager.FindDataByID(attackerData.Bullet);
+                    bulletData = PhoenixGame.BulletsDataManager.FindDataByID(attackerData.Bullet);
                 }
 
                 if (bulletData != null)

@@ -4,7 +4,6 @@ using System.Reflection;
 using DalviVan;
 using UnityEngine;
 using DalviVan.BehaviorTree;
-using Phoenix.Serializer;
 
 namespace Phoenix
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using DalviVan.BehaviorTree;
 using DalviVan;
 using UnityEngine;

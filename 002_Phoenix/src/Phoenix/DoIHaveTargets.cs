@@ -1,7 +1,5 @@
 using System;
-using Phoenix.Newtonsoft.Json;
-using Phoenix.Serializer;
-using Phoenix.Serializer.Attributes;
+using Newtonsoft.Json;
 using DalviVan;
 using DalviVan.BehaviorTree;
 

@@ -3,6 +3,16 @@ namespace Phoenix
 	public static class EnumHelper
 	{
 		/// <summary>
+		/// The next declared value of the enum, wrapping from the last back to the first.
+		/// </summary>
+		public static T Next<T>(T value) where T : struct, System.Enum
+		{
+			T[] values = (T[])System.Enum.GetValues(typeof(T));
+			int index = System.Array.IndexOf(values, value) + 1;
+			return values[index % values.Length];
+		}
+
+		/// <summary>
 		/// Cycles Infantry, Mounted, Machines and back to Infantry; None, Summons and any other
 		/// value give None.
 		/// </summary>

@@ -91,7 +91,7 @@ namespace Phoenix
 			for (int i = 0; i < buildings.Count; ++i)
 			{
 				PlayerMapBuilding building = buildings[i].PlayerMapBuilding;
-				if (building.Action == PlayerMapBuilding.BuildingAction.BeingUpgraded || building.Action == PlayerMapBuilding.BuildingAction.BeingRepaired || building.Action == PlayerMapBuilding.BuildingAction.BeingBuilt)
+				if (building.Action == PlayerMapBuilding.BuildingAction.UPGRADE || building.Action == PlayerMapBuilding.BuildingAction.REMOVING || building.Action == PlayerMapBuilding.BuildingAction.BUILDING)
 				{
 					if (!exclude.Contains(buildings[i]))
 					{

@@ -4,13 +4,8 @@ using DalviVan;
 using DalviVan.BehaviorTree;
 using System.Collections.Generic;
 using System.Linq;
-using Phoenix.Map;
 
 using Phoenix;
-using Phoenix.General;
-using Phoenix.General.Settings;
-using Phoenix.Map;
-using Phoenix.ObjectModel;
 
 
 namespace Phoenix

@@ -4,7 +4,6 @@ using DalviVan;
 using DalviVan.BehaviorTree;
 using System.Collections.Generic;
 using System.Linq;
-using Phoenix.Map;
 
 using Phoenix;
 

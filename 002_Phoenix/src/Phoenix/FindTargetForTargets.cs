@@ -3,7 +3,6 @@ using System;
 using DalviVan;
 using DalviVan.BehaviorTree;
 using System.Collections.Generic;
-using Phoenix.Map;
 
 using Phoenix;
 

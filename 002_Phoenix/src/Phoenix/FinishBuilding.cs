@@ -4,7 +4,6 @@ using DalviVan;
 using DalviVan.BehaviorTree;
 
 using Phoenix;
-using Phoenix.Map;
 
 
 namespace Phoenix
@@ -23,7 +22,7 @@ namespace Phoenix
                 return BehaviorStatus.Failure;
             }
 
-            if (actor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.Building)
+            if (actor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.BUILDING)
             {
                 return BehaviorStatus.Failure;
             }

@@ -5,8 +5,6 @@ using DalviVan.BehaviorTree;
 using System.Collections.Generic;
 
 using Phoenix;
-using Phoenix.General;
-using Phoenix.General.Settings;
 
 
 namespace Phoenix

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.IO.Compression;
 using System.Linq;
 
+using DalviVan;
 using DalviVan.GameFramework;
-using DalviVan.GameFramework.Local;
-using DalviVan.GameFramework.Logging;
-using DalviVan.GameFramework.Network.Data.NetworkCommands;
-using DalviVan.GameFramework.NetworkHandler;
 
 using ProtoBuf;
 

@@ -127,6 +127,21 @@ namespace Phoenix
 			return null;
 		}
 
+		/// <summary>
+		/// Drops the pending request of the player with that id.
+		/// </summary>
+		public void RemoveRequest(uint id)
+		{
+			for (var i = 0; i < PendingMembers.Count; i++)
+			{
+				if (PendingMembers[i].PlayerID == id)
+				{
+					PendingMembers.RemoveAt(i);
+					return;
+				}
+			}
+		}
+
 		public void RemoveMember(uint id)
 		{
 			for (var i = 0; i < Members.Count; i++)

@@ -1,7 +1,7 @@
 using DalviVan;
 using DalviVan.MultiplatformSDK;
 using DalviVan.SecureTypes;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 
 namespace Phoenix

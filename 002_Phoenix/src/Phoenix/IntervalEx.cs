@@ -2,10 +2,6 @@ using DalviVan;
 using DalviVan.BehaviorTree;
 
 using Phoenix;
-using Phoenix.Map;
-using Phoenix.General;
-using Phoenix.General.Settings;
-using Phoenix.ObjectModel;
 
 using UnityEngine;
 

@@ -4,7 +4,6 @@ using DalviVan;
 using DalviVan.BehaviorTree;
 
 using Phoenix;
-using Phoenix.Map;
 
 
 namespace Phoenix

@@ -24,7 +24,7 @@ namespace Phoenix
                 return BehaviorStatus.Failure;
             }
 
-            if (actor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.Production)
+            if (actor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.PRODUCTION)
             {
                 return BehaviorStatus.Failure;
             }

@@ -24,7 +24,7 @@ namespace Phoenix
 
         protected override BehaviorStatus OnTick()
         {
-            PhoenixPlayer player = (BehaviorTree.Game as PhoenixGame).Player;
+            Player player = (BehaviorTree.Game as PhoenixGame).Player;
             UnlockEntity spellEntity = player.GetSpellEntityByDatabaseID(Spell);
 
             if(spellEntity == null)

@@ -21,7 +21,7 @@ namespace Phoenix
 
         protected override BehaviorStatus OnTick()
         {
-            PhoenixPlayer player = (BehaviorTree.Game as PhoenixGame).Player;
+            Player player = (BehaviorTree.Game as PhoenixGame).Player;
             UnlockEntity unitEntity = player.GetUnitEntityByDatabaseID(Unit);
 
             if(unitEntity == null)

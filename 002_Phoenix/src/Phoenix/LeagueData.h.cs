@@ -15,7 +15,7 @@ namespace Phoenix
 		[DalviVan.ShowPropertyInInspector(Category = "League")]
 		public int Order { get; set; }
 
-		[Phoenix.Newtonsoft.Json.JsonIgnore]
+		[Newtonsoft.Json.JsonIgnore]
 		[DalviVan.ShowPropertyInInspector(Category = "Stages", DataProviderType = typeof(LeagueStageDataProvider))]
 		public int Stage1
 		{
@@ -25,7 +25,7 @@ namespace Phoenix
 			set { m_stages [0] = value; }
 		}
 
-		[Phoenix.Newtonsoft.Json.JsonIgnore]
+		[Newtonsoft.Json.JsonIgnore]
 		[DalviVan.ShowPropertyInInspector(Category = "Stages", DataProviderType = typeof(LeagueStageDataProvider))]
 		public int Stage2
 		{
@@ -33,7 +33,7 @@ namespace Phoenix
 			set { m_stages [1] = value; }
 		}
 
-		[Phoenix.Newtonsoft.Json.JsonIgnore]
+		[Newtonsoft.Json.JsonIgnore]
 		[DalviVan.ShowPropertyInInspector(Category = "Stages", DataProviderType = typeof(LeagueStageDataProvider))]
 		public int Stage3
 		{
@@ -45,7 +45,7 @@ namespace Phoenix
 		/// Replace makes deserialization swap in a new list rather than append to the three default
 		/// zeros.
 		/// </summary>
-		[Phoenix.Newtonsoft.Json.JsonProperty (ObjectCreationHandling = Phoenix.Newtonsoft.Json.ObjectCreationHandling.Replace)]
+		[Newtonsoft.Json.JsonProperty (ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
 		public List<int> Stages
 		{
 			get { return m_stages; }

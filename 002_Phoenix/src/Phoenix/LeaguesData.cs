@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using DalviVan;
-using DalviVan.Security;
 using ProtoBuf;
 using UnityEngine;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using DalviVan.SecureTypes;
 
 namespace Phoenix

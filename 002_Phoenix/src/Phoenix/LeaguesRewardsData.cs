@@ -1,5 +1,4 @@
-using DalviVan.Security;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 using Phoenix.NetProtocol;
 using ProtoBuf;

@@ -1,5 +1,4 @@
 using DalviVan;
-using DalviVan.Security;
 using ProtoBuf;
 using DalviVan.SecureTypes;
 

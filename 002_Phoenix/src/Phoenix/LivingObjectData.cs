@@ -1,8 +1,7 @@
 using System.ComponentModel;
 using DalviVan;
-using DalviVan.Security;
 using ProtoBuf;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 // this file contains object and character data classes
 namespace Phoenix

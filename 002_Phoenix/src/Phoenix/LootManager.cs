@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DalviVan;
 using UnityEngine;
-using DalviVan.MicroLogic;
 
 namespace Phoenix
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using DalviVan.SecureTypes;
-using DalviVan.MicroLogic;
 using DalviVan;
-using PhoenixProto;
 
 namespace Phoenix
 {

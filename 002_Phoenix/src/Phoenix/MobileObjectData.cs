@@ -1,16 +1,12 @@
 using System;
 
-using DalviVan.GameFramework.NetworkHandler;
-using DalviVan.GameFramework.Interfaces;
 using DalviVan;
 using UnityEngine;
 using ProtoBuf;
 using Random = System.Random;
 using DalviVan.SecureTypes;
 
-using ServerApi = Phoenix.ServerAPI.ServerConnection;
 
-using SharedData = Phoenix.SharedSettings.SharedData;
 
 namespace Phoenix
 {

@@ -1292,7 +1292,7 @@ namespace Phoenix
         /// Sends the stored anonymous id if one parses. An empty or unparsable setting sends zero.
         /// Null identity strings are sent as empty strings.
         /// </summary>
-        public void SendTryLogin(ELoginContext loginContext = ELoginContext.LGC_LOGIN)
+        public void SendTryLogin(ELoginContext loginContext = ELoginContext.eConnecting)
         {
             ulong anonymousId = 0;
             string anonymousString = DalviVan.GameFramework.GameBase.GameSettings.GetString(SettingsKey.ANONYMOUS_ID, "");

@@ -1,7 +1,6 @@
 using System;
 
 using DalviVan;
-using DalviVan.GameFramework.NetworkHandler;
 
 using UnityEngine;
 

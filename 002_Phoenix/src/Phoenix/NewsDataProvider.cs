@@ -1,10 +1,6 @@
 using System.IO.Compression;
 
 using DalviVan.GameFramework;
-using DalviVan.GameFramework.Local;
-using DalviVan.GameFramework.Logging;
-using DalviVan.GameFramework.Network.Data.NetworkCommands;
-using DalviVan.GameFramework.NetworkHandler;
 
 using ProtoBuf;
 

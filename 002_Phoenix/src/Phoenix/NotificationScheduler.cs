@@ -71,8 +71,8 @@ namespace Phoenix
             };
                 switch (action)
                 {
-                    case PlayerMapBuilding.BuildingAction.UPGRADING:
-                    case PlayerMapBuilding.BuildingAction.UPGRADING_FAST:
+                    case PlayerMapBuilding.BuildingAction.UPGRADE:
+                    case PlayerMapBuilding.BuildingAction.BUILDING:
                         BuildingEntityData buildingEntityData = actor.GetBuildingEntityData();
                         BuildingData buildData = PhoenixGame.BuildingsDataManager.FindDataByID(buildingEntityData.GetLevel(actor.PlayerMapBuilding.BuildingLevel + 1));
                         if (buildData != null && buildData.BuildTime == 0)
@@ -80,10 +80,10 @@ namespace Phoenix
                         notf.m_localizationKey = CONSTRUCTION_KEY;
                         notf.m_params = new object[] {
                             Loc._(buildingEntityData.DisplayNameId),
-                            actor.PlayerMapBuilding.BuildingLevel + (action == PlayerMapBuilding.BuildingAction.UPGRADING_FAST ? 1 : 2) 
+                            actor.PlayerMapBuilding.BuildingLevel + (action == PlayerMapBuilding.BuildingAction.BUILDING ? 1 : 2) 
                         };
 				    break;
-                    case PlayerMapBuilding.BuildingAction.SPELL_TROOP_UNLOCKING:
+                    case PlayerMapBuilding.BuildingAction.UPGRADE_TROOP:
                         UnlockEntity unlockableEntity = actor.PhoenixGame.Player.GetUnitEntityByDatabaseID(actor.PlayerMapBuilding.ActionParam);
                         UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(actor.PlayerMapBuilding.ActionParam);
                         notf.m_localizationKey = SPELL_TROOP_UPGRADE_KEY;
@@ -92,7 +92,7 @@ namespace Phoenix
                             unlockableEntity.Level + 2
                         };
                         break;
-                    case PlayerMapBuilding.BuildingAction.SPELL_UNLOCKING:
+                    case PlayerMapBuilding.BuildingAction.UPGRADE_SPELL:
                         UnlockEntity unlockableSpellEntity = actor.PhoenixGame.Player.GetSpellEntityByDatabaseID(actor.PlayerMapBuilding.ActionParam);
                         SpellEntityData spellEntityData = PhoenixGame.SpellEntityManager.FindDataByID(actor.PlayerMapBuilding.ActionParam);
                         notf.m_localizationKey = SPELL_TROOP_UPGRADE_KEY;

@@ -1,18 +1,12 @@
 using DalviVan;
-using DalviVan.GameFramework.NetworkHandler;
 
 using UnityEngine;
 
 using ProtoBuf;
-using DalviVan.GameFramework.Interfaces;
 using DalviVan.SecureTypes;
 
-using SharedData = Phoenix.SharedSettings.SharedData;
 
-using ServerApi = Phoenix.ServerAPI.ServerConnection;
 
-using DalviVan.GameFramework.Settings;
-using DalviVan.GameFramework.Extensions;
 
 namespace Phoenix
 {

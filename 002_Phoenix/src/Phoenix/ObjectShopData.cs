@@ -1,5 +1,4 @@
 using DalviVan;
-using DalviVan.GameFramework.NetworkHandler;
 
 using UnityEngine;
 

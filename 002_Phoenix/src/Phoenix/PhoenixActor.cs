@@ -262,7 +262,7 @@ namespace Phoenix
                 int[] loot = new int[ 4 ];  // Max four different resource types as well as idols
 
                 if ( ActorType == PhoenixActorType.Building &&
-                    PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Loot )
+                    PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.PRODUCTION )
                 {
                     BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID( ObjectData.ID );
 
@@ -293,7 +293,7 @@ namespace Phoenix
         {
             get
             {
-                return PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.None;
+                return PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.NONE;
             }
         }
 
@@ -301,12 +301,12 @@ namespace Phoenix
         {
             get
             {
-                if ( PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.RepairWithWorker )
+                if ( PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.REMOVING )
                 {
                     return true;
                 }
 
-                if ( PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.WorkerConstruction || PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Upgrade )
+                if ( PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.BUILDING || PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE )
                 {
                     BuildingData data = GetObjectData<BuildingData>();
                     if ( data != null && data.BuildTime > 0 )
@@ -325,7 +325,7 @@ namespace Phoenix
         {
             get
             {
-                return PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.WorkerConstruction || PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.Upgrade;
+                return PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.BUILDING || PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE;
                 
             }
         }
@@ -512,7 +512,7 @@ namespace Phoenix
             return GetLogicDistanceBetweenActors( this, actor );
         }
 
-        public float GetLogicDistanceToPoint( Vector3 point, float radius )
+        public float GetLogicDistanceToPoint( Vector3 point, float radius = 0.0f )
         {
             return Mathf.Max( ( LogicPosition - point ).magnitude - ( Radius + radius ), 0.0f );
         }
@@ -679,7 +679,7 @@ namespace Phoenix
         /// </summary>
         public long GetLenghtOfCurrentActionInSecond()
         {
-            if ( PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.None )
+            if ( PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.NONE )
             {
                 return RealTime.UnixTimestamp - PlayerMapBuilding.ActionTimeStamp;
             }
@@ -699,7 +699,7 @@ namespace Phoenix
             long timeLeft = GetLenghtOfCurrentActionInSecond();
             switch ( PlayerMapBuilding.Action )
             {
-                case PlayerMapBuilding.BuildingAction.UnitUpgradeProcess:
+                case PlayerMapBuilding.BuildingAction.UPGRADE_TROOP:
                 {
                     int unitEntityID = PlayerMapBuilding.ActionParam;
                     UnlockEntity unitEntity = Player.GetUnitEntityByDatabaseID( unitEntityID );
@@ -707,7 +707,7 @@ namespace Phoenix
                     return ( int )( PhoenixGame.UnitsDataManager.FindDataByID( unitDataID ).BuildTime - timeLeft );
                 }
 
-                case PlayerMapBuilding.BuildingAction.SpellUpgradeProcess:
+                case PlayerMapBuilding.BuildingAction.UPGRADE_SPELL:
                 {
                     int spellEntityID = PlayerMapBuilding.ActionParam;
                     UnlockEntity spellEntity = Player.GetSpellEntityByDatabaseID( spellEntityID );
@@ -715,8 +715,8 @@ namespace Phoenix
                     return ( int )( PhoenixGame.SpellsDataManager.FindDataByID( spellDataID ).UpgradeTime - timeLeft );
                 }
 
-                case PlayerMapBuilding.BuildingAction.WorkerConstruction:
-                case PlayerMapBuilding.BuildingAction.RepairWithWorker:
+                case PlayerMapBuilding.BuildingAction.BUILDING:
+                case PlayerMapBuilding.BuildingAction.REMOVING:
                 {
                     BuildingEntityData buildingEntity = PhoenixGame.BuildingEntityManager.FindDataByID( PlayerMapBuilding.ID );
                     // Construction and repair use the building's current level. Upgrade looks up
@@ -725,7 +725,7 @@ namespace Phoenix
                     return ( int )( PhoenixGame.BuildingsDataManager.FindDataByID( buildingDataID ).BuildTime - timeLeft );
                 }
 
-                case PlayerMapBuilding.BuildingAction.Upgrade:
+                case PlayerMapBuilding.BuildingAction.UPGRADE:
                 {
                     BuildingEntityData buildingEntity = PhoenixGame.BuildingEntityManager.FindDataByID( PlayerMapBuilding.ID );
                     int nextbuildingDataID = buildingEntity.GetLevel( PlayerMapBuilding.BuildingLevel + 1 );

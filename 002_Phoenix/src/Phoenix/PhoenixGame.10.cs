@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using PhoenixLib.Protocol;
 using DalviVan.GameFramework;
-using Phoenix.Protocol;
 using DalviVan;
 using DalviVan.BehaviorTree;
 
@@ -574,8 +572,8 @@ namespace Phoenix
             // The old actor is destroyed and a new one is built from the next level's data, so
             // every later change must go through newActor. The PlayerMapBuilding record itself is
             // handed over, which carries the raised level and the wave list.
-            Scene.DestroyActor( actor, null, notifyGlobal: true );
-            PhoenixActor newActor = CreateBuildingActorFromData( Player, newBData, playerMapBuilding, calculateHashFlags: true );
+            Scene.DestroyActor( actor, null, false );
+            PhoenixActor newActor = CreateBuildingActorFromData( Player, newBData, playerMapBuilding, true );
 
             // The action that follows is taken from the old level's DefaultAction, not the new
             // one's.
@@ -912,14 +910,14 @@ namespace Phoenix
             pmBuilding.UniqueID = Player.GetMapUniqueID();
             pmBuilding.ID = shopData.Item;
 
-            PhoenixActor actor = CreateBuildingActorFromData(Player, bData, pmBuilding, calculateHashFlags: true);
+            PhoenixActor actor = CreateBuildingActorFromData(Player, bData, pmBuilding, true);
             if(actor == null)
             {
                 PhoenixLog.Log("Error: Cannot create building actor!");
                 return false;
             }
 
-            pmBuilding.Action = PlayerMapBuilding.BuildingAction.BUILD;
+            pmBuilding.Action = PlayerMapBuilding.BuildingAction.BUILDING;
             pmBuilding.ActionTimeStamp = RealTime.UnixTimestamp;
 
             InvokeActorBuildingActionStart(actor, pmBuilding.Action);
@@ -943,7 +941,7 @@ namespace Phoenix
         /// This assumes the shop, building entity and level 0 data all exist. The currency is
         /// reported as gold when there is a gold price, otherwise as elixir.
         /// </summary>
-        internal void SendBuildingBoughtTransaction(int shopId, bool forPremium)
+        internal void SendBuildingBoughtTransaction(int shopId, bool forPremium = false)
         {
             ShopData shopData = ShopDataManager.FindDataByID( shopId );
             BuildingEntityData bEntData = BuildingEntityManager.FindDataByID( shopData.Item );

@@ -1,10 +1,6 @@
 using UnityEngine;
 using DalviVan;
-using DalviVan.GameFramework.Logic;
 using System.Collections.Generic;
-using DalviVan.DataStorage;
-using DalviVan.Internals;
-using DalviVan.EnumerationContext;
 using System;
 using System.Linq;
 using DalviVan.GameFramework;
@@ -115,7 +111,7 @@ namespace Phoenix
             // action, timestamp and param that were running.
             InvokeActorBuildingActionEnd( actor, actor.PlayerMapBuilding.Action, actor.PlayerMapBuilding.ActionTimeStamp, actor.PlayerMapBuilding.ActionParam );
 
-            actor.PlayerMapBuilding.Action = PlayerMapBuilding.BuildingAction.None;
+            actor.PlayerMapBuilding.Action = PlayerMapBuilding.BuildingAction.NONE;
             actor.PlayerMapBuilding.ActionTimeStamp = 0;
             actor.PlayerMapBuilding.ActionParam = 0;
 
@@ -1134,28 +1130,27 @@ namespace Phoenix
                 return false;
 
             // Acceleration chooses the finishing routine from the action already running on the
-            // building. None and Completed have nothing to finish and fall through to the error
-            // branch.
+            // building. None has nothing to finish and falls through to the error branch.
             if ( mainAction == "accelerate" )
             {
                 actor.GetObjectData<BuildingData>();
-                if ( playerBuilding.Action == PlayerMapBuilding.BuildingAction.Troop_Upgrade )
+                if ( playerBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE_TROOP )
                 {
                     return UpgradeTroop( actor, true );
                 }
-                else if ( playerBuilding.Action == PlayerMapBuilding.BuildingAction.Upgrade )
+                else if ( playerBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE )
                 {
                     return UpgradeBuilding( actor, true );
                 }
-                else if ( playerBuilding.Action == PlayerMapBuilding.BuildingAction.Spell_Upgrade )
+                else if ( playerBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE_SPELL )
                 {
                     return UpgradeSpell( actor, null, true );
                 }
-                else if ( playerBuilding.Action == PlayerMapBuilding.BuildingAction.Build )
+                else if ( playerBuilding.Action == PlayerMapBuilding.BuildingAction.BUILDING )
                 {
                     return FinishBuilding( actor, true );
                 }
-                else if ( playerBuilding.Action == PlayerMapBuilding.BuildingAction.Remove )
+                else if ( playerBuilding.Action == PlayerMapBuilding.BuildingAction.REMOVING )
                 {
                     // Removal is accelerated through RemoveBuilding with useHardCurrency. That
                     // call charges gems for the time left and deletes the building at once.
@@ -1184,9 +1179,8 @@ namespace Phoenix
                     return false;
                 }
 
-                // Upgrade treats Completed as idle. Remove, upgradeTroop and upgradeSpell accept
-                // only None.
-                if ( playerBuilding.Action != PlayerMapBuilding.BuildingAction.None && playerBuilding.Action != PlayerMapBuilding.BuildingAction.Completed )
+                // Upgrade, like remove, upgradeTroop and upgradeSpell, accepts only None.
+                if ( playerBuilding.Action != PlayerMapBuilding.BuildingAction.NONE )
                 {
                     PhoenixLog.LogError( "Error: Building is already performing action!" );
                     return false;
@@ -1230,7 +1224,7 @@ namespace Phoenix
                 Bill bill = new Bill( 0, bdata.GoldPrice, bdata.ElixirPrice, 0, 0 );
                 Player.ResourceManager.ProcessBill( bill, false, TransactionType.UpgradeBuilding );
 
-                playerBuilding.Action = PlayerMapBuilding.BuildingAction.Upgrade;
+                playerBuilding.Action = PlayerMapBuilding.BuildingAction.UPGRADE;
                 playerBuilding.ActionTimeStamp = RealTime.UnixTimestamp;
                 InvokeActorBuildingActionStart( actor, playerBuilding.Action );
                 return true;
@@ -1251,7 +1245,7 @@ namespace Phoenix
                     return false;
                 }
 
-                if ( playerBuilding.Action != PlayerMapBuilding.BuildingAction.None )
+                if ( playerBuilding.Action != PlayerMapBuilding.BuildingAction.NONE )
                 {
                     PhoenixLog.LogError( "Error: Building is already performing action!" );
                     return false;
@@ -1270,7 +1264,7 @@ namespace Phoenix
                 }
 
                 Player.ResourceManager.ProcessBill( new Bill( 0, bd.GoldPrice, 0, 0, 0 ), false, TransactionType.RemoveBuilding );
-                playerBuilding.Action = PlayerMapBuilding.BuildingAction.Remove;
+                playerBuilding.Action = PlayerMapBuilding.BuildingAction.REMOVING;
                 playerBuilding.ActionTimeStamp = RealTime.UnixTimestamp;
 
                 InvokeActorBuildingActionStart( actor, playerBuilding.Action );
@@ -1284,7 +1278,7 @@ namespace Phoenix
                     return false;
                 }
 
-                if ( playerBuilding.Action != PlayerMapBuilding.BuildingAction.None )
+                if ( playerBuilding.Action != PlayerMapBuilding.BuildingAction.NONE )
                 {
                     PhoenixLog.LogError( "Error: Building is already performing action!" );
                     return false;
@@ -1334,7 +1328,7 @@ namespace Phoenix
 
                 PhoenixLog.Log( "Charging player " + nextUnit.ElixirPrice + " elixir." );
 
-                playerBuilding.Action = PlayerMapBuilding.BuildingAction.Troop_Upgrade;
+                playerBuilding.Action = PlayerMapBuilding.BuildingAction.UPGRADE_TROOP;
                 playerBuilding.ActionTimeStamp = RealTime.UnixTimestamp;
                 playerBuilding.ActionParam = lab;
                 InvokeActorBuildingActionStart( actor, playerBuilding.Action );
@@ -1349,7 +1343,7 @@ namespace Phoenix
                     return false;
                 }
 
-                if ( playerBuilding.Action != PlayerMapBuilding.BuildingAction.None )
+                if ( playerBuilding.Action != PlayerMapBuilding.BuildingAction.NONE )
                 {
                     PhoenixLog.LogError( "Error: Building is already performing action!" );
                     return false;
@@ -1395,7 +1389,7 @@ namespace Phoenix
 
                 PhoenixLog.Log( "Charging player " + nextSpell.GoldPrice + " gold." );
 
-                playerBuilding.Action = PlayerMapBuilding.BuildingAction.Spell_Upgrade;
+                playerBuilding.Action = PlayerMapBuilding.BuildingAction.UPGRADE_SPELL;
                 playerBuilding.ActionTimeStamp = RealTime.UnixTimestamp;
                 // ActionParam holds the spell entity id parsed from actions[3].
                 playerBuilding.ActionParam = spellEntityId;

@@ -1,12 +1,9 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using PhoenixProto;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
 using DalviVan.GameFramework;
-using InteractionEngine.BehaviorTrees;
-using InteractionEngine.UserFeedback;
 
 namespace Phoenix
 {

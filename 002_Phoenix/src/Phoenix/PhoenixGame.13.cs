@@ -901,6 +901,7 @@ namespace Phoenix
 
             // Cached guild data is cleared right after the request is sent, so stale membership
             // isn't kept while the server processes the change. The reject path does the same.
+            m_pendingGuildAccepts.Enqueue(wannabeMemberAccoundID);
             SendGuildAcceptRequest(wannabeMemberAccoundID);
             GuildManager.Clear();
         }
@@ -922,6 +923,7 @@ namespace Phoenix
                 return;
             }
 
+            m_pendingGuildRejects.Enqueue(wannabeMemberAccoundID);
             SendGuildRejectRequest(wannabeMemberAccoundID);
             GuildManager.Clear();
         }

@@ -183,16 +183,16 @@ namespace Phoenix
                 queryString = args[5];
             }
 
-            Phoenix.NetProtocol.EGuildSearchRequestOrder order = Phoenix.NetProtocol.EGuildSearchRequestOrder.GSRO_RANK;
-            // The default is GSRO_RANK, but the argument "rank" selects GSRO_TOTAL_FAME. Any
-            // argument other than "rank" or "castle" keeps GSRO_RANK.
+            Phoenix.NetProtocol.EGuildSearchRequestOrder order = Phoenix.NetProtocol.EGuildSearchRequestOrder.eOrderByName;
+            // The argument "rank" orders by rank requirement and "castle" by castle requirement.
+            // Any other argument keeps the order by name.
             if (args[3] == "rank")
             {
-                order = Phoenix.NetProtocol.EGuildSearchRequestOrder.GSRO_TOTAL_FAME;
+                order = Phoenix.NetProtocol.EGuildSearchRequestOrder.eOrderByRankReq;
             }
             else if (args[3] == "castle")
             {
-                order = Phoenix.NetProtocol.EGuildSearchRequestOrder.GSRO_CASTLE_LEVEL;
+                order = Phoenix.NetProtocol.EGuildSearchRequestOrder.eOrderByCastleReq;
             }
 
             SendGetGuilds(beginIndex, endIndex, order, query, queryString);

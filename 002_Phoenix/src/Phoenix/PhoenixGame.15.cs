@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using DalviVan.GameFramework;
-using CALLEFENAnalytics;
-using System.Runtime.Remoting.Messaging;
 
 
 namespace Phoenix
@@ -805,6 +803,7 @@ namespace Phoenix
         public static DalviVan.ObjectDataManager<PlayerProgressData> PlayerProgressDataManager = null;
         public static DalviVan.ObjectDataManager<NewsData> NewsDataManager = null;
         public static DalviVan.ObjectDataManager<LeaguesData> LeaguesDataManager = null;
+        public static DalviVan.ObjectDataManager<LeagueStageData> LeagueStageDataManager = null;
         public static DalviVan.ObjectDataManager<LeaguesRewardsData> LeaguesRewardsDataManager = null;
         public static DalviVan.ObjectDataManager<LeaguesTHLevelsData> LeaguesTHLevelsDataManager = null;
         public static DalviVan.ObjectDataManager<SocialObjectsData> SocialObjectsDataManager = null;

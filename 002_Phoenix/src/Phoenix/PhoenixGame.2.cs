@@ -1,36 +1,8 @@
 #region Using Directives
 
 using DalviVan;
-using DalviVan.Controllers;
-using DalviVan.Controls;
-using DalviVan.DataProcessors;
 using DalviVan.GameFramework;
-using DalviVan.GameState;
-using DalviVan.GraphicsProcessor;
-using DalviVan.HWInput;
-using DalviVan.Networking;
 using LocalizationKit;
-using Phoenix.Archetypes;
-using Phoenix.Attack;
-using Phoenix.Attack.Types;
-using Phoenix.Audio;
-using Phoenix.Buffs;
-using Phoenix.Calendar;
-using Phoenix.Chests;
-using Phoenix.Damage;
-using Phoenix.Entities;
-using Phoenix.Equipment;
-using Phoenix.FreeGems;
-using Phoenix.GameState;
-using Phoenix.Guilds;
-using Phoenix.LeaderboardProcessor;
-using Phoenix.LiveOps;
-using Phoenix.Localization;
-using Phoenix.Orders;
-using Phoenix.Protection;
-using Phoenix.PvP.ProgressMap;
-using Phoenix.Recipes;
-using Phoenix.Tutorial;
 using System;
 
 #endregion
@@ -113,6 +85,7 @@ namespace Phoenix
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "InAppProducts.db", Manager = (InAppProductDataManager = new ObjectDataManager<InAppProductData>() { InternalBinaryType = DBBinaryType }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "PlayerProgress.db", Manager = (PlayerProgressDataManager = new ObjectDataManager<PlayerProgressData>() { InternalBinaryType = DBBinaryType }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "Leagues.db", Manager = (LeaguesDataManager = new ObjectDataManager<LeaguesData>() { InternalBinaryType = DBBinaryType }) });
+            m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "LeagueStages.db", Manager = (LeagueStageDataManager = new ObjectDataManager<LeagueStageData>() { InternalBinaryType = DBBinaryType }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "LeaguesRewards.db", Manager = (LeaguesRewardsDataManager = new ObjectDataManager<LeaguesRewardsData>() { InternalBinaryType = DBBinaryType }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "LeaguesTHLevels.db", Manager = (LeaguesTHLevelsDataManager = new ObjectDataManager<LeaguesTHLevelsData>() { InternalBinaryType = DBBinaryType }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "SocialObjects.db", Manager = (SocialObjectsDataManager = new ObjectDataManager<SocialObjectsData>() { InternalBinaryType = DBBinaryType }) });
@@ -181,6 +154,7 @@ namespace Phoenix
             InAppProductDataManager.InitializeObjects();
             PlayerProgressDataManager.InitializeObjects();
             LeaguesDataManager.InitializeObjects();
+            LeagueStageDataManager.InitializeObjects();
             LeaguesRewardsDataManager.InitializeObjects();
             LeaguesTHLevelsDataManager.InitializeObjects();
             EnvironmentDataManager.InitializeObjects();

@@ -1,10 +1,8 @@
 using DalviVan;
 using DalviVan.BehaviorTree;
-using DalviVan.CfgXml;
 using DalviVan.GameFramework;
 using DalviVan.NavMesh;
 using Phoenix.Network;
-using PhoenixProto;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -87,6 +85,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
 		NetworkManager.Singleton.Maintenance += new NetworkManager.MaintenanceDelegate(this.Net_Maintenance);
 		this.RegisterCommands();
 		ActionSlotsManager.RegisterCommands(this);
+		Config.RegisterCommands(this.CommandsManager);
 		this.Selection = new SelectionManager(this);
 
 
@@ -158,7 +157,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
 			// AddBehaviorTreeToCache.
 			if (!ignoreThreading && Config.Current.g_enableLogicThread)
 			{
-				base.InvokeRequestBehaviorTreeLoad(new AssetPath() { BundleName = path.BundleName, Path = text2 });
+				InvokeRequestBehaviorTreeLoad(new AssetPath() { BundleName = path.BundleName, Path = text2 });
 				return null;
 			}
 			byte[] data = GameBase.FileSystem.ReadAllBytes(path.BundleName, text2);
@@ -325,14 +324,14 @@ public partial class PhoenixGame : Game<PhoenixGame>
 		{
 			this.BattleManager.Tick();
 		}
-		base.InvokeTicked();
+		InvokeTicked();
 		ServerSecurityCheck.IsExecutingOnServer = false;
     }
 
     public void CreateMap()
     {
         System.GC.Collect();
-        base.InvokeMapLoadingStarted();
+        InvokeMapLoadingStarted();
         if (PhoenixGame.CurrentGameData == null)
         {
             PhoenixLog.LogError("Cannot create map - CurrentGameData is null!");
@@ -342,7 +341,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
         // CreateBuildingActorFromData relies on this when it halves Width for its bounds check.
         this.Map = new Map(this, (uint)(PhoenixGame.CurrentGameData.MapSizeX * 2), (uint)PhoenixGame.CurrentGameData.MapSizeY, PhoenixGame.CurrentGameData.CellSize);
         this.Scene = new PhoenixScene(this);
-        base.InvokeActorCreated(this.Map, false);
+        InvokeActorCreated(this.Map, false);
         this.Map.BeginUpdateCellData();
         // Short-circuit evaluation means the enemy is skipped if the player fails.
         // EndUpdateCellData still runs so the cell batch is always closed. On failure,
@@ -354,7 +353,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
         }
         this.Map.EndUpdateCellData(true);
         this.m_mapLoading = true;
-        base.InvokeMapLoaded();
+        InvokeMapLoaded();
     }
 
     public void DEBUG_DestroyMap()
@@ -366,7 +365,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
         }
         if (this.Map != null)
         {
-            base.InvokeActorDestroyed(this.Map, null, true);
+            InvokeActorDestroyed(this.Map, null, true);
             this.Map = null;
         }
         this.Selection.Clear();
@@ -450,7 +449,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
         {
             return null;
         }
-        base.InvokeActorCreated(buffActor, false);
+        InvokeActorCreated(buffActor, false);
         return buffActor;
     }
 
@@ -503,7 +502,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
             return null;
         }
         this.Scene.AddActor(phoenixActor);
-        base.InvokeActorCreated(phoenixActor, false);
+        InvokeActorCreated(phoenixActor, false);
         return phoenixActor;
     }
 
@@ -552,7 +551,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
             return null;
         }
         this.Scene.AddActor(phoenixActor);
-        base.InvokeActorCreated(phoenixActor, false);
+        InvokeActorCreated(phoenixActor, false);
         return phoenixActor;
     }
 
@@ -580,7 +579,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
             return null;
         }
         this.Scene.AddActor(phoenixActor);
-        base.InvokeActorCreated(phoenixActor, false);
+        InvokeActorCreated(phoenixActor, false);
         return phoenixActor;
     }
 
@@ -597,7 +596,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
             return null;
         }
         this.Scene.AddActor(phoenixActor);
-        base.InvokeActorCreated(phoenixActor, false);
+        InvokeActorCreated(phoenixActor, false);
         return phoenixActor;
     }
 
@@ -627,7 +626,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
             return null;
         }
         this.Scene.AddActor(phoenixActor);
-        base.InvokeActorCreated(phoenixActor, false);
+        InvokeActorCreated(phoenixActor, false);
         return phoenixActor;
     }
 
@@ -655,7 +654,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
             return null;
         }
         this.Scene.AddActor(phoenixActor);
-        base.InvokeActorCreated(phoenixActor, false);
+        InvokeActorCreated(phoenixActor, false);
         return phoenixActor;
     }
 
@@ -716,7 +715,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
         this.CreateMap();
         this.Player.Initialize(this, NetworkManager.Singleton.AccountId);
         this.EnemyPlayer.Initialize(this, 0u);
-        base.InvokeEditModeStart();
+        InvokeEditModeStart();
         return true;
     }
 
@@ -786,12 +785,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
             PhoenixLog.LogError("Error: No player created!");
             return -1;
         }
-        // None yields 0, and so does any currency other than Soft1 or Soft2, since the switch adds
-        // nothing for it.
-        if (currency == CurrencyType.None)
-        {
-            return 0;
-        }
+        // Any currency other than Soft1 or Soft2 yields 0, since the switch adds nothing for it.
         int num = 0;
         for (int i = 0; i < this.Player.Map.Buildings.Count; i++)
         {
@@ -897,7 +891,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
         for (int j = 0; j < list.Count; j++)
         {
             this.Scene.AddActor(list[j]);
-            base.InvokeActorCreated(list[j], false);
+            InvokeActorCreated(list[j], false);
         }
         // InitAttacker may replace or extend persisted player state, so it runs inside the same
         // initializing flag as the UniqueID assignment.
@@ -907,7 +901,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
             this.InitAttacker(playerObject);
             ServerSecurityCheck.IsPlayerDataInitializing = false;
         }
-        base.InvokePlayerBuildingsCreated(playerObject);
+        InvokePlayerBuildingsCreated(playerObject);
         return true;
     }
 

@@ -284,7 +284,7 @@ namespace Phoenix
                 return false;
             }
 
-            if (building.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.Production)
+            if (building.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.PRODUCTION)
             {
                 PhoenixLog.LogError("Error: Building not in production mode!");
                 return false;

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 
 using DalviVan.GameFramework;
-using DalviVan.GameFramework.GameBase;
-using DalviVan.GameFramework.NetProtocol;
-using Images;
-using Phoenix.Protocol;
+using static DalviVan.GameFramework.GameBase;
 using Phoenix.NetProtocol;
 using UnityEngine.SceneManagement;
 

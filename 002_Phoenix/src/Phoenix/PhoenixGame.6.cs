@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Text;
 using System.Collections.Generic;
-using Com.Phoenix.Proto;
 using DalviVan.GameFramework;
 using DalviVan;
 
@@ -14,7 +13,7 @@ namespace Phoenix
     /// Client game root; this part turns each server message into state changes, queued console
     /// commands and events, and every queued command runs later, not inside this handler.
     /// </summary>
-    public class PhoenixGame : Game<PhoenixGame>
+    public partial class PhoenixGame : Game<PhoenixGame>
     {
         /// <summary>
         /// Every case casts netMessage with "as" and many read it without a null check, so a
@@ -29,13 +28,13 @@ namespace Phoenix
                 {
                     CServer_Disconnect disconnectMsg = netMessage as CServer_Disconnect;
 
-                    // The argument is false only for the other-device reason, so that disconnect
-                    // is handled differently from the rest, and the pop-up below is shown for that
-                    // reason alone.
-                    NetworkManager.Singleton.DisconnectFromServer(disconnectMsg.Reason != EDisconnectReason.UseAnotherDevice);
+                    // The argument is false only for an inactive session (the server dropped it,
+                    // e.g. for the account playing elsewhere), so that disconnect is handled
+                    // differently from the rest, and the pop-up below is shown for it alone.
+                    NetworkManager.Singleton.DisconnectFromServer(disconnectMsg.Reason != EDisconnectReason.eInactive);
 
-                    // disconnect was because the account is used on another device, show pop-up
-                    if (disconnectMsg.Reason == EDisconnectReason.UseAnotherDevice)
+                    // disconnect was because the session went inactive, show pop-up
+                    if (disconnectMsg.Reason == EDisconnectReason.eInactive)
                         CommandsManager.QueueCommandLine("g_pushPopUp disconnectedByServer");
 
                     break;
@@ -220,7 +219,7 @@ namespace Phoenix
                     CommandsManager.QueueCommandLine(String.Format("g_setResourcesFromServer {0} {1} {2} {3} {4}", m.SoftCurrency1, m.SoftCurrency2, m.SoftCurrency3, m.SoftCurrency4, m.HardCurrency));
                     break;
                 }
-                case EMessageType.eServer_UpdatePvPProtectionTime:
+                case EMessageType.eServer_UpdateProtectionTime:
                 {
                     CServer_UpdateProtectionTime m = netMessage as CServer_UpdateProtectionTime;
                     PvPLocalPlayerProtectionEndTime = m.ProtectionTimeEnd;
@@ -423,34 +422,37 @@ namespace Phoenix
                 {
                     CServer_GuildRequestAccepted m = netMessage as CServer_GuildRequestAccepted;
                     PhoenixLog.Log("Guild request accepted: " + m.Success);
+                    // The reply names no member: it answers the oldest accept still unanswered.
+                    uint memberId = m_pendingGuildAccepts.Count > 0 ? m_pendingGuildAccepts.Dequeue() : 0;
 
-                    GuildMemberData member = GuildManager.CurrentGuildData?.FindGuildPlayerByID(m.MemberId);
+                    GuildMemberData member = GuildManager.CurrentGuildData?.FindPendingPlayerByID(memberId);
                     if (m.Success && member != null)
                     {
                         // The accepted player is looked up, added to Members and removed from the
                         // pending requests, in that order, so the same data object moves from one
                         // list to the other.
                         GuildManager.CurrentGuildData.Members.Add(member);
-                        GuildManager.CurrentGuildData.RemoveRequest(m.MemberId);
+                        GuildManager.CurrentGuildData.RemoveRequest(memberId);
                     }
 
                     InvokeGuildRequestStatusChanged();
-                    InvokeGuildRequestAccepted(m.Success, m.MemberId);
+                    InvokeGuildRequestAccepted(m.Success, memberId);
                     break;
                 }
                 case EMessageType.eServer_GuildRequestRejected:
                 {
                     CServer_GuildRequestRejected m = netMessage as CServer_GuildRequestRejected;
                     PhoenixLog.Log("Guild request rejected: " + m.Success);
+                    uint memberId = m_pendingGuildRejects.Count > 0 ? m_pendingGuildRejects.Dequeue() : 0;
 
-                    GuildMemberData member = GuildManager.CurrentGuildData?.FindGuildPlayerByID(m.MemberId);
+                    GuildMemberData member = GuildManager.CurrentGuildData?.FindPendingPlayerByID(memberId);
                     if (m.Success && member != null)
                     {
-                        GuildManager.CurrentGuildData.RemoveRequest(m.MemberId);
+                        GuildManager.CurrentGuildData.RemoveRequest(memberId);
                     }
 
                     InvokeGuildRequestStatusChanged();
-                    InvokeGuildRequestRejected(m.Success, m.MemberId);
+                    InvokeGuildRequestRejected(m.Success, memberId);
                     break;
                 }
                 case EMessageType.eServer_GuildPendingRequests:
@@ -658,17 +660,17 @@ namespace Phoenix
                     break;
                 }
 
-                case EMessageType.eServer_ChangeGuildResult:
+                case EMessageType.eServer_GuildOptionsChanged:
                     {
                         CServer_GuildOptionsChanged optionsChanged = netMessage as CServer_GuildOptionsChanged;
 
                         if (optionsChanged != null)
                         {
-                            InvokeGuildOptionsChanged((EMessageChangeGuild)optionsChanged.Result);
+                            InvokeGuildOptionsChanged(optionsChanged.Result);
                         }
                     }
                     break;
-                case EMessageType.eServer_PlayerGetGuildReqResult:
+                case EMessageType.eServer_GuildPlayerGetGuildReqResult:
                     {
                         CServer_GuildPlayerGetGuildReqResult req = netMessage as CServer_GuildPlayerGetGuildReqResult;
                         if (GuildManager != null)
@@ -711,7 +713,7 @@ namespace Phoenix
                     {
                         CServer_MergingCode rs = netMessage as CServer_MergingCode;
 
-                        if (rs != null && rs.Result == EMergingAccountResult.Ok && !string.IsNullOrEmpty(rs.MergingCode))
+                        if (rs != null && rs.Result == EMergingAccountResult.eSuccess && !string.IsNullOrEmpty(rs.MergingCode))
                         {
                             PhoenixLog.Log("Obtained merge code");
                             InvokeMergeAccountsCodeObtained(true, rs.MergingCode);
@@ -731,7 +733,7 @@ namespace Phoenix
                         {
                             PhoenixLog.LogError("Getting merge details failed");
                         }
-                        else if (rs.Result != EMergingAccountResult.Ok)
+                        else if (rs.Result != EMergingAccountResult.eSuccess)
                         {
                             InvokeMergeDetailsObtained(false, null, 0);
                         }
@@ -754,7 +756,7 @@ namespace Phoenix
                         {
                             // Only MergeFailed counts as failure; any other result is treated as a
                             // successful merge.
-                            if (rs.Result == EMergingAccountResult.MergeFailed)
+                            if (rs.Result == EMergingAccountResult.eUnableToMerge)
                             {
                                 PhoenixLog.Log("Merge accounts failed");
                                 InvokeAccountsMergedResult(false);
@@ -775,7 +777,7 @@ namespace Phoenix
                             NetworkManager.Singleton.Reconnect(false, false);
                         }
                     } break;
-                case EMessageType.eServer_MailList:
+                case EMessageType.eServer_PlayerMailList:
                     {
                         CServer_PlayerMailList list = netMessage as CServer_PlayerMailList;
 
@@ -790,7 +792,7 @@ namespace Phoenix
                             for (int i = 0; i < list.MailList.Count; i++)
                             {
                                 var mail = list.MailList[i];
-                                MailsManager.AddMail(mail.MailId, mail.SenderId, mail.FacebookSenderId, mail.CreateTime, mail.MailType, mail.MailTitle, mail.MailData, mail.WasRead);
+                                MailsManager.AddMail(mail.MailId, mail.SenderId, mail.FacebookSenderId, mail.CreateTime, (MailType)mail.MailType, mail.MailTitle, mail.MailData, mail.WasRead);
                             }
 
                             PhoenixLog.Log("Recived mail list: " + list.MailList.Count);
@@ -830,7 +832,7 @@ namespace Phoenix
 
                         InvokeCurrentLeagueDataRecived();
                     } break;
-                case EMessageType.eServer_GlobalPlayerRankData:
+                case EMessageType.eServer_PlayerGlobalRankData:
                     {
                         var data = netMessage as CServer_PlayerGlobalRankData;
 
@@ -847,7 +849,7 @@ namespace Phoenix
 
                         InvokeGlobalPlayerRankingDataRecived();
                     } break;
-                case EMessageType.eServer_GlobalGuildRankData:
+                case EMessageType.eServer_GuildGlobalRankData:
                     {
                         var data = netMessage as CServer_GuildGlobalRankData;
 

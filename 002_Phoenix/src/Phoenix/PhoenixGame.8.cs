@@ -33,9 +33,9 @@ namespace Phoenix
         {
             string[] args = commandArgs.Args;
 
-            // Switching enemy requires NotStarted, not WarmUp, even though the message points to
-            // g_warmUpStart.
-            if (BattleManager == null || BattleManager.BattleState != BattleManager.State.NotStarted)
+            // Switching enemy requires a battle not started (None), not WarmUp, even though the
+            // message points to g_warmUpStart.
+            if (BattleManager == null || BattleManager.BattleState != BattleManager.State.None)
             {
                 PhoenixLog.Log("Warm up next enemy failed: Battle manager in wrong state\nCall g_warmUpStart first!");
                 commandArgs.Result = false;
@@ -687,7 +687,7 @@ namespace Phoenix
             // A negative CurrentSoloMission means PvP. In that case the loot is booked as opponent
             // loot and the PvP play counter goes up; otherwise it counts as a mission win and
             // analytics are sent.
-            TransactionType transactionType = CurrentSoloMission < 0 ? TransactionType.OPPONENT_LOOT : TransactionType.MISSION_WON;
+            TransactionType transactionType = CurrentSoloMission < 0 ? TransactionType.PvPLoot : TransactionType.PvELoot;
 
             Player.ResourceManager.AddResource(CurrencyType.Soft1, gold, transactionType, true);
             Player.ResourceManager.AddResource(CurrencyType.Soft2, elixir, transactionType, true);
@@ -1154,7 +1154,7 @@ namespace Phoenix
             // the current Unix time.
             PhoenixActor actor = Selection[0];
 
-            actor.PlayerMapBuilding.Action = PlayerMapBuilding.BuildingAction.SpellUpgrade;
+            actor.PlayerMapBuilding.Action = PlayerMapBuilding.BuildingAction.UPGRADE_SPELL;
             actor.PlayerMapBuilding.ActionTimeStamp = RealTime.UnixTimestamp;
             actor.PlayerMapBuilding.ActionParam = spellEntityId;
 

@@ -1,7 +1,5 @@
 using DalviVan;
 using DalviVan.GameFramework;
-using Phoenix.Summoners;
-using Phoenix.Summoners.Client;
 using System;
 using System.Collections.Generic;
 

@@ -8,10 +8,7 @@ using LocalizationKit;
 
 using ProtoBuf;
 
-using Phoenix.AI;
-using Phoenix.Map;
 using Phoenix.NetProtocol;
-using Phoenix.Serialization;
 
 using Loc = LocalizationKit.Loc;
 
@@ -24,7 +21,7 @@ namespace Phoenix
         public List<CBattleLog> DefenseLog { get; set; }
         public List<CBattleLog> AttackLog { get; set; }
 
-        public Map.Map Map;
+        public Map Map;
 
         public Player Player;
         public Player EnemyPlayer;

@@ -1,16 +1,11 @@
 using System;
 using System.Collections.Generic;
 using DalviVan;
-using DalviVan.Extensions;
 using DalviVan.Json;
-using DalviVan.Pools;
 using DalviVan.Proto;
 using DalviVan.SecureTypes;
-using DalviVan.Utils;
-using Phoenix.Json;
-using Phoenix.JsonOld;
 using ProtoBuf;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using UnityEngine;
 
 namespace Phoenix

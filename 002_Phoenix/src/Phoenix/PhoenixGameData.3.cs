@@ -4,7 +4,7 @@ using System.ComponentModel;
 using DalviVan;
 using DalviVan.Json;
 using DalviVan.Proto;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 using UnityEngine;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using DalviVan;
 using DalviVan.Proto;
 using DalviVan.SecureTypes;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 using UnityEngine;
 

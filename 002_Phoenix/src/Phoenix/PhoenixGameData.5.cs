@@ -1,4 +1,3 @@
-using Phoenix.Runtime;
 using UnityEngine;
 using ProtoBuf;
 using DalviVan;
@@ -9,8 +8,7 @@ using System.Collections.Generic;
 #if UNITY_EDITOR
 using UnityEditor;
 #endif
-using Phoenix.Newtonsoft.Json;
-using LitJson;
+using Newtonsoft.Json;
 
 namespace Phoenix
 {

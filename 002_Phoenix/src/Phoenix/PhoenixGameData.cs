@@ -2,7 +2,7 @@ using DalviVan;
 using DalviVan.Json;
 using DalviVan.Proto;
 using DalviVan.SecureTypes;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PhoenixProto;
 using UnityEngine;
 
 namespace Phoenix {
@@ -10,7 +9,6 @@ public delegate void PlayerBuildingsCreatedDelegate(Player player);
 public delegate void PlayerLoadedDelegate();
 public delegate void PlayerNameChangedDelegate(string name);
 public delegate void PlayerPowerUpdatedDelegate();
-public delegate void PlayingFriendsFetchedDelegate();
 public delegate void PopUpPoppedDelegate();
 public delegate void PopUpPushedDelegate(string name);
 public delegate void PreviousLeagueDataDelegate();
@@ -44,7 +42,6 @@ public delegate void SetMoveModeDelegate(Boolean val);
 public delegate void ShopButtonSelectedDelegate(Int32 shopID, Int32 itemID, Boolean state);
 public delegate void ShopFakeBuildingMovedDelegate(Vector3 position, BuildingData buildingData);
 public delegate void ShowShopUIDelegate(Boolean state, Int32 tab);
-public delegate void SocialRecipientsFetchedDelegate();
 public delegate void SocialRewardCollectedDelegate(List<UInt64> ids);
 public delegate void SoloTaskCompletedDelegate(Int32 taskID);
 public delegate void SpellEntityRuneSwitchedDelegate(Int32 spellEntityID);

@@ -27,7 +27,7 @@ namespace Phoenix
         /// Appends, and does not clear, the actors of one side and type whose IsAlive equals alive.
         /// Passing alive = false collects only dead actors.
         /// </summary>
-        public void GetUnits(List<PhoenixActor> listToAppend, bool attacker, PhoenixActorType type, bool alive)
+        public void GetUnits(List<PhoenixActor> listToAppend, bool attacker, PhoenixActorType type, bool alive = true)
         {
             var listByType = m_actorListsByType[attacker ? 0 : 1][(int)type];
             for (int idx = 0; idx < listByType.Count; ++idx)
@@ -542,7 +542,7 @@ namespace Phoenix
                 actor.GridPositionChanged -= OnActorGridPositionChanged;
         }
 
-        public void DestroyActor(PhoenixActor actorDestroyed, PhoenixActor actorAttacking, bool fromMapDestroy)
+        public void DestroyActor(PhoenixActor actorDestroyed, PhoenixActor actorAttacking = null, bool fromMapDestroy = false)
         {
             if (actorDestroyed.ActorType == PhoenixActorType.Building)
             {
@@ -785,7 +785,7 @@ namespace Phoenix
             {
                 // Counts a building as built only when its current action is not the initial
                 // Building action.
-                if (list[i] != null && list[i].Actor != null && list[i].Actor.ObjectData.ID == bID && list[i].Actor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.Building)
+                if (list[i] != null && list[i].Actor != null && list[i].Actor.ObjectData.ID == bID && list[i].Actor.PlayerMapBuilding.Action != PlayerMapBuilding.BuildingAction.BUILDING)
                     return true;
             }
             return false;

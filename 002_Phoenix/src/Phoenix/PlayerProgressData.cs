@@ -1,6 +1,6 @@
 using System;
 using DalviVan.SecureTypes;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 using UnityEngine;
 using DalviVan;

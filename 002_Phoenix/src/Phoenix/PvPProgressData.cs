@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DalviVan.SecureTypes;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 using UnityEngine;
 using DalviVan;

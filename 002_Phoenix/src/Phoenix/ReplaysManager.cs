@@ -1,8 +1,7 @@
 using DalviVan;
-using DalviVan.CommandsManager;
-using DalviVan.GameFramework.GameBase;
+using static DalviVan.GameFramework.GameBase;
 using LocalizationKit;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf.Meta;
 using Phoenix.NetProtocol;
 using System;

@@ -102,7 +102,7 @@ namespace Phoenix
         /// The hard-currency cost is always compared, while soft costs of 0 are skipped; a negative
         /// soft cost passes.
         /// </summary>
-        public bool CheckResources(int hc, int sc1, int sc2, int sc3, int sc4 = 0)
+        public bool CheckResources(int hc, int sc1 = 0, int sc2 = 0, int sc3 = 0, int sc4 = 0)
         {
             if (hc <= m_Player.Bank.HardCurrency &&
                 (sc1 == 0 || sc1 <= m_Player.Bank.SoftCurrency1) &&

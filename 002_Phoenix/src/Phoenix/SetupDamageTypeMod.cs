@@ -1,6 +1,5 @@
 using DalviVan;
 using DalviVan.BehaviorTree;
-using DalviVan.BehaviorTree.Nodes.Effects;
 
 namespace Phoenix
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using DalviVan;
 using DalviVan.SecureTypes;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using ProtoBuf;
 
 namespace Phoenix

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using DalviVan;
 using DalviVan.BehaviorTree;
-using Analytics = DalviVan.GameFramework.GameBase.Analytics;
+using static DalviVan.GameFramework.GameBase;
 namespace Phoenix
 {
     public class SoloManager

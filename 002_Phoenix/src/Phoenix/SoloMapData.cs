@@ -171,15 +171,15 @@ namespace Phoenix
         /// Not written to JSON, because the same value is already stored through StoryCharacters;
         /// this is only an inspector view of slot 0.
         /// </summary>
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story", DataProviderType = typeof(CharactersDataProvider))]
         public int Character01 { get { ___StoryCharacters_EnsureSizeForIndex(0);  return m_characters[0]; } set { ___StoryCharacters_EnsureSizeForIndex(0);  m_characters[0] = value; } }
         
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story", DataProviderType = typeof(CharactersDataProvider))]
         public int Character02 { get { ___StoryCharacters_EnsureSizeForIndex(1);  return m_characters[1]; } set { ___StoryCharacters_EnsureSizeForIndex(1);  m_characters[1] = value; } }
         
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story", DataProviderType = typeof(CharactersDataProvider))]
         public int Character03 { get { ___StoryCharacters_EnsureSizeForIndex(2);  return m_characters[2]; } set { ___StoryCharacters_EnsureSizeForIndex(2);  m_characters[2] = value; } }
 
@@ -199,7 +199,7 @@ namespace Phoenix
         /// otherwise a stored {5, 6, 7} would load as {0, 0, 0, 5, 6, 7}.
         /// </summary>
         [ProtoMember(18, DataFormat = DataFormat.TwosComplement, IsPacked = true , OverwriteList = true)]
-        [Phoenix.Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Phoenix.Newtonsoft.Json.ObjectCreationHandling.Replace)]
+        [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         public List<int> StoryCharacters
         {
             get { return m_characters; }
@@ -208,15 +208,15 @@ namespace Phoenix
             set { m_characters = value; }
         }
 
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story")]
         public AssetPath<GameObject> CharacterPosition01 { get { ___StoryCharacterPositions_EnsureSizeForIndex(0);  return m_characterPrefabPaths[0]; } set { ___StoryCharacterPositions_EnsureSizeForIndex(0);  m_characterPrefabPaths[0] = value; } }
         
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story")]
         public AssetPath<GameObject> CharacterPosition02 { get { ___StoryCharacterPositions_EnsureSizeForIndex(1);  return m_characterPrefabPaths[1]; } set { ___StoryCharacterPositions_EnsureSizeForIndex(1);  m_characterPrefabPaths[1] = value; } }
         
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story")]
         public AssetPath<GameObject> CharacterPosition03 { get { ___StoryCharacterPositions_EnsureSizeForIndex(2);  return m_characterPrefabPaths[2]; } set { ___StoryCharacterPositions_EnsureSizeForIndex(2);  m_characterPrefabPaths[2] = value; } }
 
@@ -230,7 +230,7 @@ namespace Phoenix
             while( m_characterPrefabPaths.Count <= index ) { m_characterPrefabPaths.Add( m_characterPrefabPaths[ m_characterPrefabPaths.Count - 1 ] ); }
         }
 
-        [Phoenix.Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Phoenix.Newtonsoft.Json.ObjectCreationHandling.Replace)]
+        [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         [ProtoMember(19, DataFormat = DataFormat.Default, IsPacked = false, OverwriteList = true)]
         public List<AssetPath<GameObject>> StoryCharacterPositions
         {
@@ -238,15 +238,15 @@ namespace Phoenix
             set { m_characterPrefabPaths = value; }
         }
 
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story")]
         public string CharacterText01 { get { ___StoryTexts_EnsureSizeForIndex(0);  return m_storyTexts[0]; } set { ___StoryTexts_EnsureSizeForIndex(0);  m_storyTexts[0] = value; } }
         
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story")]
         public string CharacterText02 { get { ___StoryTexts_EnsureSizeForIndex(1);  return m_storyTexts[1]; } set { ___StoryTexts_EnsureSizeForIndex(1);  m_storyTexts[1] = value; } }
         
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story")]
         public string CharacterText03 { get { ___StoryTexts_EnsureSizeForIndex(2);  return m_storyTexts[2]; } set { ___StoryTexts_EnsureSizeForIndex(2);  m_storyTexts[2] = value; } }
 
@@ -261,22 +261,22 @@ namespace Phoenix
         }
 
         [ProtoMember(20, DataFormat = DataFormat.Default, IsPacked = false, OverwriteList = true)]
-        [Phoenix.Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Phoenix.Newtonsoft.Json.ObjectCreationHandling.Replace)]
+        [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         public List<string> StoryTexts
         {
             get { return m_storyTexts; }
             set { m_storyTexts = value; }
         }
 
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story")]
         public int CharacterAnim01 { get { ___StoryCharactersAnims_EnsureSizeForIndex(0);  return m_charactersAnims[0]; } set { ___StoryCharactersAnims_EnsureSizeForIndex(0);  m_charactersAnims[0] = value; } }
         
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story")]
         public int CharacterAnim02 { get { ___StoryCharactersAnims_EnsureSizeForIndex(1);  return m_charactersAnims[1]; } set { ___StoryCharactersAnims_EnsureSizeForIndex(1);  m_charactersAnims[1] = value; } }
         
-        [Phoenix.Newtonsoft.Json.JsonIgnore]
+        [Newtonsoft.Json.JsonIgnore]
         [ShowPropertyInInspector(Category = "Story")]
         public int CharacterAnim03 { get { ___StoryCharactersAnims_EnsureSizeForIndex(2);  return m_charactersAnims[2]; } set { ___StoryCharactersAnims_EnsureSizeForIndex(2);  m_charactersAnims[2] = value; } }
 
@@ -295,7 +295,7 @@ namespace Phoenix
         /// seeded zeros instead of being appended.
         /// </summary>
         [ProtoMember(21, DataFormat = DataFormat.TwosComplement, IsPacked = true , OverwriteList = true)]
-        [Phoenix.Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Phoenix.Newtonsoft.Json.ObjectCreationHandling.Replace)]
+        [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         public List<int> StoryCharactersAnims
         {
             get { return m_charactersAnims; }

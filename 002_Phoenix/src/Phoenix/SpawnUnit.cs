@@ -2,7 +2,6 @@ using DalviVan.BehaviorTree;
 using DalviVan;
 
 using UnityEngine;
-using DalviVan.BehaviorTree.Data;
 
 namespace Phoenix
 {

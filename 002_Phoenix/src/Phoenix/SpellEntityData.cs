@@ -1,5 +1,5 @@
 using System;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using System.Collections.Generic;
 using ProtoBuf;
 using DalviVan;

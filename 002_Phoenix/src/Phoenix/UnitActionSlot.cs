@@ -114,7 +114,7 @@ namespace Phoenix
         {
             // The spawning point must be set before UseSlot fires the behavior tree event, since
             // the event is what sends the squad.
-            m_buildingActor.UnitSpawningPoint = new DalviVan.IntVector2(x, y);
+            m_buildingActor.UnitSpawningPoint = new IntVector2(x, y);
 
             UseSlot();
 

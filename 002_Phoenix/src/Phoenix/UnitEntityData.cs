@@ -1,7 +1,7 @@
 using System;
 using ProtoBuf;
 using System.Collections.Generic;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using DalviVan;
 using DalviVan.SecureTypes;
 

@@ -17,7 +17,7 @@ namespace Phoenix
                 return BehaviorStatus.Failure;
             }
 
-            if (actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE_BUILDING)
+            if (actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE)
             {
                 (BehaviorTree.Game as PhoenixGame).UpgradeBuilding(actor, false);
                 return BehaviorStatus.Success;

@@ -17,7 +17,7 @@ namespace Phoenix
                 return BehaviorStatus.Failure;
             }
 
-            if (actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE_UNIT)
+            if (actor.PlayerMapBuilding.Action == PlayerMapBuilding.BuildingAction.UPGRADE_TROOP)
             {
                 (BehaviorTree.Game as PhoenixGame).UpgradeTroop(actor, false);
 

@@ -4,7 +4,6 @@ using ProtoBuf.Meta;
 using System.Collections.Generic;
 using Phoenix.NetProtocol;
 #pragma warning disable CS1591, CS0612, CS3021
-namespace Phoenix{
     public sealed partial class PhoenixSerializer : TypeModel {
         
         /// <summary>
@@ -768,5 +767,4 @@ namespace Phoenix{
         }
     }
     
-}
 #pragma warning restore CS1591, CS0612, CS3021

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using DalviVan.GameFramework;
 
 namespace DalviVan.BehaviorTree

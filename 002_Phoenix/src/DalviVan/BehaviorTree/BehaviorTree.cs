@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
-using Phoenix.Newtonsoft.Json;
-using Phoenix.Newtonsoft.Json.Bson;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Bson;
 using DalviVan.GameFramework;
 
 namespace DalviVan.BehaviorTree
@@ -155,7 +155,7 @@ namespace DalviVan.BehaviorTree
         {
             BehaviorTree tree = null;
 
-            var serializer = new Phoenix.Newtonsoft.Json.JsonSerializer(); 
+            var serializer = new Newtonsoft.Json.JsonSerializer(); 
             serializer.TypeNameHandling = TypeNameHandling.Auto;            
             using (System.IO.Stream ms = new System.IO.MemoryStream(bson)) {
                 using (BsonReader reader = new BsonReader(ms)) {
@@ -223,6 +223,19 @@ namespace DalviVan.BehaviorTree
         public void AddLocalVariable_Int(string name, int value, bool addIfOneExists)
         {            
             AddLocalVariable_Object(name, value, addIfOneExists);
+        }
+
+        /// <summary>
+        /// Sets the variable under its own name, replacing a value already stored, so a cached
+        /// tree reads the value given for this tick.
+        /// </summary>
+        public void AddLocalVariable_Int(string name, int value)
+        {
+            m_localVariables[name] = value;
+            if (BTContext != null && BTContext.LocalVariables != null)
+            {
+                BTContext.LocalVariables[name] = value;
+            }
         }
 
         public void AddLocalVariable_Float(string name, float value, bool addIfOneExists)

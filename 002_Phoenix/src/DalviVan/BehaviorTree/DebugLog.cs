@@ -4,7 +4,7 @@ namespace DalviVan.BehaviorTree
 {
 	public class DebugLog : BehaviorNode
 	{
-		[global::DalviVan.BehaviorTree.ShowPropertyInInspectorAttribute]
+		[global::DalviVan.ShowPropertyInInspectorAttribute]
 		public string DebugMessage
 		{
 			get;

@@ -20,7 +20,7 @@ namespace DalviVan.BehaviorTree
 		/// </summary>
 		private int m_interruptEventFullNameHashCode = "__Interrupt_Global".GetHashCode();
 
-		[global::DalviVan.BehaviorTree.ShowPropertyInInspectorAttribute]
+		[global::DalviVan.ShowPropertyInInspectorAttribute]
 		public string InterruptEventName
 		{
 			get
@@ -37,7 +37,7 @@ namespace DalviVan.BehaviorTree
 			}
 		}
 
-		[global::DalviVan.BehaviorTree.ShowPropertyInInspectorAttribute]
+		[global::DalviVan.ShowPropertyInInspectorAttribute]
 		public bool ReturnSuccess
 		{
 			get;

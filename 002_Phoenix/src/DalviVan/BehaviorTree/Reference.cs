@@ -11,7 +11,7 @@ namespace DalviVan.BehaviorTree
 		/// </summary>
 		private AssetPath m_behaviorTreePath;
 
-		[global::Phoenix.Newtonsoft.Json.JsonIgnore]
+		[global::Newtonsoft.Json.JsonIgnore]
 		private TextAsset m_behaviorTree;
 
 		public AssetPath BehaviorTreePath
@@ -27,7 +27,7 @@ namespace DalviVan.BehaviorTree
 		}
 
 		[ShowPropertyInInspectorAttribute]
-		[global::Phoenix.Newtonsoft.Json.JsonIgnore]
+		[global::Newtonsoft.Json.JsonIgnore]
 		public TextAsset BehaviorTreeRef
 		{
 			get

@@ -1,5 +1,4 @@
 using DalviVan.Json;
-using DalviVan.Actor.Component;
 
 namespace DalviVan.BehaviorTree
 {
@@ -8,7 +7,7 @@ namespace DalviVan.BehaviorTree
     /// </summary>
     public class WarpToPosition : BehaviorNode
     {
-        [Phoenix.Newtonsoft.Json.JsonConverter(typeof(JsonVector3Converter))]
+        [Newtonsoft.Json.JsonConverter(typeof(JsonVector3Converter))]
         [ShowPropertyInInspector]
         public UnityEngine.Vector3 WarpPosition { get; set; }
 

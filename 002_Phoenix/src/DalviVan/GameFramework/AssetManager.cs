@@ -5,11 +5,16 @@ using UnityEngine;
 
 namespace DalviVan.GameFramework
 {
+	/// <summary>
+	/// Loaded is Downloaded under the name the loader reads: the bundle is in memory.
+	/// </summary>
 	public enum CheckAssetBundleResult
 	{
-		None,
-		Available,
-		InProgress
+		NotStarted,
+		Downloaded,
+		DownloadInProgress,
+		Error,
+		Loaded = Downloaded
 	}
 
 	public interface IFileSystem

@@ -1,5 +1,3 @@
-using Phoenix.Serialization;
-
 namespace DalviVan.GameFramework
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Phoenix.Serialization;
 using System.Threading;
 
 namespace DalviVan.GameFramework
@@ -19,6 +18,15 @@ namespace DalviVan.GameFramework
     /// </summary>
     public class Game<T> : GameBase where T : Game<T>, new()
     {
+        /// <summary>
+        /// The global instance typed as the game; null when it is not a T.
+        /// </summary>
+        public static T Instance { get { return m_gameBaseInstance as T; } }
+
+        /// <summary>
+        /// The game itself, so Instance.GameInstance reads as it does on the game's behaviour.
+        /// </summary>
+        public T GameInstance { get { return (T)this; } }
     }
 
     public class GameBase

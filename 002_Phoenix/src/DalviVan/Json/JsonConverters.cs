@@ -1,4 +1,4 @@
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

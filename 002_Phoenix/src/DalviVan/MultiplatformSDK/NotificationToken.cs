@@ -16,7 +16,7 @@ namespace DalviVan.MultiplatformSDK
 			set;
 		}
 
-		[global::Phoenix.Newtonsoft.Json.JsonIgnore]
+		[global::Newtonsoft.Json.JsonIgnore]
 		public byte[] Token
 		{
 			get;

@@ -1,7 +1,7 @@
 using DalviVan;
-using Phoenix.Newtonsoft.Json.Linq;
-using Phoenix.Newtonsoft.Json.Schema;
-using Phoenix.Newtonsoft.Json.Serialization;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Schema;
+using Newtonsoft.Json.Serialization;
 using UnityEngine;
 using DalviVan.MultiplatformSDK;
 

@@ -3,8 +3,6 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 using System;
 
-namespace Phoenix.NetProtocol
-{
     public sealed partial class PhoenixSerializer : global::ProtoBuf.Meta.TypeModel
     {
         /// <summary>
@@ -32,7 +30,7 @@ namespace Phoenix.NetProtocol
                         // nested Read to that length, and the token must go back to EndSubItem, or
                         // the outer loop would read the nested bytes as its own fields.
                         var tok3 = global::ProtoBuf.ProtoReader.StartSubItem(source);
-                        var newVal4 = global::Phoenix.NetProtocol.PhoenixSerializer.Read(tmp0, source);
+                        var newVal4 = global::PhoenixSerializer.Read(tmp0, source);
                         global::ProtoBuf.ProtoReader.EndSubItem(tok3, source);
                         // A null result leaves the existing SessionInfo untouched instead of
                         // clearing it.
@@ -120,7 +118,7 @@ namespace Phoenix.NetProtocol
                 // EndSubItem closes the token from StartSubItem.
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
                 var token_SessionInfo = global::ProtoBuf.ProtoWriter.StartSubItem(__key_SessionInfo, dest);
-                global::Phoenix.NetProtocol.PhoenixSerializer.Write(__key_SessionInfo, dest);
+                global::PhoenixSerializer.Write(__key_SessionInfo, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(token_SessionInfo, dest);
             }
             // PlayerId and OpponentId are always written, zero included, unlike the
@@ -145,7 +143,7 @@ namespace Phoenix.NetProtocol
                         if (instance == null) { instance = new global::Phoenix.NetProtocol.CClient_PvPBattleOponent(); global::ProtoBuf.ProtoReader.NoteObject(instance, source); }
                         var tmp0 = instance.SessionInfo;
                         var tok3 = global::ProtoBuf.ProtoReader.StartSubItem(source);
-                        var newVal4 = global::Phoenix.NetProtocol.PhoenixSerializer.Read(tmp0, source);
+                        var newVal4 = global::PhoenixSerializer.Read(tmp0, source);
                         global::ProtoBuf.ProtoReader.EndSubItem(tok3, source);
                         if (newVal4 != null)
                         {
@@ -182,7 +180,7 @@ namespace Phoenix.NetProtocol
                 var __key_SessionInfo = instance.SessionInfo;
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
                 var token_SessionInfo = global::ProtoBuf.ProtoWriter.StartSubItem(__key_SessionInfo, dest);
-                global::Phoenix.NetProtocol.PhoenixSerializer.Write(__key_SessionInfo, dest);
+                global::PhoenixSerializer.Write(__key_SessionInfo, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(token_SessionInfo, dest);
             }
             var __key_PlayerId = instance.PlayerId;
@@ -202,7 +200,7 @@ namespace Phoenix.NetProtocol
                         if (instance == null) { instance = new global::Phoenix.NetProtocol.CClient_PvPGetBattlesLog(); global::ProtoBuf.ProtoReader.NoteObject(instance, source); }
                         var tmp0 = instance.SessionInfo;
                         var tok3 = global::ProtoBuf.ProtoReader.StartSubItem(source);
-                        var newVal4 = global::Phoenix.NetProtocol.PhoenixSerializer.Read(tmp0, source);
+                        var newVal4 = global::PhoenixSerializer.Read(tmp0, source);
                         global::ProtoBuf.ProtoReader.EndSubItem(tok3, source);
                         if (newVal4 != null)
                         {
@@ -233,7 +231,7 @@ namespace Phoenix.NetProtocol
                 var __key_SessionInfo = instance.SessionInfo;
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
                 var token_SessionInfo = global::ProtoBuf.ProtoWriter.StartSubItem(__key_SessionInfo, dest);
-                global::Phoenix.NetProtocol.PhoenixSerializer.Write(__key_SessionInfo, dest);
+                global::PhoenixSerializer.Write(__key_SessionInfo, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(token_SessionInfo, dest);
             }
             var __key_PlayerId = instance.PlayerId;
@@ -262,7 +260,7 @@ namespace Phoenix.NetProtocol
                         if (instance == null) { instance = new global::Phoenix.NetProtocol.CClient_PvPGetRandomPlayerBlob(); global::ProtoBuf.ProtoReader.NoteObject(instance, source); }
                         var tmp0 = instance.SessionInfo;
                         var tok3 = global::ProtoBuf.ProtoReader.StartSubItem(source);
-                        var newVal4 = global::Phoenix.NetProtocol.PhoenixSerializer.Read(tmp0, source);
+                        var newVal4 = global::PhoenixSerializer.Read(tmp0, source);
                         global::ProtoBuf.ProtoReader.EndSubItem(tok3, source);
                         if (newVal4 != null)
                         {
@@ -299,7 +297,7 @@ namespace Phoenix.NetProtocol
                 var __key_SessionInfo = instance.SessionInfo;
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
                 var token_SessionInfo = global::ProtoBuf.ProtoWriter.StartSubItem(__key_SessionInfo, dest);
-                global::Phoenix.NetProtocol.PhoenixSerializer.Write(__key_SessionInfo, dest);
+                global::PhoenixSerializer.Write(__key_SessionInfo, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(token_SessionInfo, dest);
             }
             var __key_ReplayStorageId = instance.ReplayStorageId;
@@ -324,7 +322,7 @@ namespace Phoenix.NetProtocol
                         if (instance == null) { instance = new global::Phoenix.NetProtocol.CClient_PvPGetReplay(); global::ProtoBuf.ProtoReader.NoteObject(instance, source); }
                         var tmp0 = instance.SessionInfo;
                         var tok3 = global::ProtoBuf.ProtoReader.StartSubItem(source);
-                        var newVal4 = global::Phoenix.NetProtocol.PhoenixSerializer.Read(tmp0, source);
+                        var newVal4 = global::PhoenixSerializer.Read(tmp0, source);
                         global::ProtoBuf.ProtoReader.EndSubItem(tok3, source);
                         if (newVal4 != null)
                         {
@@ -361,7 +359,7 @@ namespace Phoenix.NetProtocol
                 var __key_SessionInfo = instance.SessionInfo;
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
                 var token_SessionInfo = global::ProtoBuf.ProtoWriter.StartSubItem(__key_SessionInfo, dest);
-                global::Phoenix.NetProtocol.PhoenixSerializer.Write(__key_SessionInfo, dest);
+                global::PhoenixSerializer.Write(__key_SessionInfo, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(token_SessionInfo, dest);
             }
             // A null Replay is omitted; an empty array is still written as field 2 with length
@@ -395,7 +393,7 @@ namespace Phoenix.NetProtocol
                         if (instance == null) { instance = new global::Phoenix.NetProtocol.CClient_PvPSendReplay(); global::ProtoBuf.ProtoReader.NoteObject(instance, source); }
                         var tmp0 = instance.SessionInfo;
                         var tok3 = global::ProtoBuf.ProtoReader.StartSubItem(source);
-                        var newVal4 = global::Phoenix.NetProtocol.PhoenixSerializer.Read(tmp0, source);
+                        var newVal4 = global::PhoenixSerializer.Read(tmp0, source);
                         global::ProtoBuf.ProtoReader.EndSubItem(tok3, source);
                         if (newVal4 != null)
                         {
@@ -449,7 +447,7 @@ namespace Phoenix.NetProtocol
                 var __key_SessionInfo = instance.SessionInfo;
                 global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.String, dest);
                 var token_SessionInfo = global::ProtoBuf.ProtoWriter.StartSubItem(__key_SessionInfo, dest);
-                global::Phoenix.NetProtocol.PhoenixSerializer.Write(__key_SessionInfo, dest);
+                global::PhoenixSerializer.Write(__key_SessionInfo, dest);
                 global::ProtoBuf.ProtoWriter.EndSubItem(token_SessionInfo, dest);
             }
             var __key_AttackerId = instance.AttackerId;
@@ -497,7 +495,7 @@ namespace Phoenix.NetProtocol
                         if (instance == null) { instance = new global::Phoenix.NetProtocol.CClient_PvPStartBattle(); global::ProtoBuf.ProtoReader.NoteObject(instance, source); }
                         var tmp0 = instance.SessionInfo;
                         var tok3 = global::ProtoBuf.ProtoReader.StartSubItem(source);
-                        var newVal4 = global::Phoenix.NetProtocol.PhoenixSerializer.Read(tmp0, source);
+                        var newVal4 = global::PhoenixSerializer.Read(tmp0, source);
                         global::ProtoBuf.ProtoReader.EndSubItem(tok3, source);
                         if (newVal4 != null)
                         {
@@ -545,4 +543,3 @@ namespace Phoenix.NetProtocol
             return instance;
         }
     }
-}

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 using UnityEngine;
 

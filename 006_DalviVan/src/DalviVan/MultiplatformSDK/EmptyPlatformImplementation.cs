@@ -1,13 +1,13 @@
 namespace DalviVan.MultiplatformSDK
 {
     using System;
-    using NativeAlert;
+    using static NativeAlert;
     using UnityEngine;
-    using RemoteNotifications;
-    using LocalNotificationsProxy;
-    using PlatformConnector;
-    using PlatformAchievements;
-    using PlatformLeaderboard;
+    using static RemoteNotifications;
+    using static LocalNotificationsProxy;
+    using static PlatformConnector;
+    using static PlatformAchievements;
+    using static PlatformLeaderboard;
 
     public class EmptyPlatformImplementation : IPlatformNativeAlert, IPlatformLocalNotifications, IPlatformRemoteNotifications, IPlatformConnector, IPlatformAchievements, IPlatformLeaderboard, Payments.IPlatformPayments
     {

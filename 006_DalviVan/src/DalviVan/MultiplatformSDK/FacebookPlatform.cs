@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Facebook.Unity;
-using Phoenix.Newtonsoft.Json;
-using Phoenix.Newtonsoft.Json.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace DalviVan.MultiplatformSDK {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.IO;
 using System.Text;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 
 
 namespace DalviVan.MultiplatformSDK

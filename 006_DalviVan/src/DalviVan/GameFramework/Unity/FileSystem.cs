@@ -2,9 +2,8 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using Phoenix;
-using Phoenix.Newtonsoft.Json;
+using Newtonsoft.Json;
 using UnityEngine;
-using PhoenixLib;
 using Object = UnityEngine.Object;
 
 namespace DalviVan.GameFramework.Unity
@@ -318,9 +317,10 @@ namespace DalviVan.GameFramework.Unity
 							bundleCacheEntry.BundleWWW = null;
 
 							GC.Collect();
-							// After the last failed try the entry stays cached with neither bundle
-							// nor WWW, so later checks report NotStarted.
-							return CheckAssetBundleResult.NotStarted;
+							// The failed try reports Error, so the loader releases its reference.
+							// The entry stays cached with neither bundle nor WWW, so later checks
+							// report NotStarted.
+							return CheckAssetBundleResult.Error;
 						}
 					}
 				}

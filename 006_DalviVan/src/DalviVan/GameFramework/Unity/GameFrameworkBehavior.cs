@@ -8,7 +8,6 @@ using System.Collections;
 using DeltaDNA;
 using DalviVan;
 using com.adjust.sdk;
-using DalviVan.UI;
 using Phoenix.UI;
 using Random = UnityEngine.Random;
 

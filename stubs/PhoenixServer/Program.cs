@@ -1,0 +1,34 @@
+// Stand-in for the game's server (not rebuilt): a plain TCP server on 127.0.0.1 that speaks the client's framing
+// (u16 LE payload length, u16 LE message type, PhoenixSerializer payload) with the 004 protocol classes and answers
+// from the accounts it keeps in memory.
+// Usage: PhoenixServer [--port N] [--map <new player's PlayerData file>]
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace PhoenixServer
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int port = 7777;
+            string map = null;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--port") port = int.Parse(args[i + 1]);
+                else if (args[i] == "--map") map = args[i + 1];
+            }
+            GameServer server = new GameServer(map);
+            TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            Console.WriteLine("PhoenixServer listening on 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            while (true)
+            {
+                TcpClient client = listener.AcceptTcpClient();
+                new Thread(() => server.Serve(client)) { IsBackground = true }.Start();
+            }
+        }
+    }
+}
