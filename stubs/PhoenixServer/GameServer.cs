@@ -61,7 +61,25 @@ namespace PhoenixServer
                 s.Send(EMessageType.eServer_PlayerGuildData, new CServer_PlayerGuildData { SessionInfo = m.SessionInfo, GuildId = 0 }));
             Handle<CClient_Ping>(EMessageType.eClient_Ping, (s, m) => s.Send(EMessageType.eServer_Pong, new CServer_Pong { Timestamp = m.Timestamp }));
             Handle<CClient_KeepAlive>(EMessageType.eClient_KeepAlive, (s, m) => { });
-            Handle<CClient_ExecCommand>(EMessageType.eClient_ExecCommand, (s, m) => Log(s, "exec " + m.Command));
+            Handle<CClient_ExecCommand>(EMessageType.eClient_ExecCommand, (s, m) => { Log(s, "exec " + m.Command); ExecCommand(s, m.Command); });
+            RegisterSocial();
+            RegisterBattle();
+            RegisterAccount();
+        }
+
+        partial void RegisterSocial();
+        partial void RegisterBattle();
+        partial void RegisterAccount();
+
+        /// <summary>Forwarded command lines (522) that the server answers, by command name; the others are only logged.</summary>
+        private readonly Dictionary<string, Action<Session, string[]>> m_commands = new Dictionary<string, Action<Session, string[]>>();
+
+        private void ExecCommand(Session s, string command)
+        {
+            string[] args = command.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            Action<Session, string[]> handler;
+            if (args.Length > 0 && m_commands.TryGetValue(args[0], out handler))
+                handler(s, args);
         }
 
         private void Handle<T>(EMessageType type, Action<Session, T> handler)
