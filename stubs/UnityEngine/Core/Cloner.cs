@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: the copy made by Object.Instantiate (not a Unity API). A GameObject is cloned with its
-#pragma warning disable SYSLIB0050
 // child hierarchy; each component gets its public and [SerializeField] fields copied (engine components: all fields),
 // and references into the original hierarchy are pointed at the matching clone.
+#pragma warning disable SYSLIB0050
 using System;
 using System.Collections;
 using System.Collections.Generic;

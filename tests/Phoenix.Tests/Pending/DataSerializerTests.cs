@@ -13,12 +13,14 @@ namespace Phoenix.Tests
 {
     public class DataSerializerTests
     {
-        // Every data table type: the ObjectDataBase classes that the data managers load.
+        // Every data table type: the ObjectDataBase classes the data managers load that the
+        // serializer has in its model.
         public static IEnumerable<object[]> DataTableTypes()
         {
+            PhoenixLibSerializer serializer = new PhoenixLibSerializer();
             return typeof(ObjectDataBase).Assembly.GetTypes()
                 .Where(t => typeof(ObjectDataBase).IsAssignableFrom(t) && !t.IsAbstract && !t.IsGenericType
-                            && t.IsDefined(typeof(ProtoContractAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
+                            && t.GetConstructor(Type.EmptyTypes) != null && serializer.IsDefined(t))
                 .OrderBy(t => t.FullName)
                 .Select(t => new object[] { t.FullName });
         }
@@ -61,11 +63,19 @@ namespace Phoenix.Tests
             Assert.True(read.AccountedForVictory);
         }
 
+        // The protobuf members of a type and of the bases that include it as a subtype; a class
+        // that no base includes (Config) is a contract of its own.
         private static IEnumerable<MemberInfo> Members(Type type)
         {
+            List<Type> contract = new List<Type> { type };
+            while (contract[contract.Count - 1].BaseType != null
+                   && contract[contract.Count - 1].BaseType.GetCustomAttributes<ProtoIncludeAttribute>(false).Any(i => i.KnownType == contract[contract.Count - 1]))
+            {
+                contract.Add(contract[contract.Count - 1].BaseType);
+            }
             return type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Cast<MemberInfo>()
                 .Concat(type.GetFields(BindingFlags.Public | BindingFlags.Instance))
-                .Where(m => m.IsDefined(typeof(ProtoMemberAttribute)));
+                .Where(m => m.IsDefined(typeof(ProtoMemberAttribute)) && contract.Contains(m.DeclaringType));
         }
 
         private static Type TypeOf(MemberInfo m)
