@@ -1,6 +1,10 @@
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using Newtonsoft.Json;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
 using Phoenix;
 
@@ -13,6 +17,71 @@ public class LauncherBehaviour : MonoBehaviour
 {
     private CheckForUpdateResult m_updateResult = new CheckForUpdateResult();
     private bool m_downloadingNonTutorialAssets = false;
+
+    /// <summary>
+    /// The game scene's build index; the launcher is scene 0.
+    /// </summary>
+    public const int GAME_SCENE = 1;
+
+    /// <summary>
+    /// Sets the settings store first: VersionBehaviour, awoken after this on the same object,
+    /// writes the build into it. The launcher stays on through the game scene, which asks it
+    /// about pending downloads.
+    /// </summary>
+    void Awake()
+    {
+        GameBase.GameSettings = new PhoenixGameSettings();
+        DontDestroyOnLoad(gameObject);
+    }
+
+    /// <summary>
+    /// Takes the version VersionBehaviour stored, lists the bundles of the local bundle folder
+    /// (all downloaded, kept loaded), makes the file system over them and loads the game scene.
+    /// </summary>
+    void Start()
+    {
+        IGameSettings settings = GameBase.GameSettings;
+        GameVersion.VERSION = settings.GetString(SettingsKey.VERSION, GameVersion.VERSION);
+        GameVersion.BUILD = settings.GetInt(SettingsKey.BUILD, GameVersion.BUILD);
+        GameVersion.PLATFORM = settings.GetString(SettingsKey.PLATFORM, GameVersion.PLATFORM);
+        GameVersion.MULTIAPK = settings.GetString(SettingsKey.MULTIAPK, GameVersion.MULTIAPK);
+
+        List<BundleInfo> bundles = new List<BundleInfo>();
+        Dictionary<string, BundleCacheEntry> bundleCache = new Dictionary<string, BundleCacheEntry>();
+        string bundlesPath = GetAssetBundlesPath();
+        if (Directory.Exists(bundlesPath))
+        {
+            foreach (string entry in Directory.GetFileSystemEntries(bundlesPath))
+            {
+                string name = Path.GetFileNameWithoutExtension(entry);
+                bundles.Add(new BundleInfo { Name = name, IsDownloaded = true });
+                AssetBundle bundle = AssetBundle.LoadFromFile(entry);
+                if (bundle != null)
+                    bundleCache[name] = new BundleCacheEntry { Bundle = bundle };
+            }
+        }
+        settings.SetString(SettingsKey.BUNDLE_INFO, JsonConvert.SerializeObject(bundles));
+        GameBase.FileSystem = new FileSystem(bundleCache);
+
+        SceneManager.sceneLoaded += OnSceneLoaded;
+        SceneManager.LoadScene(GAME_SCENE);
+    }
+
+    /// <summary>
+    /// Runs after the game scene's Awake (game data loaded) and before its Start, so the
+    /// connection is under way before UIBehaviour.Start asks for a reconnect. The server chosen
+    /// in the player list wins over the game data's.
+    /// </summary>
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        if (scene.buildIndex != GAME_SCENE)
+            return;
+
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+        string host = GameBase.GameSettings.GetString(SettingsKey.PHOENIX_SERVER_HOST, PhoenixGame.CurrentGameData.ServerUrl);
+        int port = GameBase.GameSettings.GetInt(SettingsKey.PHOENIX_SERVER_PORT, PhoenixGame.CurrentGameData.ServerPort);
+        NetworkManager.Singleton.ConnectToServer(host, port);
+    }
 
     /// <summary>
     /// The local bundle folder, ending with a separator: callers append Name + ".unity3d".

@@ -1,7 +1,8 @@
 // Stand-in for the game's server (not rebuilt): a plain TCP server on 127.0.0.1 that speaks the client's framing
 // (u16 LE payload length, u16 LE message type, PhoenixSerializer payload) with the 004 protocol classes and answers
 // from the accounts it keeps in memory.
-// Usage: PhoenixServer [--port N] [--map <new player's PlayerData file>]
+// Usage: PhoenixServer [--port N] [--map <new player's PlayerData file>] [--data <game data folder holding ObjectsData>]
+// Console lines on stdin: accounts, maintenance <minutes>|off, premaintenance [off], kick <account id>.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -15,15 +16,19 @@ namespace PhoenixServer
         {
             int port = 7777;
             string map = null;
+            string data = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port") port = int.Parse(args[i + 1]);
                 else if (args[i] == "--map") map = args[i + 1];
+                else if (args[i] == "--data") data = args[i + 1];
             }
             GameServer server = new GameServer(map);
+            if (data != null) server.LoadGameData(data);
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine("PhoenixServer listening on 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            new Thread(() => { for (string line; (line = Console.ReadLine()) != null; ) Console.WriteLine(server.ExecuteConsoleLine(line)); }) { IsBackground = true }.Start();
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();

@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Text.RegularExpressions;
+using Phoenix.Network;
 using Phoenix.NetProtocol;
 using ProtoBuf;
 using Xunit;
@@ -14,13 +13,11 @@ namespace Phoenix.Tests
 {
     public class ProtocolTests
     {
-        // The message types are taken from the RegisterMessage calls in Phoenix.Network.ServerClient's
-        // constructor, so the list follows that file.
+        // The message types a Phoenix.Network.ServerClient registers, read from its message table.
         public static IEnumerable<object[]> RegisteredMessageTypes()
         {
-            string serverClient = Path.Combine(RepoRoot(), "002_Phoenix", "src", "Phoenix", "Network", "ServerClient.cs");
-            return Regex.Matches(File.ReadAllText(serverClient), @"RegisterMessage\([^,]+,\s*typeof\((\w+)\)\)")
-                .Cast<Match>().Select(m => new object[] { m.Groups[1].Value });
+            Type[] table = (Type[])typeof(ServerClient).GetField("m_netMessageTypes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(new ServerClient());
+            return table.Where(t => t != null).Select(t => new object[] { t.Name });
         }
 
         [Theory]
@@ -59,11 +56,6 @@ namespace Phoenix.Tests
             int at = Array.IndexOf(bytes, (byte)(5 << 3));
             Assert.True(at >= 0, "ClientPlatform was not written");
             Assert.Equal(declared, bytes[at + 1]);
-        }
-
-        private static string RepoRoot([CallerFilePath] string thisFile = "")
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", ".."));
         }
 
         private static IEnumerable<PropertyInfo> Members(Type type)

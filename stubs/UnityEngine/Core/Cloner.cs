@@ -190,6 +190,69 @@ namespace UnityEngine
             return copy;
         }
 
+        // As the engine's serializer leaves them on a new component: serialized string fields "", arrays and lists empty,
+        // [Serializable] class fields a new instance (object references stay null). Project-declared fields only.
+        internal static void ApplySerializedDefaults(object target, int depth)
+        {
+            if (depth > 7) return;
+            for (Type t = target.GetType(); t != null && t != typeof(object); t = t.BaseType)
+            {
+                if (t.Assembly == s_EngineAssembly) break;
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsLiteral || f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
+                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
+                    if (f.FieldType.IsValueType || f.GetValue(target) != null) continue;
+                    object value = DefaultFor(f.FieldType, depth);
+                    if (value != null) f.SetValue(target, value);
+                }
+            }
+        }
+
+        private static object DefaultFor(Type type, int depth)
+        {
+            if (type == typeof(string)) return string.Empty;
+            if (type.IsArray)
+            {
+                return type.GetArrayRank() == 1 && IsSerializableElement(type.GetElementType()) ? Array.CreateInstance(type.GetElementType(), 0) : null;
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                return IsSerializableElement(type.GetGenericArguments()[0]) ? Activator.CreateInstance(type) : null;
+            }
+            if (IsPlainSerializableClass(type))
+            {
+                try
+                {
+                    object instance = Activator.CreateInstance(type, true);
+                    ApplySerializedDefaults(instance, depth + 1);
+                    return instance;
+                }
+                catch (MissingMethodException)
+                {
+                    return null;
+                }
+                catch (TargetInvocationException)
+                {
+                    return null;
+                }
+            }
+            return null;
+        }
+
+        private static bool IsPlainSerializableClass(Type type)
+        {
+            return type.IsClass && !type.IsAbstract && !type.IsGenericType && !typeof(Object).IsAssignableFrom(type) && !typeof(Delegate).IsAssignableFrom(type)
+                && type.IsDefined(typeof(SerializableAttribute), false) && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+        }
+
+        private static bool IsSerializableElement(Type type)
+        {
+            return type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type)
+                || (type.IsValueType && (type.Assembly == s_EngineAssembly || type.IsDefined(typeof(SerializableAttribute), false)))
+                || IsPlainSerializableClass(type);
+        }
+
         private static object CloneAsset(Object original)
         {
             MethodInfo mc = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);

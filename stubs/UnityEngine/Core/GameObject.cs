@@ -101,6 +101,7 @@ namespace UnityEngine
                 }
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
+            Cloner.ApplySerializedDefaults(c, 0);
             AttachComponent(c);
             EngineLoop.OnComponentAdded(c);
             return c;

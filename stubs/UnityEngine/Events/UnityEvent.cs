@@ -8,6 +8,8 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
     [Serializable]
     public abstract class UnityEventBase
     {

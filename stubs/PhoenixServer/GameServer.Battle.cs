@@ -1,0 +1,381 @@
+// Stand-in for the game's server: PvP opponents, battles, battle results, replays and the battle log; rune chests and
+// solo mission rewards drawn from the game data (the ObjectsData bundle under --data <folder>).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using DalviVan;
+using DalviVan.GameFramework;
+using Phoenix;
+using Phoenix.NetProtocol;
+using UnityEngine;
+
+namespace PhoenixServer
+{
+    /// <summary>One PvP battle as the server keeps it: opened by StartBattle, filled by the result and the replay.</summary>
+    public class Battle
+    {
+        public ulong Id;
+        public Account Attacker;
+        public Account Defender;
+        public ulong RevengeBattleId;
+        public bool Revenged;
+        public long EndTime;
+        public bool AttackerWon;
+        public int AttackerStars;
+        public int DefenderStars;
+        public int Gold;
+        public int Elixir;
+        public int AttackerPercentage;
+        public int DefenderPercentage;
+        public bool HasResult;
+        public uint ReplayStorageId;
+        public uint ReplayVersion;
+        public byte[] Replay;
+    }
+
+    public partial class GameServer
+    {
+        private readonly List<Battle> m_battles = new List<Battle>();
+        private ulong m_nextBattleId = 1;
+        private uint m_nextReplayStorageId = 1;
+        private static readonly object s_gameDataLock = new object();
+
+        partial void RegisterBattle()
+        {
+            Handle<CClient_PvPGetRandomPlayerBlob>(EMessageType.eClient_PvPGetRandomPlayerBlob, (s, m) =>
+                s.Send(EMessageType.eServer_PvPPlayerBlob, OpponentBlob(m.SessionInfo, RandomOpponent(s.Account, m.LastOpponentId), false)));
+            Handle<CClient_PvPBattleOponent>(EMessageType.eClient_PvPBattleOponent, (s, m) =>
+                s.Send(EMessageType.eServer_PvPPlayerBlob, OpponentBlob(m.SessionInfo, m.OpponentId != s.Account.Id ? FindAccount(m.OpponentId) : null, true)));
+            Handle<CClient_PvPStartBattle>(EMessageType.eClient_PvPStartBattle, StartBattle);
+            Handle<CClient_BattleResult>(EMessageType.eClient_BattleResult, BattleResult);
+            Handle<CClient_PvPSendReplay>(EMessageType.eClient_PvPSendReplay, StoreReplay);
+            Handle<CClient_PvPGetReplay>(EMessageType.eClient_PvPGetReplay, (s, m) =>
+            {
+                Battle battle = FindBattle(m.BattleLogId);
+                byte[] replay = battle != null && battle.ReplayStorageId == m.ReplayStorageId && battle.Replay != null ? battle.Replay : new byte[0];
+                s.Send(EMessageType.eServer_PvPReplay, new CServer_PvPReplay { SessionInfo = m.SessionInfo, Replay = replay });
+            });
+            Handle<CClient_PvPGetBattlesLog>(EMessageType.eClient_PvPGetBattlesLog, (s, m) =>
+                s.Send(EMessageType.eServer_PvPBattlesLog, BattlesLog(m.SessionInfo, s.Account)));
+
+            m_commands["g_registerPvPBattleResult"] = RegisterPvPBattleResult;
+            m_commands["g_getRunesFromChest"] = GetRunesFromChest;
+            m_commands["g_warmUpFinish"] = WarmUpFinish;
+        }
+
+        private Account FindAccount(uint id)
+        {
+            lock (m_accountsByAnonymousId)
+                foreach (Account account in m_accountsByAnonymousId.Values)
+                    if (account.Id == id)
+                        return account;
+            return null;
+        }
+
+        /// <summary>Another stored player with a base, not the last opponent when there is any other.</summary>
+        private Account RandomOpponent(Account player, uint lastOpponentId)
+        {
+            List<Account> candidates = new List<Account>();
+            lock (m_accountsByAnonymousId)
+                foreach (Account account in m_accountsByAnonymousId.Values)
+                    if (account != player && account.Blob != null && account.Blob.Length > 0)
+                        candidates.Add(account);
+            if (candidates.Count > 1)
+                candidates.RemoveAll(a => a.Id == lastOpponentId);
+            return candidates.Count > 0 ? candidates[m_random.Next(candidates.Count)] : null;
+        }
+
+        /// <summary>The opponent's stored blob; without an opponent the reply carries OpponentId 0 (the client: opponent not found).</summary>
+        private static CServer_PvPPlayerBlob OpponentBlob(CSessionInfo sessionInfo, Account opponent, bool revenge)
+        {
+            if (opponent == null || opponent.Blob == null || opponent.Blob.Length == 0)
+                return new CServer_PvPPlayerBlob { SessionInfo = sessionInfo };
+            return new CServer_PvPPlayerBlob
+            {
+                SessionInfo = sessionInfo, OpponentId = opponent.Id, Blob = opponent.Blob, IsRevange = revenge, Name = DisplayName(opponent)
+            };
+        }
+
+        /// <summary>The player's name; a player who never chose one shows as "Player &lt;id&gt;" (the client needs a name).</summary>
+        private static string DisplayName(Account account)
+        {
+            return account.Name.Length > 0 ? account.Name : "Player " + account.Id;
+        }
+
+        private void StartBattle(Session s, CClient_PvPStartBattle m)
+        {
+            Battle battle = new Battle { Attacker = s.Account, Defender = FindAccount(m.DefenderId), RevengeBattleId = m.RevengeBattleId };
+            lock (m_battles)
+            {
+                battle.Id = m_nextBattleId++;
+                m_battles.Add(battle);
+                Battle revenged = m.RevengeBattleId != 0 ? FindBattle(m.RevengeBattleId) : null;
+                if (revenged != null && revenged.Defender == s.Account)
+                    revenged.Revenged = true;
+            }
+            Log(s, "battle " + battle.Id + " against " + m.DefenderId);
+            s.Send(EMessageType.eServer_PvPBattleStarted, new CServer_PvPBattleStarted { SessionInfo = m.SessionInfo, BattleId = battle.Id });
+        }
+
+        private Battle FindBattle(ulong id)
+        {
+            lock (m_battles)
+                return m_battles.Find(b => b.Id == id);
+        }
+
+        /// <summary>The attacker's own battle by id; results and replays for battles of others are dropped.</summary>
+        private Battle AttackersBattle(Session s, ulong battleId)
+        {
+            Battle battle = FindBattle(battleId);
+            if (battle == null || battle.Attacker != s.Account)
+            {
+                Log(s, "no battle " + battleId);
+                return null;
+            }
+            return battle;
+        }
+
+        private void BattleResult(Session s, CClient_BattleResult m)
+        {
+            Battle battle = AttackersBattle(s, m.BattleId);
+            if (battle == null)
+                return;
+            lock (m_battles)
+            {
+                battle.HasResult = true;
+                battle.EndTime = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                battle.AttackerWon = m.AttackerWon;
+                battle.Gold = m.AttackerContainerGoldLoot + m.AttackerFactoriesGoldLoot;
+                battle.Elixir = m.AttackerContainerElixirLoot + m.AttackerFactoriesElixirLoot;
+                battle.AttackerPercentage = m.AttackerPercentage;
+                battle.DefenderPercentage = m.DefenderPercentage;
+            }
+            Log(s, "battle " + battle.Id + (m.AttackerWon ? " won" : " lost") + " " + m.AttackerPercentage + "%");
+        }
+
+        // g_registerPvPBattleResult battleId won|lost defenderId attackerStars attackerGold attackerElixir defenderStars ...
+        private void RegisterPvPBattleResult(Session s, string[] args)
+        {
+            ulong battleId;
+            int attackerStars, defenderStars;
+            if (args.Length < 8 || !ulong.TryParse(args[1], out battleId) || !int.TryParse(args[4], out attackerStars) || !int.TryParse(args[7], out defenderStars))
+                return;
+            Battle battle = AttackersBattle(s, battleId);
+            if (battle == null)
+                return;
+            lock (m_battles)
+            {
+                battle.AttackerStars = attackerStars;
+                battle.DefenderStars = defenderStars;
+            }
+        }
+
+        private void StoreReplay(Session s, CClient_PvPSendReplay m)
+        {
+            Battle battle = AttackersBattle(s, m.BattleLogId);
+            if (battle == null)
+                return;
+            lock (m_battles)
+            {
+                battle.Replay = m.Replay;
+                battle.ReplayVersion = m.ReplayProtocolVer;
+                battle.ReplayStorageId = m_nextReplayStorageId++;
+            }
+            Log(s, "replay of battle " + battle.Id + ", " + m.Replay.Length + " bytes");
+        }
+
+        /// <summary>The finished battles of the account, newest first (the client reads the defence log that way).</summary>
+        private CServer_PvPBattlesLog BattlesLog(CSessionInfo sessionInfo, Account account)
+        {
+            CServer_PvPBattlesLog log = new CServer_PvPBattlesLog { SessionInfo = sessionInfo };
+            lock (m_battles)
+                for (int i = m_battles.Count - 1; i >= 0; i--)
+                {
+                    Battle b = m_battles[i];
+                    if (!b.HasResult)
+                        continue;
+                    if (b.Attacker == account)
+                        log.AttackerLogs.Add(LogEntry(b, b.Defender, true));
+                    if (b.Defender == account)
+                        log.DefenderLogs.Add(LogEntry(b, b.Attacker, false));
+                }
+            return log;
+        }
+
+        private static CBattleLog LogEntry(Battle b, Account opponent, bool asAttacker)
+        {
+            return new CBattleLog
+            {
+                BattleId = b.Id, AttackerId = b.Attacker.Id, DefenderId = b.Defender != null ? b.Defender.Id : 0,
+                OpponentName = opponent != null ? DisplayName(opponent) : "",
+                EndTime = b.EndTime, ReplayStorageId = b.ReplayStorageId, ReplayVersion = b.ReplayVersion,
+                PlayerWon = asAttacker == b.AttackerWon,
+                PlayerGold = asAttacker ? b.Gold : -b.Gold, PlayerElixir = asAttacker ? b.Elixir : -b.Elixir,
+                PlayerScore = asAttacker ? b.AttackerStars : b.DefenderStars, OpponentScore = asAttacker ? b.DefenderStars : b.AttackerStars,
+                Revenged = b.Revenged
+            };
+        }
+
+        /// <summary>True once LoadGameData has read the tables the rune draws need.</summary>
+        public bool GameDataLoaded { get; private set; }
+
+        /// <summary>
+        /// Reads the tables the server answers from out of the ObjectsData bundle under folder (the bundle as the
+        /// client reads it: a folder or a zip archive named ObjectsData) and builds the gatcha machines from them.
+        /// </summary>
+        public bool LoadGameData(string folder)
+        {
+            lock (s_gameDataLock)
+            {
+                GameBase.FileSystem = new DataFolderFileSystem(folder);
+                PhoenixGame.RuneManager = LoadTable<RuneData>("Runes.db");
+                PhoenixGame.RuneEntityManager = LoadTable<RuneEntityData>("RuneEntityData.db");
+                PhoenixGame.UnitEntityManager = LoadTable<UnitEntityData>("UnitEntityData.db");
+                PhoenixGame.SoloMapsManager = LoadTable<SoloMapData>("SoloMaps.db");
+                PhoenixGame.ChestDataManager = LoadTable<ChestData>("Chests.db");
+                PhoenixGame.RunesGatchaMachineLootTablesManager = LoadTable<RunesGatchaMachineLootTableData>("RunesGatchaMachineLootTables.db");
+                PhoenixGame.RunesGatchaMachinesManager = LoadTable<RunesGatchaMachineData>("RunesGatchaMachines.db");
+                PhoenixGame.GameDataManager = LoadTable<PhoenixGameData>("PhoenixGame.db");
+                if (PhoenixGame.GameDataManager.ItemsCount > 0)
+                    PhoenixGame.CurrentGameData = PhoenixGame.GameDataManager.GetDataByIndex(0);
+                PhoenixGame.RunesGatchaMachines = new RunesGatchaMachineCache();
+                PhoenixGame.RunesGatchaMachines.Initialize();
+                GameDataLoaded = PhoenixGame.RuneEntityManager.ItemsCount > 0 && PhoenixGame.ChestDataManager.ItemsCount > 0;
+                Console.WriteLine("Game data from " + folder + ": " + PhoenixGame.RuneEntityManager.ItemsCount + " runes, "
+                    + PhoenixGame.ChestDataManager.ItemsCount + " chests, " + PhoenixGame.RunesGatchaMachinesManager.ItemsCount + " gatcha machines");
+                return GameDataLoaded;
+            }
+        }
+
+        /// <summary>A table of the bundle; a table that is missing stays empty (its answers then find nothing).</summary>
+        private static ObjectDataManager<T> LoadTable<T>(string path) where T : ObjectDataBase
+        {
+            ObjectDataManager<T> manager = new ObjectDataManager<T> { InternalBinaryType = PhoenixGame.DBBinaryType };
+            if (manager.LoadFromAssets(PhoenixGame.OBJECTS_DATA_BUNDLE_NAME, path))
+                manager.InitializeObjects();
+            return manager;
+        }
+
+        /// <summary>Draws n runes from the gatcha machine of the chest for the account's player; fewer when draws fail.</summary>
+        private List<int> DrawRunes(Account account, int gatchaMachineId, int n)
+        {
+            List<int> runes = new List<int>();
+            if (!GameDataLoaded)
+                return runes;
+            lock (s_gameDataLock)
+            {
+                PhoenixGame game = new PhoenixGame();
+                game.Player = Player.CreateFromBytes(account.Blob);
+                for (int i = 0; i < n; i++)
+                {
+                    RuneEntityData rune = PhoenixGame.RunesGatchaMachines.GetResultForPlayer(game, gatchaMachineId);
+                    if (rune != null)
+                        runes.Add(rune.ID);
+                }
+            }
+            return runes;
+        }
+
+        // g_getRunesFromChest <chest database id> <n>
+        private void GetRunesFromChest(Session s, string[] args)
+        {
+            int chestId, n = 1;
+            if (args.Length < 2 || !int.TryParse(args[1], out chestId) || (args.Length > 2 && !int.TryParse(args[2], out n)))
+                return;
+            ChestData chest = GameDataLoaded ? PhoenixGame.ChestDataManager.FindDataByID(chestId) : null;
+            CServer_PlayerGetRunesResult result = new CServer_PlayerGetRunesResult { ChestId = chestId };
+            if (chest != null)
+                result.Runes.AddRange(DrawRunes(s.Account, chest.GatchaID, n));
+            Log(s, "chest " + chestId + ": " + string.Join(" ", result.Runes));
+            s.Send(EMessageType.eServer_PlayerGetRunesResult, result);
+        }
+
+        // g_warmUpFinish <solo mission id>: the rune of the mission's gatcha machine (521); PvP warm-ups send -1.
+        private void WarmUpFinish(Session s, string[] args)
+        {
+            int missionId;
+            if (args.Length < 2 || !int.TryParse(args[1], out missionId) || missionId < 0 || !GameDataLoaded)
+                return;
+            SoloMapData mission = PhoenixGame.SoloMapsManager.FindDataByID(missionId);
+            if (mission == null)
+                return;
+            List<int> runes = mission.GatchaMachine != RunesGatchaMachineData.NullGatchaId ? DrawRunes(s.Account, mission.GatchaMachine, 1) : new List<int>();
+            s.Send(EMessageType.eServer_PlayerGetSoloRewards, new CServer_PlayerGetSoloRewards { MissionId = missionId, Rune = runes.Count > 0 ? runes[0] : 0 });
+        }
+    }
+
+    /// <summary>
+    /// The game data folder as the server reads it: each bundle is the folder or zip archive of its name under the
+    /// folder (UnityEngine.AssetBundle), tables are protobuf as PhoenixLibSerializer writes them.
+    /// </summary>
+    public class DataFolderFileSystem : IFileSystem
+    {
+        private readonly string m_folder;
+        private readonly Dictionary<string, AssetBundle> m_bundles = new Dictionary<string, AssetBundle>();
+
+        public DataFolderFileSystem(string folder)
+        {
+            m_folder = folder;
+        }
+
+        private AssetBundle Bundle(string bundleName)
+        {
+            AssetBundle bundle;
+            if (!m_bundles.TryGetValue(bundleName, out bundle))
+                m_bundles[bundleName] = bundle = AssetBundle.LoadFromFile(Path.Combine(m_folder, bundleName));
+            return bundle;
+        }
+
+        public T OpenTextAsset<T>(string bundleName, string filePath) where T : UnityEngine.Object
+        {
+            AssetBundle bundle = Bundle(bundleName);
+            return bundle != null ? bundle.LoadAsset<T>(filePath.ToLower()) : null;
+        }
+
+        public byte[] ReadAllBytes(string bundleName, string filePath)
+        {
+            TextAsset asset = OpenTextAsset<TextAsset>(bundleName, filePath);
+            return asset != null ? asset.bytes : null;
+        }
+
+        public string ReadAllText(string bundleName, string filePath)
+        {
+            TextAsset asset = OpenTextAsset<TextAsset>(bundleName, filePath);
+            return asset != null ? asset.text : null;
+        }
+
+        public Stream OpenFile(string bundleName, string filePath)
+        {
+            byte[] bytes = ReadAllBytes(bundleName, filePath);
+            return bytes != null ? new MemoryStream(bytes) : null;
+        }
+
+        public Stream OpenFile(AssetPath path) { return OpenFile(path.BundleName, path.Path); }
+        public byte[] ReadAllBytes(AssetPath path) { return ReadAllBytes(path.BundleName, path.Path); }
+        public string ReadAllText(AssetPath path) { return ReadAllText(path.BundleName, path.Path); }
+        public T OpenTextAsset<T>(AssetPath path) where T : UnityEngine.Object { return OpenTextAsset<T>(path.BundleName, path.Path); }
+
+        public string[] GetAllAssetNames(string bundle)
+        {
+            AssetBundle b = Bundle(bundle);
+            return b != null ? b.GetAllAssetNames() : null;
+        }
+
+        public void Tick() { }
+
+        public object DeserializeProtobuf(byte[] data, Type t)
+        {
+            using (MemoryStream ms = new MemoryStream(data, false))
+                return new PhoenixLibSerializer().Deserialize(ms, null, t);
+        }
+
+        public CheckAssetBundleResult CheckAssetBundle(string bundleName)
+        {
+            return Bundle(bundleName) != null ? CheckAssetBundleResult.Loaded : CheckAssetBundleResult.Error;
+        }
+
+        public WWW PrepareAssetBundle(string bundleName) { return null; }
+        public UnityEngine.AsyncOperation OpenAssetAsync<T>(string bundleName, string filePath) where T : UnityEngine.Object { return null; }
+        public UnityEngine.AsyncOperation OpenAssetAsync<T>(AssetPath path) where T : UnityEngine.Object { return null; }
+    }
+}
