@@ -283,7 +283,7 @@ namespace PhoenixServer
             if (args.Length < 2 || !int.TryParse(args[1], out chestId) || (args.Length > 2 && !int.TryParse(args[2], out n)))
                 return;
             ChestData chest = GameDataLoaded ? PhoenixGame.ChestDataManager.FindDataByID(chestId) : null;
-            CServer_PlayerGetRunesResult result = new CServer_PlayerGetRunesResult { ChestId = chestId };
+            CServer_PlayerGetRunesResult result = new CServer_PlayerGetRunesResult { SessionInfo = new CSessionInfo { sessionToken = s.Token }, ChestId = chestId };
             if (chest != null)
                 result.Runes.AddRange(DrawRunes(s.Account, chest.GatchaID, n));
             Log(s, "chest " + chestId + ": " + string.Join(" ", result.Runes));
@@ -300,7 +300,7 @@ namespace PhoenixServer
             if (mission == null)
                 return;
             List<int> runes = mission.GatchaMachine != RunesGatchaMachineData.NullGatchaId ? DrawRunes(s.Account, mission.GatchaMachine, 1) : new List<int>();
-            s.Send(EMessageType.eServer_PlayerGetSoloRewards, new CServer_PlayerGetSoloRewards { MissionId = missionId, Rune = runes.Count > 0 ? runes[0] : 0 });
+            s.Send(EMessageType.eServer_PlayerGetSoloRewards, new CServer_PlayerGetSoloRewards { SessionInfo = new CSessionInfo { sessionToken = s.Token }, MissionId = missionId, Rune = runes.Count > 0 ? runes[0] : 0 });
         }
     }
 

@@ -26,8 +26,9 @@ namespace Phoenix
             // queue duplicate entries. The managers from the first call are still replaced by new
             // instances.
             m_managersToLoad.Clear();
-            // Configs is the only table with a fixed BSON binary type. Every other table uses
-            // DBBinaryType, so changing that setting leaves the configs format unchanged.
+            // Configs and LeagueStages (its records have no protobuf contract) have a fixed BSON
+            // binary type. Every other table uses DBBinaryType, so changing that setting leaves
+            // their format unchanged.
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "Configs.db", Manager = (ConfigsManager = new ObjectDataManager<Config>() { InternalBinaryType = DBObjectInternalBinaryType.BSON }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "PhoenixGame.db", Manager = (GameDataManager = new ObjectDataManager<PhoenixGameData>() { InternalBinaryType = DBBinaryType }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "Buildings.db", Manager = (BuildingsDataManager = new ObjectDataManager<BuildingData>() { InternalBinaryType = DBBinaryType }) });
@@ -85,7 +86,7 @@ namespace Phoenix
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "InAppProducts.db", Manager = (InAppProductDataManager = new ObjectDataManager<InAppProductData>() { InternalBinaryType = DBBinaryType }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "PlayerProgress.db", Manager = (PlayerProgressDataManager = new ObjectDataManager<PlayerProgressData>() { InternalBinaryType = DBBinaryType }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "Leagues.db", Manager = (LeaguesDataManager = new ObjectDataManager<LeaguesData>() { InternalBinaryType = DBBinaryType }) });
-            m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "LeagueStages.db", Manager = (LeagueStageDataManager = new ObjectDataManager<LeagueStageData>() { InternalBinaryType = DBBinaryType }) });
+            m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "LeagueStages.db", Manager = (LeagueStageDataManager = new ObjectDataManager<LeagueStageData>() { InternalBinaryType = DBObjectInternalBinaryType.BSON }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "LeaguesRewards.db", Manager = (LeaguesRewardsDataManager = new ObjectDataManager<LeaguesRewardsData>() { InternalBinaryType = DBBinaryType }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "LeaguesTHLevels.db", Manager = (LeaguesTHLevelsDataManager = new ObjectDataManager<LeaguesTHLevelsData>() { InternalBinaryType = DBBinaryType }) });
             m_managersToLoad.Add(new InitializeDBEntry { Bundle = OBJECTS_DATA_BUNDLE_NAME, Path = "SocialObjects.db", Manager = (SocialObjectsDataManager = new ObjectDataManager<SocialObjectsData>() { InternalBinaryType = DBBinaryType }) });

@@ -1,0 +1,254 @@
+// The engine's part of the start (what the Unity editor and player would do; not game code):
+// the asset build that turns the readable game data under GameData/ into the bundles the game reads,
+// the two scenes (0: the launcher, 1: the game scene objects the scripts look up, with their
+// serialized fields), blank placeholders for prefabs and art, and the frame loop.
+// Used by start/Program.cs and by the tests (tests/Phoenix.Tests/GameFixture.cs).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using DalviVan;
+using DalviVan.GameFramework.Unity;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Bson;
+using Phoenix;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace PhoenixStart
+{
+    public static class GameBoot
+    {
+        // Names of the records the game scene asks for (GameData/ObjectsData/Configs.db.json, PhoenixGame.db.json).
+        public const string CONFIG_NAME = "Default";
+        public const string GAME_DATA_NAME = "Default";
+
+        // The new player's map, built from GameData/PlayersMaps/newplayer.player.json.
+        public const string NEW_PLAYER_MAP = "PlayersMaps/newplayer.player.bytes";
+
+        /// <summary>The GameData folder of the repository: the one the build recorded, else searched upwards
+        /// from the program's folder and the working folder.</summary>
+        public static string FindGameData()
+        {
+            foreach (AssemblyMetadataAttribute meta in typeof(GameBoot).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>())
+            {
+                if (meta.Key == "GameData" && Directory.Exists(meta.Value))
+                    return meta.Value;
+            }
+            foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+            {
+                for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+                {
+                    string candidate = Path.Combine(dir.FullName, "GameData");
+                    if (Directory.Exists(Path.Combine(candidate, "ObjectsData")))
+                        return candidate;
+                }
+            }
+            throw new DirectoryNotFoundException("GameData folder not found");
+        }
+
+        /// <summary>
+        /// The asset build: every table the game loads (PhoenixGame's load queue names the file and the record
+        /// type) from GameData/ObjectsData/&lt;table&gt;.db.json into the bundle ObjectsData as &lt;table&gt;.db.json
+        /// (Configs as BSON, the others as protobuf), Localization.db, the behaviour trees (JSON to BSON) and the
+        /// player maps (JSON to the PlayerData protobuf). A missing or empty table gets two skippable bytes.
+        /// </summary>
+        public static void BuildAssets(string gameData, string bundles)
+        {
+            JsonSerializerSettings settings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto };
+            string objectsData = Path.Combine(bundles, PhoenixGame.OBJECTS_DATA_BUNDLE_NAME);
+            Directory.CreateDirectory(objectsData);
+
+            PhoenixGame.InitializeDB_Create();
+            IList queue = (IList)typeof(PhoenixGame).GetField("m_managersToLoad", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            foreach (object entry in queue)
+            {
+                string path = (string)entry.GetType().GetProperty("Path").GetValue(entry);
+                object manager = entry.GetType().GetProperty("Manager").GetValue(entry);
+                Type tableType = typeof(ObjectDataManagerData<>).MakeGenericType(manager.GetType().GetGenericArguments()[0]);
+                string source = Path.Combine(gameData, "ObjectsData", path + ".json");
+                object table = File.Exists(source)
+                    ? JsonConvert.DeserializeObject(File.ReadAllText(source), tableType, settings)
+                    : Activator.CreateInstance(tableType);
+                bool bson = (DBObjectInternalBinaryType)manager.GetType().GetProperty("InternalBinaryType").GetValue(manager) == DBObjectInternalBinaryType.BSON;
+                byte[] bytes = bson ? ToBson(table) : ToProtobuf(new PhoenixLibSerializer(), table);
+                File.WriteAllBytes(Path.Combine(objectsData, path + ".json"), bytes.Length > 0 ? bytes : new byte[] { 0x10, 0x00 });
+            }
+            File.Copy(Path.Combine(gameData, "ObjectsData", "Localization.db"), Path.Combine(objectsData, "Localization.db"), true);
+
+            foreach (string folder in new[] { "BehaviorTrees", "PlayersMaps" })
+            {
+                string sourceFolder = Path.Combine(gameData, folder);
+                if (!Directory.Exists(sourceFolder))
+                    continue;
+                Directory.CreateDirectory(Path.Combine(bundles, folder));
+                foreach (string file in Directory.GetFiles(sourceFolder, "*.json"))
+                {
+                    string name = Path.GetFileNameWithoutExtension(file);
+                    if (folder == "BehaviorTrees")
+                        File.WriteAllBytes(Path.Combine(bundles, folder, name + ".json"), ToBson(JsonConvert.DeserializeObject(File.ReadAllText(file))));
+                    else
+                        File.WriteAllBytes(Path.Combine(bundles, folder, name + ".bytes"), BuildPlayerMap(File.ReadAllText(file)));
+                }
+            }
+        }
+
+        /// <summary>A PlayerData map (readable JSON) in the game's own format (protobuf, PhoenixSerializer).</summary>
+        public static byte[] BuildPlayerMap(string json)
+        {
+            bool was = ServerSecurityCheck.IsPlayerDataInitializing;
+            ServerSecurityCheck.IsPlayerDataInitializing = true;
+            try
+            {
+                return ToProtobuf(new PhoenixSerializer(), JsonConvert.DeserializeObject<PlayerData>(json));
+            }
+            finally
+            {
+                ServerSecurityCheck.IsPlayerDataInitializing = was;
+            }
+        }
+
+        private static byte[] ToProtobuf(ProtoBuf.Meta.TypeModel model, object value)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                model.Serialize(stream, value);
+                return stream.ToArray();
+            }
+        }
+
+        private static byte[] ToBson(object value)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (BsonWriter writer = new BsonWriter(stream))
+                    new JsonSerializer { TypeNameHandling = TypeNameHandling.Auto }.Serialize(writer, value);
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// Builds the bundles into the launcher's bundle folder, installs the scenes and the placeholders, and loads
+        /// scene 0 (the launcher). Frames must then be run (RunFrame / RunUntil).
+        /// </summary>
+        public static void Boot(string gameData)
+        {
+            BuildAssets(gameData, LauncherBehaviour.GetAssetBundlesPath());
+            StartEngine();
+        }
+
+        /// <summary>Installs the scenes and the placeholders and loads scene 0 (the launcher) over bundles already built.</summary>
+        public static void StartEngine()
+        {
+            EngineLoop.ResourceProvider = (path, type) => Placeholder(path, type);
+            EngineLoop.BundleAssetProvider = (bundle, path, type) => Placeholder(path, type);
+            SceneManager.sceneBuilder = BuildScene;
+            SceneManager.LoadNow(0);
+        }
+
+        // Prefabs have no file form here: every prefab asked for is a blank GameObject of that name.
+        private static UnityEngine.Object Placeholder(string path, Type type)
+        {
+            if (type != typeof(GameObject))
+                return null;
+            return new GameObject(Path.GetFileNameWithoutExtension(path));
+        }
+
+        public static void BuildScene(int index)
+        {
+            if (index == 0)
+            {
+                GameObject launcher = Inactive("Launcher");
+                launcher.AddComponent<LauncherBehaviour>();
+                launcher.AddComponent<VersionBehaviour>();
+                launcher.SetActive(true);
+                return;
+            }
+
+            new GameObject("MapFramework");
+
+            GameObject camera = new GameObject("InGameCamera");
+            camera.tag = "MainCamera";
+            camera.AddComponent<Camera>();
+            new GameObject("GUICamera").AddComponent<Camera>();
+            new GameObject("Ground");
+
+            // The tutorial's arrow is a prefab (an asset the engine keeps out of the scene).
+            EngineLoop.CreatingAssets = true;
+            GameObject arrow = new GameObject("TutorialPointAtObject");
+            TutorialPointAtObject pointAt = arrow.AddComponent<TutorialPointAtObject>();
+            EngineLoop.CreatingAssets = false;
+
+            GameObject tutorial = Inactive("TutorialEngine");
+            TutorialEngine tutorialEngine = tutorial.AddComponent<TutorialEngine>();
+            EngineLoop.SetSerializedField(tutorialEngine, "m_pointAtObject", pointAt);
+            EngineLoop.SetSerializedField(tutorialEngine, "m_tutorialPrefabs", new List<TutorialObject>());
+            EngineLoop.SetSerializedField(tutorialEngine, "m_tutorialScripts", new List<string>());
+
+            GameObject framework = Inactive("PhoenixGameFramework");
+            PhoenixGameFramworkBehavior behaviour = framework.AddComponent<PhoenixGameFramworkBehavior>();
+            behaviour.m_gameDataName = GAME_DATA_NAME;
+            behaviour.m_configName = CONFIG_NAME;
+            EngineLoop.SetSerializedField(behaviour, "m_tutorialEngine", tutorialEngine);
+
+            GameObject ui = Inactive("InGameUI");
+            UIBehaviour uiBehaviour = ui.AddComponent<UIBehaviour>();
+            GameObject canvas = new GameObject("Canvas");
+            canvas.transform.SetParent(ui.transform, false);
+            canvas.AddComponent<Canvas>();
+            GameObject blackout = new GameObject("Blackout");
+            blackout.transform.SetParent(canvas.transform, false);
+            UIBlackoutBehaviour blackoutBehaviour = blackout.AddComponent<UIBlackoutBehaviour>();
+            GameObject black = new GameObject("Black");
+            black.transform.SetParent(blackout.transform, false);
+            EngineLoop.SetSerializedField(blackoutBehaviour, "m_blackBackground", black.AddComponent<Image>());
+            EngineLoop.SetSerializedField(uiBehaviour, "m_uiBlackoutBehaviour", blackoutBehaviour);
+
+            framework.SetActive(true);
+            tutorial.SetActive(true);
+            ui.SetActive(true);
+        }
+
+        private static GameObject Inactive(string name)
+        {
+            GameObject go = new GameObject(name);
+            go.SetActive(false);
+            return go;
+        }
+
+        /// <summary>One frame of the engine loop, with its time advanced by the wall clock.</summary>
+        public static void RunFrame()
+        {
+            EngineLoop.RunFrame();
+        }
+
+        /// <summary>Runs frames (about 60 a second, on the wall clock) until the condition holds or the time is up.</summary>
+        public static bool RunUntil(Func<bool> condition, double seconds)
+        {
+            DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > end)
+                    return false;
+                EngineLoop.RunFrame();
+                Thread.Sleep(15);
+            }
+            return true;
+        }
+
+        /// <summary>Hands a command line to the game as its buttons do (queued, run on the game's next tick).</summary>
+        public static void Execute(string commandLine)
+        {
+            GameFrameworkBehavior<PhoenixGame>.Instance.ExecuteCommand(commandLine);
+        }
+
+        /// <summary>True once the game scene's framework behaviour and its game exist.</summary>
+        public static bool GameReady
+        {
+            get { return GameFrameworkBehavior<PhoenixGame>.Instance != null && GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance != null; }
+        }
+    }
+}

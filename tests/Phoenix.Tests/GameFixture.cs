@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using DalviVan.GameFramework.Unity;
+using Phoenix;
+using PhoenixServer;
+using PhoenixStart;
+using UnityEngine;
+
+namespace Phoenix.Tests
+{
+    /// <summary>
+    /// One booted game per test process, as the start program boots it (start/GameBoot.cs): the bundles built from
+    /// GameData/ into a fresh temporary data folder, the server stand-in in this process on a free loopback port
+    /// (its new players get GameData/PlayersMaps/newplayer.player.json), the launcher scene, then frames until the
+    /// player's base is on screen (edit mode, its map loaded). Commands run as the game's buttons send them.
+    /// </summary>
+    public static class GameFixture
+    {
+        private static readonly object s_lock = new object();
+        private static bool s_booted;
+
+        public static GameServer Server { get; private set; }
+        public static int Port { get; private set; }
+
+        public static PhoenixGame Game { get { return GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance; } }
+
+        /// <summary>Boots once; later calls return at once. Throws when the base screen is not reached.</summary>
+        public static void Boot()
+        {
+            lock (s_lock)
+            {
+                if (s_booted)
+                    return;
+                s_booted = true;
+
+                string root = Path.Combine(Path.GetTempPath(), "phoenix-tests-" + Guid.NewGuid().ToString("N"));
+                Application.SetDataPath(Path.Combine(root, "Data"));
+                Application.SetPersistentDataPath(Path.Combine(root, "Persistent"));
+                GameBoot.BuildAssets(GameBoot.FindGameData(), LauncherBehaviour.GetAssetBundlesPath());
+
+                Server = new GameServer(Path.Combine(LauncherBehaviour.GetAssetBundlesPath(), GameBoot.NEW_PLAYER_MAP));
+                TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                new Thread(() =>
+                {
+                    while (true)
+                    {
+                        TcpClient client = listener.AcceptTcpClient();
+                        new Thread(() => Server.Serve(client)) { IsBackground = true }.Start();
+                    }
+                }) { IsBackground = true }.Start();
+
+                PlayerPrefs.SetString(SettingsKey.PHOENIX_SERVER_HOST, IPAddress.Loopback.ToString());
+                PlayerPrefs.SetInt(SettingsKey.PHOENIX_SERVER_PORT, Port);
+                GameBoot.StartEngine();
+                if (!RunUntil(() => GameBoot.GameReady && Game.GlobalGameState == PhoenixGame.GameState.EditMode && !BaseLoading, 30))
+                    throw new TimeoutException("The game did not reach its base screen");
+            }
+        }
+
+        private static bool BaseLoading
+        {
+            get { return ((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading; }
+        }
+
+        /// <summary>Runs frames until the condition holds (true) or the seconds are up (false).</summary>
+        public static bool RunUntil(Func<bool> condition, double seconds)
+        {
+            return GameBoot.RunUntil(condition, seconds);
+        }
+
+        /// <summary>Queues a command line as a button does and runs frames (half a second) so the game runs it.</summary>
+        public static void Run(string commandLine)
+        {
+            GameBoot.Execute(commandLine);
+            DateTime end = DateTime.UtcNow.AddSeconds(0.5);
+            GameBoot.RunUntil(() => DateTime.UtcNow > end, 1);
+        }
+    }
+}

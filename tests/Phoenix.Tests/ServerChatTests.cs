@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Phoenix.NetProtocol;
+using Phoenix.Network;
+using PhoenixServer;
+using Xunit;
+using ZenbeRio;
+
+namespace Phoenix.Tests
+{
+    // The guild chat: the chat password from the server stand-in (817 → 818), then the game's XMPP client against a real
+    // XMPP server on the loopback address (prosody, set up by .ci/xmpp-setup.sh with a certificate from a local CA in the
+    // machine's trust store; the client's certificate check stays as it is).
+    public class ServerChatTests : IDisposable
+    {
+        private const string ProsodyConfig = "/var/lib/phoenix-xmpp/prosody.cfg.lua";
+        private readonly TcpListener m_listener;
+        private readonly GameServer m_server;
+        private readonly int m_port;
+        private readonly List<XMPPClient> m_chats = new List<XMPPClient>();
+
+        public ServerChatTests()
+        {
+            Assert.True(File.Exists(ProsodyConfig), "no XMPP server: run .ci/xmpp-setup.sh (as root) first");
+            string map = Path.GetTempFileName();
+            File.WriteAllBytes(map, new byte[] { 8, 1 });
+            m_server = new GameServer(map);
+            // The chat server learns each password the game server gives out.
+            m_server.ChatPasswordIssued += (account, password) => Prosody("register", account.Id.ToString(), "chat.local", password);
+            m_listener = new TcpListener(IPAddress.Loopback, 0);
+            m_listener.Start();
+            m_port = ((IPEndPoint)m_listener.LocalEndpoint).Port;
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        TcpClient client = m_listener.AcceptTcpClient();
+                        new Thread(() => m_server.Serve(client)) { IsBackground = true }.Start();
+                    }
+                }
+                catch (SocketException) { }
+            }) { IsBackground = true }.Start();
+        }
+
+        public void Dispose()
+        {
+            foreach (XMPPClient chat in m_chats)
+                chat.Close();
+            m_listener.Stop();
+        }
+
+        private static void Prosody(params string[] args)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("prosodyctl") { RedirectStandardOutput = true, RedirectStandardError = true };
+            start.ArgumentList.Add("--config");
+            start.ArgumentList.Add(ProsodyConfig);
+            foreach (string arg in args)
+                start.ArgumentList.Add(arg);
+            using (Process process = Process.Start(start))
+            {
+                process.WaitForExit(10000);
+                Assert.True(process.ExitCode == 0, "prosodyctl " + args[0] + ": " + process.StandardError.ReadToEnd());
+            }
+        }
+
+        // Logs in to the game server through ServerClient and returns the account id and its chat password.
+        private KeyValuePair<uint, string> GameLogin()
+        {
+            ServerClient net = new ServerClient();
+            List<KeyValuePair<EMessageType, object>> received = new List<KeyValuePair<EMessageType, object>>();
+            net.ReceivedNetMessage += (type, message) => received.Add(new KeyValuePair<EMessageType, object>(type, message));
+            Func<EMessageType, object> wait = type =>
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                while (watch.ElapsedMilliseconds < 5000)
+                {
+                    net.Tick();
+                    KeyValuePair<EMessageType, object> r = received.Find(m => m.Key == type);
+                    if (r.Value != null)
+                        return r.Value;
+                    Thread.Sleep(5);
+                }
+                throw new TimeoutException("no " + type);
+            };
+            Assert.True(net.Connect("127.0.0.1", m_port));
+            net.SendMessage(EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 2864443135u, ProtocolVersion = new CProtocolVersion() });
+            CSessionInfo session = ((CServer_Hello)wait(EMessageType.eServer_Hello)).SessionInfo;
+            net.SendMessage(EMessageType.eClient_TryLogin, new CClient_TryLogin
+            {
+                SessionInfo = session, AuthenticationInfo = new CAuthenticationInfo { GoogleId = "", AppleId = "" }, FullName = "", Email = "", ClientPlatform = (EClientPlatform)2
+            });
+            uint id = ((CServer_LoginSucceeded)wait(EMessageType.eServer_LoginSucceeded)).AuthenticationInfo.AccountId;
+            net.SendMessage(EMessageType.eClient_GetChatPassword, new CClient_GetChatPassword { SessionInfo = session, PlayerId = id });
+            string password = ((CServer_ChatPasswordResult)wait(EMessageType.eServer_ChatPasswordResult)).Password;
+            net.Disconnect();
+            return new KeyValuePair<uint, string>(id, password);
+        }
+
+        private XMPPClientConfiguration Configuration(KeyValuePair<uint, string> login)
+        {
+            return new XMPPClientConfiguration
+            {
+                Host = "127.0.0.1", Port = 5222, VirtualHost = "chat.local", MucVirtualHost = "muc.chat.local",
+                UseAnonymousAuthorization = false, UserName = login.Key.ToString(), Password = login.Value
+            };
+        }
+
+        private XMPPClient Chat(XMPPClientConfiguration configuration, string room, string nick, bool create)
+        {
+            ManualResetEvent connected = new ManualResetEvent(false), joined = new ManualResetEvent(false);
+            Exception error = null;
+            configuration.Connected += (client, jid) => connected.Set();
+            configuration.ErrorOccured += (client, e) => { error = e; connected.Set(); };
+            configuration.PresenceReceived += (client, from, to, type) =>
+            {
+                if (from != null && from.ToString() == room + "@muc.chat.local/" + nick)
+                    joined.Set();
+            };
+            XMPPClient chat = new XMPPClient(configuration);
+            m_chats.Add(chat);
+            Assert.True(connected.WaitOne(10000), "no chat login");
+            Assert.Null(error);
+            chat.EnterRoom(room, "ROOM_PASSWORD", nick);
+            if (create)
+                chat.RequestInstantRoom(room);
+            Assert.True(joined.WaitOne(10000), nick + " did not enter " + room);
+            return chat;
+        }
+
+        [Fact]
+        public void GuildMatesChatThroughTheXmppServer()
+        {
+            KeyValuePair<uint, string> alice = GameLogin();
+            KeyValuePair<uint, string> bob = GameLogin();
+            string room = "guild" + alice.Key + "x" + Environment.ProcessId;
+
+            XMPPClient aliceChat = Chat(Configuration(alice), room, alice.Key + ".Alice", true);
+            XMPPClientConfiguration bobConfiguration = Configuration(bob);
+            string received = null;
+            ManualResetEvent arrived = new ManualResetEvent(false);
+            bobConfiguration.MessageReceived += (client, from, to, type, message, delayed) =>
+            {
+                if (!delayed && type == "groupchat")
+                {
+                    received = from + "|" + message;
+                    arrived.Set();
+                }
+            };
+            Chat(bobConfiguration, room, bob.Key + ".Bob", false);
+
+            aliceChat.SendRoomChatMessage(room, "hello <guild> & all");
+
+            Assert.True(arrived.WaitOne(10000));
+            Assert.Equal(room + "@muc.chat.local/" + alice.Key + ".Alice|hello <guild> & all", received);
+        }
+    }
+}

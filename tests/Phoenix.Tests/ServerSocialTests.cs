@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Phoenix.NetProtocol;
+using Phoenix.Network;
+using PhoenixServer;
+using Xunit;
+
+namespace Phoenix.Tests
+{
+    // Guilds, leagues and the inbox of the server stand-in (in this process on a free loopback port), reached through
+    // the game's own ServerClient.
+    public class ServerSocialTests : IDisposable
+    {
+        private readonly TcpListener m_listener;
+        private readonly GameServer m_server;
+        private readonly int m_port;
+
+        public ServerSocialTests()
+        {
+            string map = Path.GetTempFileName();
+            File.WriteAllBytes(map, new byte[] { 8, 1 });
+            m_server = new GameServer(map);
+            m_listener = new TcpListener(IPAddress.Loopback, 0);
+            m_listener.Start();
+            m_port = ((IPEndPoint)m_listener.LocalEndpoint).Port;
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        TcpClient client = m_listener.AcceptTcpClient();
+                        new Thread(() => m_server.Serve(client)) { IsBackground = true }.Start();
+                    }
+                }
+                catch (SocketException) { }
+            }) { IsBackground = true }.Start();
+        }
+
+        public void Dispose()
+        {
+            m_listener.Stop();
+        }
+
+        private class Client
+        {
+            public readonly ServerClient Net = new ServerClient();
+            public readonly List<KeyValuePair<EMessageType, object>> Received = new List<KeyValuePair<EMessageType, object>>();
+            public CSessionInfo Session;
+            public uint Id;
+
+            public Client(int port, string name)
+            {
+                Net.ReceivedNetMessage += (type, message) => Received.Add(new KeyValuePair<EMessageType, object>(type, message));
+                Assert.True(Net.Connect("127.0.0.1", port));
+                Session = Ask<CServer_Hello>(EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 2864443135u, ProtocolVersion = new CProtocolVersion() },
+                    EMessageType.eServer_Hello).SessionInfo;
+                Id = Ask<CServer_LoginSucceeded>(EMessageType.eClient_TryLogin, new CClient_TryLogin
+                {
+                    SessionInfo = Session, AuthenticationInfo = new CAuthenticationInfo { GoogleId = "", AppleId = "" }, FullName = "", Email = "",
+                    ClientPlatform = (EClientPlatform)2
+                }, EMessageType.eServer_LoginSucceeded).AuthenticationInfo.AccountId;
+                Command("g_setPlayerName " + name);
+                // The game asks for its guild right after the login.
+                Guild(Id);
+            }
+
+            // Pumps ServerClient.Tick until a message of the type arrives (at most 5 s).
+            public T Wait<T>(EMessageType type)
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                while (watch.ElapsedMilliseconds < 5000)
+                {
+                    Net.Tick();
+                    int i = Received.FindIndex(r => r.Key == type);
+                    if (i >= 0)
+                    {
+                        object message = Received[i].Value;
+                        Received.RemoveAt(i);
+                        return (T)message;
+                    }
+                    Thread.Sleep(5);
+                }
+                throw new TimeoutException("no " + type);
+            }
+
+            public T Ask<T>(EMessageType type, object message, EMessageType replyType)
+            {
+                Net.SendMessage(type, message);
+                return Wait<T>(replyType);
+            }
+
+            public void Command(string line)
+            {
+                Net.SendMessage(EMessageType.eClient_ExecCommand, new CClient_ExecCommand { SessionInfo = Session, Command = line, PlayerId = Id });
+            }
+
+            public CServer_PlayerGuildData Guild(uint playerId)
+            {
+                return Ask<CServer_PlayerGuildData>(EMessageType.eClient_GetPlayerGuild, new CClient_GetPlayerGuild { SessionInfo = Session, PlayerId = playerId },
+                    EMessageType.eServer_PlayerGuildData);
+            }
+
+            public uint CreateGuild(string name)
+            {
+                return Ask<CServer_GuildCreated>(EMessageType.eClient_CreateGuild, new CClient_CreateGuild
+                {
+                    SessionInfo = Session, PlayerId = Id, Name = name, Banner = 7, Message = "welcome", Open = true
+                }, EMessageType.eServer_GuildCreated).GuildId;
+            }
+
+            public bool Apply(uint guildId)
+            {
+                return Ask<CServer_GuildRequestSend>(EMessageType.eClient_GuildSendRequest, new CClient_GuildSendRequest
+                {
+                    SessionInfo = Session, PlayerId = Id, GuildId = guildId, Message = "let me in"
+                }, EMessageType.eServer_GuildRequestSend).Success;
+            }
+
+            public bool Accept(uint memberId)
+            {
+                return Ask<CServer_GuildRequestAccepted>(EMessageType.eClient_GuildAcceptRequest, new CClient_GuildAcceptRequest
+                {
+                    SessionInfo = Session, PlayerId = Id, MemberId = memberId
+                }, EMessageType.eServer_GuildRequestAccepted).Success;
+            }
+
+            public List<GuildMember> Members(uint guildId)
+            {
+                return Ask<CServer_GuildMembers>(EMessageType.eClient_GuildGetMembers, new CClient_GetGuildMembers { SessionInfo = Session, GuildId = guildId },
+                    EMessageType.eServer_GuildMembers).Members;
+            }
+
+            public List<MailItem> Mail()
+            {
+                return Ask<CServer_PlayerMailList>(EMessageType.eClient_GetPlayerMailList, new CClient_GetPlayerMailList { SessionInfo = Session, PlayerId = Id, Limit = 20 },
+                    EMessageType.eServer_PlayerMailList).MailList;
+            }
+        }
+
+        [Fact]
+        public void CreatedGuildShowsInTheGuildData()
+        {
+            Client alice = new Client(m_port, "Alice");
+
+            uint guildId = alice.CreateGuild("Ravens");
+            CServer_PlayerGuildData data = alice.Guild(alice.Id);
+
+            Assert.NotEqual(0u, guildId);
+            Assert.Equal(guildId, data.GuildId);
+            Assert.Equal("Ravens", data.Name);
+            Assert.Equal(GameServer.RankLeader, data.PlayerGuildRank);
+            Assert.Equal(1u, data.Members);
+        }
+
+        [Fact]
+        public void AcceptedApplicationMakesAMember()
+        {
+            Client alice = new Client(m_port, "Alice");
+            Client bob = new Client(m_port, "Bob");
+            uint guildId = alice.CreateGuild("Ravens");
+
+            Assert.True(bob.Apply(guildId));
+            List<GuildRequest> requests = alice.Ask<CServer_GuildPendingRequests>(EMessageType.eClient_GuildGetPendingRequests,
+                new CClient_GuildGetPendingRequests { SessionInfo = alice.Session, GuildId = guildId }, EMessageType.eServer_GuildPendingRequests).Requests;
+            Assert.Equal("Bob", Assert.Single(requests).Name);
+            Assert.True(alice.Accept(bob.Id));
+
+            // Bob's game is told of its guild.
+            CServer_PlayerGuildData pushed = bob.Wait<CServer_PlayerGuildData>(EMessageType.eServer_PlayerGuildData);
+            Assert.Equal(guildId, pushed.GuildId);
+            Assert.Equal((int)bob.Id, pushed.PlayerId);
+            Assert.Equal(GameServer.RankMember, pushed.PlayerGuildRank);
+            Assert.Equal(new[] { "Alice", "Bob" }, alice.Members(guildId).ConvertAll(m => m.Name));
+        }
+
+        [Fact]
+        public void LeavingClearsTheGuild()
+        {
+            Client alice = new Client(m_port, "Alice");
+            Client bob = new Client(m_port, "Bob");
+            uint guildId = alice.CreateGuild("Ravens");
+            bob.Apply(guildId);
+            alice.Accept(bob.Id);
+            bob.Wait<CServer_PlayerGuildData>(EMessageType.eServer_PlayerGuildData);
+
+            bob.Net.SendMessage(EMessageType.eClient_GuildLeave, new CClient_GuildLeave { SessionInfo = bob.Session, GuildId = guildId, PlayerId = bob.Id });
+
+            Assert.Equal(0u, bob.Guild(bob.Id).GuildId);
+            Assert.Equal("Alice", Assert.Single(alice.Members(guildId)).Name);
+        }
+
+        [Fact]
+        public void LeagueListsTheStoredPlayersByTheirWins()
+        {
+            Client alice = new Client(m_port, "Alice");
+            Client bob = new Client(m_port, "Bob");
+            ulong battleId = bob.Ask<CServer_PvPBattleStarted>(EMessageType.eClient_PvPStartBattle,
+                new CClient_PvPStartBattle { SessionInfo = bob.Session, AttackerId = bob.Id, DefenderId = alice.Id }, EMessageType.eServer_PvPBattleStarted).BattleId;
+            bob.Net.SendMessage(EMessageType.eClient_BattleResult, new CClient_BattleResult
+            {
+                SessionInfo = bob.Session, AttackerId = bob.Id, DefenderId = alice.Id, BattleId = battleId, AttackerWon = true, AttackerPercentage = 100
+            });
+            bob.Command("g_registerPvPBattleResult " + battleId + " won " + alice.Id + " 3 0 0 0 0 0 False");
+            bob.Guild(bob.Id);
+
+            CServer_PlayerLeagueData league = alice.Ask<CServer_PlayerLeagueData>(EMessageType.eClient_GetPlayerLeagueData,
+                new CClient_GetPlayerLeagueData { SessionInfo = alice.Session, PlayerId = alice.Id, Current = true }, EMessageType.eServer_PlayerLeagueData);
+
+            Assert.True(league.Current);
+            Assert.Equal(new[] { "Bob", "Alice" }, league.LeagueEntries.ConvertAll(e => e.PlayerName));
+            Assert.Equal(3u, league.LeagueEntries[0].LeaguePoints);
+            Assert.Equal(1u, league.LeagueEntries[0].Victories);
+            Assert.Equal(0u, league.LeagueEntries[1].Victories);
+        }
+
+        [Fact]
+        public void LeagueRewardMailIsConsumedOnce()
+        {
+            Client alice = new Client(m_port, "Alice");
+            m_server.EndLeagueSeason();
+            MailItem reward = Assert.Single(alice.Mail());
+            Assert.Equal(EMailType.eLeagueReward, reward.MailType);
+
+            alice.Command("g_consumeMailReward " + reward.MailId);
+            alice.Command("g_consumeMailReward " + reward.MailId);
+
+            Assert.Empty(alice.Mail());
+            // The ended season is the previous league now.
+            CServer_PlayerLeagueData previous = alice.Ask<CServer_PlayerLeagueData>(EMessageType.eClient_GetPlayerLeagueData,
+                new CClient_GetPlayerLeagueData { SessionInfo = alice.Session, PlayerId = alice.Id, Current = false }, EMessageType.eServer_PlayerLeagueData);
+            Assert.Equal("Alice", Assert.Single(previous.LeagueEntries).PlayerName);
+        }
+
+        [Fact]
+        public void GuildRequestsRefusedByTheStateAnswerFailure()
+        {
+            Client alice = new Client(m_port, "Alice");
+            Client bob = new Client(m_port, "Bob");
+            Client carol = new Client(m_port, "Carol");
+            uint guildId = alice.CreateGuild("Ravens");
+            bob.Apply(guildId);
+            alice.Accept(bob.Id);
+            carol.Apply(guildId);
+
+            // A taken name, a second application from a member, a plain member accepting, promoting and disbanding.
+            Assert.Equal(0u, carol.CreateGuild("ravens"));
+            Assert.False(bob.Apply(guildId));
+            Assert.False(bob.Accept(carol.Id));
+            Assert.False(bob.Ask<CServer_GuildMemberPromoted>(EMessageType.eClient_GuildPromoteMember,
+                new CClient_GuildPromoteMember { SessionInfo = bob.Session, PlayerId = bob.Id, MemberId = bob.Id }, EMessageType.eServer_GuildMemberPromoted).Success);
+            Assert.False(bob.Ask<CServer_GuildDisbanded>(EMessageType.eClient_DisbandGuild,
+                new CClient_DisbandGuild { SessionInfo = bob.Session, GuildMasterId = bob.Id, GuildId = guildId }, EMessageType.eServer_GuildDisbanded).Success);
+            Assert.Equal(guildId, bob.Guild(bob.Id).GuildId);
+        }
+
+        [Fact]
+        public void DisbandingTellsTheOtherMembers()
+        {
+            Client alice = new Client(m_port, "Alice");
+            Client bob = new Client(m_port, "Bob");
+            uint guildId = alice.CreateGuild("Ravens");
+            bob.Apply(guildId);
+            alice.Accept(bob.Id);
+            bob.Wait<CServer_PlayerGuildData>(EMessageType.eServer_PlayerGuildData);
+
+            Assert.True(alice.Ask<CServer_GuildDisbanded>(EMessageType.eClient_DisbandGuild,
+                new CClient_DisbandGuild { SessionInfo = alice.Session, GuildMasterId = alice.Id, GuildId = guildId }, EMessageType.eServer_GuildDisbanded).Success);
+
+            Assert.True(bob.Wait<CServer_GuildDisbanded>(EMessageType.eServer_GuildDisbanded).Success);
+            Assert.Equal(0u, bob.Guild(bob.Id).GuildId);
+        }
+    }
+}

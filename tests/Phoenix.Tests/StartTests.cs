@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using Phoenix.NetProtocol;
+using Xunit;
+
+namespace Phoenix.Tests
+{
+    public class StartTests
+    {
+        // Launcher, Awake/Start, login against the server stand-in on loopback, player blob, SetupEditMode.
+        [Fact]
+        public void StartReachesTheBaseWithTheTownHallFromTheServer()
+        {
+            GameFixture.Boot();
+
+            PhoenixGame game = GameFixture.Game;
+            Assert.Equal(PhoenixGame.GameState.EditMode, game.GlobalGameState);
+            Assert.True(NetworkManager.Singleton.IsAuthenticated);
+            Assert.Equal((int)VersionBehaviour.BUILD, DalviVan.GameFramework.GameVersion.BUILD);
+            List<PhoenixActor> buildings = game.Scene.GetAllBuildings(0);
+            PhoenixActor townHall = Assert.Single(buildings);
+            Assert.Equal(PhoenixGame.CurrentGameData.TownHallBuilding, townHall.PlayerMapBuilding.ID);
+            Assert.Equal(10, townHall.PlayerMapBuilding.X);
+        }
+    }
+}
