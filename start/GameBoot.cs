@@ -78,6 +78,9 @@ namespace PhoenixStart
                 File.WriteAllBytes(Path.Combine(objectsData, path + ".json"), bytes.Length > 0 ? bytes : new byte[] { 0x10, 0x00 });
             }
             File.Copy(Path.Combine(gameData, "ObjectsData", "Localization.db"), Path.Combine(objectsData, "Localization.db"), true);
+            // Tutorial scripts (TutorialScripts.db ScriptPath, bundle ObjectsData) are XML text assets.
+            foreach (string script in Directory.GetFiles(Path.Combine(gameData, "ObjectsData"), "*.xml"))
+                File.Copy(script, Path.Combine(objectsData, Path.GetFileName(script)), true);
 
             foreach (string folder in new[] { "BehaviorTrees", "PlayersMaps" })
             {
@@ -89,9 +92,16 @@ namespace PhoenixStart
                 {
                     string name = Path.GetFileNameWithoutExtension(file);
                     if (folder == "BehaviorTrees")
+                    {
                         File.WriteAllBytes(Path.Combine(bundles, folder, name + ".json"), ToBson(JsonConvert.DeserializeObject(File.ReadAllText(file))));
-                    else
-                        File.WriteAllBytes(Path.Combine(bundles, folder, name + ".bytes"), BuildPlayerMap(File.ReadAllText(file)));
+                        continue;
+                    }
+                    // The map binary is also kept beside its source: the server stand-in reads it from there (--map).
+                    byte[] map = BuildPlayerMap(File.ReadAllText(file));
+                    string beside = Path.Combine(sourceFolder, name + ".bytes");
+                    if (!File.Exists(beside) || !((ReadOnlySpan<byte>)File.ReadAllBytes(beside)).SequenceEqual(map))
+                        File.WriteAllBytes(beside, map);
+                    File.WriteAllBytes(Path.Combine(bundles, folder, name + ".bytes"), map);
                 }
             }
         }
@@ -149,12 +159,27 @@ namespace PhoenixStart
             SceneManager.LoadNow(0);
         }
 
-        // Prefabs have no file form here: every prefab asked for is a blank GameObject of that name.
+        // The behaviour a prefab of each GameData path folder carries (the game looks it up on the instance).
+        private static readonly Dictionary<string, Action<GameObject>> s_prefabBehaviours = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "Buildings", go => go.AddComponent<BuildingActorBehaviour>() },
+            { "Units", go => go.AddComponent<UnitActorBehaviour>() },
+            { "Spells", go => go.AddComponent<AnySpellBehaviour>() },
+            { "Bullets", go => go.AddComponent<BulletActorBehaviour>() },
+            { "Environment", go => go.AddComponent<EnvironmentBehaviour>() },
+        };
+
+        // Prefabs have no file form here: every prefab asked for is a blank GameObject of that name, with the
+        // behaviour its folder names (Buildings/..., Units/..., Spells/..., Bullets/..., Environment/...).
         private static UnityEngine.Object Placeholder(string path, Type type)
         {
-            if (type != typeof(GameObject))
+            if (type != typeof(GameObject) || string.IsNullOrEmpty(path))
                 return null;
-            return new GameObject(Path.GetFileNameWithoutExtension(path));
+            GameObject prefab = new GameObject(Path.GetFileNameWithoutExtension(path));
+            Action<GameObject> addBehaviour;
+            if (s_prefabBehaviours.TryGetValue(path.Replace('\\', '/').Split('/')[0], out addBehaviour))
+                addBehaviour(prefab);
+            return prefab;
         }
 
         public static void BuildScene(int index)
@@ -193,6 +218,14 @@ namespace PhoenixStart
             behaviour.m_gameDataName = GAME_DATA_NAME;
             behaviour.m_configName = CONFIG_NAME;
             EngineLoop.SetSerializedField(behaviour, "m_tutorialEngine", tutorialEngine);
+            // The range ring shown around a selected building (its mobile mesh as a child).
+            GameObject range = Inactive("RangeRenderer");
+            GameObject rangeMesh = new GameObject("RangeMobile");
+            rangeMesh.transform.SetParent(range.transform, false);
+            rangeMesh.AddComponent<MeshRenderer>();
+            RangeRenderer rangeRenderer = range.AddComponent<RangeRenderer>();
+            EngineLoop.SetSerializedField(rangeRenderer, "m_mobileVersion", rangeMesh);
+            EngineLoop.SetSerializedField(behaviour, "m_rangeRenderer", rangeRenderer);
 
             GameObject ui = Inactive("InGameUI");
             UIBehaviour uiBehaviour = ui.AddComponent<UIBehaviour>();

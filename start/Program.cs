@@ -1,6 +1,7 @@
 // The start program: the engine's part and no more. It builds the game's bundles from GameData/, loads the
 // launcher scene, runs the engine's frame loop, and hands each line typed on standard input to the game
 // (GameFrameworkBehavior.ExecuteCommand, as the game's buttons do); the game's log goes to the console.
+// Usage: Start [<GameData folder>]   (default: the repository's GameData)
 // The game connects to the server named in the settings (Phoenix.ServerHost / Phoenix.ServerPort) or else in
 // the game data (127.0.0.1:7777): start the server stand-in first (see README, "Start").
 using System;
@@ -24,7 +25,7 @@ namespace PhoenixStart
                 inputClosed = true;
             }) { IsBackground = true }.Start();
 
-            GameBoot.Boot(GameBoot.FindGameData());
+            GameBoot.Boot(args.Length > 0 ? args[0] : GameBoot.FindGameData());
             DateTime quitAt = DateTime.MaxValue;
             while (!Application.quitRequested && DateTime.UtcNow < quitAt)
             {

@@ -3,8 +3,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
 using DalviVan;
 using DalviVan.GameFramework;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Bson;
 using Phoenix;
 using Phoenix.NetProtocol;
 using UnityEngine;
@@ -219,39 +222,63 @@ namespace PhoenixServer
         /// <summary>True once LoadGameData has read the tables the rune draws need.</summary>
         public bool GameDataLoaded { get; private set; }
 
+        private ObjectDataManager<ChestData> m_chests;
+        private ObjectDataManager<SoloMapData> m_soloMaps;
+        private RunesGatchaMachineCache m_gatchaMachines;
+
         /// <summary>
-        /// Reads the tables the server answers from out of the ObjectsData bundle under folder (the bundle as the
-        /// client reads it: a folder or a zip archive named ObjectsData) and builds the gatcha machines from them.
+        /// Reads the tables the server answers from out of the ObjectsData bundle under folder (the bundles as the
+        /// client reads them: folders or zip archives named ObjectsData, BehaviorTrees...) and builds the gatcha
+        /// machines from them. The machines read the game's static tables while they are built; where the game itself
+        /// runs in this process its file system and tables are put back afterwards.
         /// </summary>
         public bool LoadGameData(string folder)
         {
             lock (s_gameDataLock)
             {
+                IFileSystem fileSystem = GameBase.FileSystem;
+                ObjectDataManager<RuneEntityData> runeEntities = PhoenixGame.RuneEntityManager;
+                ObjectDataManager<RunesGatchaMachineLootTableData> lootTables = PhoenixGame.RunesGatchaMachineLootTablesManager;
+                ObjectDataManager<RunesGatchaMachineData> machines = PhoenixGame.RunesGatchaMachinesManager;
+
                 GameBase.FileSystem = new DataFolderFileSystem(folder);
-                PhoenixGame.RuneManager = LoadTable<RuneData>("Runes.db");
+                m_chests = LoadTable<ChestData>("Chests.db");
+                m_soloMaps = LoadTable<SoloMapData>("SoloMaps.db");
                 PhoenixGame.RuneEntityManager = LoadTable<RuneEntityData>("RuneEntityData.db");
-                PhoenixGame.UnitEntityManager = LoadTable<UnitEntityData>("UnitEntityData.db");
-                PhoenixGame.SoloMapsManager = LoadTable<SoloMapData>("SoloMaps.db");
-                PhoenixGame.ChestDataManager = LoadTable<ChestData>("Chests.db");
                 PhoenixGame.RunesGatchaMachineLootTablesManager = LoadTable<RunesGatchaMachineLootTableData>("RunesGatchaMachineLootTables.db");
                 PhoenixGame.RunesGatchaMachinesManager = LoadTable<RunesGatchaMachineData>("RunesGatchaMachines.db");
-                PhoenixGame.GameDataManager = LoadTable<PhoenixGameData>("PhoenixGame.db");
-                if (PhoenixGame.GameDataManager.ItemsCount > 0)
-                    PhoenixGame.CurrentGameData = PhoenixGame.GameDataManager.GetDataByIndex(0);
-                PhoenixGame.RunesGatchaMachines = new RunesGatchaMachineCache();
-                PhoenixGame.RunesGatchaMachines.Initialize();
-                GameDataLoaded = PhoenixGame.RuneEntityManager.ItemsCount > 0 && PhoenixGame.ChestDataManager.ItemsCount > 0;
+                // Draws per unit read the unit table; a merge code shows the town hall level from the game data.
+                if (PhoenixGame.UnitEntityManager == null)
+                    PhoenixGame.UnitEntityManager = LoadTable<UnitEntityData>("UnitEntityData.db");
+                if (PhoenixGame.CurrentGameData == null)
+                    PhoenixGame.CurrentGameData = LoadTable<PhoenixGameData>("PhoenixGame.db").GetDataByIndex(0);
+                m_gatchaMachines = new RunesGatchaMachineCache();
+                m_gatchaMachines.Initialize();
+                GameDataLoaded = PhoenixGame.RuneEntityManager.ItemsCount > 0 && m_chests.ItemsCount > 0;
                 Console.WriteLine("Game data from " + folder + ": " + PhoenixGame.RuneEntityManager.ItemsCount + " runes, "
-                    + PhoenixGame.ChestDataManager.ItemsCount + " chests, " + PhoenixGame.RunesGatchaMachinesManager.ItemsCount + " gatcha machines");
+                    + m_chests.ItemsCount + " chests, " + PhoenixGame.RunesGatchaMachinesManager.ItemsCount + " gatcha machines");
+
+                if (fileSystem != null)
+                    GameBase.FileSystem = fileSystem;
+                if (runeEntities != null)
+                    PhoenixGame.RuneEntityManager = runeEntities;
+                if (lootTables != null)
+                    PhoenixGame.RunesGatchaMachineLootTablesManager = lootTables;
+                if (machines != null)
+                    PhoenixGame.RunesGatchaMachinesManager = machines;
                 return GameDataLoaded;
             }
         }
 
-        /// <summary>A table of the bundle; a table that is missing stays empty (its answers then find nothing).</summary>
+        /// <summary>
+        /// A table of the bundle, built (protobuf) or readable (the Json.NET text under GameData/ObjectsData); a table
+        /// that is missing stays empty (its answers then find nothing).
+        /// </summary>
         private static ObjectDataManager<T> LoadTable<T>(string path) where T : ObjectDataBase
         {
             ObjectDataManager<T> manager = new ObjectDataManager<T> { InternalBinaryType = PhoenixGame.DBBinaryType };
-            if (manager.LoadFromAssets(PhoenixGame.OBJECTS_DATA_BUNDLE_NAME, path))
+            byte[] bytes = GameBase.FileSystem.ReadAllBytes(PhoenixGame.OBJECTS_DATA_BUNDLE_NAME, path + ".json");
+            if (bytes != null && (DataFolderFileSystem.IsText(bytes) ? manager.LoadFromString(Encoding.UTF8.GetString(bytes)) : manager.LoadFromBytes(bytes)))
                 manager.InitializeObjects();
             return manager;
         }
@@ -268,7 +295,7 @@ namespace PhoenixServer
                 game.Player = Player.CreateFromBytes(account.Blob);
                 for (int i = 0; i < n; i++)
                 {
-                    RuneEntityData rune = PhoenixGame.RunesGatchaMachines.GetResultForPlayer(game, gatchaMachineId);
+                    RuneEntityData rune = m_gatchaMachines.GetResultForPlayer(game, gatchaMachineId);
                     if (rune != null)
                         runes.Add(rune.ID);
                 }
@@ -282,7 +309,7 @@ namespace PhoenixServer
             int chestId, n = 1;
             if (args.Length < 2 || !int.TryParse(args[1], out chestId) || (args.Length > 2 && !int.TryParse(args[2], out n)))
                 return;
-            ChestData chest = GameDataLoaded ? PhoenixGame.ChestDataManager.FindDataByID(chestId) : null;
+            ChestData chest = GameDataLoaded ? m_chests.FindDataByID(chestId) : null;
             CServer_PlayerGetRunesResult result = new CServer_PlayerGetRunesResult { SessionInfo = new CSessionInfo { sessionToken = s.Token }, ChestId = chestId };
             if (chest != null)
                 result.Runes.AddRange(DrawRunes(s.Account, chest.GatchaID, n));
@@ -296,7 +323,7 @@ namespace PhoenixServer
             int missionId;
             if (args.Length < 2 || !int.TryParse(args[1], out missionId) || missionId < 0 || !GameDataLoaded)
                 return;
-            SoloMapData mission = PhoenixGame.SoloMapsManager.FindDataByID(missionId);
+            SoloMapData mission = m_soloMaps.FindDataByID(missionId);
             if (mission == null)
                 return;
             List<int> runes = mission.GatchaMachine != RunesGatchaMachineData.NullGatchaId ? DrawRunes(s.Account, mission.GatchaMachine, 1) : new List<int>();
@@ -306,7 +333,8 @@ namespace PhoenixServer
 
     /// <summary>
     /// The game data folder as the server reads it: each bundle is the folder or zip archive of its name under the
-    /// folder (UnityEngine.AssetBundle), tables are protobuf as PhoenixLibSerializer writes them.
+    /// folder (UnityEngine.AssetBundle). Either the bundles the asset build writes (tables in protobuf, behaviour trees
+    /// in BSON) or the readable GameData folder (both as JSON text): a behaviour tree in text is handed over as BSON.
     /// </summary>
     public class DataFolderFileSystem : IFileSystem
     {
@@ -335,7 +363,27 @@ namespace PhoenixServer
         public byte[] ReadAllBytes(string bundleName, string filePath)
         {
             TextAsset asset = OpenTextAsset<TextAsset>(bundleName, filePath);
-            return asset != null ? asset.bytes : null;
+            if (asset == null)
+                return null;
+            if (bundleName == PhoenixGame.OBJECTS_DATA_BUNDLE_NAME || !IsText(asset.bytes))
+                return asset.bytes;
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (BsonWriter writer = new BsonWriter(stream))
+                    new JsonSerializer { TypeNameHandling = TypeNameHandling.Auto }.Serialize(writer, JsonConvert.DeserializeObject(asset.text));
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>JSON text (an object or a list), not a binary table or BSON (which starts with its own length).</summary>
+        public static bool IsText(byte[] bytes)
+        {
+            if (bytes.Length >= 4 && BitConverter.ToInt32(bytes, 0) == bytes.Length)
+                return false;
+            foreach (byte b in bytes)
+                if (b != ' ' && b != '\t' && b != '\r' && b != '\n' && b != 0xEF && b != 0xBB && b != 0xBF)
+                    return b == '{' || b == '[';
+            return false;
         }
 
         public string ReadAllText(string bundleName, string filePath)

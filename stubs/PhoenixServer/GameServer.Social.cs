@@ -145,10 +145,10 @@ namespace PhoenixServer
             });
             HandleSocial<CClient_GuildPromoteMember>(EMessageType.eClient_GuildPromoteMember, (s, m) =>
                 ChangeRank(s, m.MemberId, RankMember, RankOfficer, EMessageType.eServer_GuildMemberPromoted,
-                    ok => new CServer_GuildMemberPromoted { SessionInfo = m.SessionInfo, Success = ok, MemberId = m.MemberId }));
+                    (ok, session) => new CServer_GuildMemberPromoted { SessionInfo = session ?? m.SessionInfo, Success = ok, MemberId = m.MemberId }));
             HandleSocial<CClient_GuildDemoteMember>(EMessageType.eClient_GuildDemoteMember, (s, m) =>
                 ChangeRank(s, m.MemberId, RankOfficer, RankMember, EMessageType.eServer_GuildMemberDemoted,
-                    ok => new CServer_GuildMemberDemoted { SessionInfo = m.SessionInfo, Success = ok, MemberId = m.MemberId }));
+                    (ok, session) => new CServer_GuildMemberDemoted { SessionInfo = session ?? m.SessionInfo, Success = ok, MemberId = m.MemberId }));
             HandleSocial<CClient_GuildRemoveMember>(EMessageType.eClient_GuildRemoveMember, RemoveMember);
             HandleSocial<CClient_GuildLeave>(EMessageType.eClient_GuildLeave, (s, m) => LeaveGuild(s.Account));
             HandleSocial<CClient_DisbandGuild>(EMessageType.eClient_DisbandGuild, DisbandGuild);
@@ -245,15 +245,15 @@ namespace PhoenixServer
             });
         }
 
-        /// <summary>Sends to the account's last session when it is still connected.</summary>
-        private void Push(Account account, EMessageType type, object message)
+        /// <summary>Sends to the account's last session when it is still connected (the message made for that session).</summary>
+        private void Push(Account account, EMessageType type, Func<CSessionInfo, object> message)
         {
             Session session;
             if (account == null || !m_sessionsByAccount.TryGetValue(account.Id, out session))
                 return;
             try
             {
-                session.Send(type, message);
+                session.Send(type, message(new CSessionInfo { sessionToken = session.Token }));
             }
             catch (IOException)
             {
@@ -418,7 +418,7 @@ namespace PhoenixServer
         private List<uint> GuildTaskTypes()
         {
             List<uint> types = new List<uint>();
-            ObjectDataManager<GuildTaskData> tasks = SocialTable(ref m_guildTaskData, "GuildTasksData.db");
+            ObjectDataManager<GuildTaskData> tasks = SocialTable(ref m_guildTaskData, "GuildTasksData.db", PhoenixGame.GuildTaskDataManager);
             for (int i = 0; tasks != null && i < tasks.ItemsCount; i++)
             {
                 GuildTaskData task = tasks.GetDataByIndex(i);
@@ -503,11 +503,11 @@ namespace PhoenixServer
             s.Send(EMessageType.eServer_GuildRequestAccepted, new CServer_GuildRequestAccepted { SessionInfo = m.SessionInfo, Success = ok });
             // The new member's game learns of its guild from the guild data (the client reads it for its own id).
             if (ok)
-                Push(request.Account, EMessageType.eServer_PlayerGuildData, PlayerGuildData(null, request.Account, request.Account.Id));
+                Push(request.Account, EMessageType.eServer_PlayerGuildData, session => PlayerGuildData(session, request.Account, request.Account.Id));
         }
 
         /// <summary>Promote (Member → Officer) and demote (Officer → Member): the leader only, officers up to the level's cap.</summary>
-        private void ChangeRank(Session s, uint memberId, uint from, uint to, EMessageType reply, Func<bool, object> message)
+        private void ChangeRank(Session s, uint memberId, uint from, uint to, EMessageType reply, Func<bool, CSessionInfo, object> message)
         {
             GuildMemberEntry actor = Membership(s.Account);
             Guild guild = Social(s.Account).Guild;
@@ -516,9 +516,9 @@ namespace PhoenixServer
                 && (to != RankOfficer || guild.Members.FindAll(e => e.Rank == RankOfficer).Count < MaxOfficers(guild.Level));
             if (ok)
                 member.Rank = to;
-            s.Send(reply, message(ok));
+            s.Send(reply, message(ok, null));
             if (ok)
-                Push(member.Account, reply, message(true));
+                Push(member.Account, reply, session => message(true, session));
         }
 
         private void RemoveMember(Session s, CClient_GuildRemoveMember m)
@@ -535,7 +535,7 @@ namespace PhoenixServer
             }
             s.Send(EMessageType.eServer_GuildMemberRemoved, new CServer_GuildMemberRemoved { SessionInfo = m.SessionInfo, Success = ok, MemberId = m.MemberId });
             if (ok)
-                Push(member.Account, EMessageType.eServer_GuildMemberRemoved, new CServer_GuildMemberRemoved { Success = true, MemberId = m.MemberId });
+                Push(member.Account, EMessageType.eServer_GuildMemberRemoved, session => new CServer_GuildMemberRemoved { SessionInfo = session, Success = true, MemberId = m.MemberId });
         }
 
         /// <summary>A leader who leaves hands the guild to the first officer, else the longest member; the last one out ends it.</summary>
@@ -565,7 +565,7 @@ namespace PhoenixServer
                 {
                     Social(e.Account).Guild = null;
                     if (e != member)
-                        Push(e.Account, EMessageType.eServer_GuildDisbanded, new CServer_GuildDisbanded { Success = true });
+                        Push(e.Account, EMessageType.eServer_GuildDisbanded, session => new CServer_GuildDisbanded { SessionInfo = session, Success = true });
                 }
                 Log(s, "disbanded guild " + guild.Id);
             }
@@ -585,7 +585,7 @@ namespace PhoenixServer
             }
             guild.ChestCollected.Add(s.Account.Id);
             GuildChestRewardsData reward = null;
-            ObjectDataManager<GuildChestRewardsData> rewards = SocialTable(ref m_guildChestRewards, "GuildChestRewards.db");
+            ObjectDataManager<GuildChestRewardsData> rewards = SocialTable(ref m_guildChestRewards, "GuildChestRewards.db", PhoenixGame.GuildChestRewardsDataManager);
             for (int i = 0; rewards != null && i < rewards.ItemsCount && reward == null; i++)
             {
                 GuildChestRewardsData data = rewards.GetDataByIndex(i);
@@ -670,15 +670,20 @@ namespace PhoenixServer
                 social.CallToArmsFirst = (uint)Now();
             social.CallToArmsSent.Add(receiver.Id);
             Social(receiver).CallToArmsOwned++;
-            Push(receiver, EMessageType.eServer_CallToArmsStatus, CallToArmsStatus(null, receiver));
+            Push(receiver, EMessageType.eServer_CallToArmsStatus, session => CallToArmsStatus(session, receiver));
         }
 
         private ObjectDataManager<GuildTaskData> m_guildTaskData;
         private ObjectDataManager<GuildChestRewardsData> m_guildChestRewards;
 
-        /// <summary>A table of the loaded game data (LoadGameData), read on first use; null while no game data is loaded.</summary>
-        private ObjectDataManager<T> SocialTable<T>(ref ObjectDataManager<T> table, string path) where T : ObjectDataBase
+        /// <summary>
+        /// A table of the game data: the one the game has loaded in this process, else read from the server's data folder
+        /// (LoadGameData) on first use; null while there is neither.
+        /// </summary>
+        private ObjectDataManager<T> SocialTable<T>(ref ObjectDataManager<T> table, string path, ObjectDataManager<T> loaded) where T : ObjectDataBase
         {
+            if (loaded != null && loaded.ItemsCount > 0)
+                return loaded;
             if (table == null && GameBase.FileSystem is DataFolderFileSystem)
                 lock (s_gameDataLock)
                     table = LoadTable<T>(path);

@@ -238,13 +238,15 @@ namespace PhoenixServer
             lock (m_social)
             {
                 List<LeagueEntry> standings = Standings();
-                LeaguesData league = SocialTable(ref m_leagues, "Leagues.db") != null ? m_leagues.FindDataByID(1) : null;
+                ObjectDataManager<LeaguesData> leagues = SocialTable(ref m_leagues, "Leagues.db", PhoenixGame.LeaguesDataManager);
+                ObjectDataManager<LeaguesRewardsData> rewards = SocialTable(ref m_leaguesRewards, "LeaguesRewards.db", PhoenixGame.LeaguesRewardsDataManager);
+                LeaguesData league = leagues != null ? leagues.FindDataByID(1) : null;
                 for (int place = 1; place <= standings.Count; place++)
                 {
                     LeaguesRewardsData reward = null;
                     int rewardId = league != null && league.ID != 0 ? league.GetRewardIdForPlace(place, standings.Count) : -1;
-                    if (rewardId != -1 && SocialTable(ref m_leaguesRewards, "LeaguesRewards.db") != null)
-                        reward = m_leaguesRewards.FindDataByID(rewardId);
+                    if (rewardId != -1 && rewards != null)
+                        reward = rewards.FindDataByID(rewardId);
                     MailBlob blob = reward != null
                         ? (MailBlob)new PhoenixSerializer().Deserialize(new MemoryStream(reward.ToMessageBlob(0)), null, typeof(MailBlob))
                         : new MailBlob { LeagueType = 0 };
@@ -275,7 +277,7 @@ namespace PhoenixServer
         private void BuyProtection(Session s, string[] args)
         {
             int id;
-            ObjectDataManager<ProtectionShopData> shop = SocialTable(ref m_protectionShop, "ProtectionShop.db");
+            ObjectDataManager<ProtectionShopData> shop = SocialTable(ref m_protectionShop, "ProtectionShop.db", PhoenixGame.ProtectionShopDataManager);
             ProtectionShopData item = shop != null && args.Length > 1 && int.TryParse(args[1], out id) ? shop.FindDataByID(id) : null;
             if (item == null)
             {
@@ -285,7 +287,7 @@ namespace PhoenixServer
             long end;
             m_protectionEnd.TryGetValue(s.Account.Id, out end);
             m_protectionEnd[s.Account.Id] = end += item.Duration;
-            s.Send(EMessageType.eServer_UpdateProtectionTime, new CServer_UpdateProtectionTime { PlayerId = s.Account.Id, ProtectionTimeEnd = end });
+            s.Send(EMessageType.eServer_UpdateProtectionTime, new CServer_UpdateProtectionTime { SessionInfo = new CSessionInfo { sessionToken = s.Token }, PlayerId = s.Account.Id, ProtectionTimeEnd = end });
         }
 
         /// <summary>Gifts to friends: noted for the sender (838), and a social reward mail to the accounts with those Facebook ids.</summary>

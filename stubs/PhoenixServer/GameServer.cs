@@ -42,7 +42,6 @@ namespace PhoenixServer
 
         public GameServer(string newPlayerMap)
         {
-            ServerSecurityCheck.IsExecutingOnServer = true;
             m_newPlayerBlob = newPlayerMap != null ? File.ReadAllBytes(newPlayerMap) : new byte[0];
 
             Handle<CClient_Hello>(EMessageType.eClient_Hello, (s, m) =>
@@ -131,8 +130,21 @@ namespace PhoenixServer
                     }
                     if (session.Account == null && type != EMessageType.eClient_Hello && type != EMessageType.eClient_TryLogin)
                         continue;
-                    object message = new PhoenixSerializer().Deserialize(new MemoryStream(payload), null, messageType);
-                    m_handlers[type](session, message);
+                    // One request at a time, and player data (replays, blobs) may be written only while the server handles it.
+                    lock (m_handlers)
+                    {
+                        bool wasExecutingOnServer = ServerSecurityCheck.IsExecutingOnServer;
+                        ServerSecurityCheck.IsExecutingOnServer = true;
+                        try
+                        {
+                            object message = new PhoenixSerializer().Deserialize(new MemoryStream(payload), null, messageType);
+                            m_handlers[type](session, message);
+                        }
+                        finally
+                        {
+                            ServerSecurityCheck.IsExecutingOnServer = wasExecutingOnServer;
+                        }
+                    }
                 }
             }
             catch (IOException) { }

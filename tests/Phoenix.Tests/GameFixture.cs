@@ -21,6 +21,7 @@ namespace Phoenix.Tests
     {
         private static readonly object s_lock = new object();
         private static bool s_booted;
+        private static string s_bootFailure = "The boot failed";
 
         public static GameServer Server { get; private set; }
         public static int Port { get; private set; }
@@ -32,6 +33,8 @@ namespace Phoenix.Tests
         {
             lock (s_lock)
             {
+                if (s_booted && s_bootFailure != null)
+                    throw new TimeoutException(s_bootFailure);
                 if (s_booted)
                     return;
                 s_booted = true;
@@ -57,8 +60,10 @@ namespace Phoenix.Tests
                 PlayerPrefs.SetString(SettingsKey.PHOENIX_SERVER_HOST, IPAddress.Loopback.ToString());
                 PlayerPrefs.SetInt(SettingsKey.PHOENIX_SERVER_PORT, Port);
                 GameBoot.StartEngine();
-                if (!RunUntil(() => GameBoot.GameReady && Game.GlobalGameState == PhoenixGame.GameState.EditMode && !BaseLoading, 30))
-                    throw new TimeoutException("The game did not reach its base screen");
+                s_bootFailure = RunUntil(() => GameBoot.GameReady && Game.GlobalGameState == PhoenixGame.GameState.EditMode && !BaseLoading, 30)
+                    ? null : "The game did not reach its base screen";
+                if (s_bootFailure != null)
+                    throw new TimeoutException(s_bootFailure);
             }
         }
 

@@ -13,6 +13,7 @@ using Phoenix.GatchaMachine.BehaviorTree;
 using Phoenix.NetProtocol;
 using Phoenix.Network;
 using PhoenixServer;
+using PhoenixStart;
 using Xunit;
 
 namespace Phoenix.Tests
@@ -249,6 +250,20 @@ namespace Phoenix.Tests
         }
 
         [Fact]
+        public void OnlyTheAttackerReportsTheResultOfABattle()
+        {
+            Client alice = Login("Alice");
+            Client bob = Login("Bob");
+            ulong battleId = bob.Ask<CServer_PvPBattleStarted>(EMessageType.eClient_PvPStartBattle,
+                new CClient_PvPStartBattle { SessionInfo = bob.Session, AttackerId = bob.Id, DefenderId = alice.Id }, EMessageType.eServer_PvPBattleStarted).BattleId;
+
+            alice.Net.SendMessage(EMessageType.eClient_BattleResult, new CClient_BattleResult { SessionInfo = alice.Session, AttackerId = alice.Id, DefenderId = bob.Id, BattleId = battleId, AttackerWon = true });
+
+            Assert.Empty(alice.Logs().DefenderLogs);
+            Assert.Empty(bob.Logs().AttackerLogs);
+        }
+
+        [Fact]
         public void AfterTheMergeTheClientLogsInAsTheOtherAccount()
         {
             Client alice = Login("Alice");
@@ -394,6 +409,31 @@ namespace Phoenix.Tests
             Assert.Equal(0, noRune.Rune);
             Assert.Equal(3, reward.MissionId);
             Assert.Contains(reward.Rune, new[] { 11, 12 });
+        }
+
+        [Fact]
+        public void TheGameGetsRunesFromAChestOfItsData()
+        {
+            GameFixture.Boot();
+            // The readable game data, as a person passes it with --data GameData (the built bundles are read in the test above).
+            Assert.True(GameFixture.Server.LoadGameData(GameBoot.FindGameData()));
+            int chestId = 0;
+            List<int> runes = null;
+            PhoenixGame.RunesFromChestReceivedDelegate received = (chest, ids) => { chestId = chest; runes = ids; };
+            GameFixture.Game.RunesFromChestReceived += received;
+            try
+            {
+                GameFixture.Run("g_getRunesFromChest 5002 3");
+                Assert.True(GameFixture.RunUntil(() => runes != null, 5));
+            }
+            finally
+            {
+                GameFixture.Game.RunesFromChestReceived -= received;
+            }
+
+            Assert.Equal(5002, chestId);
+            Assert.Equal(3, runes.Count);
+            Assert.All(runes, id => Assert.NotNull(PhoenixGame.RuneEntityManager.FindDataByID(id)));
         }
     }
 }

@@ -275,5 +275,59 @@ namespace Phoenix.Tests
             Assert.True(bob.Wait<CServer_GuildDisbanded>(EMessageType.eServer_GuildDisbanded).Success);
             Assert.Equal(0u, bob.Guild(bob.Id).GuildId);
         }
+
+        [Fact]
+        public void DonationsFillTheGuildTaskAndGiveTheGuildXp()
+        {
+            Client alice = new Client(m_port, "Alice");
+            uint guildId = alice.CreateGuild("Ravens");
+
+            // Task 2 (gold): 1500 of the first level's 1000 completes it (100 XP) and leaves 500 toward the next.
+            alice.Command("g_guildDonateTask 2 1200 300 0");
+            CServer_GuildTasks tasks = alice.Ask<CServer_GuildTasks>(EMessageType.eClient_GetGuildTasks,
+                new CClient_GetGuildTasks { SessionInfo = alice.Session, GuildId = guildId }, EMessageType.eServer_GuildTasks);
+
+            Phoenix.NetProtocol.GuildTask gold = tasks.GuildTasks.Find(t => t.Type == 2);
+            Assert.Equal(2u, gold.Level);
+            Assert.Equal(500u, gold.CurrentValue);
+            Assert.Equal(2000u, gold.TargetValue);
+            Assert.Equal(100u, alice.Guild(alice.Id).XP);
+        }
+
+        [Fact]
+        public void WonAttacksUnlockTheGuildChestOncePerMember()
+        {
+            Client alice = new Client(m_port, "Alice");
+            Client bob = new Client(m_port, "Bob");
+            uint guildId = alice.CreateGuild("Ravens");
+            Func<CServer_GuildChestStateResult> chest = () => alice.Ask<CServer_GuildChestStateResult>(EMessageType.eClient_GetGuildChestState,
+                new CClient_GetGuildChestState { SessionInfo = alice.Session, GuildId = guildId, PlayerId = alice.Id }, EMessageType.eServer_GuildChestStateResult);
+            Assert.Equal(EGuildChestState.eChestLocked, chest().State);
+            alice.Command("g_guildOpenChest");
+
+            // Two 3-star wins: 2 x 150 fame reach the first of the chest's fame levels (250).
+            for (int i = 0; i < 2; i++)
+            {
+                ulong battleId = alice.Ask<CServer_PvPBattleStarted>(EMessageType.eClient_PvPStartBattle,
+                    new CClient_PvPStartBattle { SessionInfo = alice.Session, AttackerId = alice.Id, DefenderId = bob.Id }, EMessageType.eServer_PvPBattleStarted).BattleId;
+                alice.Net.SendMessage(EMessageType.eClient_BattleResult, new CClient_BattleResult
+                {
+                    SessionInfo = alice.Session, AttackerId = alice.Id, DefenderId = bob.Id, BattleId = battleId, AttackerWon = true, AttackerPercentage = 100
+                });
+                alice.Command("g_registerPvPBattleResult " + battleId + " won " + bob.Id + " 3 0 0 0 0 0 False");
+            }
+            CServer_GuildChestStateResult state = chest();
+            Assert.Equal(EGuildChestState.eChestUnlocked, state.State);
+            Assert.Equal(1u, state.ReachedStage);
+            Assert.Equal(300u, alice.Guild(alice.Id).GuildFame);
+
+            alice.Command("g_guildOpenChest");
+            alice.Command("g_guildOpenChest");
+
+            // Opened once (816; no rune without the game data's chest rewards); the member shows it collected.
+            Assert.Equal(0, alice.Wait<CClient_GuildChestOpened>(EMessageType.eClient_GuildChestOpened).RuneEntityID);
+            Assert.Equal((uint)EGuildChestState.eChestCollected, Assert.Single(alice.Members(guildId)).ChestState);
+            Assert.DoesNotContain(alice.Received, r => r.Key == EMessageType.eClient_GuildChestOpened);
+        }
     }
 }

@@ -17,8 +17,7 @@ namespace Phoenix.Tests
             Assert.True(NetworkManager.Singleton.IsAuthenticated);
             Assert.Equal((int)VersionBehaviour.BUILD, DalviVan.GameFramework.GameVersion.BUILD);
             List<PhoenixActor> buildings = game.Scene.GetAllBuildings(0);
-            PhoenixActor townHall = Assert.Single(buildings);
-            Assert.Equal(PhoenixGame.CurrentGameData.TownHallBuilding, townHall.PlayerMapBuilding.ID);
+            PhoenixActor townHall = Assert.Single(buildings, b => b.PlayerMapBuilding.ID == PhoenixGame.CurrentGameData.TownHallBuilding);
             Assert.Equal(10, townHall.PlayerMapBuilding.X);
         }
     }

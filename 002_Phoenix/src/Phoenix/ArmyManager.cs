@@ -396,7 +396,7 @@ namespace Phoenix
 				return false;
 			}
 			// The cost is charged before checking for a free queue. If no matching or free queue
-			// is found, the charge is not refunded here.
+			// is found, the charge is given back below.
 			bool flag = this.ProceedCost(unitDataFromUnitEntityID, unitEntityData.UnitCategory, false);
 			for (int i = 0; i < byUnityType.Queue.Count; i++)
 			{
@@ -414,6 +414,10 @@ namespace Phoenix
 				byUnityType.Queue[byUnityType.Queue.Count - 1].Amount = amount;
 				byUnityType.Queue[byUnityType.Queue.Count - 1].ProdTimestamp = unixTimestamp;
 				return true;
+			}
+			if (flag)
+			{
+				this.ProceedCost(unitDataFromUnitEntityID, unitEntityData.UnitCategory, true);
 			}
 			string commandLine = "g_addUnitsToFactory " + unitEntityID + " " + amount;
 			this.m_player.Game.InvokeBuildingActionTransactionFailed(-2, commandLine, 0, 0, unitDataFromUnitEntityID.RecruitmentPrice);

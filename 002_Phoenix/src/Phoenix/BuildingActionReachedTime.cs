@@ -47,8 +47,8 @@ namespace Phoenix
                 return BehaviorStatus.Failure;
             }
 
-            // Build measures against the next level's BuildTime, because the level being built is
-            // one above the current BuildingLevel.
+            // Build measures against the BuildTime of the level being built (the current BuildingLevel),
+            // an upgrade against the next level's, as FinishBuilding and UpgradeBuilding do.
             if (Action == PlayerMapBuilding.BuildingAction.BUILDING)
             {
                 long actionStamp = currentTimestamp - myBuilding.PlayerMapBuilding.ActionTimeStamp;
@@ -59,7 +59,7 @@ namespace Phoenix
                     PhoenixLog.Log("Error: Building Entity data not found!");
                     return BehaviorStatus.Failure;
                 }
-                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(entityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel + 1));
+                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(entityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel));
                 if (buildingData == null)
                 {
                     return BehaviorStatus.Failure;
@@ -82,7 +82,7 @@ namespace Phoenix
                     PhoenixLog.Log("Error: Building Entity data not found!");
                     return BehaviorStatus.Failure;
                 }
-                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(entityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel));
+                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(entityData.GetLevel(myBuilding.PlayerMapBuilding.BuildingLevel + 1));
                 if (buildingData == null)
                 {
                     return BehaviorStatus.Failure;

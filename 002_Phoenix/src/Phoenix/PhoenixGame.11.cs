@@ -78,7 +78,7 @@ namespace Phoenix
         /// <summary>
         /// Ends whatever action the building is running and deletes it from the player map and from
         /// the scene. With useHardCurrency the player also pays gems for the time left in the
-        /// current action. Returns false only when no actor matches the id.
+        /// current action. Returns false when no actor matches the id or the gems are short.
         /// </summary>
         internal bool RemoveBuilding( int id, bool useHardCurrency = false )
         {
@@ -100,8 +100,8 @@ namespace Phoenix
                 bool checkResources = true;
                 // Only the hard-currency slot of the bill is set; the other four amounts are zero.
                 Bill bill = new Bill( price, 0, 0, 0, 0 );
-                if ( checkResources )
-                    Player.ResourceManager.CheckResources( bill.CostHard, 0, 0, 0, 0 );
+                if ( checkResources && !Player.ResourceManager.CheckResources( bill.CostHard, 0, 0, 0, 0 ) )
+                    return false;
 
                 Player.ResourceManager.ProcessBill( bill, false, TransactionType.RemoveBuilding );
             }
@@ -1179,8 +1179,9 @@ namespace Phoenix
                     return false;
                 }
 
-                // Upgrade, like remove, upgradeTroop and upgradeSpell, accepts only None.
-                if ( playerBuilding.Action != PlayerMapBuilding.BuildingAction.NONE )
+                // Upgrade accepts None and a running production (the upgrade resumes it); remove,
+                // upgradeTroop and upgradeSpell accept only None.
+                if ( playerBuilding.Action != PlayerMapBuilding.BuildingAction.NONE && playerBuilding.Action != PlayerMapBuilding.BuildingAction.PRODUCTION )
                 {
                     PhoenixLog.LogError( "Error: Building is already performing action!" );
                     return false;

@@ -952,9 +952,6 @@ public partial class PhoenixGame : Game<PhoenixGame>
                         unlockEntity.Level = 0;
                     }
                     playerObject.Unlocks.Units.Add(unlockEntity);
-                    // The break ends the loop after the first entity that fits inside the grid, so
-                    // only one unit unlock is added. The same applies to spells below.
-                    break;
                 }
             }
             for (int i = 0; i < PhoenixGame.SpellEntityManager.ItemsCount; i++)
@@ -971,7 +968,6 @@ public partial class PhoenixGame : Game<PhoenixGame>
                         unlockEntity2.Level = 0;
                     }
                     playerObject.Unlocks.Spells.Add(unlockEntity2);
-                    break;
                 }
             }
         }

@@ -281,7 +281,7 @@ Example: g_setLanguage <lang>
                 @"Moves building with giveb ID
 	Example:
 		g_moveBuilding 6
-");
+", EngineConsoleCommandFlags.Client | EngineConsoleCommandFlags.Server);
             CommandsManager.RegisterCommand("g_selectBuilding",
                 ExecuteCommand_SelectBuilding,
                 @"Adds building to selection list

@@ -277,7 +277,7 @@ namespace Phoenix
         {
             string[] args = commandArgs.Args;
 
-            if (args.Length < 2)
+            if (args.Length < 3)
             {
                 PhoenixLog.LogError("Error: Too few arguments passed to command!");
                 commandArgs.Result = false;
