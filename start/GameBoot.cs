@@ -7,6 +7,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using DalviVan;
@@ -147,7 +149,36 @@ namespace PhoenixStart
         public static void Boot(string gameData)
         {
             BuildAssets(gameData, LauncherBehaviour.GetAssetBundlesPath());
+            ServeNews(gameData);
             StartEngine();
+        }
+
+        /// <summary>
+        /// Stand-in for the web host the game downloads its news table from (LoadNewsData): GameData/News served over
+        /// HTTP on a free loopback port, and the setting Phoenix.NewsDataUrl pointed at its NewsData.db.json.
+        /// </summary>
+        public static void ServeNews(string gameData)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            HttpListener http = new HttpListener();
+            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            http.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context = http.GetContext();
+                    string file = Path.Combine(gameData, "News", Path.GetFileName(context.Request.Url.AbsolutePath));
+                    byte[] bytes = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+                    context.Response.StatusCode = File.Exists(file) ? 200 : 404;
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            PlayerPrefs.SetString(SettingsKey.NEWS_DATA_URL, "http://127.0.0.1:" + port + "/NewsData.db.json");
         }
 
         /// <summary>Installs the scenes and the placeholders and loads scene 0 (the launcher) over bundles already built.</summary>
@@ -198,6 +229,7 @@ namespace PhoenixStart
             GameObject camera = new GameObject("InGameCamera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
+            camera.AddComponent<InGameCameraBehaviour>();   // the map camera's control (the tutorial locks it)
             new GameObject("GUICamera").AddComponent<Camera>();
             new GameObject("Ground");
 
@@ -239,6 +271,10 @@ namespace PhoenixStart
             black.transform.SetParent(blackout.transform, false);
             EngineLoop.SetSerializedField(blackoutBehaviour, "m_blackBackground", black.AddComponent<Image>());
             EngineLoop.SetSerializedField(uiBehaviour, "m_uiBlackoutBehaviour", blackoutBehaviour);
+            // The please-wait overlay pushed pop-ups are created behind (g_pushPopUp does nothing without it).
+            GameObject pleaseWait = new GameObject("PleaseWait");
+            pleaseWait.transform.SetParent(canvas.transform, false);
+            EngineLoop.SetSerializedField(uiBehaviour, "m_pleaseWaitScreen", pleaseWait.AddComponent<PleaseWaitBehaviour>());
 
             framework.SetActive(true);
             tutorial.SetActive(true);

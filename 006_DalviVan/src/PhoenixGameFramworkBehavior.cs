@@ -100,6 +100,7 @@ public class PhoenixGameFramworkBehavior : GameFrameworkBehavior<PhoenixGame>
 		p.LoadReplayBytes += OnLoadReplayBytes;
 		p.LoadBehaviorTree += OnLoadBehaviourTree;
 		p.CallToArmsUsed += OnCallToArmsUsed;
+		p.AnalyticsEventSend += (eventName, data) => GameBase.Analytics.SendEvent(eventName, data);
 		m_prefabs = new PrefabDepot();
 		InitHierarchy();
 		if (m_tutorialEngine != null)
@@ -2047,7 +2048,7 @@ public class PhoenixGameFramworkBehavior : GameFrameworkBehavior<PhoenixGame>
         //add delay to assure that token is there
         yield return null;
 
-        string NEWS_DATA_URL = System.Uri.EscapeUriString("http://cdn.example/NewsBundles/Android/NewsData.db.json");
+        string NEWS_DATA_URL = System.Uri.EscapeUriString(GameBase.GameSettings.GetString(SettingsKey.NEWS_DATA_URL, "http://cdn.example/NewsBundles/Android/NewsData.db.json"));
         using (WWW newsInfoWWW = new WWW(NEWS_DATA_URL))
         {
             yield return newsInfoWWW;

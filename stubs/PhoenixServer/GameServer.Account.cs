@@ -40,7 +40,7 @@ namespace PhoenixServer
                 Account other = MergeTarget(s, m.MergingCode);
                 s.Send(EMessageType.eServer_MergeTryResult, other == null
                     ? new CServer_MergeTryResult { SessionInfo = m.SessionInfo, Result = EMergingAccountResult.eCodeInvalid, Name = "", CastleLevel = 0 }
-                    : new CServer_MergeTryResult { SessionInfo = m.SessionInfo, Result = EMergingAccountResult.eSuccess, Name = DisplayName(other), CastleLevel = CastleLevel(other) });
+                    : new CServer_MergeTryResult { SessionInfo = m.SessionInfo, Result = EMergingAccountResult.eSuccess, Name = other.Name, CastleLevel = CastleLevel(other) });
             });
             Handle<CClient_ApproveMerging>(EMessageType.eClient_ApproveMerging, ApproveMerging);
 

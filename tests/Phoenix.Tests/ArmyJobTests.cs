@@ -41,7 +41,9 @@ namespace Phoenix.Tests
                     if (Cmd("g_buildBuilding " + entityId + " " + x + " " + y))
                     {
                         pmb = Player.Map.Buildings.First(b => b.ID == entityId);
-                        Assert.True(Cmd("g_performBuildingAction " + pmb.UniqueID + " accelerate"));
+                        if (pmb.Action == PlayerMapBuilding.BuildingAction.BUILDING)
+                            Cmd("g_performBuildingAction " + pmb.UniqueID + " accelerate");   // a building tree may finish it first
+                        GameFixture.RunUntil(() => pmb.Action == PlayerMapBuilding.BuildingAction.NONE, 3);
                     }
                 }
             }
@@ -202,7 +204,7 @@ namespace Phoenix.Tests
         }
 
         [Fact]
-        public void TroopUpgradeChargesElixirAndUnlocksTheNextRow()
+        public void TroopUpgradeChargesElixirEndsOnTheTimerAndUnlocksTheNextRow()
         {
             int camp = Building(2005);
             UnlockEntity swordsman = Player.GetUnitEntityByDatabaseID(SWORDSMAN);
@@ -216,10 +218,17 @@ namespace Phoenix.Tests
             Assert.Equal(PlayerMapBuilding.BuildingAction.UPGRADE_TROOP, Game.Scene.FindActorByUniqueBuildingID(camp).PlayerMapBuilding.Action);
             Assert.False(Cmd("g_performBuildingAction " + camp + " upgradeTroop " + KNIGHT));   // the camp is busy
 
-            int gems = Gems;
-            Assert.True(Cmd("g_performBuildingAction " + camp + " accelerate"));
-            Assert.Equal(gems - 1, Gems);
-            Assert.Equal(1, swordsman.Level);
+            // The army camp's tree finishes the upgrade once the level's 60 s have passed on the game's timer.
+            long offset = RealTime.ServerOffset;
+            try
+            {
+                RealTime.ServerOffset += 61;
+                Assert.True(GameFixture.RunUntil(() => swordsman.Level == 1, 5));
+            }
+            finally
+            {
+                RealTime.ServerOffset = offset;
+            }
             Assert.Equal(0, Player.GetUnitEntityByDatabaseID(KNIGHT).Level);
             Assert.False(Cmd("g_performBuildingAction " + camp + " upgradeTroop " + SWORDSMAN));   // no level 3
         }
@@ -235,7 +244,9 @@ namespace Phoenix.Tests
 
             Assert.True(Cmd("g_performBuildingAction " + school + " upgradeSpell " + LIGHTNING));
             Assert.Equal(gold - 100, Gold);
+            int gems = Gems;
             Assert.True(Cmd("g_performBuildingAction " + school + " accelerate"));
+            Assert.Equal(gems - 1, Gems);   // 60 s left: one gem
             Assert.Equal(1, lightning.Level);
 
             Cmd("g_clearSelection");
@@ -243,8 +254,16 @@ namespace Phoenix.Tests
             Assert.True(Cmd("g_selectBuilding " + school));
             Assert.True(Cmd("g_upgradeSpell " + LIGHTNING));
             Assert.Equal(PlayerMapBuilding.BuildingAction.UPGRADE_SPELL, Game.Scene.FindActorByUniqueBuildingID(school).PlayerMapBuilding.Action);
-            Assert.True(Cmd("g_performBuildingAction " + school + " accelerate"));
-            Assert.Equal(2, lightning.Level);
+            long offset = RealTime.ServerOffset;
+            try
+            {
+                RealTime.ServerOffset += 121;   // level 3's upgrade time, then the magic school's tree ends it
+                Assert.True(GameFixture.RunUntil(() => lightning.Level == 2, 5));
+            }
+            finally
+            {
+                RealTime.ServerOffset = offset;
+            }
             Cmd("g_clearSelection");
         }
 

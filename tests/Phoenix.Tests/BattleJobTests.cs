@@ -2,66 +2,207 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
+using DalviVan;
 using Phoenix.NetProtocol;
 using PhoenixServer;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Phoenix.Tests
 {
+    /// <summary>
+    /// The PvP and replay jobs (issue 11) as the game's buttons send them, on the booted game against a second player
+    /// stored on the server stand-in: soldiers (unit entity 1, infantry, from the infantry camp 2001) sent at the
+    /// opponent's town hall shoot it down and the battle ends; the battle log's replay of it ends the same; a retreat
+    /// ends a battle; then the rules the commands check.
+    /// </summary>
     public class BattleJobTests
     {
-        private readonly ITestOutputHelper m_out;
-        public BattleJobTests(ITestOutputHelper output) { m_out = output; }
+        private const int SOLDIER = 1;
+        private const int INFANTRY_CAMP = 2001;
 
-        [Fact]
-        public void Spike()
-        {
-            GameFixture.Boot();
-            PhoenixGame game = GameFixture.Game;
-            SecondAccount();
-            if (!game.Player.Map.Buildings.Exists(b => b.ID == 2001))
-            {
-                GameFixture.Run("g_buildBuilding 2001 30 30");
-                PlayerMapBuilding camp = game.Player.Map.Buildings.Find(b => b.ID == 2001);
-                m_out.WriteLine("camp " + camp);
-                GameFixture.Run("g_performBuildingAction " + camp.UniqueID + " accelerate");
-            }
-            GameFixture.Run("g_addUnits 1 5");
-            GameFixture.Run("g_addUnitsToDeck 1");
-            m_out.WriteLine("deck " + game.Player.Army.DeckCount + " slots " + game.Player.UnitSlotsManager.Slots.Count);
-            GameFixture.Run("g_switchMode preload");
-            GameFixture.Run("g_loadBattle");
-            GameFixture.RunUntil(() => game.BattleManager != null && game.BattleManager.BattleState == BattleManager.State.WarmUp && game.EnemyPlayer != null, 10);
-            m_out.WriteLine("state " + game.GlobalGameState + " bm " + game.BattleManager?.BattleState + " enemy " + game.EnemyPlayer?.ServerID);
-            GameFixture.Run("g_warmUpFinish -1");
-            GameFixture.RunUntil(() => game.BattleManager.BattleState == BattleManager.State.Running, 10);
-            m_out.WriteLine("state " + game.GlobalGameState + " bm " + game.BattleManager?.BattleState + " id " + game.BattleManager.BattleId);
-            m_out.WriteLine("slots " + game.Player.UnitSlotsManager.Slots.Count);
-            var us = (UnitActionSlot)game.Player.UnitSlotsManager.Slots[0];
-            m_out.WriteLine("validate " + us.Validate() + " bld " + us.BuildingActor + " vis " + game.BattleManager.TerritoryBorder.IsVisible(36, 30) + " uses " + us.AvailableUses + " cd " + us.CooldownFactor());
-            m_out.WriteLine("use " + Cmd("g_useUnitSlotAt 0 36 30"));
-            for (int i = 0; i < 20 && game.BattleManager.BattleState != BattleManager.State.Finished; i++)
-            {
-                GameFixture.RunUntil(() => false, 1);
-                var l = new System.Collections.Generic.List<PhoenixActor>();
-                game.Scene.GetUnits(l, true, PhoenixActorType.Unit);
-                game.Scene.GetUnits(l, false, PhoenixActorType.Building);
-                foreach (PhoenixActor a in l) m_out.WriteLine(i + " " + a.ObjectData.Name + " " + a.LogicPosition + " hp " + a.GetObjectData<LivingObjectData>().Health);
-            }
-            m_out.WriteLine("state " + game.GlobalGameState + " bm " + game.BattleManager?.BattleState + " score " + game.BattleManager.AttackerScore);
-        }
+        private static PhoenixGame Game { get { return GameFixture.Game; } }
 
+        /// <summary>Queues a line through the game's CommandsManager and runs frames until it has run; its result.</summary>
         private static bool Cmd(string line)
         {
-            DalviVan.ConsoleCommandArgs args = new DalviVan.ConsoleCommandArgs();
-            GameFixture.Game.CommandsManager.QueueCommandLine(line, args);
+            ConsoleCommandArgs args = new ConsoleCommandArgs();
+            Game.CommandsManager.QueueCommandLine(line, args);
             Assert.True(GameFixture.RunUntil(() => args.Args != null, 5), line + " did not run");
             return args.Result;
         }
 
+        /// <summary>
+        /// Boots; a second player on the server (a login with its own anonymous id, as a second game makes one), an
+        /// infantry camp on the map, five soldier squads in the deck.
+        /// </summary>
+        internal static void Prepare()
+        {
+            GameFixture.Boot();
+            SecondAccount();
+            if (!Game.Player.Map.Buildings.Exists(b => b.ID == INFANTRY_CAMP))
+            {
+                for (int x = 30; x < 38 && !Game.Player.Map.Buildings.Exists(b => b.ID == INFANTRY_CAMP); x += 2)
+                    Cmd("g_buildBuilding " + INFANTRY_CAMP + " " + x + " 34");
+                PlayerMapBuilding camp = Game.Player.Map.Buildings.Find(b => b.ID == INFANTRY_CAMP);
+                Assert.True(Cmd("g_performBuildingAction " + camp.UniqueID + " accelerate"));
+            }
+            Assert.True(Cmd("g_addUnits " + SOLDIER + " 5"));
+            Cmd("g_addUnitsToDeck " + SOLDIER);
+        }
+
+        /// <summary>Preload, an opponent from the server, the warm-up finished: the battle runs with a battle id.</summary>
+        private static void StartAttack()
+        {
+            Assert.True(Cmd("g_switchMode preload"));
+            Assert.True(Cmd("g_loadBattle"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.WarmUp && Game.EnemyPlayer != null, 10));
+            Assert.Equal(PhoenixGame.GameState.AttackMode, Game.GlobalGameState);
+            Assert.True(Game.BattleManager.InPvp);
+            Assert.True(Cmd("g_warmUpFinish -1"));
+            Assert.Equal(BattleManager.State.Running, Game.BattleManager.BattleState);
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleId != 0, 5));
+        }
+
+        [Fact]
+        public void SoldiersDestroyTheTownHallAndTheReplayEndsTheSame()
+        {
+            Prepare();
+            int gold = Game.Player.Bank.SoftCurrency1;
+            int stars = Game.Player.PvPManager.PvPStarCount;
+            int won = Game.Player.PvPManager.PvPWon;
+            StartAttack();
+            ulong battleId = Game.BattleManager.BattleId;
+
+            Assert.True(Cmd("g_useUnitSlotAt 0 36 30"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
+            BattleManager battle = Game.BattleManager;
+            Assert.Equal(BattleManager.BattleWonPlayer.Attacker, battle.WhoWon);
+            Assert.Equal(BattleManager.FinishState.AllBuildings, battle.BattleFinishState);
+            Assert.Equal(100, battle.CalculateScore(true));
+            int score = battle.AttackerScore;
+            GameFixture.RunUntil(() => Game.Player.PvPManager.PvPWon == won + 1, 5);
+            Assert.Equal(won + 1, Game.Player.PvPManager.PvPWon);
+            Assert.Equal(stars + 3, Game.Player.PvPManager.PvPStarCount);
+            Assert.True(Game.Player.Bank.SoftCurrency1 >= gold);
+
+            Assert.True(Cmd("g_switchMode edit"));
+            Assert.Equal(PhoenixGame.GameState.EditMode, Game.GlobalGameState);
+
+            // The battle log lists the battle with its replay; watching it plays the recorded commands on their frames.
+            Game.AttackLog = null;
+            Assert.True(Cmd("g_pvpRequestLogs"));
+            Assert.True(GameFixture.RunUntil(() => Game.AttackLog != null && Game.AttackLog.Exists(l => l.BattleId == battleId), 5));
+            CBattleLog log = Game.AttackLog.Find(l => l.BattleId == battleId);
+            Assert.True(log.PlayerWon);
+            Assert.Equal(3, log.PlayerScore);
+            Assert.NotEqual(0u, log.ReplayStorageId);
+
+            Assert.True(Cmd("g_switchMode preload"));
+            Assert.True(Cmd("g_playReplay " + log.BattleId + " " + log.ReplayStorageId + " true " + log.OpponentName));
+            Assert.True(GameFixture.RunUntil(() => Game.GlobalGameState == PhoenixGame.GameState.ReplayMode && Game.BattleManager != battle
+                && Game.BattleManager.BattleState == BattleManager.State.WarmUp, 10));
+            Assert.True(Cmd("g_warmUpFinish"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
+            Assert.Equal(BattleManager.BattleWonPlayer.Attacker, Game.BattleManager.WhoWon);
+            Assert.Equal(score, Game.BattleManager.AttackerScore);
+            Assert.Equal(battle.TotalAttackerScore, Game.BattleManager.TotalAttackerScore);
+
+            Assert.True(Cmd("g_endReplay"));
+            Assert.True(GameFixture.RunUntil(() => Game.GlobalGameState == PhoenixGame.GameState.EditMode, 5));
+            Assert.Equal(won + 1, Game.Player.PvPManager.PvPWon);
+        }
+
+        [Fact]
+        public void RetreatEndsTheBattle()
+        {
+            Prepare();
+            StartAttack();
+            Assert.True(Cmd("g_retreatFromBattle"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 10));
+            Assert.True(Game.BattleManager.WasRetreat);
+            Assert.Equal(BattleManager.BattleWonPlayer.Defender, Game.BattleManager.WhoWon);
+            Assert.True(Cmd("g_switchMode edit"));
+            Assert.Equal(PhoenixGame.GameState.EditMode, Game.GlobalGameState);
+        }
+
+        [Fact]
+        public void RevengeAttacksThePlayerOfTheDefenceLog()
+        {
+            Prepare();
+            // The second player attacks the first and loses.
+            ulong attackId = 0;
+            SecondAccount(stream =>
+            {
+                Send(stream, EMessageType.eClient_PvPStartBattle, new CClient_PvPStartBattle { SessionInfo = new CSessionInfo(), DefenderId = Game.Player.ServerID });
+                attackId = ((CServer_PvPBattleStarted)new PhoenixSerializer().Deserialize(new MemoryStream(Receive(stream)), null, typeof(CServer_PvPBattleStarted))).BattleId;
+                Send(stream, EMessageType.eClient_BattleResult, new CClient_BattleResult { SessionInfo = new CSessionInfo(), BattleId = attackId, AttackerWon = false });
+                Thread.Sleep(200);
+            });
+            Game.DefenseLog = null;
+            Assert.True(Cmd("g_pvpRequestLogs"));
+            Assert.True(GameFixture.RunUntil(() => Game.DefenseLog != null && Game.DefenseLog.Exists(l => l.BattleId == attackId), 5));
+
+            Assert.True(Cmd("g_switchMode preload"));
+            Assert.True(Cmd("g_pvpBattleOpponent " + attackId));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.WarmUp && Game.EnemyPlayer != null, 10));
+            Assert.Equal(Game.DefenseLog.Find(l => l.BattleId == attackId).AttackerId, Game.EnemyPlayer.ServerID);
+            Assert.Equal(attackId, Game.BattleManager.RevengeBattleId);
+            Assert.True(Cmd("g_warmUpFinish -1"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleId != 0, 5));
+            Assert.True(Cmd("g_retreatFromBattle"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 10));
+            Assert.True(Cmd("g_switchMode edit"));
+
+            Assert.True(Cmd("g_pvpRequestLogs"));
+            Assert.True(GameFixture.RunUntil(() => Game.DefenseLog.Find(l => l.BattleId == attackId).Revenged, 5));
+        }
+
+        [Fact]
+        public void BattleCommandsCheckTheStateAndTheirArguments()
+        {
+            Prepare();
+            // Outside a battle
+            Assert.False(Cmd("g_useUnitSlotAt 0 36 30"));
+            Assert.False(Cmd("g_useSpellSlotAt 0 36 30"));
+            Assert.False(Cmd("g_retreatFromBattle"));
+            Assert.False(Cmd("g_switchMode"));
+
+            // Warm-up: stop the counter, then the next opponent (allowed only once stopped)
+            Assert.True(Cmd("g_switchMode preload"));
+            Assert.True(Cmd("g_loadBattle"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.WarmUp && Game.EnemyPlayer != null, 10));
+            Assert.False(Cmd("g_warmUpNextEnemy"));
+            Assert.True(Cmd("g_warmUpStop"));
+            Assert.Equal(BattleManager.State.None, Game.BattleManager.BattleState);
+            Assert.False(Cmd("g_warmUpFinish -1"));
+            Assert.True(Cmd("g_warmUpNextEnemy"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.WarmUp, 10));
+            Assert.True(Cmd("g_switchMode edit"));
+
+            StartAttack();
+            Assert.True(Cmd("g_registerPvPBattle"));
+            Assert.False(Cmd("g_warmUpFinish -1"));                // not in warm-up any more
+            Assert.False(Cmd("g_warmUpStop"));
+            Assert.False(Cmd("g_useUnitSlotAt 0 60 30"));          // beyond the territory border
+            Assert.False(Cmd("g_useUnitSlotAt 9 36 30"));          // no such slot
+            Assert.False(Cmd("g_useUnitSlotAt 0 x 30"));
+            Assert.False(Cmd("g_endBattle nobody"));
+            Assert.False(Cmd("g_registerPvPBattleResult 1 maybe 2 3 0 0 0 0 0 False"));
+            Assert.False(Cmd("g_pvpBattleOpponent x"));
+            Assert.True(Cmd("g_retreatFromBattle"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 10));
+            Assert.True(Cmd("g_switchMode edit"));
+        }
+
         /// <summary>A second player on the server stand-in: a login with a new anonymous id, as a second game would.</summary>
         private static void SecondAccount()
+        {
+            SecondAccount(stream => { });
+        }
+
+        /// <summary>The second player logged in; then the requests of its game.</summary>
+        private static void SecondAccount(Action<Stream> requests)
         {
             using (TcpClient client = new TcpClient())
             {
@@ -69,13 +210,19 @@ namespace Phoenix.Tests
                 Stream stream = client.GetStream();
                 Send(stream, EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 0xAABBEEFF });
                 Send(stream, EMessageType.eClient_TryLogin, new CClient_TryLogin { AuthenticationInfo = new CAuthenticationInfo { AnonymousId = 424242 } });
-                byte[] header = new byte[4];
-                for (int i = 0; i < 2; i++)
-                {
-                    stream.ReadExactly(header);
-                    stream.ReadExactly(new byte[BitConverter.ToUInt16(header, 0)]);
-                }
+                Receive(stream);
+                Receive(stream);
+                requests(stream);
             }
+        }
+
+        private static byte[] Receive(Stream stream)
+        {
+            byte[] header = new byte[4];
+            stream.ReadExactly(header);
+            byte[] payload = new byte[BitConverter.ToUInt16(header, 0)];
+            stream.ReadExactly(payload);
+            return payload;
         }
 
         private static void Send(Stream stream, EMessageType type, object message)

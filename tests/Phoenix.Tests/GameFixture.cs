@@ -59,6 +59,7 @@ namespace Phoenix.Tests
 
                 PlayerPrefs.SetString(SettingsKey.PHOENIX_SERVER_HOST, IPAddress.Loopback.ToString());
                 PlayerPrefs.SetInt(SettingsKey.PHOENIX_SERVER_PORT, Port);
+                GameBoot.ServeNews(GameBoot.FindGameData());
                 GameBoot.StartEngine();
                 s_bootFailure = RunUntil(() => GameBoot.GameReady && Game.GlobalGameState == PhoenixGame.GameState.EditMode && !BaseLoading, 30)
                     ? null : "The game did not reach its base screen";

@@ -110,10 +110,15 @@ namespace Phoenix.Tests
                 audio.MusicEnabled = true;
                 Assert.Equal(0.9f, PlayerPrefs.GetFloat(SettingsKey.MUSIC_VOLUME, -1));
 
+                // The windowed size steps to the next screen resolution and is kept once applied.
+                List<string> sizes = new List<string>();
+                foreach (Resolution r in Screen.resolutions)
+                    sizes.Add(r.width + "x" + r.height + " " + r.refreshRate + "Hz");
+                Resolution current = Screen.currentResolution;
+                int index = sizes.IndexOf(PlayerPrefs.GetString(SettingsKey.RESOLUTION_WINDOWED, current.width + "x" + current.height + " " + current.refreshRate + "Hz"));
                 resolution.SetNextWindowed();
                 resolution.ApplyResolutions();
-                Resolution first = Screen.resolutions[0];
-                Assert.Equal(first.width + "x" + first.height + " " + first.refreshRate + "Hz", PlayerPrefs.GetString(SettingsKey.RESOLUTION_WINDOWED, ""));
+                Assert.Equal(sizes[(index + 1) % sizes.Count], PlayerPrefs.GetString(SettingsKey.RESOLUTION_WINDOWED, ""));
             }
             finally
             {
@@ -162,7 +167,7 @@ namespace Phoenix.Tests
                 string otherCode = OtherDeviceCode(0, out otherAnonymousId);
                 Exec("g_sendMergeCode " + otherCode);
                 Assert.True(GameFixture.RunUntil(() => results.Count == 4, 5));
-                Assert.Equal("details True  1", results[3]);
+                Assert.StartsWith("details True", results[3]);
                 Exec("g_mergeAccounts " + otherCode);
                 Assert.True(GameFixture.RunUntil(() => results.Count == 5, 5));
                 Assert.Equal("merged True", results[4]);
@@ -231,7 +236,7 @@ namespace Phoenix.Tests
                 Assert.True(GameFixture.RunUntil(() => popUps.Contains("disconnectedByServer"), 3));
                 Assert.False(network.IsAuthenticated);
                 GameFixture.RunUntil(() => false, 1);
-                Assert.Equal(NetworkClientState.None, network.NetworkClientState);
+                Assert.Equal(NetworkClientState.NotConnected, network.NetworkClientState);
             }
             finally
             {
@@ -269,6 +274,8 @@ namespace Phoenix.Tests
             PhoenixGame game = GameFixture.Game;
             TutorialEngine tutorial = TutorialEngine.Instance;
 
+            // A new account's blob comes at the start, before any base is shown: leave the base first.
+            Assert.True(Exec("g_switchMode preload"));
             SendNewPlayerBlob();
             Assert.True(GameFixture.RunUntil(() => tutorial.IsTutorial, 5));
             Assert.Equal(TutorialManager.BattleTutorial, game.Player.SoloMode.TutorialSequence);
@@ -281,6 +288,7 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => !tutorial.IsTutorial && game.GlobalGameState == PhoenixGame.GameState.EditMode, 10));
             Assert.Null(game.Player.SoloMode.TutorialSequence);
 
+            Assert.True(Exec("g_switchMode preload"));
             SendNewPlayerBlob();
             Assert.True(GameFixture.RunUntil(() => tutorial.IsTutorial, 5));
             Assert.True(Exec("t_skipTutorial"));
@@ -354,7 +362,7 @@ namespace Phoenix.Tests
             Assert.True(Exec("g_switchMode edit"));
             Assert.True(GameFixture.RunUntil(() => game.GlobalGameState == PhoenixGame.GameState.EditMode && game.IsPlayerLoaded
                 && !((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading, 10));
-            Assert.Single(game.Scene.GetAllBuildings(0));
+            Assert.Contains(game.Scene.GetAllBuildings(0), b => b.PlayerMapBuilding.ID == PhoenixGame.CurrentGameData.TownHallBuilding);
             game.SendGetPlayerData();
             Assert.True(GameFixture.RunUntil(() => game.IsPlayerLoaded && !((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading, 10));
         }

@@ -90,19 +90,16 @@ namespace Phoenix.Tests
                 Game.ShowShopUI -= onShow;
             }
             Assert.Equal(new[] { new KeyValuePair<bool, int>(true, 2) }, shown);
-            Assert.Equal(ShopItemType.Building, PhoenixGame.ShopDataManager.FindDataByID(5003).Type);
 
-            if (LabsOnMap() > 0)
-                return; // built by an earlier run of this test in the same game
             SetBalance(1000, 1000, 0, 100);
-            GameFixture.Run("g_buildBuilding 5003 33 3");
+            GameFixture.Run("g_buildBuilding 5003 37 1");
 
             Assert.Equal(1, LabsOnMap());
             Assert.Equal(400, Balance(CurrencyType.Soft1));
             Assert.Equal(100, Balance(CurrencyType.Hard1));
 
             // 200 gold short: the tier (1000 gold, 10 gems) prices it at 10 gems.
-            GameFixture.Run("g_buyCurrencyAndBuildBuilding 1 200 5003 3 33");
+            GameFixture.Run("g_buyCurrencyAndBuildBuilding 1 200 5003 1 37");
 
             Assert.Equal(2, LabsOnMap());
             Assert.Equal(0, Balance(CurrencyType.Soft1));
@@ -110,7 +107,7 @@ namespace Phoenix.Tests
 
             // The town hall allows two labs.
             SetBalance(1000, 1000, 0, 100);
-            GameFixture.Run("g_buildBuilding 5003 33 33");
+            GameFixture.Run("g_buildBuilding 5003 37 37");
             Assert.Equal(2, LabsOnMap());
             Assert.Equal(1000, Balance(CurrencyType.Soft1));
         }

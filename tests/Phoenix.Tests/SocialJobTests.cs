@@ -1,38 +1,418 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
 using DalviVan;
+using DalviVan.GameFramework;
+using DalviVan.GameFramework.Unity;
 using Phoenix.NetProtocol;
+using Phoenix.Network;
 using Xunit;
 
 namespace Phoenix.Tests
 {
     /// <summary>
-    /// Guilds and the inbox on the booted game (GameFixture) against the server stand-in: the lines the game's screens
-    /// queue, the server's replies through the game's own handlers.
+    /// Guilds, leagues, town preview, protection shop, inbox, social gifts, summoners camp, news and analytics on the
+    /// booted game (GameFixture) against the server stand-in: the lines the game's screens queue, the server's replies
+    /// through the game's own handlers. A second account is a second connection of the game's ServerClient.
     /// </summary>
-    public class SocialJobTests
+    public class SocialJobTests : IDisposable
     {
         public SocialJobTests()
         {
             GameFixture.Boot();
         }
 
+        /// <summary>Each test ends with the game's account in no guild (also when it failed half-way).</summary>
+        public void Dispose()
+        {
+            if (Game.Player.GuildID == 0)
+                return;
+            if (Game.GuildManager.CurrentGuildData == null)
+            {
+                GameFixture.Run("g_getGuildData");
+                GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData != null, 5);
+            }
+            GameFixture.Run(Game.Player.GuildRank == GuildRank.Leader ? "g_guildDisband" : "g_guildLeave");
+            GameFixture.RunUntil(() => Game.Player.GuildID == 0, 5);
+        }
+
         private static PhoenixGame Game { get { return GameFixture.Game; } }
 
-        [Fact]
-        public void GuildCreatedInTheGameShowsItsDataAndIsDisbanded()
+        /// <summary>Another player: a second login on the server stand-in through the game's ServerClient.</summary>
+        private sealed class OtherPlayer : IDisposable
         {
-            GameFixture.Run("g_guildCreate Ravens 0 0 7 false true welcome all");
-            Assert.True(GameFixture.RunUntil(() => Game.Player.GuildID != 0, 5));
-            Assert.Equal(GuildRank.Leader, Game.Player.GuildRank);
+            private readonly ServerClient m_net = new ServerClient();
+            private readonly List<KeyValuePair<EMessageType, object>> m_received = new List<KeyValuePair<EMessageType, object>>();
+            private readonly CSessionInfo m_session;
+            public readonly uint Id;
 
+            public OtherPlayer(string name)
+            {
+                m_net.ReceivedNetMessage += (type, message) => m_received.Add(new KeyValuePair<EMessageType, object>(type, message));
+                Assert.True(m_net.Connect("127.0.0.1", GameFixture.Port));
+                m_session = Ask<CServer_Hello>(EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 2864443135u, ProtocolVersion = new CProtocolVersion() },
+                    EMessageType.eServer_Hello).SessionInfo;
+                Id = Ask<CServer_LoginSucceeded>(EMessageType.eClient_TryLogin, new CClient_TryLogin
+                {
+                    SessionInfo = m_session, AuthenticationInfo = new CAuthenticationInfo { GoogleId = "", AppleId = "" }, FullName = "", Email = "",
+                    ClientPlatform = (EClientPlatform)2
+                }, EMessageType.eServer_LoginSucceeded).AuthenticationInfo.AccountId;
+                m_net.SendMessage(EMessageType.eClient_ExecCommand, new CClient_ExecCommand { SessionInfo = m_session, Command = "g_setPlayerName " + name, PlayerId = Id });
+                Ask<CServer_PlayerGuildData>(EMessageType.eClient_GetPlayerGuild, new CClient_GetPlayerGuild { SessionInfo = m_session, PlayerId = Id }, EMessageType.eServer_PlayerGuildData);
+            }
+
+            public T Ask<T>(EMessageType type, object message, EMessageType replyType)
+            {
+                m_net.SendMessage(type, message);
+                Stopwatch watch = Stopwatch.StartNew();
+                while (watch.ElapsedMilliseconds < 5000)
+                {
+                    m_net.Tick();
+                    int i = m_received.FindIndex(r => r.Key == replyType);
+                    if (i >= 0)
+                    {
+                        object reply = m_received[i].Value;
+                        m_received.RemoveAt(i);
+                        return (T)reply;
+                    }
+                    Thread.Sleep(5);
+                }
+                throw new TimeoutException("no " + replyType);
+            }
+
+            public uint CreateGuild(string name)
+            {
+                return Ask<CServer_GuildCreated>(EMessageType.eClient_CreateGuild, new CClient_CreateGuild
+                {
+                    SessionInfo = m_session, PlayerId = Id, Name = name, Banner = 3, Message = "hello", Open = true
+                }, EMessageType.eServer_GuildCreated).GuildId;
+            }
+
+            public bool Apply(uint guildId)
+            {
+                return Ask<CServer_GuildRequestSend>(EMessageType.eClient_GuildSendRequest, new CClient_GuildSendRequest
+                {
+                    SessionInfo = m_session, PlayerId = Id, GuildId = guildId, Message = "let me in"
+                }, EMessageType.eServer_GuildRequestSend).Success;
+            }
+
+            public bool Accept(uint memberId)
+            {
+                return Ask<CServer_GuildRequestAccepted>(EMessageType.eClient_GuildAcceptRequest, new CClient_GuildAcceptRequest
+                {
+                    SessionInfo = m_session, PlayerId = Id, MemberId = memberId
+                }, EMessageType.eServer_GuildRequestAccepted).Success;
+            }
+
+            public void Leave(uint guildId)
+            {
+                m_net.SendMessage(EMessageType.eClient_GuildLeave, new CClient_GuildLeave { SessionInfo = m_session, PlayerId = Id, GuildId = guildId });
+                Ask<CServer_PlayerGuildData>(EMessageType.eClient_GetPlayerGuild, new CClient_GetPlayerGuild { SessionInfo = m_session, PlayerId = Id }, EMessageType.eServer_PlayerGuildData);
+            }
+
+            public void Dispose()
+            {
+                m_net.Disconnect();
+            }
+        }
+
+        /// <summary>The game's account creates a guild through its own line (g_guildCreate) and becomes its leader.</summary>
+        private static uint CreateGuildInGame(string name)
+        {
+            GameFixture.Run("g_guildCreate " + name + " 0 0 7 false true welcome all");
+            Assert.True(GameFixture.RunUntil(() => Game.Player.GuildID != 0, 5));
             GameFixture.Run("g_getGuildData");
             Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData != null, 5));
+            return Game.Player.GuildID;
+        }
+
+        private static void DisbandGuildInGame()
+        {
+            GameFixture.Run("g_guildDisband");
+            Assert.True(GameFixture.RunUntil(() => Game.Player.GuildID == 0, 5));
+        }
+
+        [Fact]
+        public void GuildCreatedInTheGameShowsItsDataChangesOptionsIsFoundAndIsDisbanded()
+        {
+            uint guildId = CreateGuildInGame("Ravens");
+            Assert.Equal(GuildRank.Leader, Game.Player.GuildRank);
             Assert.Equal("Ravens", Game.GuildManager.CurrentGuildData.Name);
             Assert.Equal("welcome all", Game.GuildManager.CurrentGuildData.Message);
             Assert.Equal(1u, Game.GuildManager.CurrentGuildData.MembersCount);
 
-            GameFixture.Run("g_guildDisband");
-            Assert.True(GameFixture.RunUntil(() => Game.Player.GuildID == 0, 5));
+            bool? changed = null;
+            PhoenixGame.GuildOptionsChangedDelegate onChanged = ok => changed = ok;
+            Game.GuildOptionsChanged += onChanged;
+            Game.CommandsManager.QueueCommandLine("g_guildChangeOptions", new GuildChangeOptionsCommandArgs
+            {
+                Name = "Ravens", Message = "new motto", IsOpen = true, Banner = 9, MinCastleLevel = 1, MinPlayerRank = 0, ChangeCost = 0
+            });
+            Assert.True(GameFixture.RunUntil(() => changed.HasValue, 5));
+            Game.GuildOptionsChanged -= onChanged;
+            Assert.True(changed.Value);
+            GameFixture.Run("g_getGuildData");
+            Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData != null && Game.GuildManager.CurrentGuildData.Message == "new motto", 5));
+            Assert.Equal(9ul, Game.GuildManager.CurrentGuildData.Banner);
+
+            GameFixture.Run("g_guildGetGuilds 0 10 name 0 Rav");
+            Assert.True(GameFixture.RunUntil(() => Game.GuildManager.FindCachedGuildByID(guildId) != null, 5));
+
+            DisbandGuildInGame();
             Assert.Null(Game.GuildManager.CurrentGuildData);
+        }
+
+        [Fact]
+        public void ApplicationAcceptedMakesAMemberWhoIsPromotedDemotedAndRemoved()
+        {
+            uint guildId = CreateGuildInGame("Owls");
+            using (OtherPlayer other = new OtherPlayer("Hoot"))
+            {
+                Assert.True(other.Apply(guildId));
+                GameFixture.Run("g_guildGetPendingRequests");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.FindPendingPlayerByID(other.Id) != null, 5));
+                Assert.Equal("let me in", Game.GuildManager.CurrentGuildData.FindPendingPlayerByID(other.Id).RequestMessge);
+
+                bool? accepted = null;
+                PhoenixGame.GuildRequestAnsweredDelegate onAccepted = (ok, id) => accepted = ok;
+                Game.GuildRequestAccepted += onAccepted;
+                GameFixture.Run("g_guildAcceptRequest " + other.Id);
+                Assert.True(GameFixture.RunUntil(() => accepted.HasValue, 5));
+                Game.GuildRequestAccepted -= onAccepted;
+                Assert.True(accepted.Value);
+
+                // The guild window asks again for the guild and its members.
+                GameFixture.Run("g_getGuildData");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData != null, 5));
+                GameFixture.Run("g_guildGetMembers");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.FindGuildPlayerByID(other.Id) != null, 5));
+                Assert.Equal(2, Game.GuildManager.CurrentGuildData.Members.Count);
+                Assert.Equal("Hoot", Game.GuildManager.CurrentGuildData.FindGuildPlayerByID(other.Id).Name);
+
+                GameFixture.Run("g_guildPromotePlayer " + other.Id);
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.FindGuildPlayerByID(other.Id).RankInGuild == GuildRank.Officer, 5));
+                GameFixture.Run("g_guildDemotePlayer " + other.Id);
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.FindGuildPlayerByID(other.Id).RankInGuild == GuildRank.Member, 5));
+                GameFixture.Run("g_guildRemovePlayer " + other.Id);
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.FindGuildPlayerByID(other.Id) == null, 5));
+
+                // Refused by the server: the removed player is no member to promote; an accept with no application.
+                bool? promoted = null;
+                PhoenixGame.GuildMembersPromotedDelegate onPromoted = (ok, id) => promoted = ok;
+                Game.GuildMemberPromoted += onPromoted;
+                GameFixture.Run("g_guildPromotePlayer " + other.Id);
+                Assert.True(GameFixture.RunUntil(() => promoted.HasValue, 5));
+                Game.GuildMemberPromoted -= onPromoted;
+                Assert.False(promoted.Value);
+                accepted = null;
+                Game.GuildRequestAccepted += onAccepted;
+                GameFixture.Run("g_guildAcceptRequest " + other.Id);
+                Assert.True(GameFixture.RunUntil(() => accepted.HasValue, 5));
+                Game.GuildRequestAccepted -= onAccepted;
+                Assert.False(accepted.Value);
+            }
+            GameFixture.Run("g_getGuildData");
+            Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData != null, 5));
+            DisbandGuildInGame();
+        }
+
+        [Fact]
+        public void PlayerAppliesCancelsAppliesIsAcceptedAndLeaves()
+        {
+            using (OtherPlayer other = new OtherPlayer("Leader"))
+            {
+                uint guildId = other.CreateGuild("Hawks");
+                GameFixture.Run("g_guildApplyRequest " + guildId + " please take me");
+                GameFixture.Run("g_guildGetPlayersPendingRequests");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CachedGuildPlayerApplyedTo == guildId, 5));
+                GameFixture.Run("g_guildCancelPendingRequest " + guildId);
+                GameFixture.Run("g_guildGetPlayersPendingRequests");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CachedGuildPlayerApplyedTo == 0, 5));
+
+                GameFixture.Run("g_guildApplyRequest " + guildId + " please take me");
+                GameFixture.Run("g_guildGetPlayersPendingRequests");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CachedGuildPlayerApplyedTo == guildId, 5));
+                Assert.True(other.Accept(NetworkManager.Singleton.AccountId));
+                // The server tells the game of its new guild.
+                Assert.True(GameFixture.RunUntil(() => Game.Player.GuildID == guildId && Game.GuildManager.CurrentGuildData != null, 5));
+                Assert.Equal(GuildRank.Member, Game.Player.GuildRank);
+                Assert.Equal("Hawks", Game.GuildManager.CurrentGuildData.Name);
+
+                GameFixture.Run("g_guildLeave");
+                Assert.Equal(0u, Game.Player.GuildID);
+                Assert.Null(Game.GuildManager.CurrentGuildData);
+                GameFixture.Run("g_getGuildData");
+                GameFixture.RunUntil(() => false, 0.5);
+                Assert.Equal(0u, Game.Player.GuildID);
+                other.Leave(guildId);
+            }
+        }
+
+        [Fact]
+        public void GuildChestLevelsTasksFameAndCallToArms()
+        {
+            using (OtherPlayer other = new OtherPlayer("Mate"))
+            {
+                uint guildId = CreateGuildInGame("Wolves");
+                Assert.True(other.Apply(guildId));
+                GameFixture.Run("g_guildGetPendingRequests");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.FindPendingPlayerByID(other.Id) != null, 5));
+                GameFixture.Run("g_guildAcceptRequest " + other.Id);
+                GameFixture.Run("g_getGuildData");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData != null, 5));
+
+                Game.GuildManager.CurrentChestData = null;
+                GameFixture.Run("g_guildGetChestState");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentChestData != null, 5));
+                Assert.Equal(new[] { 250, 500, 1500, 3000, 5000 }, Game.GuildManager.CurrentChestData.GuildFameLevels);
+                Assert.True(Game.GuildManager.CurrentChestData.EndTimestamp > RealTime.UnixTimestamp);
+
+                Game.GuildManager.MaxGuildLevels = 0;
+                GameFixture.Run("g_getGuildProperties 1");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.MaxGuildLevels != 0, 5));
+                Assert.True(Game.GuildManager.GetGuildProperties(1).MaxMembers >= 2);
+
+                GameFixture.Run("g_getGuildTasks");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.GetTaskByType(GuildTaskType.DonateGold) != null, 5));
+                int gold = Game.Player.ResourceManager.GetResource(CurrencyType.Soft1);
+                GameFixture.Run("g_guildDonateTask 2 100 0 0");
+                Assert.Equal(gold - 100, Game.Player.ResourceManager.GetResource(CurrencyType.Soft1));
+                Assert.Equal(100, Game.GuildManager.GetTaskByType(GuildTaskType.DonateGold).CurrentValue);
+                // The server kept the donation.
+                GameFixture.Run("g_getGuildTasks");
+                GameFixture.RunUntil(() => false, 0.5);
+                Assert.Equal(100, Game.GuildManager.GetTaskByType(GuildTaskType.DonateGold).CurrentValue);
+                // More gold than the player has: refused, nothing taken.
+                GameFixture.Run("g_guildDonateTask 2 100000000 0 0");
+                Assert.Equal(gold - 100, Game.Player.ResourceManager.GetResource(CurrencyType.Soft1));
+
+                GameFixture.Run("g_guildGetMembers");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.FindGuildPlayerByID(other.Id) != null, 5));
+                Game.WaitingForPlayerFame = true;
+                GameFixture.Run("g_guildGetPlayerFame " + other.Id);
+                Assert.True(GameFixture.RunUntil(() => !Game.WaitingForPlayerFame, 5));
+                Assert.Equal(0u, Game.GuildManager.CurrentGuildData.FindGuildPlayerByID(other.Id).FameContrib);
+
+                Game.WaitingForCTADetails = true;
+                GameFixture.Run("g_getCallToArmsStatus");
+                Assert.True(GameFixture.RunUntil(() => !Game.WaitingForCTADetails, 5));
+                Assert.Contains(other.Id, Game.GuildManager.CallToArms.CanReceive);
+                GameFixture.Run("g_sendCallToArms " + other.Id);
+                Assert.Contains(other.Id, Game.GuildManager.CallToArms.Sent);
+                Game.WaitingForCTADetails = true;
+                GameFixture.Run("g_getCallToArmsStatus");
+                Assert.True(GameFixture.RunUntil(() => !Game.WaitingForCTADetails, 5));
+                Assert.DoesNotContain(other.Id, Game.GuildManager.CallToArms.CanReceive);
+
+                DisbandGuildInGame();
+                // Leave the gold as it was.
+                GameFixture.Run("g_setResourcesFromServer " + gold + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
+                    + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " "
+                    + Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
+            }
+        }
+
+        [Fact]
+        public void GuildRequestsTheServerRefuses()
+        {
+            using (OtherPlayer other = new OtherPlayer("Taken"))
+            {
+                uint guildId = other.CreateGuild("Eagles");
+                // A name already taken: no guild for the game.
+                bool failed = false;
+                PhoenixGame.GuildCreationFailedDelegate onFailed = () => failed = true;
+                Game.GuildCreationFailed += onFailed;
+                GameFixture.Run("g_guildCreate Eagles 0 0 1 false true hi");
+                Assert.True(GameFixture.RunUntil(() => failed, 5));
+                Game.GuildCreationFailed -= onFailed;
+                Assert.Equal(0u, Game.Player.GuildID);
+                // Lines the game's own checks refuse before sending.
+                GameFixture.Run("g_guildCreate Eagles 0 0 1 false true");
+                GameFixture.Run("g_guildApplyRequest x hi");
+                GameFixture.Run("g_guildGetGuilds 0");
+                Assert.Equal(0u, Game.Player.GuildID);
+                // No application to a guild that does not exist.
+                GameFixture.Run("g_guildApplyRequest " + (guildId + 1000) + " hi");
+                GameFixture.Run("g_guildGetPlayersPendingRequests");
+                GameFixture.RunUntil(() => false, 0.5);
+                Assert.Equal(0u, Game.GuildManager.CachedGuildPlayerApplyedTo);
+                other.Leave(guildId);
+            }
+        }
+
+        [Fact]
+        public void LeagueAndRankingRepliesFillTheLeagueData()
+        {
+            uint me = NetworkManager.Singleton.AccountId;
+            uint guildId = CreateGuildInGame("Lions");
+            GameFixture.Server.EndLeagueSeason();
+            GameFixture.Run("g_getPlayerLeagueData true");
+            GameFixture.Run("g_getPlayerLeagueData false");
+            GameFixture.Run("g_getPlayersGlobalRanking");
+            GameFixture.Run("g_getGuildsGlobalRanking");
+            GameFixture.Run("g_getPlayerLeagueDetails");
+            LeaguesManager leagues = Game.LeagueManager;
+            Assert.True(GameFixture.RunUntil(() => leagues.CurrentLeagueData.Exists(e => e.PlayerId == me) && leagues.PreviousLeagueData.Exists(e => e.PlayerId == me)
+                && leagues.GlobalPlayerRankingData.Exists(e => e.PlayerId == me) && leagues.GlobalGuildRankingData.Exists(e => e.GuildId == guildId)
+                && leagues.CurrentSeason >= 2, 5));
+            Assert.Equal("Lions", leagues.GlobalPlayerRankingData.Find(e => e.PlayerId == me).GuildName);
+            Assert.Equal(1, leagues.CurrentLeague);
+            Assert.True(leagues.LeagueSize >= 1);
+
+            // Asked again within LeagueMinRefreshTime: the game's throttle keeps the request back.
+            leagues.PreviousLeagueData.Clear();
+            GameFixture.Run("g_getPlayerLeagueData maybe");
+            GameFixture.Run("g_getPlayerLeagueData false");
+            GameFixture.RunUntil(() => false, 0.5);
+            Assert.Empty(leagues.PreviousLeagueData);
+
+            int league = Game.Player.PvPMode.League;
+            GameFixture.Run("g_setPlayerLastLeague 2");
+            Assert.Equal(2, Game.Player.PvPMode.League);
+            GameFixture.Run("g_setPlayerLastLeague " + league);
+            DisbandGuildInGame();
+            // The season's reward mail stays out of the other tests.
+            GameFixture.Run("g_requestMailList");
+            GameFixture.RunUntil(() => false, 0.5);
+            foreach (MailData mail in new List<MailData>(Game.MailsManager.Mails))
+                GameFixture.Run("g_consumeMailReward " + mail.ID);
+        }
+
+        [Fact]
+        public void TownPreviewShowsTheOtherPlayersTown()
+        {
+            using (OtherPlayer other = new OtherPlayer("Neighbour"))
+            {
+                GameFixture.Run("g_guildPreviewTown " + other.Id);
+                Assert.True(GameFixture.RunUntil(() => !Game.WaitingForTownPreview, 5));
+                Assert.Equal(PhoenixGame.GameState.PreviewMode, Game.GlobalGameState);
+                Assert.Equal("preview", Game.Player.Name);
+                Assert.Contains(Game.Player.Map.Buildings, b => b.ID == PhoenixGame.CurrentGameData.TownHallBuilding);
+
+                GameFixture.Run("g_switchMode edit");
+                Assert.True(GameFixture.RunUntil(() => Game.GlobalGameState == PhoenixGame.GameState.EditMode && Game.Player.Name != "preview", 10));
+            }
+        }
+
+        [Fact]
+        public void ProtectionIsBoughtWithGemsAndTheServerSetsItsEnd()
+        {
+            int gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
+            long end = Game.PvPLocalPlayerProtectionEndTime;
+            GameFixture.Run("g_buyProtection 4000");
+            Assert.Equal(gems - 10, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
+            Assert.True(GameFixture.RunUntil(() => Game.PvPLocalPlayerProtectionEndTime >= 3600, 5));
+
+            // Too dear: nothing is taken and the end stays.
+            long bought = Game.PvPLocalPlayerProtectionEndTime;
+            GameFixture.Run("g_buyProtection 4001");
+            Assert.Equal(gems - 10, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
+            Assert.Equal(bought, Game.PvPLocalPlayerProtectionEndTime);
+            GameFixture.Run("g_setResourcesFromServer " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft1) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
+                + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " " + gems);
+            Game.PvPLocalPlayerProtectionEndTime = end;
         }
 
         [Fact]
@@ -55,6 +435,97 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => listed, 5));
             Game.MailListRecived -= received;
             Assert.Null(Game.MailsManager.GetMailById(mailId));
+            GameFixture.Run("g_setResourcesFromServer " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft1) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
+                + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " " + gems);
+        }
+
+        [Fact]
+        public void GiftsGoToTheServerAndSummonersCampCountsRecruitments()
+        {
+            // Facebook answers "not logged in": no friends; the lines still go to the server. With no social
+            // timestamp yet (set when the summoners camp is built) the gifts are counted from now on.
+            int invites = Game.FriendsManager.InvitesUsed;
+            GameFixture.Run("g_sendFacebookGifts 0 777001");
+            Assert.Equal(invites + 1, Game.FriendsManager.InvitesUsed);
+            GameFixture.Run("g_sendFacebookGifts x");
+            Assert.Equal(invites + 1, Game.FriendsManager.InvitesUsed);
+            // The server's list then decides: invites used = the friends gifted in the period.
+            bool fetched = false;
+            PhoenixGame.SocialRecipientsFetchedDelegate onFetched = () => fetched = true;
+            Game.SocialRecipientsFetched += onFetched;
+            GameFixture.Run("g_getCurrentSocialRecipients");
+            Assert.True(GameFixture.RunUntil(() => fetched, 5));
+            Game.SocialRecipientsFetched -= onFetched;
+            Assert.Equal(Game.FriendsManager.GiftedFriends.Count, Game.FriendsManager.InvitesUsed);
+
+            Game.WaitingForSCDetails = true;
+            GameFixture.Run("g_getSCDetails");
+            Assert.True(GameFixture.RunUntil(() => !Game.WaitingForSCDetails, 5));
+            int recruited = Game.Player.SummonersCampRecruitmentsSinceReset;
+            GameFixture.Run("g_scRecruit");
+            Game.WaitingForSCDetails = true;
+            GameFixture.Run("g_getSCDetails");
+            Assert.True(GameFixture.RunUntil(() => !Game.WaitingForSCDetails, 5));
+            Assert.Equal(recruited + 1, Game.Player.SummonersCampRecruitmentsSinceReset);
+        }
+
+        [Fact]
+        public void NewsDataLoadsFromLoopback()
+        {
+            Assert.True(GameFixture.RunUntil(() => PhoenixGame.NewsDataManager.FindDataByID(4000) != null, 5));
+            NewsData news = new NewsManager(Game).GetNewsDataToShow();
+            Assert.NotNull(news);
+            Assert.Equal("Welcome", news.Name);
+        }
+
+        [Fact]
+        public void BuildingStartedSchedulesItsLocalNotification()
+        {
+            // The platform's notifications are the empty implementation: the proxy's log line is what they receive.
+            StringWriter log = new StringWriter();
+            TextWriter output = Console.Out;
+            Console.SetOut(TextWriter.Synchronized(log));
+            try
+            {
+                GameFixture.Run("g_buildBuilding 1001 30 30");
+                Assert.Contains("Call to schedule notification: GoldMine level 1 is ready!. To send in: 6", log.ToString());
+            }
+            finally
+            {
+                Console.SetOut(output);
+                // The server's copy of the player again (the base as it started).
+                Player before = Game.Player;
+                Game.SendGetPlayerData();
+                Assert.True(GameFixture.RunUntil(() => Game.Player != before && Game.GlobalGameState == PhoenixGame.GameState.EditMode
+                    && !((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading, 20));
+            }
+        }
+
+        private sealed class RecordingAnalytics : IAnalytics
+        {
+            public readonly List<string> Events = new List<string>();
+            public void Initialize() { }
+            public void SendEvent(string eventName, IAnalyticsData data = null) { Events.Add(eventName); }
+            public IAnalyticsData CreateData() { return new EmptyData(); }
+        }
+
+        [Fact]
+        public void AnalyticEventLineReachesTheConfiguredAnalytics()
+        {
+            IAnalytics configured = GameBase.Analytics;
+            RecordingAnalytics analytics = new RecordingAnalytics();
+            GameBase.Analytics = analytics;
+            try
+            {
+                GameFixture.Run("g_sendAnalyticEvent tutorialStep step 3");
+                GameFixture.Run("g_sendAnalyticEvent");
+                GameFixture.Run("g_sendAnalyticEvent tutorialStep step x");
+                Assert.Equal(new[] { "tutorialStep" }, analytics.Events);
+            }
+            finally
+            {
+                GameBase.Analytics = configured;
+            }
         }
     }
 }

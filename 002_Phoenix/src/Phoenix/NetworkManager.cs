@@ -1149,10 +1149,11 @@ namespace Phoenix
             else if (!m_serverClient.Connected)
             {
                 // After a drop following a successful login, listeners are notified and a delayed
-                // reconnect begins. The Connecting check avoids doing this twice.
+                // reconnect begins. The Connecting check avoids doing this twice; a Maintenance drop
+                // is left to the maintenance handler (scene 0), which connects anew.
                 if (m_wasConnected)
                 {
-                    if (NetworkClientState != NetworkClientState.Connecting)
+                    if (NetworkClientState != NetworkClientState.Connecting && NetworkClientState != NetworkClientState.Maintenance)
                     {
                         NetworkClientState = NetworkClientState.NotConnected;
                         InvokeDisconnected();

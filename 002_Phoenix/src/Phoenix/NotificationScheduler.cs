@@ -61,7 +61,7 @@ namespace Phoenix
             /// Returns null for actions that get no notification, and for upgrades to a level with
             /// zero build time.
             /// </summary>
-            public static Notification CreateBuildingNotification(PhoenixActor actor, PlayerMapBuilding.BuildingAction action)
+            public static Notification CreateBuildingNotification(PhoenixActor actor, PlayerMapBuilding.BuildingAction action, int actionParam)
             {
                 Notification notf = new Notification();
                 notf.m_seconds = actor.GetTimeLeftToCompleteCurrentActionInSecond();
@@ -84,8 +84,8 @@ namespace Phoenix
                         };
 				    break;
                     case PlayerMapBuilding.BuildingAction.UPGRADE_TROOP:
-                        UnlockEntity unlockableEntity = actor.PhoenixGame.Player.GetUnitEntityByDatabaseID(actor.PlayerMapBuilding.ActionParam);
-                        UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(actor.PlayerMapBuilding.ActionParam);
+                        UnlockEntity unlockableEntity = actor.PhoenixGame.Player.GetUnitEntityByDatabaseID(actionParam);
+                        UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(actionParam);
                         notf.m_localizationKey = SPELL_TROOP_UPGRADE_KEY;
                         notf.m_params = new object[] {
                             Loc._(unitEntityData.DisplayNameId),
@@ -93,8 +93,8 @@ namespace Phoenix
                         };
                         break;
                     case PlayerMapBuilding.BuildingAction.UPGRADE_SPELL:
-                        UnlockEntity unlockableSpellEntity = actor.PhoenixGame.Player.GetSpellEntityByDatabaseID(actor.PlayerMapBuilding.ActionParam);
-                        SpellEntityData spellEntityData = PhoenixGame.SpellEntityManager.FindDataByID(actor.PlayerMapBuilding.ActionParam);
+                        UnlockEntity unlockableSpellEntity = actor.PhoenixGame.Player.GetSpellEntityByDatabaseID(actionParam);
+                        SpellEntityData spellEntityData = PhoenixGame.SpellEntityManager.FindDataByID(actionParam);
                         notf.m_localizationKey = SPELL_TROOP_UPGRADE_KEY;
                         notf.m_params = new object[] {
                             Loc._(spellEntityData.DisplayNameId),
@@ -198,7 +198,7 @@ namespace Phoenix
             PhoenixActor actor,
             PlayerMapBuilding.BuildingAction action)
         {
-            Notification notf = Notification.CreateBuildingNotification(actor, action);
+            Notification notf = Notification.CreateBuildingNotification(actor, action, actor.PlayerMapBuilding.ActionParam);
             if (null != notf)
             {
                 notf.Schedule(m_proxy, m_game.Language);
@@ -207,7 +207,8 @@ namespace Phoenix
 
         /// <summary>
         /// Rebuilds the same notification as the start handler so its context matches. A zero build
-        /// time gives null and nothing is cancelled.
+        /// time gives null and nothing is cancelled. The event runs after the building's action was
+        /// cleared, so the action's parameter comes from the event.
         /// </summary>
         private void OnActorBuildingActionEnd(
             PhoenixActor actor,
@@ -215,7 +216,7 @@ namespace Phoenix
             long timestamp,
             int param)
         {
-            Notification notf = Notification.CreateBuildingNotification(actor, action);
+            Notification notf = Notification.CreateBuildingNotification(actor, action, param);
             if (null != notf)
             {
                 notf.Cancel(m_proxy, m_game.Language);

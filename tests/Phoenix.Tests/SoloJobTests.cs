@@ -1,0 +1,61 @@
+using DalviVan;
+using Xunit;
+
+namespace Phoenix.Tests
+{
+    /// <summary>
+    /// The solo jobs (issue 12) as the game's buttons send them, on the booted game: chapter 3000 with missions 30 and
+    /// 31 (their maps GameData/PlayersMaps/solo_mission1/2, a town hall each; mission ids are bits of
+    /// SoloMode.MissionProgress, so they stay below 256; record 0 is the finished start the first mission hangs on).
+    /// The battle is fought with the soldiers of BattleJobTests.
+    /// </summary>
+    public class SoloJobTests
+    {
+        private static PhoenixGame Game { get { return GameFixture.Game; } }
+
+        private static bool Cmd(string line)
+        {
+            ConsoleCommandArgs args = new ConsoleCommandArgs();
+            Game.CommandsManager.QueueCommandLine(line, args);
+            Assert.True(GameFixture.RunUntil(() => args.Args != null, 5), line + " did not run");
+            return args.Result;
+        }
+
+        [Fact]
+        public void FinishingAMissionMarksItDoneAndItsRewardAndChestAreCollectedOnce()
+        {
+            BattleJobTests.Prepare();
+            SoloManager solo = Game.Player.SoloManager;
+            Assert.False(solo.IsMissionAvailable(PhoenixGame.SoloMapsManager.FindDataByID(31)));   // its parent is not done
+            Assert.False(Cmd("g_startMission 31"));
+            Assert.False(Cmd("g_collectChest 3000 1"));                                           // no stars yet
+
+            Assert.True(Cmd("g_startMission 30"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager != null && Game.BattleManager.BattleState == BattleManager.State.WarmUp
+                && Game.EnemyPlayer != null && Game.CurrentSoloMission == 30, 10));
+            Assert.False(Game.BattleManager.InPvp);
+            Assert.True(Cmd("g_warmUpFinish 30"));
+            Assert.True(Cmd("g_useUnitSlotAt 0 36 30"));
+            Assert.True(GameFixture.RunUntil(() => Game.Player.SoloManager.WasMissionFinished(30), 30));
+            Assert.Equal(BattleManager.BattleWonPlayer.Attacker, Game.BattleManager.WhoWon);
+            solo = Game.Player.SoloManager;                                                       // the battle made the player anew
+            Assert.Equal(3, solo.GetMissionScore(30));
+            Assert.Equal(-1, Game.CurrentSoloMission);
+            Assert.True(Cmd("g_switchMode edit"));
+
+            int gems = Game.Player.Bank.HardCurrency;                                             // gold and elixir sit at the town hall's cap
+            Assert.True(Cmd("g_collectMissionReward 30 mission"));
+            Assert.Equal(gems + 5, Game.Player.Bank.HardCurrency);
+            Assert.False(Cmd("g_collectMissionReward 30 mission"));
+            Assert.Equal(gems + 5, Game.Player.Bank.HardCurrency);
+            Assert.False(Cmd("g_collectMissionReward 30 chest"));
+
+            Assert.True(Cmd("g_collectChest 3000 1"));
+            Assert.False(Cmd("g_collectChest 3000 1"));
+            Assert.False(Cmd("g_collectChest 3000 2"));                                           // 6 stars needed
+            Assert.False(Cmd("g_startMission 30"));                                               // finished
+            Assert.True(Game.Player.SoloManager.IsMissionAvailable(PhoenixGame.SoloMapsManager.FindDataByID(31)));
+            Assert.False(Cmd("g_finishCurrentMission 31 3"));                                     // not the current mission
+        }
+    }
+}
