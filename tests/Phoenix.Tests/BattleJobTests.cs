@@ -20,6 +20,7 @@ namespace Phoenix.Tests
     {
         private const int SOLDIER = 1;
         private const int INFANTRY_CAMP = 2001;
+        private const int FIREBALL = 1;
 
         private static PhoenixGame Game { get { return GameFixture.Game; } }
 
@@ -49,6 +50,7 @@ namespace Phoenix.Tests
             }
             Assert.True(Cmd("g_addUnits " + SOLDIER + " 5"));
             Cmd("g_addUnitsToDeck " + SOLDIER);
+            Cmd("g_addSpellToDeck " + FIREBALL);
         }
 
         /// <summary>Preload, an opponent from the server, the warm-up finished: the battle runs with a battle id.</summary>
@@ -74,6 +76,11 @@ namespace Phoenix.Tests
             StartAttack();
             ulong battleId = Game.BattleManager.BattleId;
 
+            // The fireball hits the town hall where it falls; then the soldiers walk there.
+            PhoenixActor townHall = Game.Scene.GetAllBuildings(1).Find(b => b.PlayerMapBuilding.ID == 1);
+            float health = townHall.GetObjectData<LivingObjectData>().Health;
+            Assert.True(Cmd("g_useSpellSlotAt 0 " + (int)townHall.LogicPosition.x + " " + (int)townHall.LogicPosition.z));
+            Assert.True(GameFixture.RunUntil(() => townHall.GetObjectData<LivingObjectData>().Health < health, 5));
             Assert.True(Cmd("g_useUnitSlotAt 0 36 30"));
             Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
             BattleManager battle = Game.BattleManager;

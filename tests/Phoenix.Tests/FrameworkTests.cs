@@ -12,8 +12,18 @@ using Xunit;
 namespace Phoenix.Tests
 {
     // Needs ProjectReferences to 002_Phoenix and 003_part.
-    public class FrameworkTests
+    public class FrameworkTests : IDisposable
     {
+        // The Loc tests load their own table: give a booted game (other tests') its own table and language back.
+        public void Dispose()
+        {
+            if (GameBase.FileSystem != null)
+            {
+                Loc.Init(PhoenixGame.OBJECTS_DATA_BUNDLE_NAME, "Localization.db", GameBase.FileSystem);
+            }
+            Loc.SetDefaultLanguage("en");
+        }
+
         // The game as GameBase drives it; only the hand-over to the server is caught.
         class ConsoleGame : Game<ConsoleGame>
         {

@@ -168,10 +168,12 @@ namespace Phoenix.Tests
                 Exec("g_sendMergeCode " + otherCode);
                 Assert.True(GameFixture.RunUntil(() => results.Count == 4, 5));
                 Assert.StartsWith("details True", results[3]);
+                Player before = game.Player;
                 Exec("g_mergeAccounts " + otherCode);
                 Assert.True(GameFixture.RunUntil(() => results.Count == 5, 5));
                 Assert.Equal("merged True", results[4]);
-                Assert.True(GameFixture.RunUntil(() => NetworkManager.Singleton.IsAuthenticated && NetworkManager.Singleton.AccountId != myAccount && game.IsPlayerLoaded, 20));
+                Assert.True(NewBase(before, 20));
+                Assert.NotEqual(myAccount, NetworkManager.Singleton.AccountId);
                 Assert.Equal(otherAnonymousId.ToString(), GameBase.GameSettings.GetString(SettingsKey.ANONYMOUS_ID, ""));
             }
             finally
@@ -181,10 +183,10 @@ namespace Phoenix.Tests
                 {
                     ulong ignored;
                     string code = OtherDeviceCode(ulong.Parse(myAnonymousId), out ignored);
+                    Player before = game.Player;
                     Exec("g_mergeAccounts " + code);
-                    GameFixture.RunUntil(() => NetworkManager.Singleton.IsAuthenticated && NetworkManager.Singleton.AccountId == myAccount, 20);
+                    NewBase(before, 20);
                 }
-                GameFixture.RunUntil(() => game.GlobalGameState == PhoenixGame.GameState.EditMode && game.IsPlayerLoaded, 10);
                 game.MergeAccountsCodeObtained -= codeObtained;
                 game.MergeDetailsObtained -= details;
                 game.AccountsMergedResult -= merged;
@@ -215,10 +217,11 @@ namespace Phoenix.Tests
             network.Disconnected += onDisconnected;
             try
             {
+                Player before = GameFixture.Game.Player;
                 GameFixture.Server.ExecuteConsoleLine("maintenance 1");
                 GameFixture.Server.ExecuteConsoleLine("maintenance off");
                 Assert.True(GameFixture.RunUntil(() => disconnects == 1, 3));
-                Assert.True(GameFixture.RunUntil(() => network.IsAuthenticated && GameFixture.Game.IsPlayerLoaded, 15));
+                Assert.True(NewBase(before, 15));
                 Assert.Equal(account, network.AccountId);
             }
             finally
@@ -242,8 +245,9 @@ namespace Phoenix.Tests
             {
                 GameFixture.Game.PopUpPushed -= pushed;
             }
+            Player kicked = GameFixture.Game.Player;
             network.Reconnect(false, true);
-            Assert.True(GameFixture.RunUntil(() => network.IsAuthenticated && GameFixture.Game.IsPlayerLoaded, 15));
+            Assert.True(NewBase(kicked, 15));
 
             // Maintenance (264): the drop's reconnect is answered Maintenance, the game goes back to scene 0.
             int scene0 = 0;
@@ -258,8 +262,8 @@ namespace Phoenix.Tests
             {
                 GameFixture.Server.ExecuteConsoleLine("maintenance off");
                 SceneManager.sceneLoaded -= loaded;
-                GameFixture.RunUntil(() => GameBoot.GameReady && network.IsAuthenticated && GameFixture.Game.GlobalGameState == PhoenixGame.GameState.EditMode
-                    && !((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading, 30);
+                GameFixture.RunUntil(() => GameBoot.GameReady && network.IsAuthenticated, 30);
+                NewBase(null, 30);
             }
             Assert.Equal(account, network.AccountId);
             Assert.Equal(PhoenixGame.GameState.EditMode, GameFixture.Game.GlobalGameState);
@@ -297,9 +301,9 @@ namespace Phoenix.Tests
             Assert.Null(game.Player.SoloMode.TutorialSequence);
 
             // Back to the account's own base.
+            Player tutorialPlayer = game.Player;
             game.SendGetPlayerData();
-            Assert.True(GameFixture.RunUntil(() => game.IsPlayerLoaded && game.GlobalGameState == PhoenixGame.GameState.EditMode
-                && !((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading, 10));
+            Assert.True(NewBase(tutorialPlayer, 10));
         }
 
         [Fact]
@@ -358,13 +362,22 @@ namespace Phoenix.Tests
             }
 
             // Start without the server: the local map, then edit mode.
+            Player serverPlayer = game.Player;
             Assert.True(Exec("g_loadPlayer newplayer PlayersMaps"));
             Assert.True(Exec("g_switchMode edit"));
-            Assert.True(GameFixture.RunUntil(() => game.GlobalGameState == PhoenixGame.GameState.EditMode && game.IsPlayerLoaded
-                && !((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading, 10));
+            Assert.True(NewBase(serverPlayer, 10));
             Assert.Contains(game.Scene.GetAllBuildings(0), b => b.PlayerMapBuilding.ID == PhoenixGame.CurrentGameData.TownHallBuilding);
+            Player localPlayer = game.Player;
             game.SendGetPlayerData();
-            Assert.True(GameFixture.RunUntil(() => game.IsPlayerLoaded && !((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading, 10));
+            Assert.True(NewBase(localPlayer, 10));
+        }
+
+        /// <summary>Frames until the server's player (a new Player object, not before) is on screen in edit mode.</summary>
+        private static bool NewBase(Player before, double seconds)
+        {
+            return GameFixture.RunUntil(() => GameFixture.Game.Player != null && GameFixture.Game.Player != before && GameFixture.Game.IsPlayerLoaded
+                && GameFixture.Game.GlobalGameState == PhoenixGame.GameState.EditMode
+                && !((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading, seconds);
         }
 
         /// <summary>Runs a line as the game's buttons do; the handler's verdict.</summary>

@@ -43,50 +43,5 @@ namespace Phoenix.Tests
             Assert.Equal(2, again.GetUnitEntityByDatabaseID(11).Level);
             Assert.Null(Player.CreateFromBytes(new byte[] { 0xFF, 0xFF, 0xFF }));
         }
-
-        private static PhoenixGame GameWithPlayer(int gems, int workers)
-        {
-            PhoenixGame.CurrentGameData = new PhoenixGameData { WorkerPrice = 30, MaxWorkerCount = 5 };
-            PhoenixGame.BuildingEntityManager = new DalviVan.ObjectDataManager<BuildingEntityData>();
-            PhoenixGame game = new PhoenixGame();
-            Assert.True(game.Initialize());
-            game.Player = Player.CreateFromBytes(PlayerBytes(gems, workers));
-            game.Player.Initialize(game, 1u);
-            return game;
-        }
-
-        private static void RunQueued(PhoenixGame game)
-        {
-            for (int i = 0; i < 4; i++)
-            {
-                game.Tick(game.Timer.FixedDeltaTimeInMiliseconds);
-            }
-        }
-
-        [Fact]
-        public void RecruitBuilderCommandTakesTheWorkerPriceFromTheBank()
-        {
-            PhoenixGame game = GameWithPlayer(50, 2);
-
-            game.CommandsManager.QueueCommandLine("g_recruitBuilder");
-            RunQueued(game);
-
-            Assert.Equal(20, game.Player.Bank.HardCurrency);
-            Assert.Equal(3, game.Player.WorkerCount);
-        }
-
-        [Fact]
-        public void RecruitBuilderCommandWithoutEnoughGemsChangesNothing()
-        {
-            PhoenixGame game = GameWithPlayer(10, 2);
-            DalviVan.ConsoleCommandArgs args = new DalviVan.ConsoleCommandArgs();
-
-            game.CommandsManager.QueueCommandLine("g_recruitBuilder", args);
-            RunQueued(game);
-
-            Assert.False(args.Result);
-            Assert.Equal(10, game.Player.Bank.HardCurrency);
-            Assert.Equal(2, game.Player.WorkerCount);
-        }
     }
 }

@@ -18,11 +18,21 @@ namespace Phoenix.Tests
     /// flame 5003, chests 5001 (silver key 5001, 20 gems, loot 3:1 might/swiftness) and 5002 (gold key 5002, 60 gems).
     /// Each test first sets the balance as the server does (g_setResourcesFromServer), so the tests need no order.
     /// </summary>
-    public class ShopJobTests
+    public class ShopJobTests : IDisposable
     {
+        private readonly string m_bankBefore;
+
         public ShopJobTests()
         {
             GameFixture.Boot();
+            ResourcesBank bank = Player.Bank;
+            m_bankBefore = string.Format("{0} {1} {2} {3} {4}", bank.SoftCurrency1, bank.SoftCurrency2, bank.SoftCurrency3, bank.SoftCurrency4, bank.HardCurrency);
+        }
+
+        // The next test finds the balance as this one found it.
+        public void Dispose()
+        {
+            GameFixture.Run("g_setResourcesFromServer " + m_bankBefore);
         }
 
         private static PhoenixGame Game { get { return GameFixture.Game; } }
@@ -104,6 +114,8 @@ namespace Phoenix.Tests
             Assert.Equal(2, LabsOnMap());
             Assert.Equal(0, Balance(CurrencyType.Soft1));
             Assert.Equal(90, Balance(CurrencyType.Hard1));
+            // Built in no time, the labs give their builders back.
+            Assert.True(GameFixture.RunUntil(() => Player.Map.Buildings.Where(b => b.ID == 5001).All(b => b.Action == PlayerMapBuilding.BuildingAction.NONE), 5));
 
             // The town hall allows two labs.
             SetBalance(1000, 1000, 0, 100);
