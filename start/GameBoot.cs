@@ -295,6 +295,10 @@ namespace PhoenixStart
         }
 
         /// <summary>Runs frames (about 60 a second, on the wall clock) until the condition holds or the time is up.</summary>
+        /// <summary>Held while a frame runs: a server in the same process (the tests) takes it too, so the two never
+        /// run at once (the player-data security flags are process-wide).</summary>
+        public static object FrameLock = new object();
+
         public static bool RunUntil(Func<bool> condition, double seconds)
         {
             DateTime end = DateTime.UtcNow.AddSeconds(seconds);
@@ -302,7 +306,8 @@ namespace PhoenixStart
             {
                 if (DateTime.UtcNow > end)
                     return false;
-                EngineLoop.RunFrame();
+                lock (FrameLock)
+                    EngineLoop.RunFrame();
                 Thread.Sleep(15);
             }
             return true;

@@ -36,6 +36,8 @@ namespace PhoenixServer
         private readonly Dictionary<ulong, Account> m_accountsByAnonymousId = new Dictionary<ulong, Account>();
         private readonly Dictionary<EMessageType, Type> m_types = new Dictionary<EMessageType, Type>();
         private readonly Dictionary<EMessageType, Action<Session, object>> m_handlers = new Dictionary<EMessageType, Action<Session, object>>();
+        /// <summary>Held while a request is handled; a host that runs the game in this process holds it for each frame.</summary>
+        public readonly object RequestLock = new object();
         private readonly byte[] m_newPlayerBlob;
         private readonly Random m_random = new Random();
         private uint m_nextAccountId = 1;
@@ -131,7 +133,7 @@ namespace PhoenixServer
                     if (session.Account == null && type != EMessageType.eClient_Hello && type != EMessageType.eClient_TryLogin)
                         continue;
                     // One request at a time, and player data (replays, blobs) may be written only while the server handles it.
-                    lock (m_handlers)
+                    lock (RequestLock)
                     {
                         bool wasExecutingOnServer = ServerSecurityCheck.IsExecutingOnServer;
                         ServerSecurityCheck.IsExecutingOnServer = true;

@@ -45,6 +45,7 @@ namespace Phoenix.Tests
                 GameBoot.BuildAssets(GameBoot.FindGameData(), LauncherBehaviour.GetAssetBundlesPath());
 
                 Server = new GameServer(Path.Combine(LauncherBehaviour.GetAssetBundlesPath(), GameBoot.NEW_PLAYER_MAP));
+                GameBoot.FrameLock = Server.RequestLock;
                 TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
                 listener.Start();
                 Port = ((IPEndPoint)listener.LocalEndpoint).Port;
