@@ -215,6 +215,9 @@ namespace PhoenixServer
                     lock (m_sessions)
                         m_sessions.Clear();
                     return "maintenance for " + value + " minutes";
+                case "endseason":
+                    EndLeagueSeason();
+                    return "league season ended: the rewards are in the players' mail";
                 case "premaintenance":
                 {
                     bool pvpEnabled = args.Length > 1 && args[1] == "off";

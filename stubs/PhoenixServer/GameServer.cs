@@ -32,6 +32,10 @@ namespace PhoenixServer
     public partial class GameServer
     {
         public const uint BundleVersion = 1;
+        public const uint HelloMagicNumber = 0xAABBEEFF;
+
+        /// <summary>Clients with an older build are answered WrongClient (--min-build).</summary>
+        public uint MinBuild;
 
         private readonly Dictionary<ulong, Account> m_accountsByAnonymousId = new Dictionary<ulong, Account>();
         private readonly Dictionary<EMessageType, Type> m_types = new Dictionary<EMessageType, Type>();
@@ -47,7 +51,12 @@ namespace PhoenixServer
             m_newPlayerBlob = newPlayerMap != null ? File.ReadAllBytes(newPlayerMap) : new byte[0];
 
             Handle<CClient_Hello>(EMessageType.eClient_Hello, (s, m) =>
-                s.Send(EMessageType.eServer_Hello, new CServer_Hello { SessionInfo = new CSessionInfo { sessionToken = s.Token } }));
+            {
+                if (m.MagicNumber != HelloMagicNumber || m.BuildNumber < MinBuild)
+                    s.Send(EMessageType.eServer_WrongClient, new CServer_WrongClient { SessionInfo = new CSessionInfo { sessionToken = s.Token } });
+                else
+                    s.Send(EMessageType.eServer_Hello, new CServer_Hello { SessionInfo = new CSessionInfo { sessionToken = s.Token } });
+            });
             Handle<CClient_TryLogin>(EMessageType.eClient_TryLogin, Login);
             Handle<CClient_GetPlayerBlob>(EMessageType.eClient_GetPlayerBlob, (s, m) => s.Send(EMessageType.eServer_PlayerBlob, new CServer_PlayerBlob
             {

@@ -2,7 +2,8 @@
 // (u16 LE payload length, u16 LE message type, PhoenixSerializer payload) with the 004 protocol classes and answers
 // from the accounts it keeps in memory.
 // Usage: PhoenixServer [--port N] [--map <new player's PlayerData file>] [--data <game data folder holding ObjectsData>]
-// Console lines on stdin: accounts, maintenance <minutes>|off, premaintenance [off], kick <account id>.
+//        [--min-build N: older clients are answered WrongClient]
+// Console lines on stdin: accounts, maintenance <minutes>|off, premaintenance [off], kick <account id>, endseason.
 using System;
 using System.Net;
 using System.Net.Sockets;
@@ -17,13 +18,15 @@ namespace PhoenixServer
             int port = 7777;
             string map = null;
             string data = null;
+            uint minBuild = 0;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 if (args[i] == "--port") port = int.Parse(args[i + 1]);
                 else if (args[i] == "--map") map = args[i + 1];
                 else if (args[i] == "--data") data = args[i + 1];
+                else if (args[i] == "--min-build") minBuild = uint.Parse(args[i + 1]);
             }
-            GameServer server = new GameServer(map);
+            GameServer server = new GameServer(map) { MinBuild = minBuild };
             if (data != null) server.LoadGameData(data);
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
