@@ -75,6 +75,8 @@ namespace Phoenix.Tests
             int won = Game.Player.PvPManager.PvPWon;
             StartAttack();
             ulong battleId = Game.BattleManager.BattleId;
+            // The town hall is a container: what the attacker may loot is the opponent's gold times the risk factor.
+            int lootable = (int)(Game.EnemyPlayer.ResourceManager.GetResource(CurrencyType.Soft1) * PhoenixGame.CurrentGameData.BaseRiskFactor);
 
             // The fireball hits the town hall where it falls; then the soldiers walk there.
             PhoenixActor townHall = Game.Scene.GetAllBuildings(1).Find(b => b.PlayerMapBuilding.ID == 1);
@@ -91,7 +93,10 @@ namespace Phoenix.Tests
             GameFixture.RunUntil(() => Game.Player.PvPManager.PvPWon == won + 1, 5);
             Assert.Equal(won + 1, Game.Player.PvPManager.PvPWon);
             Assert.Equal(stars + 3, Game.Player.PvPManager.PvPStarCount);
-            Assert.True(Game.Player.Bank.SoftCurrency1 >= gold);
+            // The town hall went down whole, so all of it is looted and booked into the bank up to its limit.
+            Assert.True(lootable > 0);
+            Assert.Equal(lootable, battle.LootCollectedByAttacker((int)EResource.Gold));
+            Assert.Equal(Math.Min(gold + lootable, Game.ResourceLimit(CurrencyType.Soft1)), Game.Player.Bank.SoftCurrency1);
 
             Assert.True(Cmd("g_switchMode edit"));
             Assert.Equal(PhoenixGame.GameState.EditMode, Game.GlobalGameState);

@@ -57,5 +57,49 @@ namespace Phoenix.Tests
             Assert.True(Game.Player.SoloManager.IsMissionAvailable(PhoenixGame.SoloMapsManager.FindDataByID(31)));
             Assert.False(Cmd("g_finishCurrentMission 31 3"));                                     // not the current mission
         }
+
+        [Fact]
+        public void TaskDoneByItsTreeUnlocksPvPPaysOnceAndMissionsAreMarkedSeen()
+        {
+            // Task 1 (PhoenixGameData.TaskToUnlockPVP) is done when its tree (BehaviorTrees/task_pvp_unlock) finds mission 30 finished.
+            if (!Game.Player.SoloManager.WasMissionFinished(30))
+            {
+                FinishingAMissionMarksItDoneAndItsRewardAndChestAreCollectedOnce();
+            }
+            Assert.True(GameFixture.RunUntil(() => Game.Player.SoloManager.IsPvpEnabled(), 10));
+            Assert.Contains(1, Game.Player.SoloMode.TaskRewardsQueue);
+            Assert.DoesNotContain(1, Game.Player.SoloManager.CurrentTasks);
+
+            int gems = Game.Player.Bank.HardCurrency;
+            Assert.True(Cmd("g_collectMissionReward 1 task"));
+            Assert.Equal(gems + 3, Game.Player.Bank.HardCurrency);
+            Assert.False(Cmd("g_collectMissionReward 1 task"));
+            Assert.Equal(gems + 3, Game.Player.Bank.HardCurrency);
+
+            Assert.True(Cmd("g_markAllMissionsSeen"));
+            Assert.Equal(new[] { -1 }, Game.Player.SoloMode.CurrentTask.ToArray());
+        }
+
+        [Fact]
+        public void PvpStarRewardIsAddedOnceAndTheLastSeenRewardIsKept()
+        {
+            GameFixture.Boot();
+            int gems = Game.Player.Bank.HardCurrency;
+            Assert.False(Game.Player.PvPManager.IsRewardCollected(70));
+            Cmd("g_collectPvpReward 70");                                                          // stage 70: 7 gems
+            Assert.True(Game.Player.PvPManager.IsRewardCollected(70));
+            Assert.Equal(gems + 7, Game.Player.Bank.HardCurrency);
+            Cmd("g_collectPvpReward 70");                                                          // collected: nothing more
+            Assert.Equal(gems + 7, Game.Player.Bank.HardCurrency);
+
+            int seen = Game.Player.PvPMode.PvPLastRewardSeen;
+            Assert.True(Cmd("g_setLastRewardSeen 2"));
+            Assert.Equal(2, Game.Player.PvPMode.PvPLastRewardSeen);
+            Assert.False(Cmd("g_setLastRewardSeen -1"));
+            Assert.Equal(2, Game.Player.PvPMode.PvPLastRewardSeen);
+            ServerSecurityCheck.IsPlayerDataInitializing = true;                                   // -1 (none seen yet) is no value the command takes: restore it as the loader would
+            try { Game.Player.PvPMode.PvPLastRewardSeen = seen; }
+            finally { ServerSecurityCheck.IsPlayerDataInitializing = false; }
+        }
     }
 }
