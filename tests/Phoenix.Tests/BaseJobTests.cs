@@ -313,10 +313,11 @@ namespace Phoenix.Tests
         {
             GameFixture.Run("g_buildBuilding 1001 18 15");
             GameFixture.Run("g_performBuildingAction 3 accelerate");
-            // 3600 gold an hour: 360 in 6 minutes (the mine stores up to 500; the bank holds 1000 + 500).
+            // 3600 gold an hour: 360 in 6 minutes, plus a gold a second of the real time the frames take (the mine
+            // stores up to 500; the bank holds 1000 + 500).
             TimePasses(360);
             GameFixture.Run("g_collectResources 3");
-            Assert.InRange(Bank.SoftCurrency1, 1360, 1361);
+            Assert.InRange(Bank.SoftCurrency1, 1360, 1370);
             AssertSentToServer("g_collectResources 3");
 
             // The town hall produces nothing; a full bank takes nothing more.
