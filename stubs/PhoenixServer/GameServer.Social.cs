@@ -113,7 +113,7 @@ namespace PhoenixServer
                     foreach (GuildMemberEntry member in guild.Members)
                         result.Members.Add(new GuildMember
                         {
-                            PlayerId = member.Account.Id, GuildRank = member.Rank, Name = PlayerName(member.Account),
+                            PlayerId = member.Account.Id, GuildRank = member.Rank, Name = DisplayName(member.Account),
                             Fame = MemberFame(guild, member, false), FameTotal = MemberFame(guild, member, true),
                             ChestState = MemberChestState(guild, member), PvPBadges = (uint)LeagueScore(member.Account, 0).Key
                         });
@@ -129,7 +129,7 @@ namespace PhoenixServer
                         if (request.Time >= since)
                             result.Requests.Add(new GuildRequest
                             {
-                                PlayerId = request.Account.Id, Message = request.Message, Name = PlayerName(request.Account),
+                                PlayerId = request.Account.Id, Message = request.Message, Name = DisplayName(request.Account),
                                 PvPBadges = (uint)LeagueScore(request.Account, 0).Key
                             });
                 s.Send(EMessageType.eServer_GuildPendingRequests, result);
@@ -268,11 +268,6 @@ namespace PhoenixServer
         private static long Now()
         {
             return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-        }
-
-        private static string PlayerName(Account account)
-        {
-            return account.Name.Length > 0 ? account.Name : "Player " + account.Id;
         }
 
         private SocialAccount Social(Account account)

@@ -57,7 +57,7 @@ namespace PhoenixServer
                     Guild guild = Social(p.Key).Guild;
                     result.GlobalPlayerEntries.Add(new GlobalPlayerEntry
                     {
-                        PlayerId = p.Key.Id, PlayerName = PlayerName(p.Key), Badges = (uint)p.Value, LeagueType = 0, GuildName = guild != null ? guild.Name : ""
+                        PlayerId = p.Key.Id, PlayerName = DisplayName(p.Key), Badges = (uint)p.Value, LeagueType = 0, GuildName = guild != null ? guild.Name : ""
                     });
                 }
                 s.Send(EMessageType.eServer_PlayerGlobalRankData, result);
@@ -216,7 +216,7 @@ namespace PhoenixServer
             foreach (Account account in Players())
             {
                 KeyValuePair<int, int> score = LeagueScore(account, m_seasonStart);
-                entries.Add(new LeagueEntry { PlayerId = account.Id, PlayerName = PlayerName(account), LeaguePoints = (uint)score.Key, Victories = (uint)score.Value });
+                entries.Add(new LeagueEntry { PlayerId = account.Id, PlayerName = DisplayName(account), LeaguePoints = (uint)score.Key, Victories = (uint)score.Value });
             }
             entries.Sort((a, b) => a.LeaguePoints != b.LeaguePoints ? b.LeaguePoints.CompareTo(a.LeaguePoints)
                 : a.Victories != b.Victories ? b.Victories.CompareTo(a.Victories) : a.PlayerId.CompareTo(b.PlayerId));
@@ -298,7 +298,7 @@ namespace PhoenixServer
                 Gifts(s.Account.Id).Add(new SocialGift { RecipientId = recipient, Time = Now() });
                 foreach (KeyValuePair<uint, ulong> facebook in m_facebookIds)
                     if (facebook.Value == recipient && recipient != 0)
-                        AddMail(facebook.Key, EMailType.eSocialReward, PlayerName(s.Account), new MailBlob(), m.FacebookId);
+                        AddMail(facebook.Key, EMailType.eSocialReward, DisplayName(s.Account), new MailBlob(), m.FacebookId);
             }
         }
     }
