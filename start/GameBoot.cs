@@ -154,8 +154,10 @@ namespace PhoenixStart
         }
 
         /// <summary>
-        /// Stand-in for the web host the game downloads its news table from (LoadNewsData): GameData/News served over
-        /// HTTP on a free loopback port, and the setting Phoenix.NewsDataUrl pointed at its NewsData.db.json.
+        /// Stand-in for the web hosts the game downloads its news table (LoadNewsData) and its server lists
+        /// (MultiplatformSDK.ServerRequests: tosters.txt, then api/gateways/...) from: GameData/News and
+        /// GameData/Servers/gateways.json served over HTTP on a free loopback port, the settings Phoenix.NewsDataUrl
+        /// and Phoenix.ServerListUrl pointed at it.
         /// </summary>
         public static void ServeNews(string gameData)
         {
@@ -171,14 +173,19 @@ namespace PhoenixStart
                 while (true)
                 {
                     HttpListenerContext context = http.GetContext();
-                    string file = Path.Combine(gameData, "News", Path.GetFileName(context.Request.Url.AbsolutePath));
-                    byte[] bytes = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
-                    context.Response.StatusCode = File.Exists(file) ? 200 : 404;
+                    string path = context.Request.Url.AbsolutePath;
+                    string file = path.StartsWith("/api/gateways/") ? Path.Combine(gameData, "Servers", "gateways.json")
+                        : Path.Combine(gameData, "News", Path.GetFileName(path));
+                    byte[] bytes = path == "/tosters.txt" ? System.Text.Encoding.UTF8.GetBytes("http://127.0.0.1:" + port + "/")
+                        : File.Exists(file) ? File.ReadAllBytes(file) : null;
+                    context.Response.StatusCode = bytes != null ? 200 : 404;
+                    bytes = bytes ?? new byte[0];
                     context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                     context.Response.Close();
                 }
             }) { IsBackground = true }.Start();
             PlayerPrefs.SetString(SettingsKey.NEWS_DATA_URL, "http://127.0.0.1:" + port + "/NewsData.db.json");
+            PlayerPrefs.SetString(SettingsKey.SERVER_LIST_URL, "http://127.0.0.1:" + port + "/");
         }
 
         /// <summary>Installs the scenes and the placeholders and loads scene 0 (the launcher) over bundles already built.</summary>

@@ -4,9 +4,13 @@
 // Usage: Start [<GameData folder>]   (default: the repository's GameData)
 // The game connects to the server named in the settings (Phoenix.ServerHost / Phoenix.ServerPort) or else in
 // the game data (127.0.0.1:7777): start the server stand-in first (see README, "Start").
+// The chat screen has no picture either: "say <room> <text>" sends as its Send button does (room 0 guild, 1 world,
+// 2 recruit), and the messages, joins and leaves that arrive are printed.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
+using DalviVan.GameFramework.Unity;
+using Phoenix;
 using UnityEngine;
 
 namespace PhoenixStart
@@ -27,13 +31,25 @@ namespace PhoenixStart
 
             GameBoot.Boot(args.Length > 0 ? args[0] : GameBoot.FindGameData());
             DateTime quitAt = DateTime.MaxValue;
+            PhoenixGame chatShown = null;
             while (!Application.quitRequested && DateTime.UtcNow < quitAt)
             {
                 GameBoot.RunFrame();
                 string line;
-                while (GameBoot.GameReady && lines.TryDequeue(out line))
+                PhoenixGame game = GameBoot.GameReady ? GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance : null;
+                if (game != null && game != chatShown)
                 {
-                    if (line.Trim().Length > 0)
+                    chatShown = game;
+                    game.ChatMessageRecived += (from, message, userId, room) => Console.WriteLine("[chat " + room + "] " + from + ": " + message);
+                    game.UserJoinedChat += (user, room) => Console.WriteLine("[chat " + room + "] " + user + " joined");
+                    game.UserLeftChat += (user, room) => Console.WriteLine("[chat " + room + "] " + user + " left");
+                }
+                while (game != null && lines.TryDequeue(out line))
+                {
+                    string[] say = line.Trim().Split(new[] { ' ' }, 3);
+                    if (say[0] == "say" && say.Length == 3)
+                        game.CommandsManager.QueueCommandLine("g_sendChatMessage", new ChatMessageCommandArgs(game.Player.Name, say[2], (long)game.Player.ServerID, (ChatRoom)int.Parse(say[1])));
+                    else if (line.Trim().Length > 0)
                         GameBoot.Execute(line.Trim());
                 }
                 // End of input (Ctrl+D, or the end of a piped file): run on five seconds, then end.

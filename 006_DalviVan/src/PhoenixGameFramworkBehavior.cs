@@ -108,6 +108,7 @@ public class PhoenixGameFramworkBehavior : GameFrameworkBehavior<PhoenixGame>
 			m_tutorialEngine.Initialize();
 		}
 		CreateMusicPlayer();
+		ServerRequests.Initialize(new ServerRequestsConfig(this));
 		Payments.GetInstance().Initialize();
 		p.PreloadBehaviorTreeToCache();
 		GameBase.Analytics.Initialize();

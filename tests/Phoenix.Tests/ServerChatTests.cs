@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using DalviVan.GameFramework.Unity;
 using Phoenix.NetProtocol;
 using Phoenix.Network;
 using PhoenixServer;
@@ -71,7 +72,7 @@ namespace Phoenix.Tests
         }
 
         // Logs in to the game server through ServerClient and returns the account id and its chat password.
-        private KeyValuePair<uint, string> GameLogin()
+        private KeyValuePair<uint, string> GameLogin(int port = 0)
         {
             ServerClient net = new ServerClient();
             List<KeyValuePair<EMessageType, object>> received = new List<KeyValuePair<EMessageType, object>>();
@@ -89,7 +90,7 @@ namespace Phoenix.Tests
                 }
                 throw new TimeoutException("no " + type);
             };
-            Assert.True(net.Connect("127.0.0.1", m_port));
+            Assert.True(net.Connect("127.0.0.1", port != 0 ? port : m_port));
             net.SendMessage(EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 2864443135u, ProtocolVersion = new CProtocolVersion() });
             CSessionInfo session = ((CServer_Hello)wait(EMessageType.eServer_Hello)).SessionInfo;
             net.SendMessage(EMessageType.eClient_TryLogin, new CClient_TryLogin
@@ -159,6 +160,62 @@ namespace Phoenix.Tests
 
             Assert.True(arrived.WaitOne(10000));
             Assert.Equal(room + "@muc.chat.local/" + alice.Key + ".Alice|hello <guild> & all", received);
+        }
+
+        // The booted game's own chat (ChatClient, the chat server from the server lists the start serves, the password
+        // from 817 → 818) in its guild's room, with a guild mate on another XMPP connection.
+        [Fact]
+        public void TheGameChatsInItsGuildRoom()
+        {
+            GameFixture.Boot();
+            PhoenixGame game = GameFixture.Game;
+            Action<Account, string> register = (account, password) => Prosody("register", account.Id.ToString(), "chat.local", password);
+            GameFixture.Server.ChatPasswordIssued += register;
+            List<string> received = new List<string>();
+            PhoenixGame.ChatMessageRecivedDelegate onMessage = (from, message, userId, room) => { lock (received) received.Add(room + "|" + userId + "|" + message); };
+            game.ChatMessageRecived += onMessage;
+            try
+            {
+                GameFixture.Run("g_guildCreate Talkers 0 0 1 false true hi");
+                GameFixture.RunUntil(() => game.Player.GuildID != 0, 5);
+                GameFixture.Run("g_getGuildData");
+                Assert.True(GameFixture.RunUntil(() => game.GuildManager.CurrentGuildData != null && game.GuildManager.CurrentGuildData.ID != 0, 5));
+                string room = game.GuildManager.CurrentGuildData.ID.ToString();
+                GameFixture.Run("g_chatLogin");
+                Assert.True(GameFixture.RunUntil(() => ChatClient.GetInstance().IsConnected, 20), "the game did not log in to the chat server");
+
+                KeyValuePair<uint, string> mate = GameLogin(GameFixture.Port);
+                XMPPClientConfiguration mateConfiguration = Configuration(mate);
+                string mateGot = null;
+                ManualResetEvent arrived = new ManualResetEvent(false);
+                mateConfiguration.MessageReceived += (client, from, to, type, message, delayed) =>
+                {
+                    if (!delayed && type == "groupchat" && from.Resource != mate.Key + ".Mate")
+                    {
+                        mateGot = from + "|" + message;
+                        arrived.Set();
+                    }
+                };
+                XMPPClient mateChat = Chat(mateConfiguration, room, mate.Key + ".Mate", false);
+
+                game.CommandsManager.QueueCommandLine("g_sendChatMessage", new ChatMessageCommandArgs(game.Player.Name, "hello mate", (long)game.Player.ServerID, ChatRoom.Guild));
+                GameFixture.RunUntil(() => arrived.WaitOne(0), 10);
+                Assert.Equal(room + "@muc.chat.local/" + NetworkManager.Singleton.AccountId + "." + game.Player.Name + "|hello mate", mateGot);
+
+                mateChat.SendRoomChatMessage(room, "hi leader");
+                Assert.True(GameFixture.RunUntil(() => { lock (received) return received.Contains("Guild|" + mate.Key + "|hi leader"); }, 10), string.Join(";", received));
+            }
+            finally
+            {
+                game.ChatMessageRecived -= onMessage;
+                GameFixture.Server.ChatPasswordIssued -= register;
+                GameFixture.Run("g_chatLogout");
+                if (game.Player.GuildID != 0)
+                {
+                    GameFixture.Run("g_guildDisband");
+                    GameFixture.RunUntil(() => game.Player.GuildID == 0, 5);
+                }
+            }
         }
     }
 }

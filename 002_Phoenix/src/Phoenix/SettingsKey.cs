@@ -45,6 +45,7 @@ namespace Phoenix
         public static string MULTIAPK                                       = SETTINGSKEY_PREFIX + "MULTIAPK";
 
         public static string NEWS_DATA_URL                                  = SETTINGSKEY_PREFIX + "NewsDataUrl";
+        public static string SERVER_LIST_URL                                = SETTINGSKEY_PREFIX + "ServerListUrl";
         public static string NEWS_STOREDNEWS                                = SETTINGSKEY_PREFIX + "StoredNews";
         public static string NEWS_STOREDNEWSID                              = SETTINGSKEY_PREFIX + "StoredNewsId";
         public static string NEWS_STOREDNEWSTIMESTAMP                       = SETTINGSKEY_PREFIX + "StoredNewsTimestamp";
