@@ -157,7 +157,8 @@ namespace PhoenixStart
         /// Stand-in for the web hosts the game downloads its news table (LoadNewsData) and its server lists
         /// (MultiplatformSDK.ServerRequests: tosters.txt, then api/gateways/...) from: GameData/News and
         /// GameData/Servers/gateways.json served over HTTP on a free loopback port, the settings Phoenix.NewsDataUrl
-        /// and Phoenix.ServerListUrl pointed at it.
+        /// and Phoenix.ServerListUrl pointed at it. It is the one toster too, and its payment verifier refuses every
+        /// transaction.
         /// </summary>
         public static void ServeNews(string gameData)
         {
@@ -173,11 +174,19 @@ namespace PhoenixStart
                 while (true)
                 {
                     HttpListenerContext context = http.GetContext();
-                    string path = context.Request.Url.AbsolutePath;
-                    string file = path.StartsWith("/api/gateways/") ? Path.Combine(gameData, "Servers", "gateways.json")
-                        : Path.Combine(gameData, "News", Path.GetFileName(path));
-                    byte[] bytes = path == "/tosters.txt" ? System.Text.Encoding.UTF8.GetBytes("http://127.0.0.1:" + port + "/")
-                        : File.Exists(file) ? File.ReadAllBytes(file) : null;
+                    string path = context.Request.Url.AbsolutePath, self = "http://127.0.0.1:" + port + "/";
+                    string file = Path.Combine(gameData, "News", Path.GetFileName(path));
+                    byte[] bytes = File.Exists(file) ? File.ReadAllBytes(file) : null;
+                    if (path == "/tosters.txt")
+                        bytes = System.Text.Encoding.UTF8.GetBytes(self);
+                    else if (path == "/api/verifypayment")
+                        bytes = System.Text.Encoding.UTF8.GetBytes("1");   // never verified: no purchase is paid here
+                    else if (path.StartsWith("/api/gateways/"))
+                    {
+                        Dictionary<string, string> lists = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(Path.Combine(gameData, "Servers", "gateways.json")));
+                        lists["tosters"] = self;
+                        bytes = System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(lists));
+                    }
                     context.Response.StatusCode = bytes != null ? 200 : 404;
                     bytes = bytes ?? new byte[0];
                     context.Response.OutputStream.Write(bytes, 0, bytes.Length);

@@ -208,8 +208,8 @@ namespace Phoenix.Tests
             try
             {
                 Payments.GetInstance().BuyItem(pouch);
-                // The transaction waits for the verifier; with no toster list fetched it is not sent.
-                Assert.True(GameFixture.RunUntil(() => { lock (log) return log.Contains("Attempting to send payment before servers lists init."); }, 10));
+                // The transaction goes to the verifier (the toster of the server lists), which refuses it: no gems.
+                Assert.True(GameFixture.RunUntil(() => { lock (log) return log.Exists(l => l.StartsWith("Send Transaction end: ") && l.EndsWith("VerificationFailed")); }, 10));
             }
             finally
             {
