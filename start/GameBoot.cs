@@ -214,10 +214,11 @@ namespace PhoenixStart
             { "Spells", go => go.AddComponent<AnySpellBehaviour>() },
             { "Bullets", go => go.AddComponent<BulletActorBehaviour>() },
             { "Environment", go => go.AddComponent<EnvironmentBehaviour>() },
+            { "Effects", go => go.AddComponent<TimedObjecMoveToCache>() },
         };
 
         // Prefabs have no file form here: every prefab asked for is a blank GameObject of that name, with the
-        // behaviour its folder names (Buildings/..., Units/..., Spells/..., Bullets/..., Environment/...).
+        // behaviour its folder names (Buildings/..., Units/..., Spells/..., Bullets/..., Environment/..., Effects/...).
         private static UnityEngine.Object Placeholder(string path, Type type)
         {
             if (type != typeof(GameObject) || string.IsNullOrEmpty(path))

@@ -232,8 +232,12 @@ namespace PhoenixServer
                         return "usage: kick <account id>";
                     return SendToAccount(value, EMessageType.eServer_Disconnect, new CServer_Disconnect { Reason = EDisconnectReason.eInactive })
                         ? "account " + value + " disconnected" : "account " + value + " is not connected";
+                case "replay":
+                    if (args.Length < 3 || !uint.TryParse(args[1], out value))
+                        return "usage: replay <battle id> <file>";
+                    return WriteReplay(value, args[2]);
             }
-            return "unknown: " + args[0] + " (accounts, maintenance <minutes>|off, premaintenance [off], kick <account id>)";
+            return "unknown: " + args[0] + " (accounts, maintenance <minutes>|off, premaintenance [off], kick <account id>, replay <battle id> <file>)";
         }
     }
 }

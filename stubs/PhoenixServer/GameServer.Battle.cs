@@ -187,6 +187,16 @@ namespace PhoenixServer
             Log(s, "replay of battle " + battle.Id + ", " + m.Replay.Length + " bytes");
         }
 
+        /// <summary>Console line "replay &lt;battle id&gt; &lt;file&gt;": the stored replay of a battle written to a file, as the game uploaded it.</summary>
+        private string WriteReplay(ulong battleId, string file)
+        {
+            Battle battle = FindBattle(battleId);
+            if (battle == null || battle.Replay == null)
+                return "no replay of battle " + battleId;
+            File.WriteAllBytes(file, battle.Replay);
+            return "replay of battle " + battleId + " written to " + file + " (" + battle.Replay.Length + " bytes)";
+        }
+
         /// <summary>The finished battles of the account, newest first (the client reads the defence log that way).</summary>
         private CServer_PvPBattlesLog BattlesLog(CSessionInfo sessionInfo, Account account)
         {

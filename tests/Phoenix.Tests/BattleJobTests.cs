@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -21,6 +22,7 @@ namespace Phoenix.Tests
         private const int SOLDIER = 1;
         private const int INFANTRY_CAMP = 2001;
         private const int FIREBALL = 1;
+        private const int MIGHT_RUNE = 5001;
 
         private static PhoenixGame Game { get { return GameFixture.Game; } }
 
@@ -168,6 +170,78 @@ namespace Phoenix.Tests
 
             Assert.True(Cmd("g_pvpRequestLogs"));
             Assert.True(GameFixture.RunUntil(() => Game.DefenseLog.Find(l => l.BattleId == attackId).Revenged, 5));
+        }
+
+        /// <summary>The soldiers on the field once they have spawned.</summary>
+        private static List<PhoenixActor> DeployedSoldiers()
+        {
+            List<PhoenixActor> soldiers = new List<PhoenixActor>();
+            Assert.True(GameFixture.RunUntil(() => { soldiers.Clear(); Game.Scene.GetUnits(soldiers, true, PhoenixActorType.Unit); return soldiers.Count > 0; }, 5));
+            return soldiers;
+        }
+
+        private static bool AllHaveHealth(List<PhoenixActor> units, float health)
+        {
+            return units.TrueForAll(u => u.GetObjectData<LivingObjectData>().Health == health);
+        }
+
+        [Fact]
+        public void RuneSpecialStrengthensTheSoldiersCarryingTheRune()
+        {
+            Prepare();
+            Assert.True(Cmd("g_runeAdd " + MIGHT_RUNE));
+            int rune = Game.Player.Inventory.Runes[Game.Player.Inventory.Runes.Count - 1].InventoryID;
+            Assert.True(Cmd("g_runeEquip unit " + SOLDIER + " " + rune));
+            StartAttack();
+            Assert.True(Cmd("g_useUnitSlotAt 0 36 30"));
+            List<PhoenixActor> soldiers = DeployedSoldiers();
+            float health = soldiers[0].GetObjectData<LivingObjectData>().Health;
+
+            // The rune's special (buff 1101: 50 health for 8 s) goes to the soldiers that carry it; then it recharges (10 s).
+            Assert.True(Cmd("g_runeUseSpecial " + rune + " true"));
+            Assert.True(GameFixture.RunUntil(() => AllHaveHealth(soldiers, health + 50), 5));
+            Assert.False(Cmd("g_runeUseSpecial " + rune + " true"));
+
+            Assert.True(Cmd("g_retreatFromBattle"));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 10));
+            Assert.True(Cmd("g_switchMode edit"));
+            Assert.True(Cmd("g_runeDisenchance " + rune));
+        }
+
+        [Fact]
+        public void CallToArmsStrengthensTheSquadsAndTheReplayFileEndsTheSame()
+        {
+            Prepare();
+            Assert.True(Cmd("g_getCallToArmsStatus"));
+            Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CallToArms.Initialized, 5));
+            StartAttack();
+            ulong battleId = Game.BattleManager.BattleId;
+            Assert.True(Cmd("g_useUnitSlotAt 0 36 30"));
+            List<PhoenixActor> soldiers = DeployedSoldiers();
+            float health = soldiers[0].GetObjectData<LivingObjectData>().Health;
+
+            // Call to arms gives the squads on the field the buff of the guild level (1102: 30 health for 15 s).
+            Assert.True(Cmd("g_useCallToArmsAt " + Game.Player.ServerID + " 0 36 30"));
+            Assert.True(GameFixture.RunUntil(() => AllHaveHealth(soldiers, health + 30), 5));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
+            BattleManager battle = Game.BattleManager;
+            Assert.True(Cmd("g_switchMode edit"));
+
+            // The replay the game uploaded, written to a file by the server's console, plays the same battle again.
+            string file = Path.Combine(Path.GetTempPath(), "battle" + battleId + ".replay");
+            Assert.True(GameFixture.RunUntil(() => GameFixture.Server.ExecuteConsoleLine("replay " + battleId + " " + file).StartsWith("replay of"), 5));
+            Assert.True(Cmd("g_playReplayFromFile " + file));
+            Assert.True(GameFixture.RunUntil(() => Game.GlobalGameState == PhoenixGame.GameState.ReplayMode && Game.BattleManager != battle
+                && Game.BattleManager.BattleState == BattleManager.State.WarmUp, 10));
+            Assert.True(Cmd("g_warmUpFinish"));
+            soldiers = DeployedSoldiers();
+            Assert.True(GameFixture.RunUntil(() => AllHaveHealth(soldiers, health + 30), 10));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
+            Assert.Equal(battle.WhoWon, Game.BattleManager.WhoWon);
+            Assert.Equal(battle.AttackerScore, Game.BattleManager.AttackerScore);
+            Assert.True(Cmd("g_endReplay"));
+            Assert.True(GameFixture.RunUntil(() => Game.GlobalGameState == PhoenixGame.GameState.EditMode, 5));
+            File.Delete(file);
         }
 
         [Fact]

@@ -46,6 +46,9 @@ namespace Phoenix.Tests
 
                 Server = new GameServer(Path.Combine(LauncherBehaviour.GetAssetBundlesPath(), GameBoot.NEW_PLAYER_MAP));
                 GameBoot.FrameLock = Server.RequestLock;
+                // As the server's --chat-prosody does: the chat server learns each password the game server gives out.
+                if (File.Exists(ServerChatTests.ProsodyConfig))
+                    Server.ChatPasswordIssued += (account, password) => ServerChatTests.Prosody("register", account.Id.ToString(), "chat.local", password);
                 TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
                 listener.Start();
                 Port = ((IPEndPoint)listener.LocalEndpoint).Port;

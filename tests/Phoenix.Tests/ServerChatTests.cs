@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using DalviVan.GameFramework.Unity;
 using Phoenix.NetProtocol;
 using Phoenix.Network;
-using PhoenixServer;
 using Xunit;
 using ZenbeRio;
 
@@ -19,45 +16,23 @@ namespace Phoenix.Tests
     // machine's trust store; the client's certificate check stays as it is).
     public class ServerChatTests : IDisposable
     {
-        private const string ProsodyConfig = "/var/lib/phoenix-xmpp/prosody.cfg.lua";
-        private readonly TcpListener m_listener;
-        private readonly GameServer m_server;
-        private readonly int m_port;
+        internal const string ProsodyConfig = "/var/lib/phoenix-xmpp/prosody.cfg.lua";
         private readonly List<XMPPClient> m_chats = new List<XMPPClient>();
 
         public ServerChatTests()
         {
             Assert.True(File.Exists(ProsodyConfig), "no XMPP server: run .ci/xmpp-setup.sh (as root) first");
-            string map = Path.GetTempFileName();
-            File.WriteAllBytes(map, new byte[] { 8, 1 });
-            m_server = new GameServer(map);
-            // The chat server learns each password the game server gives out.
-            m_server.ChatPasswordIssued += (account, password) => Prosody("register", account.Id.ToString(), "chat.local", password);
-            m_listener = new TcpListener(IPAddress.Loopback, 0);
-            m_listener.Start();
-            m_port = ((IPEndPoint)m_listener.LocalEndpoint).Port;
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient client = m_listener.AcceptTcpClient();
-                        new Thread(() => m_server.Serve(client)) { IsBackground = true }.Start();
-                    }
-                }
-                catch (SocketException) { }
-            }) { IsBackground = true }.Start();
+            // The game server is the booted game's (GameFixture registers each chat password it gives out with prosody).
+            GameFixture.Boot();
         }
 
         public void Dispose()
         {
             foreach (XMPPClient chat in m_chats)
                 chat.Close();
-            m_listener.Stop();
         }
 
-        private static void Prosody(params string[] args)
+        internal static void Prosody(params string[] args)
         {
             ProcessStartInfo start = new ProcessStartInfo("prosodyctl") { RedirectStandardOutput = true, RedirectStandardError = true };
             start.ArgumentList.Add("--config");
@@ -72,7 +47,7 @@ namespace Phoenix.Tests
         }
 
         // Logs in to the game server through ServerClient and returns the account id and its chat password.
-        private KeyValuePair<uint, string> GameLogin(int port = 0)
+        private KeyValuePair<uint, string> GameLogin()
         {
             ServerClient net = new ServerClient();
             List<KeyValuePair<EMessageType, object>> received = new List<KeyValuePair<EMessageType, object>>();
@@ -90,7 +65,7 @@ namespace Phoenix.Tests
                 }
                 throw new TimeoutException("no " + type);
             };
-            Assert.True(net.Connect("127.0.0.1", port != 0 ? port : m_port));
+            Assert.True(net.Connect("127.0.0.1", GameFixture.Port));
             net.SendMessage(EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 2864443135u, ProtocolVersion = new CProtocolVersion() });
             CSessionInfo session = ((CServer_Hello)wait(EMessageType.eServer_Hello)).SessionInfo;
             net.SendMessage(EMessageType.eClient_TryLogin, new CClient_TryLogin
@@ -163,14 +138,13 @@ namespace Phoenix.Tests
         }
 
         // The booted game's own chat (ChatClient, the chat server from the server lists the start serves, the password
-        // from 817 → 818) in its guild's room, with a guild mate on another XMPP connection.
+        // from 817 → 818, registered with prosody as GameFixture does) in its guild's room, with a guild mate on another
+        // XMPP connection.
         [Fact]
         public void TheGameChatsInItsGuildRoom()
         {
             GameFixture.Boot();
             PhoenixGame game = GameFixture.Game;
-            Action<Account, string> register = (account, password) => Prosody("register", account.Id.ToString(), "chat.local", password);
-            GameFixture.Server.ChatPasswordIssued += register;
             List<string> received = new List<string>();
             PhoenixGame.ChatMessageRecivedDelegate onMessage = (from, message, userId, room) => { lock (received) received.Add(room + "|" + userId + "|" + message); };
             game.ChatMessageRecived += onMessage;
@@ -181,10 +155,22 @@ namespace Phoenix.Tests
                 GameFixture.Run("g_getGuildData");
                 Assert.True(GameFixture.RunUntil(() => game.GuildManager.CurrentGuildData != null && game.GuildManager.CurrentGuildData.ID != 0, 5));
                 string room = game.GuildManager.CurrentGuildData.ID.ToString();
+                // Guild data replies log the game in to the chat on their own; a fresh login, as the chat screen asks for
+                // one, is taken at most once a minute (ChatClient).
+                GameFixture.Run("g_chatLogout");
+                Stopwatch asked = Stopwatch.StartNew();
                 GameFixture.Run("g_chatLogin");
-                Assert.True(GameFixture.RunUntil(() => ChatClient.GetInstance().IsConnected, 20), "the game did not log in to the chat server");
+                Assert.True(GameFixture.RunUntil(() =>
+                {
+                    if (asked.ElapsedMilliseconds > 5000)
+                    {
+                        game.CommandsManager.QueueCommandLine("g_chatLogin");
+                        asked.Restart();
+                    }
+                    return ChatClient.GetInstance().IsConnected;
+                }, 75), "the game did not log in to the chat server");
 
-                KeyValuePair<uint, string> mate = GameLogin(GameFixture.Port);
+                KeyValuePair<uint, string> mate = GameLogin();
                 XMPPClientConfiguration mateConfiguration = Configuration(mate);
                 string mateGot = null;
                 ManualResetEvent arrived = new ManualResetEvent(false);
@@ -196,11 +182,19 @@ namespace Phoenix.Tests
                         arrived.Set();
                     }
                 };
-                XMPPClient mateChat = Chat(mateConfiguration, room, mate.Key + ".Mate", false);
+                string gameNick = room + "@muc.chat.local/" + NetworkManager.Singleton.AccountId + "." + game.Player.Name;
+                ManualResetEvent gameInRoom = new ManualResetEvent(false);
+                mateConfiguration.PresenceReceived += (client, from, to, type) =>
+                {
+                    if (from != null && from.ToString() == gameNick && type != "unavailable")
+                        gameInRoom.Set();
+                };
+                XMPPClient mateChat = Chat(mateConfiguration, room, mate.Key + ".Mate", true);
+                Assert.True(GameFixture.RunUntil(() => gameInRoom.WaitOne(0), 10), "the game is not in its guild's room");
 
                 game.CommandsManager.QueueCommandLine("g_sendChatMessage", new ChatMessageCommandArgs(game.Player.Name, "hello mate", (long)game.Player.ServerID, ChatRoom.Guild));
                 GameFixture.RunUntil(() => arrived.WaitOne(0), 10);
-                Assert.Equal(room + "@muc.chat.local/" + NetworkManager.Singleton.AccountId + "." + game.Player.Name + "|hello mate", mateGot);
+                Assert.Equal(gameNick + "|hello mate", mateGot);
 
                 mateChat.SendRoomChatMessage(room, "hi leader");
                 Assert.True(GameFixture.RunUntil(() => { lock (received) return received.Contains("Guild|" + mate.Key + "|hi leader"); }, 10), string.Join(";", received));
@@ -208,7 +202,6 @@ namespace Phoenix.Tests
             finally
             {
                 game.ChatMessageRecived -= onMessage;
-                GameFixture.Server.ChatPasswordIssued -= register;
                 GameFixture.Run("g_chatLogout");
                 if (game.Player.GuildID != 0)
                 {

@@ -7,6 +7,8 @@ namespace Phoenix
     {
         Gold,
         Elixir,
+        Soft3,
+        Soft4,
         Count
     }
 }
