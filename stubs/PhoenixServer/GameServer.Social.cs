@@ -213,6 +213,7 @@ namespace PhoenixServer
                 SocialAccount social = Social(s.Account);
                 if (social.CallToArmsOwned > 0)
                     social.CallToArmsOwned--;
+                Log(s, "used call to arms, " + social.CallToArmsOwned + " left");
             });
             HandleSocial<CClient_GetChatPassword>(EMessageType.eClient_GetChatPassword, (s, m) =>
             {
@@ -665,6 +666,7 @@ namespace PhoenixServer
                 social.CallToArmsFirst = (uint)Now();
             social.CallToArmsSent.Add(receiver.Id);
             Social(receiver).CallToArmsOwned++;
+            Log(s, "call to arms sent to " + receiver.Id);
             Push(receiver, EMessageType.eServer_CallToArmsStatus, session => CallToArmsStatus(session, receiver));
         }
 
