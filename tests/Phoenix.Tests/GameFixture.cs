@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using DalviVan.GameFramework.Unity;
 using Phoenix;
 using PhoenixServer;
@@ -49,17 +47,7 @@ namespace Phoenix.Tests
                 // As the server's --chat-prosody does: the chat server learns each password the game server gives out.
                 if (File.Exists(ServerChatTests.ProsodyConfig))
                     Server.ChatPasswordIssued += (account, password) => ServerChatTests.Prosody("register", account.Id.ToString(), "chat.local", password);
-                TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                new Thread(() =>
-                {
-                    while (true)
-                    {
-                        TcpClient client = listener.AcceptTcpClient();
-                        new Thread(() => Server.Serve(client)) { IsBackground = true }.Start();
-                    }
-                }) { IsBackground = true }.Start();
+                Port = ((IPEndPoint)ServerConnection.Serve(Server).LocalEndpoint).Port;
 
                 PlayerPrefs.SetString(SettingsKey.PHOENIX_SERVER_HOST, IPAddress.Loopback.ToString());
                 PlayerPrefs.SetInt(SettingsKey.PHOENIX_SERVER_PORT, Port);

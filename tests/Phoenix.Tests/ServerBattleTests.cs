@@ -30,21 +30,8 @@ namespace Phoenix.Tests
             string map = Path.GetTempFileName();
             File.WriteAllBytes(map, PlayerBlob());
             m_server = new GameServer(map);
-            m_listener = new TcpListener(IPAddress.Loopback, 0);
-            m_listener.Start();
+            m_listener = ServerConnection.Serve(m_server);
             m_port = ((IPEndPoint)m_listener.LocalEndpoint).Port;
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient client = m_listener.AcceptTcpClient();
-                        new Thread(() => m_server.Serve(client)) { IsBackground = true }.Start();
-                    }
-                }
-                catch (SocketException) { }
-            }) { IsBackground = true }.Start();
         }
 
         public void Dispose()
@@ -71,58 +58,9 @@ namespace Phoenix.Tests
             }
         }
 
-        private class Client
+        private class Client : ServerConnection
         {
-            public readonly ServerClient Net = new ServerClient();
-            public readonly List<KeyValuePair<EMessageType, object>> Received = new List<KeyValuePair<EMessageType, object>>();
-            public CSessionInfo Session;
-            public CAuthenticationInfo Auth;
-
-            public Client(int port, ulong anonymousId)
-            {
-                Net.ReceivedNetMessage += (type, message) => Received.Add(new KeyValuePair<EMessageType, object>(type, message));
-                Assert.True(Net.Connect("127.0.0.1", port));
-                Net.SendMessage(EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 2864443135u, ProtocolVersion = new CProtocolVersion() });
-                Session = Wait<CServer_Hello>(EMessageType.eServer_Hello).SessionInfo;
-                Net.SendMessage(EMessageType.eClient_TryLogin, new CClient_TryLogin
-                {
-                    SessionInfo = Session, AuthenticationInfo = new CAuthenticationInfo { AnonymousId = anonymousId, GoogleId = "", AppleId = "" },
-                    FullName = "", Email = "", ClientPlatform = (EClientPlatform)2
-                });
-                Auth = Wait<CServer_LoginSucceeded>(EMessageType.eServer_LoginSucceeded).AuthenticationInfo;
-            }
-
-            public uint Id { get { return Auth.AccountId; } }
-
-            // Pumps ServerClient.Tick until a message of the type arrives (at most 5 s).
-            public T Wait<T>(EMessageType type)
-            {
-                Stopwatch watch = Stopwatch.StartNew();
-                while (watch.ElapsedMilliseconds < 5000)
-                {
-                    Net.Tick();
-                    int i = Received.FindIndex(r => r.Key == type);
-                    if (i >= 0)
-                    {
-                        object message = Received[i].Value;
-                        Received.RemoveAt(i);
-                        return (T)message;
-                    }
-                    Thread.Sleep(5);
-                }
-                throw new TimeoutException("no " + type);
-            }
-
-            public T Ask<T>(EMessageType type, object message, EMessageType replyType)
-            {
-                Net.SendMessage(type, message);
-                return Wait<T>(replyType);
-            }
-
-            public void Command(string line)
-            {
-                Net.SendMessage(EMessageType.eClient_ExecCommand, new CClient_ExecCommand { SessionInfo = Session, Command = line, PlayerId = Id });
-            }
+            public Client(int port, string name, ulong anonymousId) : base(port, name, anonymousId) { }
 
             public CServer_PvPBattlesLog Logs()
             {
@@ -132,9 +70,7 @@ namespace Phoenix.Tests
 
         private Client Login(string name = null, ulong anonymousId = 0)
         {
-            Client client = new Client(m_port, anonymousId);
-            if (name != null)
-                client.Command("g_setPlayerName " + name);
+            Client client = new Client(m_port, name, anonymousId);
             client.Logs();
             return client;
         }
@@ -277,14 +213,14 @@ namespace Phoenix.Tests
                 new CClient_ApproveMerging { SessionInfo = device.Session, PlayerId = device.Id, MergingCode = code }, EMessageType.eServer_MergeAccountsResult);
             // As the client does after 269: disconnect, forget the anonymous id, log in again without one.
             device.Net.Disconnect();
-            Client again = new Client(m_port, 0);
+            Client again = new Client(m_port, null, 0);
 
             Assert.Equal(EMergingAccountResult.eSuccess, details.Result);
             Assert.Equal("Alice", details.Name);
             Assert.Equal(EMergingAccountResult.eSuccess, merged.Result);
             Assert.Equal(alice.Id, again.Id);
             Assert.Equal(alice.Auth.AnonymousId, again.Auth.AnonymousId);
-            Assert.NotEqual(alice.Id, new Client(m_port, 0).Id);
+            Assert.NotEqual(alice.Id, new Client(m_port, null, 0).Id);
         }
 
         [Fact]

@@ -5,7 +5,6 @@ using System.IO;
 using System.Threading;
 using DalviVan.GameFramework.Unity;
 using Phoenix.NetProtocol;
-using Phoenix.Network;
 using Xunit;
 using ZenbeRio;
 
@@ -49,34 +48,9 @@ namespace Phoenix.Tests
         // Logs in to the game server through ServerClient and returns the account id and its chat password.
         private KeyValuePair<uint, string> GameLogin()
         {
-            ServerClient net = new ServerClient();
-            List<KeyValuePair<EMessageType, object>> received = new List<KeyValuePair<EMessageType, object>>();
-            net.ReceivedNetMessage += (type, message) => received.Add(new KeyValuePair<EMessageType, object>(type, message));
-            Func<EMessageType, object> wait = type =>
-            {
-                Stopwatch watch = Stopwatch.StartNew();
-                while (watch.ElapsedMilliseconds < 5000)
-                {
-                    net.Tick();
-                    KeyValuePair<EMessageType, object> r = received.Find(m => m.Key == type);
-                    if (r.Value != null)
-                        return r.Value;
-                    Thread.Sleep(5);
-                }
-                throw new TimeoutException("no " + type);
-            };
-            Assert.True(net.Connect("127.0.0.1", GameFixture.Port));
-            net.SendMessage(EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 2864443135u, ProtocolVersion = new CProtocolVersion() });
-            CSessionInfo session = ((CServer_Hello)wait(EMessageType.eServer_Hello)).SessionInfo;
-            net.SendMessage(EMessageType.eClient_TryLogin, new CClient_TryLogin
-            {
-                SessionInfo = session, AuthenticationInfo = new CAuthenticationInfo { GoogleId = "", AppleId = "" }, FullName = "", Email = "", ClientPlatform = (EClientPlatform)2
-            });
-            uint id = ((CServer_LoginSucceeded)wait(EMessageType.eServer_LoginSucceeded)).AuthenticationInfo.AccountId;
-            net.SendMessage(EMessageType.eClient_GetChatPassword, new CClient_GetChatPassword { SessionInfo = session, PlayerId = id });
-            string password = ((CServer_ChatPasswordResult)wait(EMessageType.eServer_ChatPasswordResult)).Password;
-            net.Disconnect();
-            return new KeyValuePair<uint, string>(id, password);
+            using (ServerConnection net = new ServerConnection(GameFixture.Port))
+                return new KeyValuePair<uint, string>(net.Id, net.Ask<CServer_ChatPasswordResult>(EMessageType.eClient_GetChatPassword,
+                    new CClient_GetChatPassword { SessionInfo = net.Session, PlayerId = net.Id }, EMessageType.eServer_ChatPasswordResult).Password);
         }
 
         private XMPPClientConfiguration Configuration(KeyValuePair<uint, string> login)

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using Phoenix.NetProtocol;
-using Phoenix.Network;
 using PhoenixServer;
 using Xunit;
 
@@ -25,21 +22,8 @@ namespace Phoenix.Tests
             string map = Path.GetTempFileName();
             File.WriteAllBytes(map, new byte[] { 8, 1 });
             m_server = new GameServer(map);
-            m_listener = new TcpListener(IPAddress.Loopback, 0);
-            m_listener.Start();
+            m_listener = ServerConnection.Serve(m_server);
             m_port = ((IPEndPoint)m_listener.LocalEndpoint).Port;
-            new Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient client = m_listener.AcceptTcpClient();
-                        new Thread(() => m_server.Serve(client)) { IsBackground = true }.Start();
-                    }
-                }
-                catch (SocketException) { }
-            }) { IsBackground = true }.Start();
         }
 
         public void Dispose()
@@ -47,87 +31,12 @@ namespace Phoenix.Tests
             m_listener.Stop();
         }
 
-        private class Client
+        private class Client : ServerConnection
         {
-            public readonly ServerClient Net = new ServerClient();
-            public readonly List<KeyValuePair<EMessageType, object>> Received = new List<KeyValuePair<EMessageType, object>>();
-            public CSessionInfo Session;
-            public uint Id;
-
-            public Client(int port, string name)
+            public Client(int port, string name) : base(port, name)
             {
-                Net.ReceivedNetMessage += (type, message) => Received.Add(new KeyValuePair<EMessageType, object>(type, message));
-                Assert.True(Net.Connect("127.0.0.1", port));
-                Session = Ask<CServer_Hello>(EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 2864443135u, ProtocolVersion = new CProtocolVersion() },
-                    EMessageType.eServer_Hello).SessionInfo;
-                Id = Ask<CServer_LoginSucceeded>(EMessageType.eClient_TryLogin, new CClient_TryLogin
-                {
-                    SessionInfo = Session, AuthenticationInfo = new CAuthenticationInfo { GoogleId = "", AppleId = "" }, FullName = "", Email = "",
-                    ClientPlatform = (EClientPlatform)2
-                }, EMessageType.eServer_LoginSucceeded).AuthenticationInfo.AccountId;
-                Command("g_setPlayerName " + name);
                 // The game asks for its guild right after the login.
                 Guild(Id);
-            }
-
-            // Pumps ServerClient.Tick until a message of the type arrives (at most 5 s).
-            public T Wait<T>(EMessageType type)
-            {
-                Stopwatch watch = Stopwatch.StartNew();
-                while (watch.ElapsedMilliseconds < 5000)
-                {
-                    Net.Tick();
-                    int i = Received.FindIndex(r => r.Key == type);
-                    if (i >= 0)
-                    {
-                        object message = Received[i].Value;
-                        Received.RemoveAt(i);
-                        return (T)message;
-                    }
-                    Thread.Sleep(5);
-                }
-                throw new TimeoutException("no " + type);
-            }
-
-            public T Ask<T>(EMessageType type, object message, EMessageType replyType)
-            {
-                Net.SendMessage(type, message);
-                return Wait<T>(replyType);
-            }
-
-            public void Command(string line)
-            {
-                Net.SendMessage(EMessageType.eClient_ExecCommand, new CClient_ExecCommand { SessionInfo = Session, Command = line, PlayerId = Id });
-            }
-
-            public CServer_PlayerGuildData Guild(uint playerId)
-            {
-                return Ask<CServer_PlayerGuildData>(EMessageType.eClient_GetPlayerGuild, new CClient_GetPlayerGuild { SessionInfo = Session, PlayerId = playerId },
-                    EMessageType.eServer_PlayerGuildData);
-            }
-
-            public uint CreateGuild(string name)
-            {
-                return Ask<CServer_GuildCreated>(EMessageType.eClient_CreateGuild, new CClient_CreateGuild
-                {
-                    SessionInfo = Session, PlayerId = Id, Name = name, Banner = 7, Message = "welcome", Open = true
-                }, EMessageType.eServer_GuildCreated).GuildId;
-            }
-
-            public bool Apply(uint guildId)
-            {
-                return Ask<CServer_GuildRequestSend>(EMessageType.eClient_GuildSendRequest, new CClient_GuildSendRequest
-                {
-                    SessionInfo = Session, PlayerId = Id, GuildId = guildId, Message = "let me in"
-                }, EMessageType.eServer_GuildRequestSend).Success;
-            }
-
-            public bool Accept(uint memberId)
-            {
-                return Ask<CServer_GuildRequestAccepted>(EMessageType.eClient_GuildAcceptRequest, new CClient_GuildAcceptRequest
-                {
-                    SessionInfo = Session, PlayerId = Id, MemberId = memberId
-                }, EMessageType.eServer_GuildRequestAccepted).Success;
             }
 
             public List<GuildMember> Members(uint guildId)

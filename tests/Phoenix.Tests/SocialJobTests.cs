@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using DalviVan;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
 using Phoenix.NetProtocol;
-using Phoenix.Network;
 using Xunit;
 
 namespace Phoenix.Tests
@@ -41,80 +38,17 @@ namespace Phoenix.Tests
         private static PhoenixGame Game { get { return GameFixture.Game; } }
 
         /// <summary>Another player: a second login on the server stand-in through the game's ServerClient.</summary>
-        private sealed class OtherPlayer : IDisposable
+        private sealed class OtherPlayer : ServerConnection
         {
-            private readonly ServerClient m_net = new ServerClient();
-            private readonly List<KeyValuePair<EMessageType, object>> m_received = new List<KeyValuePair<EMessageType, object>>();
-            private readonly CSessionInfo m_session;
-            public readonly uint Id;
-
-            public OtherPlayer(string name)
+            public OtherPlayer(string name) : base(GameFixture.Port, name)
             {
-                m_net.ReceivedNetMessage += (type, message) => m_received.Add(new KeyValuePair<EMessageType, object>(type, message));
-                Assert.True(m_net.Connect("127.0.0.1", GameFixture.Port));
-                m_session = Ask<CServer_Hello>(EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 2864443135u, ProtocolVersion = new CProtocolVersion() },
-                    EMessageType.eServer_Hello).SessionInfo;
-                Id = Ask<CServer_LoginSucceeded>(EMessageType.eClient_TryLogin, new CClient_TryLogin
-                {
-                    SessionInfo = m_session, AuthenticationInfo = new CAuthenticationInfo { GoogleId = "", AppleId = "" }, FullName = "", Email = "",
-                    ClientPlatform = (EClientPlatform)2
-                }, EMessageType.eServer_LoginSucceeded).AuthenticationInfo.AccountId;
-                m_net.SendMessage(EMessageType.eClient_ExecCommand, new CClient_ExecCommand { SessionInfo = m_session, Command = "g_setPlayerName " + name, PlayerId = Id });
-                Ask<CServer_PlayerGuildData>(EMessageType.eClient_GetPlayerGuild, new CClient_GetPlayerGuild { SessionInfo = m_session, PlayerId = Id }, EMessageType.eServer_PlayerGuildData);
-            }
-
-            public T Ask<T>(EMessageType type, object message, EMessageType replyType)
-            {
-                m_net.SendMessage(type, message);
-                Stopwatch watch = Stopwatch.StartNew();
-                while (watch.ElapsedMilliseconds < 5000)
-                {
-                    m_net.Tick();
-                    int i = m_received.FindIndex(r => r.Key == replyType);
-                    if (i >= 0)
-                    {
-                        object reply = m_received[i].Value;
-                        m_received.RemoveAt(i);
-                        return (T)reply;
-                    }
-                    Thread.Sleep(5);
-                }
-                throw new TimeoutException("no " + replyType);
-            }
-
-            public uint CreateGuild(string name)
-            {
-                return Ask<CServer_GuildCreated>(EMessageType.eClient_CreateGuild, new CClient_CreateGuild
-                {
-                    SessionInfo = m_session, PlayerId = Id, Name = name, Banner = 3, Message = "hello", Open = true
-                }, EMessageType.eServer_GuildCreated).GuildId;
-            }
-
-            public bool Apply(uint guildId)
-            {
-                return Ask<CServer_GuildRequestSend>(EMessageType.eClient_GuildSendRequest, new CClient_GuildSendRequest
-                {
-                    SessionInfo = m_session, PlayerId = Id, GuildId = guildId, Message = "let me in"
-                }, EMessageType.eServer_GuildRequestSend).Success;
-            }
-
-            public bool Accept(uint memberId)
-            {
-                return Ask<CServer_GuildRequestAccepted>(EMessageType.eClient_GuildAcceptRequest, new CClient_GuildAcceptRequest
-                {
-                    SessionInfo = m_session, PlayerId = Id, MemberId = memberId
-                }, EMessageType.eServer_GuildRequestAccepted).Success;
+                Guild(Id);
             }
 
             public void Leave(uint guildId)
             {
-                m_net.SendMessage(EMessageType.eClient_GuildLeave, new CClient_GuildLeave { SessionInfo = m_session, PlayerId = Id, GuildId = guildId });
-                Ask<CServer_PlayerGuildData>(EMessageType.eClient_GetPlayerGuild, new CClient_GetPlayerGuild { SessionInfo = m_session, PlayerId = Id }, EMessageType.eServer_PlayerGuildData);
-            }
-
-            public void Dispose()
-            {
-                m_net.Disconnect();
+                Net.SendMessage(EMessageType.eClient_GuildLeave, new CClient_GuildLeave { SessionInfo = Session, PlayerId = Id, GuildId = guildId });
+                Guild(Id);
             }
         }
 
