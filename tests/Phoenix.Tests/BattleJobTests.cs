@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using DalviVan;
 using Phoenix.NetProtocol;
@@ -146,11 +144,11 @@ namespace Phoenix.Tests
             Prepare();
             // The second player attacks the first and loses.
             ulong attackId = 0;
-            SecondAccount(stream =>
+            SecondAccount(other =>
             {
-                Send(stream, EMessageType.eClient_PvPStartBattle, new CClient_PvPStartBattle { SessionInfo = new CSessionInfo(), DefenderId = Game.Player.ServerID });
-                attackId = ((CServer_PvPBattleStarted)new PhoenixSerializer().Deserialize(new MemoryStream(Receive(stream)), null, typeof(CServer_PvPBattleStarted))).BattleId;
-                Send(stream, EMessageType.eClient_BattleResult, new CClient_BattleResult { SessionInfo = new CSessionInfo(), BattleId = attackId, AttackerWon = false });
+                attackId = other.Ask<CServer_PvPBattleStarted>(EMessageType.eClient_PvPStartBattle, new CClient_PvPStartBattle { SessionInfo = other.Session, DefenderId = Game.Player.ServerID },
+                    EMessageType.eServer_PvPBattleStarted).BattleId;
+                other.Net.SendMessage(EMessageType.eClient_BattleResult, new CClient_BattleResult { SessionInfo = other.Session, BattleId = attackId, AttackerWon = false });
                 Thread.Sleep(200);
             });
             Game.DefenseLog = null;
@@ -284,37 +282,14 @@ namespace Phoenix.Tests
         /// <summary>A second player on the server stand-in: a login with a new anonymous id, as a second game would.</summary>
         private static void SecondAccount()
         {
-            SecondAccount(stream => { });
+            SecondAccount(other => { });
         }
 
         /// <summary>The second player logged in; then the requests of its game.</summary>
-        private static void SecondAccount(Action<Stream> requests)
+        private static void SecondAccount(Action<ServerConnection> requests)
         {
-            using (TcpClient client = new TcpClient())
-            {
-                client.Connect(IPAddress.Loopback, GameFixture.Port);
-                Stream stream = client.GetStream();
-                Send(stream, EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 0xAABBEEFF });
-                Send(stream, EMessageType.eClient_TryLogin, new CClient_TryLogin { AuthenticationInfo = new CAuthenticationInfo { AnonymousId = 424242 } });
-                Receive(stream);
-                Receive(stream);
-                requests(stream);
-            }
-        }
-
-        private static byte[] Receive(Stream stream)
-        {
-            byte[] header = new byte[4];
-            stream.ReadExactly(header);
-            byte[] payload = new byte[BitConverter.ToUInt16(header, 0)];
-            stream.ReadExactly(payload);
-            return payload;
-        }
-
-        private static void Send(Stream stream, EMessageType type, object message)
-        {
-            byte[] frame = GameServer.Frame(type, message);
-            stream.Write(frame, 0, frame.Length);
+            using (ServerConnection other = new ServerConnection(GameFixture.Port, null, 424242))
+                requests(other);
         }
     }
 }

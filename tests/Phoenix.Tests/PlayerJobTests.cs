@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using DalviVan;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
@@ -405,35 +403,11 @@ namespace Phoenix.Tests
         /// <summary>A second device logs in (anonymous id 0: a new account) and asks for its merge code (266 -> 267).</summary>
         private static string OtherDeviceCode(ulong anonymousId, out ulong loggedInAs)
         {
-            using (TcpClient client = new TcpClient())
+            using (ServerConnection device = new ServerConnection(GameFixture.Port, null, anonymousId))
             {
-                client.Connect(IPAddress.Loopback, GameFixture.Port);
-                Stream stream = client.GetStream();
-                Send(stream, EMessageType.eClient_Hello, new CClient_Hello { MagicNumber = 0xAABBEEFF });
-                Receive<CServer_Hello>(stream, EMessageType.eServer_Hello);
-                Send(stream, EMessageType.eClient_TryLogin, new CClient_TryLogin { AuthenticationInfo = new CAuthenticationInfo { AnonymousId = anonymousId } });
-                loggedInAs = Receive<CServer_LoginSucceeded>(stream, EMessageType.eServer_LoginSucceeded).AuthenticationInfo.AnonymousId;
-                Send(stream, EMessageType.eClient_GenerateMergingCode, new CClient_GenerateMergingCode());
-                return Receive<CServer_MergingCode>(stream, EMessageType.eServer_MergingCode).MergingCode;
-            }
-        }
-
-        private static void Send(Stream stream, EMessageType type, object message)
-        {
-            byte[] frame = GameServer.Frame(type, message);
-            stream.Write(frame, 0, frame.Length);
-        }
-
-        private static T Receive<T>(Stream stream, EMessageType type)
-        {
-            byte[] header = new byte[4];
-            while (true)
-            {
-                stream.ReadExactly(header);
-                byte[] payload = new byte[BitConverter.ToUInt16(header, 0)];
-                stream.ReadExactly(payload);
-                if ((EMessageType)BitConverter.ToUInt16(header, 2) == type)
-                    return (T)new PhoenixSerializer().Deserialize(new MemoryStream(payload), null, typeof(T));
+                loggedInAs = device.Auth.AnonymousId;
+                return device.Ask<CServer_MergingCode>(EMessageType.eClient_GenerateMergingCode, new CClient_GenerateMergingCode { SessionInfo = device.Session },
+                    EMessageType.eServer_MergingCode).MergingCode;
             }
         }
     }
