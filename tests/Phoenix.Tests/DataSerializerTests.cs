@@ -100,7 +100,7 @@ namespace Phoenix.Tests
         }
 
         // Gives every protobuf member a value that differs from its default; lists get one more element.
-        private static object Fill(Type type, int depth)
+        internal static object Fill(Type type, int depth)
         {
             object obj = Activator.CreateInstance(type);
             foreach (MemberInfo m in Members(type))
@@ -161,7 +161,7 @@ namespace Phoenix.Tests
             return list == null ? null : list.GetGenericArguments()[0];
         }
 
-        private static void AssertSameMembers(object written, object read, string path)
+        internal static void AssertSameMembers(object written, object read, string path)
         {
             Assert.True(read != null, path + " was not read back");
             foreach (MemberInfo m in Members(written.GetType()))
