@@ -41,6 +41,22 @@ namespace Phoenix.Tests
             };
         }
 
+        // Starts the client and waits (10 s at most) for the first error it raises; null when none comes.
+        private static Exception FirstError(XMPPClientConfiguration configuration)
+        {
+            Exception error = null;
+            ManualResetEvent errorRaised = new ManualResetEvent(false);
+            configuration.ErrorOccured += (client, e) =>
+            {
+                error = e;
+                errorRaised.Set();
+            };
+            XMPPClient xmppClient = new XMPPClient(configuration);
+            errorRaised.WaitOne(10000);
+            xmppClient.Close();
+            return error;
+        }
+
         [Fact]
         public void SignsInBindsAndReceivesRoomMessage()
         {
@@ -124,22 +140,10 @@ namespace Phoenix.Tests
             });
             server.Start();
 
-            Exception error = null;
-            ManualResetEvent errorRaised = new ManualResetEvent(false);
-            XMPPClientConfiguration configuration = Configuration(port, false);
-            configuration.ErrorOccured += (client, e) =>
-            {
-                error = e;
-                errorRaised.Set();
-            };
-
-            XMPPClient xmppClient = new XMPPClient(configuration);
-            bool raised = errorRaised.WaitOne(10000);
+            Exception error = FirstError(Configuration(port, false));
             server.Join();
-            xmppClient.Close();
             listener.Stop();
 
-            Assert.True(raised);
             Assert.IsType<XMPPClientException>(error);
             Assert.True(string.IsNullOrEmpty(afterFeatures));
         }
@@ -152,21 +156,7 @@ namespace Phoenix.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
 
-            Exception error = null;
-            ManualResetEvent errorRaised = new ManualResetEvent(false);
-            XMPPClientConfiguration configuration = Configuration(port, false);
-            configuration.ErrorOccured += (client, e) =>
-            {
-                error = e;
-                errorRaised.Set();
-            };
-
-            XMPPClient xmppClient = new XMPPClient(configuration);
-            bool raised = errorRaised.WaitOne(10000);
-            xmppClient.Close();
-
-            Assert.True(raised);
-            Assert.IsType<XMPPClientConnectException>(error);
+            Assert.IsType<XMPPClientConnectException>(FirstError(Configuration(port, false)));
         }
     }
 }
