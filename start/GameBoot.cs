@@ -223,6 +223,8 @@ namespace PhoenixStart
         {
             if (type != typeof(GameObject) || string.IsNullOrEmpty(path))
                 return null;
+            if (path.Replace('\\', '/').StartsWith("UI/"))
+                return UiPrefabs.Build(path);
             GameObject prefab = new GameObject(Path.GetFileNameWithoutExtension(path));
             Action<GameObject> addBehaviour;
             if (s_prefabBehaviours.TryGetValue(path.Replace('\\', '/').Split('/')[0], out addBehaviour))
@@ -247,6 +249,9 @@ namespace PhoenixStart
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
             camera.AddComponent<InGameCameraBehaviour>();   // the map camera's control (the tutorial locks it)
+            GameObject inSceneUi = new GameObject("InSceneUICamera");   // renders the buildings' canvases
+            inSceneUi.transform.SetParent(camera.transform, false);
+            inSceneUi.AddComponent<Camera>();
             new GameObject("GUICamera").AddComponent<Camera>();
             new GameObject("Ground");
 
@@ -281,6 +286,14 @@ namespace PhoenixStart
             GameObject canvas = new GameObject("Canvas");
             canvas.transform.SetParent(ui.transform, false);
             canvas.AddComponent<Canvas>();
+            canvas.AddComponent<RectTransform>();
+            // The roots the screens go under: scaled by the UI scale setting, and not.
+            foreach (string root in new[] { "NotScaledUI", "ScaledUI" })
+            {
+                GameObject rootObject = new GameObject(root);
+                rootObject.transform.SetParent(canvas.transform, false);
+                EngineLoop.SetSerializedField(uiBehaviour, root == "ScaledUI" ? "m_scaledUI" : "m_notScaledUI", rootObject.AddComponent<RectTransform>());
+            }
             GameObject blackout = new GameObject("Blackout");
             blackout.transform.SetParent(canvas.transform, false);
             UIBlackoutBehaviour blackoutBehaviour = blackout.AddComponent<UIBlackoutBehaviour>();
@@ -292,6 +305,14 @@ namespace PhoenixStart
             GameObject pleaseWait = new GameObject("PleaseWait");
             pleaseWait.transform.SetParent(canvas.transform, false);
             EngineLoop.SetSerializedField(uiBehaviour, "m_pleaseWaitScreen", pleaseWait.AddComponent<PleaseWaitBehaviour>());
+
+            // The sound settings (the settings pop-up reads and sets them) and their mixer.
+            GameObject audio = Inactive("AudioSettings");
+            AudioSettingsBehaviour audioSettings = audio.AddComponent<AudioSettingsBehaviour>();
+            EngineLoop.SetSerializedField(audioSettings, "m_mainAudioMixer", new UnityEngine.Audio.AudioMixer());
+            EngineLoop.SetSerializedField(audioSettings, "m_musicVolumeCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
+            EngineLoop.SetSerializedField(audioSettings, "m_soundVolumeCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
+            audio.SetActive(true);
 
             framework.SetActive(true);
             tutorial.SetActive(true);

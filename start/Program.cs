@@ -6,8 +6,12 @@
 // the game data (127.0.0.1:7777): start the server stand-in first (see README, "Start").
 // The chat screen has no picture either: "say <room> <text>" sends as its Send button does (room 0 guild, 1 world,
 // 2 recruit), and the messages, joins and leaves that arrive are printed.
+// Nor do the screens: "screens" prints the open screens (top last) and the texts on the top one, "press <name> [row]
+// [args]" presses a button of the top screen (or calls the public method of that name, as the prefab's button
+// would), "type <field> <text>" types into an input field of the top screen (see UiPrefabs).
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
 using System.Threading;
 using DalviVan.GameFramework.Unity;
 using Phoenix;
@@ -47,8 +51,16 @@ namespace PhoenixStart
                 while (game != null && lines.TryDequeue(out line))
                 {
                     string[] say = line.Trim().Split(new[] { ' ' }, 3);
+                    string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    int row = 0;
                     if (say[0] == "say" && say.Length == 3)
                         game.CommandsManager.QueueCommandLine("g_sendChatMessage", new ChatMessageCommandArgs(game.Player.Name, say[2], (long)game.Player.ServerID, (ChatRoom)int.Parse(say[1])));
+                    else if (say[0] == "screens")
+                        Console.WriteLine(UiPrefabs.Describe());
+                    else if (say[0] == "press" && words.Length > 1)
+                        Console.WriteLine(UiPrefabs.Press(words[1], words.Length > 2 && int.TryParse(words[2], out row) ? row : 0, words.Skip(3).ToArray()));
+                    else if (say[0] == "type" && say.Length == 3)
+                        Console.WriteLine(UiPrefabs.TypeText(say[1], say[2]));
                     else if (line.Trim().Length > 0)
                         GameBoot.Execute(line.Trim());
                 }

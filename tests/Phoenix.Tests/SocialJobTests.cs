@@ -407,9 +407,9 @@ namespace Phoenix.Tests
         public void NewsDataLoadsFromLoopback()
         {
             Assert.True(GameFixture.RunUntil(() => PhoenixGame.NewsDataManager.FindDataByID(4000) != null, 5));
-            NewsData news = new NewsManager(Game).GetNewsDataToShow();
-            Assert.NotNull(news);
-            Assert.Equal("Welcome", news.Name);
+            Assert.Equal("Welcome", PhoenixGame.NewsDataManager.FindDataByID(4000).Name);
+            // The edit screen shows the news it loaded (g_pushPopUp newsScreen 4000), which marks it shown.
+            Assert.True(GameFixture.RunUntil(() => GameBase.GameSettings.GetString("NewsLastShown_4000", "") != "", 5));
         }
 
         [Fact]

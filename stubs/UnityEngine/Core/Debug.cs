@@ -21,7 +21,7 @@ namespace UnityEngine
             lock (s_Lock)
             {
                 if (type == LogType.Log) Console.Out.WriteLine(text);
-                else Console.Error.WriteLine(type + ": " + text);
+                else Console.Error.WriteLine(type + ": " + text + (type == LogType.Exception ? "\n" + stackTrace : ""));
             }
             Application.RaiseLog(text, stackTrace, type);
         }

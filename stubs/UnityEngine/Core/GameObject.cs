@@ -85,7 +85,7 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        internal Component AddComponent(Type componentType)
+        public Component AddComponent(Type componentType)
         {
             if (componentType == typeof(Transform)) return m_Transform;
             if (componentType == typeof(RectTransform))
@@ -116,7 +116,7 @@ namespace UnityEngine
             return default(T);
         }
 
-        internal Component GetComponent(Type type)
+        public Component GetComponent(Type type)
         {
             foreach (Component c in m_Components)
             {
