@@ -6,8 +6,9 @@
 // a blank object of the field's kind (Text, Button, Image, Slider, InputField, ScrollRect, GameObject, Transform, the
 // game's own behaviours, filled in turn) named after the field, in a holder of that name (the code hides a label
 // through its parent, as the prefab's groups let it); arrays and lists of s_arrayLengths' length (else
-// DEFAULT_ARRAY_LENGTH); a reference whose field name ends in "Prefab" is a prefab asset of its own; a reference to a
-// game behaviour that an enclosing object already carries is that one. Art, sound and animation stay blank.
+// DEFAULT_ARRAY_LENGTH); a reference whose field name ends in "Prefab(s)" is a prefab asset of its own; a reference to a
+// game behaviour that the prefab already holds (an enclosing object's, or for a single reference any) is that one.
+// Art, sound and animation stay blank.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,7 +25,8 @@ namespace PhoenixStart
         private const int DEFAULT_ARRAY_LENGTH = 4;
         private const int MAX_DEPTH = 4;
 
-        // Prefabs that hold more than one behaviour, or objects that the code looks up by name.
+        // What a prefab (by name) or the object of a serialized reference ("Type.m_field") holds beyond its behaviour
+        // or kind: more behaviours, or objects that the code looks up by name.
         private static readonly Dictionary<string, Action<GameObject>> s_prefabs = new Dictionary<string, Action<GameObject>>
         {
             // The pop-up template: the first child ("Window") holds MainPanel (the content goes under it, Background
@@ -69,7 +71,42 @@ namespace PhoenixStart
                     }
                     EngineLoop.SetSerializedField(go.GetComponent<UISettingsPopUpBehaviour>(), "m_languageButtons", buttons);
                 } },
+            // The warm-up screen is saved inactive: its OnEnable clears the input receivers, which the edit screen it
+            // replaces gives back only when it is destroyed at the end of that frame.
+            { "UIWarmUpBehaviour", go => go.SetActive(false) },
+            { "UIBattleBehaviour.m_spellsSlots", go => Slots<SpellSlotsBehaviour, SpellSlotBehaviour>(go, "SpellSlot", true) },
+            { "UIBattleBehaviour.m_unitsSlots", go => Slots<UnitSlotsBehaviour, UnitSlotBehaviour>(go, "UnitSlot", false) },
+            // The town preview: a back button that goes home.
+            { "PlayerPreview", go => Calls(Child(go, "BackButton"), "g_switchMode edit") },
+            // The shop's category tabs (a label, a counter) and their item lists (the list behaviour in "ItemList").
+            { "UIShopItemsPanelBehaviour.m_listButtons", go =>
+                {
+                    go.AddComponent<UIShopCategoryBehaviour>();
+                    Child(go, "Text").AddComponent<Text>();
+                    Child(Child(go, "counter"), "Text").AddComponent<Text>();
+                } },
+            { "UIShopItemsPanelBehaviour.m_shopItemListPrefabs", go => Child(go, "ItemList").AddComponent<UIShopItemListBehaviour>() },
+            { "UIShopItemListBehaviour.m_shopItemPrefab", go => go.AddComponent<UIShopItemBehaviour>() },
         };
+
+        // The battle screen's slot bars: a slot a deck place (at most 6), each a button with the parts its code finds by
+        // name; the spell bar shows the slots it has spells for ("SpellSlot<i>", saved hidden).
+        private static void Slots<TBar, TSlot>(GameObject bar, string name, bool hidden) where TBar : Component where TSlot : Component
+        {
+            bar.AddComponent<TBar>();
+            for (int i = 0; i < 6; i++)
+            {
+                GameObject slot = Child(bar, name + i);
+                slot.SetActive(!hidden);
+                slot.AddComponent<Image>();
+                slot.AddComponent<Button>();
+                slot.AddComponent<Animator>();
+                EngineLoop.SetSerializedField(slot.AddComponent<TSlot>(), "m_slotIndex", i);
+                foreach (string label in new[] { "Label", "Cost", "Supply" })
+                    Child(slot, label).AddComponent<Text>();
+                Child(slot, "Icon").AddComponent<Image>();
+            }
+        }
 
         // Buttons whose saved calls run console commands (UIExecuteConsoleCommandBehaviour.ExecuteCommand):
         // "Type.field" -> the command lines, in order.
@@ -226,16 +263,22 @@ namespace PhoenixStart
             }
             if (IsGameBehaviour(type))
             {
+                Transform root = owner.transform;
                 for (Transform up = owner.transform; up != null; up = up.parent)
                 {
+                    root = up;
                     Component enclosing = up.gameObject.GetComponent(type);
                     if (enclosing != null)
                         return enclosing;
                 }
+                // A single reference to a behaviour that the prefab already holds elsewhere is that one.
+                MonoBehaviour held = name.EndsWith("]") ? null : root.gameObject.GetComponentsInChildren<MonoBehaviour>(true).FirstOrDefault(type.IsInstanceOfType);
+                if (held != null)
+                    return held;
             }
             if (type.IsAbstract || depth >= MAX_DEPTH)
                 return null;
-            bool prefab = name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase);
+            bool prefab = key.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase) || key.EndsWith("Prefabs", StringComparison.OrdinalIgnoreCase);
             GameObject go = NewObject(name, prefab ? null : NewObject(name, owner.transform).transform);
             Type[] holds;
             foreach (Type held in s_holds.TryGetValue(key, out holds) ? holds : Type.EmptyTypes)
@@ -243,8 +286,11 @@ namespace PhoenixStart
             string[] commands;
             if (s_commands.TryGetValue(key, out commands))
                 Calls(go, commands);
+            Action<GameObject> extra;
+            if (s_prefabs.TryGetValue(key, out extra))
+                extra(go);
             UnityEngine.Object made = type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
-            FillOwn(go, depth + 1);
+            FillTree(go, depth + 1);
             return made;
         }
 

@@ -20,5 +20,15 @@ namespace Phoenix.Tests
             PhoenixActor townHall = Assert.Single(buildings, b => b.PlayerMapBuilding.ID == PhoenixGame.CurrentGameData.TownHallBuilding);
             Assert.Equal(10, townHall.PlayerMapBuilding.X);
         }
+
+        // The UI data's prefab, built as the engine loads it: the edit screen opens and its own code sets its labels.
+        [Fact]
+        public void EditScreenOpensWithThePlayersResources()
+        {
+            GameFixture.Boot();
+
+            string gold = "resourceText[1]: " + GameFixture.Game.Player.ResourceManager.GetResource(CurrencyType.Soft1);
+            Assert.True(GameFixture.RunUntil(() => PhoenixStart.UiPrefabs.Describe().StartsWith("Screens: UIEditModeBehaviour") && PhoenixStart.UiPrefabs.Describe().Contains(gold), 10));
+        }
     }
 }
