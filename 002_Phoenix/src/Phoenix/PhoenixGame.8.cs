@@ -167,14 +167,14 @@ namespace Phoenix
         {
             string[] args = commandArgs.Args;
 
-            // Five args select a server replay request: builder hall level, enemy town hall level,
-            // replaceDefender and an enemy name. Any other count plays the currently loaded
-            // replay.
-            if (args.Length == 5) //Hacky way to replay and to avoid error for missing array index with other commands which does not have 5 components
+            // Five args or more select a server replay request: builder hall level, enemy town hall
+            // level, replaceDefender and an enemy name (the words left, as a name may hold spaces).
+            // Fewer play the currently loaded replay.
+            if (args.Length >= 5) //Hacky way to replay and to avoid error for missing array index with other commands which does not have 5 components
             {
                 uint playerBuilderHallLevel = 0;
 
-                // The Length checks always pass inside this branch, because Length is exactly 5.
+                // The Length checks always pass inside this branch, because Length is at least 5.
                 // Only the parse result decides.
                 if (args.Length > 1 && !uint.TryParse(args[1], out playerBuilderHallLevel))
                 {
@@ -206,7 +206,7 @@ namespace Phoenix
 
                 if (args.Length > 4)
                 {
-                    m_temporaryEnemyName = args[4];
+                    m_temporaryEnemyName = string.Join(" ", args, 4, args.Length - 4);
                 }
 
                 ReplaysManager.RequestReplay(playerBuilderHallLevel, enemyTownHallLevel, replaceDefender);
@@ -587,9 +587,10 @@ namespace Phoenix
                 int diffY = buildingActors[i].PlayerMapBuilding.Y - anchorY;
 
                 // All target positions are validated before anything is changed. If one fails, the
-                // command returns without touching the map and leaves Result unchanged.
+                // command returns without touching the map.
                 if (!ValidateBuildPosition(buildingActors[i], anchorX + diffY, anchorY - diffX, buildingActors))
                 {
+                    commandArgs.Result = false;
                     return;
                 }
             }

@@ -848,6 +848,7 @@ namespace Phoenix
                 if (!ulong.TryParse(args[i], out input))
                 {
                     PhoenixLog.LogError("Error: Failed parsing data");
+                    commandArgs.Result = false;
                     return;
                 }
                 ids.Add(input);
