@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace RVO {
 	/**
 	 * Represents a (directed) line. The line of points \f$ p \f$

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace RVO
 {
     class Obstacle
