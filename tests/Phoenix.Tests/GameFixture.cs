@@ -13,7 +13,8 @@ namespace Phoenix.Tests
     /// One booted game per test process, as the start program boots it (start/GameBoot.cs): the bundles built from
     /// GameData/ into a fresh temporary data folder, the server stand-in in this process on a free loopback port
     /// (its new players get GameData/PlayersMaps/newplayer.player.json), the launcher scene, then frames until the
-    /// player's base is on screen (edit mode, its map loaded). Commands run as the game's buttons send them.
+    /// player's base is on screen (edit mode, its map loaded); then the server reads GameData/ as the start program's
+    /// does (--data). Commands run as the game's buttons send them.
     /// </summary>
     public static class GameFixture
     {
@@ -57,6 +58,7 @@ namespace Phoenix.Tests
                     ? null : "The game did not reach its base screen";
                 if (s_bootFailure != null)
                     throw new TimeoutException(s_bootFailure);
+                Server.LoadGameData(GameBoot.FindGameData());
             }
         }
 

@@ -340,24 +340,16 @@ namespace Phoenix.Tests
                 Config.Current.i_mapDraggingDeadZone = deadZone;
             }
 
-            // Pop-up tools: a name the UI data does not map is refused, a known one is announced.
-            List<string> popUps = new List<string>();
-            PhoenixGame.PopUpPushedDelegate pushed = name => popUps.Add(name);
-            game.PopUpPushed += pushed;
-            try
-            {
-                Exec("g_pushPopUp noSuchPopUp");
-                Exec("g_pushPopUp settings");
-                Exec("g_appendPopUp quitGame");
-                Exec("g_popAllPopUps");
-                GameFixture.RunUntil(() => false, 0.3);
-                Assert.Equal(new[] { "settings", "quitGame" }, popUps);
-                Assert.False(UIBehaviour.Instance.IsAnyPopUpOpened());
-            }
-            finally
-            {
-                game.PopUpPushed -= pushed;
-            }
+            // Pop-up tools: a name the UI data does not map is refused, a known one opens.
+            Exec("g_popAllPopUps");
+            Exec("g_pushPopUp noSuchPopUp");
+            Assert.False(UIBehaviour.Instance.IsAnyPopUpOpened());
+            Exec("g_pushPopUp settings");
+            Exec("g_appendPopUp quitGame");
+            Assert.True(GameFixture.RunUntil(() => UIBehaviour.Instance.IsPopUpOpened("settings") && UIBehaviour.Instance.IsPopUpOpened("quitGame"), 3));
+            Exec("g_popAllPopUps");
+            GameFixture.RunUntil(() => false, 0.3);
+            Assert.False(UIBehaviour.Instance.IsAnyPopUpOpened());
 
             // Start without the server: the local map, then edit mode.
             Player serverPlayer = game.Player;

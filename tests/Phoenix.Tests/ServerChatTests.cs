@@ -121,7 +121,9 @@ namespace Phoenix.Tests
             PhoenixGame game = GameFixture.Game;
             List<string> received = new List<string>();
             PhoenixGame.ChatMessageRecivedDelegate onMessage = (from, message, userId, room) => { lock (received) received.Add(room + "|" + userId + "|" + message); };
+            PhoenixGame.UserJoinedChatDelegate onJoined = (user, room) => { lock (received) received.Add(room + "|" + user + " joined"); };
             game.ChatMessageRecived += onMessage;
+            game.UserJoinedChat += onJoined;
             try
             {
                 GameFixture.Run("g_guildCreate Talkers 0 0 1 false true hi");
@@ -157,17 +159,12 @@ namespace Phoenix.Tests
                     }
                 };
                 string gameNick = room + "@muc.chat.local/" + NetworkManager.Singleton.AccountId + "." + game.Player.Name;
-                ManualResetEvent gameInRoom = new ManualResetEvent(false);
-                mateConfiguration.PresenceReceived += (client, from, to, type) =>
-                {
-                    if (from != null && from.ToString() == gameNick && type != "unavailable")
-                        gameInRoom.Set();
-                };
                 XMPPClient mateChat = Chat(mateConfiguration, room, mate.Key + ".Mate", true);
-                Assert.True(GameFixture.RunUntil(() => gameInRoom.WaitOne(0), 10), "the game is not in its guild's room");
+                // The game's own chat client sees the mate in the room: it is in the room itself.
+                Assert.True(GameFixture.RunUntil(() => { lock (received) return received.Contains("Guild|Mate joined"); }, 10), "the game is not in its guild's room");
 
                 game.CommandsManager.QueueCommandLine("g_sendChatMessage", new ChatMessageCommandArgs(game.Player.Name, "hello mate", (long)game.Player.ServerID, ChatRoom.Guild));
-                GameFixture.RunUntil(() => arrived.WaitOne(0), 10);
+                Assert.True(GameFixture.RunUntil(() => arrived.WaitOne(0), 10), "the mate did not get the game's message");
                 Assert.Equal(gameNick + "|hello mate", mateGot);
 
                 mateChat.SendRoomChatMessage(room, "hi leader");
@@ -176,6 +173,7 @@ namespace Phoenix.Tests
             finally
             {
                 game.ChatMessageRecived -= onMessage;
+                game.UserJoinedChat -= onJoined;
                 GameFixture.Run("g_chatLogout");
                 if (game.Player.GuildID != 0)
                 {

@@ -50,6 +50,16 @@ namespace Phoenix.Tests
                 Net.SendMessage(EMessageType.eClient_GuildLeave, new CClient_GuildLeave { SessionInfo = Session, PlayerId = Id, GuildId = guildId });
                 Guild(Id);
             }
+
+            /// <summary>A won 3-star attack, reported as its game reports one; then its battle log (the reply: all is stored).</summary>
+            public void WinAttack(uint defenderId)
+            {
+                ulong battleId = Ask<CServer_PvPBattleStarted>(EMessageType.eClient_PvPStartBattle, new CClient_PvPStartBattle { SessionInfo = Session, DefenderId = defenderId },
+                    EMessageType.eServer_PvPBattleStarted).BattleId;
+                Net.SendMessage(EMessageType.eClient_BattleResult, new CClient_BattleResult { SessionInfo = Session, BattleId = battleId, AttackerWon = true, AttackerPercentage = 100 });
+                Command("g_registerPvPBattleResult " + battleId + " won " + defenderId + " 3 0 0 0 0 0 False");
+                Ask<CServer_PvPBattlesLog>(EMessageType.eClient_PvPGetBattlesLog, new CClient_PvPGetBattlesLog { SessionInfo = Session, PlayerId = Id }, EMessageType.eServer_PvPBattlesLog);
+            }
         }
 
         /// <summary>The game's account creates a guild through its own line (g_guildCreate) and becomes its leader.</summary>
@@ -240,11 +250,24 @@ namespace Phoenix.Tests
                 Assert.True(GameFixture.RunUntil(() => !Game.WaitingForCTADetails, 5));
                 Assert.DoesNotContain(other.Id, Game.GuildManager.CallToArms.CanReceive);
 
+                // The mate's two 3-star wins (150 fame each) reach the first fame level: the chest opens once, its reward to the inbox.
+                int elixir = Game.Player.ResourceManager.GetResource(CurrencyType.Soft2), gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
+                other.WinAttack(Game.Player.ServerID);
+                other.WinAttack(Game.Player.ServerID);
+                GameFixture.Run("g_getGuildData");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.ChestState == (uint)EGuildChestState.eChestUnlocked, 5));
+                GameFixture.Run("g_guildOpenChest");
+                GameFixture.Run("g_guildGetMembers");
+                Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.FindGuildPlayerByID(Game.Player.ServerID).ChestState == (uint)EGuildChestState.eChestCollected, 5));
+                GameFixture.Run("g_requestMailList");
+                Assert.True(GameFixture.RunUntil(() => Game.MailsManager.Mails.Exists(m => m.Title == "Wolves"), 5));
+                GameFixture.Run("g_consumeMailReward " + Game.MailsManager.Mails.Find(m => m.Title == "Wolves").ID);
+                Assert.Equal(gems + 2, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
+
                 DisbandGuildInGame();
-                // Leave the gold as it was.
-                GameFixture.Run("g_setResourcesFromServer " + gold + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
-                    + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " "
-                    + Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
+                // Leave the resources as they were.
+                GameFixture.Run("g_setResourcesFromServer " + gold + " " + elixir + " "
+                    + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " " + gems);
             }
         }
 

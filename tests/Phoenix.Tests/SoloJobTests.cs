@@ -6,7 +6,8 @@ namespace Phoenix.Tests
     /// <summary>
     /// The solo jobs (issue 12) as the game's buttons send them, on the booted game: chapter 3000 with missions 30 and
     /// 31 (their maps GameData/PlayersMaps/solo_mission1/2, a town hall each; mission ids are bits of
-    /// SoloMode.MissionProgress, so they stay below 256; record 0 is the finished start the first mission hangs on).
+    /// SoloMode.MissionProgress, so they stay below 256; record 0 is the finished start the first mission hangs on;
+    /// mission 30's rune comes from gatcha machine 5001).
     /// The battle is fought with the soldiers of BattleJobTests.
     /// </summary>
     public class SoloJobTests
@@ -30,6 +31,7 @@ namespace Phoenix.Tests
             Assert.False(Cmd("g_startMission 31"));
             Assert.False(Cmd("g_collectChest 3000 1"));                                           // no stars yet
 
+            int runes = Game.Player.Inventory.Runes.Count;
             Assert.True(Cmd("g_startMission 30"));
             Assert.True(GameFixture.RunUntil(() => Game.BattleManager != null && Game.BattleManager.BattleState == BattleManager.State.WarmUp
                 && Game.EnemyPlayer != null && Game.CurrentSoloMission == 30, 10));
@@ -40,6 +42,7 @@ namespace Phoenix.Tests
             Assert.Equal(BattleManager.BattleWonPlayer.Attacker, Game.BattleManager.WhoWon);
             solo = Game.Player.SoloManager;                                                       // the battle made the player anew
             Assert.Equal(3, solo.GetMissionScore(30));
+            Assert.Equal(runes + 1, Game.Player.Inventory.Runes.Count);                          // the rune the server drew from the mission's gatcha machine (521)
             Assert.Equal(-1, Game.CurrentSoloMission);
             Assert.True(Cmd("g_switchMode edit"));
 
