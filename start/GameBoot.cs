@@ -329,7 +329,8 @@ namespace PhoenixStart
         /// <summary>One frame of the engine loop, with its time advanced by the wall clock.</summary>
         public static void RunFrame()
         {
-            EngineLoop.RunFrame();
+            lock (FrameLock)
+                EngineLoop.RunFrame();
         }
 
         /// <summary>Runs frames (about 60 a second, on the wall clock) until the condition holds or the time is up.</summary>

@@ -1,9 +1,12 @@
 // The start program: the engine's part and no more. It builds the game's bundles from GameData/, loads the
 // launcher scene, runs the engine's frame loop, and hands each line typed on standard input to the game
 // (GameFrameworkBehavior.ExecuteCommand, as the game's buttons do); the game's log goes to the console.
-// Usage: Start [<GameData folder>]   (default: the repository's GameData)
+// Usage: Start [<GameData folder>] [<server stand-in options>: --chat-prosody <config>, --min-build N]
+//        (default: the repository's GameData)
 // The game connects to the server named in the settings (Phoenix.ServerHost / Phoenix.ServerPort) or else in
-// the game data (127.0.0.1:7777): start the server stand-in first (see README, "Start").
+// the game data (127.0.0.1:7777). Where that is a loopback address no server answers at, the program hosts the
+// server stand-in there itself (its new players get the new player's map, it reads the game data) with the options
+// given; "server <line>" goes to that server's console (accounts, maintenance, kick, endseason, replay).
 // The chat screen has no picture either: "say <room> <text>" sends as its Send button does (room 0 guild, 1 world,
 // 2 recruit), and the messages, joins and leaves that arrive are printed.
 // Nor do the screens: "screens" prints the open screens (top last) and the texts on the top one, "press <name> [row]
@@ -11,11 +14,17 @@
 // would), "type <field> <text>" types into an input field of the top screen (see UiPrefabs).
 using System;
 using System.Collections.Concurrent;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
+using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
 using Phoenix;
+using PhoenixServer;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace PhoenixStart
 {
@@ -33,7 +42,15 @@ namespace PhoenixStart
                 inputClosed = true;
             }) { IsBackground = true }.Start();
 
-            GameBoot.Boot(args.Length > 0 ? args[0] : GameBoot.FindGameData());
+            string gameData = args.Length > 0 && !args[0].StartsWith("--") ? args[0] : GameBoot.FindGameData();
+            GameServer server = null;
+            // Before the launcher connects (the game scene loaded, its game data read).
+            SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                if (scene.buildIndex == 1 && server == null)
+                    server = HostServer(gameData, args.SkipWhile(a => !a.StartsWith("--")).ToArray());
+            };
+            GameBoot.Boot(gameData);
             DateTime quitAt = DateTime.MaxValue;
             PhoenixGame chatShown = null;
             while (!Application.quitRequested && DateTime.UtcNow < quitAt)
@@ -61,6 +78,8 @@ namespace PhoenixStart
                         Console.WriteLine(UiPrefabs.Press(words[1], words.Length > 2 && int.TryParse(words[2], out row) ? row : 0, words.Skip(3).ToArray()));
                     else if (say[0] == "type" && say.Length == 3)
                         Console.WriteLine(UiPrefabs.TypeText(say[1], say[2]));
+                    else if (say[0] == "server" && server != null)
+                        Console.WriteLine(server.ExecuteConsoleLine(line.Trim().Substring("server".Length)));
                     else if (line.Trim().Length > 0)
                         GameBoot.Execute(line.Trim());
                 }
@@ -71,6 +90,26 @@ namespace PhoenixStart
             }
             Application.Quit();
             return 0;
+        }
+
+        /// <summary>The server stand-in on the game's server address, when that is a loopback address no server answers at.</summary>
+        private static GameServer HostServer(string gameData, string[] options)
+        {
+            string host = GameBase.GameSettings.GetString(SettingsKey.PHOENIX_SERVER_HOST, PhoenixGame.CurrentGameData.ServerUrl);
+            int port = GameBase.GameSettings.GetInt(SettingsKey.PHOENIX_SERVER_PORT, PhoenixGame.CurrentGameData.ServerPort);
+            IPAddress address;
+            if (!IPAddress.TryParse(host, out address) || !IPAddress.IsLoopback(address))
+                return null;
+            try
+            {
+                using (new TcpClient(host, port))
+                    return null;
+            }
+            catch (SocketException) { }
+            GameServer server = PhoenixServer.Program.Host(new[] { "--port", port.ToString(), "--map", Path.Combine(gameData, GameBoot.NEW_PLAYER_MAP), "--data", gameData }
+                .Concat(options).ToArray());
+            GameBoot.FrameLock = server.RequestLock;
+            return server;
         }
     }
 }

@@ -18,6 +18,16 @@ namespace PhoenixServer
     {
         public static int Main(string[] args)
         {
+            GameServer server = Host(args);
+            for (string line; (line = Console.ReadLine()) != null; )
+                Console.WriteLine(server.ExecuteConsoleLine(line));
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+
+        /// <summary>The server of the options (see Usage) listening on 127.0.0.1, each connection served on a thread of its own.</summary>
+        public static GameServer Host(string[] args)
+        {
             int port = 7777;
             string map = null;
             string data = null;
@@ -42,12 +52,15 @@ namespace PhoenixServer
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine("PhoenixServer listening on 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
-            new Thread(() => { for (string line; (line = Console.ReadLine()) != null; ) Console.WriteLine(server.ExecuteConsoleLine(line)); }) { IsBackground = true }.Start();
-            while (true)
+            new Thread(() =>
             {
-                TcpClient client = listener.AcceptTcpClient();
-                new Thread(() => server.Serve(client)) { IsBackground = true }.Start();
-            }
+                while (true)
+                {
+                    TcpClient client = listener.AcceptTcpClient();
+                    new Thread(() => server.Serve(client)) { IsBackground = true }.Start();
+                }
+            }) { IsBackground = true }.Start();
+            return server;
         }
     }
 }
