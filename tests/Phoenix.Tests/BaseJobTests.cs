@@ -189,6 +189,12 @@ namespace Phoenix.Tests
             Assert.Equal(20, Building(Tree).X);
             Assert.Equal(20, Building(Tree).Y);
             Assert.DoesNotContain("exec g_move", Log);
+
+            // A quarter turn around the town hall that would put the tree off the map ((25,10) to (10,-5)) is refused, not sent.
+            GameFixture.Run("g_moveBuilding 2 25 10");
+            GameFixture.Run("g_rotateSelection 1 2");
+            Assert.Equal(25, Building(Tree).X);
+            Assert.DoesNotContain("exec g_rotateSelection", Log);
         }
 
         [Fact]

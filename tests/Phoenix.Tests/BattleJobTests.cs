@@ -114,6 +114,7 @@ namespace Phoenix.Tests
             Assert.True(Cmd("g_playReplay " + log.BattleId + " " + log.ReplayStorageId + " true " + log.OpponentName));
             Assert.True(GameFixture.RunUntil(() => Game.GlobalGameState == PhoenixGame.GameState.ReplayMode && Game.BattleManager != battle
                 && Game.BattleManager.BattleState == BattleManager.State.WarmUp, 10));
+            Assert.Equal(battleId, Game.ReplaysManager.LastWatchedReplayId);   // fetched from the server, also for a name with spaces ("Player 2")
             Assert.True(Cmd("g_warmUpFinish"));
             Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
             Assert.Equal(BattleManager.BattleWonPlayer.Attacker, Game.BattleManager.WhoWon);
