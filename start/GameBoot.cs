@@ -80,9 +80,11 @@ namespace PhoenixStart
                 File.WriteAllBytes(Path.Combine(objectsData, path + ".json"), bytes.Length > 0 ? bytes : new byte[] { 0x10, 0x00 });
             }
             File.Copy(Path.Combine(gameData, "ObjectsData", "Localization.db"), Path.Combine(objectsData, "Localization.db"), true);
-            // Tutorial scripts (TutorialScripts.db ScriptPath, bundle ObjectsData) are XML text assets.
-            foreach (string script in Directory.GetFiles(Path.Combine(gameData, "ObjectsData"), "*.xml"))
-                File.Copy(script, Path.Combine(objectsData, Path.GetFileName(script)), true);
+            // Text assets of the bundle ObjectsData: tutorial scripts (TutorialScripts.db ScriptPath, XML) and the bad
+            // words list (PhoenixGame.db BadWordsDictionary).
+            foreach (string pattern in new[] { "*.xml", "*.txt" })
+                foreach (string script in Directory.GetFiles(Path.Combine(gameData, "ObjectsData"), pattern))
+                    File.Copy(script, Path.Combine(objectsData, Path.GetFileName(script)), true);
 
             foreach (string folder in new[] { "BehaviorTrees", "PlayersMaps" })
             {

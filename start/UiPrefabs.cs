@@ -69,6 +69,41 @@ namespace PhoenixStart
                     }
                     EngineLoop.SetSerializedField(go.GetComponent<UISettingsPopUpBehaviour>(), "m_languageButtons", buttons);
                 } },
+            // Guild creation: the scroll stops of its five panels, and of the edit mode's panels.
+            { "UIGuildsCreatePopUpBehaviour", go =>
+                {
+                    EngineLoop.SetSerializedField(go.GetComponent<UIGuildsCreatePopUpBehaviour>(), "m_panelPositions", new[] { 0f, 0.25f, 0.5f, 0.75f, 1f });
+                    EngineLoop.SetSerializedField(go.GetComponent<UIGuildsCreatePopUpBehaviour>(), "m_editPanelPositions", new[] { 0f, 400f, 800f });
+                } },
+            // The guild window: its tabs are prefabs it instantiates; buttons open the options and the guild's edit.
+            { "UIGuildMultiPanelPopUpBehaviour", go =>
+                {
+                    foreach (string tab in new[] { "m_guildWarsPanel", "m_guildMembersPanel", "m_guildLevelingPanel", "m_guildChestPanel" })
+                    {
+                        FieldInfo field = typeof(UIGuildMultiPanelPopUpBehaviour).GetField(tab, BindingFlags.Instance | BindingFlags.NonPublic);
+                        field.SetValue(go.GetComponent<UIGuildMultiPanelPopUpBehaviour>(), Build("UI/" + field.FieldType.Name).GetComponent(field.FieldType));
+                    }
+                    Calls(Child(go, "OptionsButton"), "g_pushPopUp guildOptions");
+                    Calls(Child(go, "EditButton"), "g_pushPopUp createGuild true");
+                } },
+            // The guild search for a player in no guild: its create button.
+            { "GuildSearch", go =>
+                {
+                    go.AddComponent<UIPopUpWindowBehaviour>();
+                    Calls(Child(go, "CreateButton"), "g_pushPopUp createGuild");
+                } },
+            // The guild's disband and leave confirmations: yes sends it and closes the guild's windows, no closes.
+            { "GuildDisbandConfirm", go => Confirm(go, "g_guildDisband", "g_popAllPopUps") },
+            { "GuildLeaveConfirm", go => Confirm(go, "g_guildLeave", "g_popAllPopUps") },
+            // A donation to a guild task (gold, elixir, rune dust), then the tasks again.
+            { "GuildTaskDonate", go =>
+                {
+                    go.AddComponent<UIConfirmPopUpBehaviour>();
+                    Calls(Child(go, "DonateGold"), "g_guildDonateTask 2 100 0 0", "g_getGuildTasks", "g_popPopUp");
+                    Calls(Child(go, "DonateElixir"), "g_guildDonateTask 3 0 100 0", "g_getGuildTasks", "g_popPopUp");
+                    Calls(Child(go, "DonateRuneDust"), "g_guildDonateTask 5 0 0 100", "g_getGuildTasks", "g_popPopUp");
+                    Calls(Child(go, "CloseButton"), "g_popPopUp");
+                } },
         };
 
         // Buttons whose saved calls run console commands (UIExecuteConsoleCommandBehaviour.ExecuteCommand):
@@ -84,6 +119,8 @@ namespace PhoenixStart
         {
             // The currency counters, indexed by CurrencyType: gems, gold, elixir.
             { "UIEditModeBehaviour.m_resourceCounters", 3 }, { "UIEditModeBehaviour.m_resourceText", 3 }, { "UIEditModeBehaviour.m_resourceBarEffect", 3 },
+            // The guild chest's five fame levels (GuildChestData) and their rewards.
+            { "UIGuildChestPanelBehaviour.m_guildFameLevels", 5 }, { "UIGuildChestPanelBehaviour.m_guildRewardLevels", 5 },
         };
 
         // What the object of a serialized reference holds beyond its field's kind, where the code looks it up:
@@ -91,6 +128,15 @@ namespace PhoenixStart
         private static readonly Dictionary<string, Type[]> s_holds = new Dictionary<string, Type[]>
         {
             { "UIEditModeBehaviour.m_resourceCounters", new[] { typeof(Slider) } },
+            // Buttons whose target graphic the guild creation greys out; its edit buttons are buttons.
+            { "UIGuildsCreatePopUpBehaviour.m_buttons", new[] { typeof(Image) } }, { "UIGuildsCreatePopUpBehaviour.m_messageButton", new[] { typeof(Image) } },
+            { "UIGuildsCreatePopUpBehaviour.m_nameButton", new[] { typeof(Image) } }, { "UIGuildsCreatePopUpBehaviour.m_editButtons", new[] { typeof(Button) } },
+            // The rows of the guild's lists: the behaviour each row prefab carries; a member's call to arms button shows its state.
+            { "UIGuildMembersPanelBehaviour.m_memberBarPrefab", new[] { typeof(UIGuildMemberBarBehaviour) } },
+            { "UIGuildMembersPanelBehaviour.m_memberPendingBarPrefab", new[] { typeof(UIGuildPendingMemberBarBehaviour) } },
+            { "UIGuildMemberBarBehaviour.m_grantCTAButton", new[] { typeof(Text) } },
+            { "UIGuildOptionsPopUpBehaviour.m_memberPrefab", new[] { typeof(UIGuildOptionsMemberBarBehaviour) } },
+            { "UIGuildContribPopUpBehaviour.m_memberPrefab", new[] { typeof(UIGuildContribMemberBarBehaviour) } },
         };
 
         private static Dictionary<string, Type> s_behaviourTypes;
@@ -159,6 +205,14 @@ namespace PhoenixStart
             UIExecuteConsoleCommandBehaviour execute = go.AddComponent<UIExecuteConsoleCommandBehaviour>();
             foreach (string command in commands)
                 button.onClick.AddPersistentListener(execute, "ExecuteCommand", command);
+        }
+
+        // A confirmation pop-up: its yes button runs the commands, its no button closes it.
+        private static void Confirm(GameObject go, params string[] commands)
+        {
+            go.AddComponent<UIConfirmPopUpBehaviour>();
+            Calls(Child(go, "YesButton"), commands);
+            Calls(Child(go, "NoButton"), "g_popPopUp");
         }
 
         private static void FillTree(GameObject go, int depth)
