@@ -1,0 +1,87 @@
+using System.Linq;
+using DalviVan.GameFramework;
+using PhoenixStart;
+using Xunit;
+
+namespace Phoenix.Tests
+{
+    /// <summary>
+    /// The guild pop-ups on the booted game (GameFixture), pushed from their flows and pressed as the start program's
+    /// "press" and "type" lines do; a second player is a second connection to the server stand-in.
+    /// </summary>
+    public class GuildPopUpTests
+    {
+        private static PhoenixGame Game { get { return GameFixture.Game; } }
+
+        private static string Top()
+        {
+            return UiPrefabs.Describe().Split('\n')[0].Split(' ').Last();
+        }
+
+        private static void Press(string name, string opens, params string[] args)
+        {
+            Assert.StartsWith("Pressed", UiPrefabs.Press(name, 0, args));
+            if (opens != null)
+                Assert.True(GameFixture.RunUntil(() => Top() == opens, 5), "top: " + Top());
+        }
+
+        [Fact]
+        public void GuildIsCreatedAnApplicationAcceptedItsNameChangedAndItIsDisbandedThroughItsPopUps()
+        {
+            GameFixture.Boot();
+            // The edit screen shows the news once they have loaded (it notes them shown as it queues them): then the
+            // base is brought on top.
+            GameFixture.RunUntil(() => GameBase.GameSettings.GetString("NewsLastShown_4000", "") != "", 5);
+            GameFixture.RunUntil(() => false, 0.5);
+            GameFixture.Run("g_popAllPopUps");
+            try
+            {
+                using (ServerConnection other = new ServerConnection(GameFixture.Port, "Hoot"))
+                {
+                    Press("OpenGuildsPanel", "GuildSearch");
+                    Press("CreateButton", "UIGuildsCreatePopUpBehaviour");
+                    // No name: the creation refuses it and sends nothing.
+                    Press("Create", null);
+                    GameFixture.RunUntil(() => false, 0.5);
+                    Assert.Null(Game.GuildManager.CurrentGuildData);
+                    UiPrefabs.TypeText("guildName", "Owls");
+                    UiPrefabs.TypeText("guildMessage", "welcome all");
+                    Press("Create", "UIGuildCreatedPopUpBehaviour");
+                    Assert.Equal("welcome all", Game.GuildManager.CurrentGuildData.Message);
+
+                    // The application shows in the guild window's members tab; its pop-up accepts it.
+                    Assert.True(other.Apply(Game.Player.GuildID));
+                    GameFixture.Run("g_popAllPopUps");
+                    Press("OpenGuildsPanel", "UIGuildMultiPanelPopUpBehaviour");
+                    Press("SelectPanel", null, "members");
+                    Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("name: Hoot"), 5));
+                    Press("OnSeeRequest", "UIGuildViewApplicationPopUpBehaviour");
+                    Press("OnRecruitButton", "UIGuildMultiPanelPopUpBehaviour");
+                    Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData?.FindGuildPlayerByID(other.Id) != null, 5));
+
+                    // The guild's edit sends the options it builds (GuildChangeOptionsCommandArgs).
+                    Press("EditButton", "UIGuildsCreatePopUpBehaviour");
+                    UiPrefabs.TypeText("guildName", "Crows");
+                    Press("ChangeName", "UIMessagePopUpBehaviour");
+                    Assert.Equal("Crows", Game.GuildManager.CurrentGuildData.Name);
+
+                    GameFixture.Run("g_popAllPopUps");
+                    Press("OpenGuildsPanel", "UIGuildMultiPanelPopUpBehaviour");
+                    Press("OptionsButton", "UIGuildOptionsPopUpBehaviour");
+                    Press("OnDisbandGuild", "GuildDisbandConfirm");
+                    Press("YesButton", null);
+                    Assert.True(GameFixture.RunUntil(() => Game.Player.GuildID == 0, 5));
+                }
+            }
+            finally
+            {
+                GameFixture.Run("g_popAllPopUps");
+                if (Game.Player.GuildID != 0)
+                {
+                    GameFixture.Run("g_getGuildData");
+                    GameFixture.Run("g_guildDisband");
+                }
+            }
+        }
+    }
+}
