@@ -290,15 +290,19 @@ namespace PhoenixServer
             s.Send(EMessageType.eServer_UpdateProtectionTime, new CServer_UpdateProtectionTime { SessionInfo = new CSessionInfo { sessionToken = s.Token }, PlayerId = s.Account.Id, ProtectionTimeEnd = end });
         }
 
-        /// <summary>Gifts to friends: noted for the sender (838), and a social reward mail to the accounts with those Facebook ids.</summary>
+        /// <summary>
+        /// Gifts to friends: noted for the sender (838), and a social reward mail to the accounts with those Facebook ids,
+        /// carrying the summoner dust of a gift to a playing friend (the game data's SummonerDustGiftForPlayingPlayers).
+        /// </summary>
         private void SendSocialGifts(Session s, CClient_SendSocialGifts m)
         {
+            uint dust = PhoenixGame.CurrentGameData != null ? (uint)PhoenixGame.CurrentGameData.SummonerDustGiftForPlayingPlayers : 0;
             foreach (ulong recipient in m.RecipientsIds)
             {
                 Gifts(s.Account.Id).Add(new SocialGift { RecipientId = recipient, Time = Now() });
                 foreach (KeyValuePair<uint, ulong> facebook in m_facebookIds)
                     if (facebook.Value == recipient && recipient != 0)
-                        AddMail(facebook.Key, EMailType.eSocialReward, DisplayName(s.Account), new MailBlob(), m.FacebookId);
+                        AddMail(facebook.Key, EMailType.eSocialReward, DisplayName(s.Account), new MailBlob { SummonerDust = dust }, m.FacebookId);
             }
         }
     }
