@@ -2601,8 +2601,8 @@ public class UIEditModeBehaviour : MonoBehaviour
         int myLeague = m_game.LeagueManager.CurrentLeague;
         LeaguesData leagueData = PhoenixGame.LeaguesDataManager.FindDataByID(myLeague);
 
-        // Only league id 0 continues; every other existing league id exits here.
-        if (leagueData != null && leagueData.ID != 0)
+        // A league of id 0 or unknown to the data is no league to enter.
+        if (leagueData == null || leagueData.ID == 0)
         {
             yield break;
         }
