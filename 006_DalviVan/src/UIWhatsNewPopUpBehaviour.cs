@@ -84,8 +84,9 @@ public class UIWhatsNewPopUpBehaviour : UIPopUpWindowBehaviour
 	IEnumerator LoadPrefabCoroutine(string prefabName, string assetName)
 	{
 		// The bundle file name is the bundle name plus ".unity3d_" and the build's MULTIAPK
-		// suffix.
-		string PREFAB_DATA_URL = Uri.EscapeUriString("https://cdn.example/NewsBundles/Android/" + prefabName + ".unity3d_" + GameVersion.MULTIAPK); 
+		// suffix; it sits beside the news table (the folder of the news data URL setting).
+		string newsDataUrl = GameBase.GameSettings.GetString(SettingsKey.NEWS_DATA_URL, "http://cdn.example/NewsBundles/Android/NewsData.db.json");
+		string PREFAB_DATA_URL = Uri.EscapeUriString(newsDataUrl.Substring(0, newsDataUrl.LastIndexOf('/') + 1) + prefabName + ".unity3d_" + GameVersion.MULTIAPK); 
 		
 		using (WWW prefabWWW = new WWW(Uri.EscapeUriString(PREFAB_DATA_URL)))
 		{
