@@ -285,6 +285,8 @@ namespace PhoenixStart
 
             GameObject ui = Inactive("InGameUI");
             UIBehaviour uiBehaviour = ui.AddComponent<UIBehaviour>();
+            // The UI's sound source: UIBehaviour plays its clips through it and hands out its mixer group.
+            ui.AddComponent<AudioSource>();
             GameObject canvas = new GameObject("Canvas");
             canvas.transform.SetParent(ui.transform, false);
             canvas.AddComponent<Canvas>();

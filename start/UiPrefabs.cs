@@ -122,6 +122,22 @@ namespace PhoenixStart
                     Calls(Child(go, "DonateRuneDust"), "g_guildDonateTask 5 0 0 100", "g_getGuildTasks", "g_popPopUp");
                     Calls(Child(go, "CloseButton"), "g_popPopUp");
                 } },
+            // The protection shop: an item per ProtectionShop record, its name set in the inspector.
+            { "UIProtectionPopUp", go =>
+                {
+                    foreach (string item in new[] { "Protection1h", "Protection7d" })
+                        EngineLoop.SetSerializedField(Child(go, item).AddComponent<UIProtectionItemBehaviour>(), "m_itemName", item);
+                } },
+            // The league lists: the height of a row (a list adds rows until its view's height is covered).
+            { "UILeaguesViewPopUpBehaviour.m_leaguePanel", go => EngineLoop.SetSerializedField(go.AddComponent<UILeaguePanelBehaviour>(), "m_itemHeight", 100f) },
+            { "UILeaguesViewPopUpBehaviour.m_previousLeaguePanel", go => EngineLoop.SetSerializedField(go.AddComponent<UILeaguePanelBehaviour>(), "m_itemHeight", 100f) },
+            { "UILeaguesViewPopUpBehaviour.m_globalPlayerPanel", go => EngineLoop.SetSerializedField(go.AddComponent<UILeagueGlobalPlayerBehaviour>(), "m_itemHeight", 100f) },
+            // A league's rewards panel: the amounts, found by name.
+            { "UILeagueInfoPopUpBehaviour.m_rewardPanels", go =>
+                {
+                    foreach (string reward in new[] { "Gold", "Elixir", "Gems", "Dust", "SilverKey", "GoldKey" })
+                        Child(Child(go, reward), "Amount").AddComponent<Text>();
+                } },
         };
 
         // The battle screen's slot bars: a slot a deck place (at most 6), each a button with the parts its code finds by
@@ -149,6 +165,11 @@ namespace PhoenixStart
         {
             { "UICircularContextMenuBehaviour.m_infoButton", new[] { "g_pushPopUp buildingInfo" } },
             { "UIUpgradePopUpBehaviour.m_upgradeButton", new[] { "g_upgradeSelection", "g_popPopUp" } },
+            // The edit screen's inbox, leagues, protection shop and PvP progress buttons.
+            { "UIEditModeBehaviour.m_inboxButton", new[] { "g_pushPopUp inbox" } },
+            { "UIEditModeBehaviour.m_leaguesButton", new[] { "g_pushPopUp leaguesView" } },
+            { "UIEditModeBehaviour.m_protectionButton", new[] { "g_pushPopUp protection" } },
+            { "UIEditModeBehaviour.m_rewardsButton", new[] { "g_pushPopUp rewardsScreen" } },
         };
 
         // Arrays that the code indexes past DEFAULT_ARRAY_LENGTH, or that must match a table: "Type.field" -> length.
@@ -158,6 +179,8 @@ namespace PhoenixStart
             { "UIEditModeBehaviour.m_resourceCounters", 3 }, { "UIEditModeBehaviour.m_resourceText", 3 }, { "UIEditModeBehaviour.m_resourceBarEffect", 3 },
             // The guild chest's five fame levels (GuildChestData) and their rewards.
             { "UIGuildChestPanelBehaviour.m_guildFameLevels", 5 }, { "UIGuildChestPanelBehaviour.m_guildRewardLevels", 5 },
+            // A rewards panel a league after "no league" (Leagues.db).
+            { "UILeagueInfoPopUpBehaviour.m_rewardPanels", 1 },
         };
 
         // What the object of a serialized reference holds beyond its field's kind, where the code looks it up:
@@ -174,6 +197,9 @@ namespace PhoenixStart
             { "UIGuildMemberBarBehaviour.m_grantCTAButton", new[] { typeof(Text) } },
             { "UIGuildOptionsPopUpBehaviour.m_memberPrefab", new[] { typeof(UIGuildOptionsMemberBarBehaviour) } },
             { "UIGuildContribPopUpBehaviour.m_memberPrefab", new[] { typeof(UIGuildContribMemberBarBehaviour) } },
+            // The PvP progress screen's title and stage rows (instantiated, then their behaviour is looked up).
+            { "UIRewardsScreenPopUpBehaviour.m_progressTitlePrefab", new[] { typeof(UIProgressTitleItem) } },
+            { "UIRewardsScreenPopUpBehaviour.m_progressStagePrefab", new[] { typeof(UIProgressStageItem) } },
         };
 
         private static Dictionary<string, Type> s_behaviourTypes;
@@ -325,8 +351,9 @@ namespace PhoenixStart
                     if (enclosing != null)
                         return enclosing;
                 }
-                // A single reference to a behaviour that the prefab already holds elsewhere is that one.
-                MonoBehaviour held = name.EndsWith("]") ? null : root.gameObject.GetComponentsInChildren<MonoBehaviour>(true).FirstOrDefault(type.IsInstanceOfType);
+                // A single reference to a behaviour that the prefab already holds elsewhere is that one (unless its
+                // own object has a row).
+                MonoBehaviour held = name.EndsWith("]") || s_prefabs.ContainsKey(key) ? null : root.gameObject.GetComponentsInChildren<MonoBehaviour>(true).FirstOrDefault(type.IsInstanceOfType);
                 if (held != null)
                     return held;
             }
