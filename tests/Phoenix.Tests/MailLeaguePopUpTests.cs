@@ -1,0 +1,72 @@
+using System.Collections.Generic;
+using DalviVan.GameFramework;
+using PhoenixStart;
+using Xunit;
+
+namespace Phoenix.Tests
+{
+    /// <summary>
+    /// The mail and league pop-ups (issue 22) on the booted game, opened and pressed as the start program's lines do
+    /// (UiPrefabs.Press on the top screen), their texts read from its text view (UiPrefabs.Describe).
+    /// </summary>
+    public class MailLeaguePopUpTests
+    {
+        private static PhoenixGame Game { get { return GameFixture.Game; } }
+
+        /// <summary>Boots; the edit screen on top (its news, shown once two seconds after it opens, closed first).</summary>
+        private static void EditScreenOnTop()
+        {
+            GameFixture.Boot();
+            GameFixture.RunUntil(() => GameBase.GameSettings.GetString("NewsLastShown_4000", "") != "", 5);
+            GameFixture.RunUntil(() => UIBehaviour.Instance.IsPopUpOpened("newsScreen"), 1);
+            GameFixture.Run("g_popAllPopUps");
+            Assert.StartsWith("Screens: UIEditModeBehaviour", UiPrefabs.Describe());
+        }
+
+        private static void ConsumeMails()
+        {
+            GameFixture.Run("g_requestMailList");
+            foreach (MailData mail in new List<MailData>(Game.MailsManager.Mails))
+                GameFixture.Run("g_consumeMailReward " + mail.ID);
+        }
+
+        [Fact]
+        public void SeasonRewardIsCollectedInTheInbox()
+        {
+            EditScreenOnTop();
+            // A season with no battle yet ranks the game's account, the first one, first: the first place's reward.
+            GameFixture.Server.EndLeagueSeason();
+            ConsumeMails();
+            GameFixture.Server.EndLeagueSeason();
+
+            Assert.Equal("Pressed inboxButton.", UiPrefabs.Press("inboxButton", 0, new string[0]));
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("gemsAmount: 10"), 5));
+            int gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
+            UiPrefabs.Press("Collect", 0, new string[0]);
+            Assert.True(GameFixture.RunUntil(() => Game.Player.ResourceManager.GetResource(CurrencyType.Hard1) == gems + 10, 5));
+            Assert.DoesNotContain("gemsAmount", UiPrefabs.Describe());
+
+            GameFixture.Run("g_popAllPopUps");
+            GameFixture.Run("g_setResourcesFromServer " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft1) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
+                + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " " + gems);
+        }
+
+        [Fact]
+        public void LeaguesViewShowsTheLeagueItsPlayersAndTheGlobalRanking()
+        {
+            EditScreenOnTop();
+
+            Assert.Equal("Pressed leaguesButton.", UiPrefabs.Press("leaguesButton", 0, new string[0]));
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("leagueName: League_Bronze")
+                && Game.LeagueManager.CurrentLeagueData.Exists(e => e.PlayerId == Game.Player.ServerID), 5));
+            string name = "name: " + Game.LeagueManager.CurrentLeagueData.Find(e => e.PlayerId == Game.Player.ServerID).Name;
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains(name), 5), UiPrefabs.Describe() + name);
+
+            // The global players' tab: the player's row with their PvP rank.
+            UiPrefabs.Press("SelectTab", 0, new[] { "2" });
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("pvpRank: Rank_Recruit") && UiPrefabs.Describe().Contains(name), 5));
+
+            GameFixture.Run("g_popAllPopUps");
+        }
+    }
+}
