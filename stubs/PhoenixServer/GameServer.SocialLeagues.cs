@@ -273,7 +273,8 @@ namespace PhoenixServer
             Log(s, "consumed mail " + args[1]);
         }
 
-        // g_buyProtection <protection shop id>: the protection end grows by the item's duration, as in the game (779).
+        // g_buyProtection <protection shop id>: the protection end grows by the item's duration, as in the game (779),
+        // from now when no protection runs.
         private void BuyProtection(Session s, string[] args)
         {
             int id;
@@ -286,7 +287,7 @@ namespace PhoenixServer
             }
             long end;
             m_protectionEnd.TryGetValue(s.Account.Id, out end);
-            m_protectionEnd[s.Account.Id] = end += item.Duration;
+            m_protectionEnd[s.Account.Id] = end = Math.Max(end, Now()) + item.Duration;
             s.Send(EMessageType.eServer_UpdateProtectionTime, new CServer_UpdateProtectionTime { SessionInfo = new CSessionInfo { sessionToken = s.Token }, PlayerId = s.Account.Id, ProtectionTimeEnd = end });
         }
 
