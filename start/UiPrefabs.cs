@@ -122,6 +122,19 @@ namespace PhoenixStart
                     Calls(Child(go, "DonateRuneDust"), "g_guildDonateTask 5 0 0 100", "g_getGuildTasks", "g_popPopUp");
                     Calls(Child(go, "CloseButton"), "g_popPopUp");
                 } },
+            // The inbox: its tabs (attack log, defence log, mail), each holding its list.
+            { "UIInboxPopUpBehaviour", go =>
+                {
+                    string[] lists = { "m_attackLogRoot", "m_defenseLogRoot", "m_messagesLogRoot" };
+                    GameObject holder = Child(go, "tabs");
+                    GameObject[] tabs = new GameObject[lists.Length];
+                    for (int i = 0; i < lists.Length; i++)
+                    {
+                        tabs[i] = Child(holder, "tabs[" + i + "]");
+                        EngineLoop.SetSerializedField(go.GetComponent<UIInboxPopUpBehaviour>(), lists[i], Child(tabs[i], lists[i].Substring(2)).transform);
+                    }
+                    EngineLoop.SetSerializedField(go.GetComponent<UIInboxPopUpBehaviour>(), "m_tabs", tabs);
+                } },
             // The protection shop: an item per ProtectionShop record, its name set in the inspector.
             { "UIProtectionPopUp", go =>
                 {

@@ -40,6 +40,8 @@ namespace Phoenix.Tests
             GameFixture.Server.EndLeagueSeason();
 
             Assert.Equal("Pressed inboxButton.", UiPrefabs.Press("inboxButton", 0, new string[0]));
+            Assert.True(GameFixture.RunUntil(() => UIBehaviour.Instance.IsPopUpOpened("inbox"), 5));
+            UiPrefabs.Press("SetTab", 0, new[] { "2" });
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("gemsAmount: 10"), 5));
             int gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
             UiPrefabs.Press("Collect", 0, new string[0]);
@@ -60,7 +62,7 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("leagueName: League_Bronze")
                 && Game.LeagueManager.CurrentLeagueData.Exists(e => e.PlayerId == Game.Player.ServerID), 5));
             string name = "name: " + Game.LeagueManager.CurrentLeagueData.Find(e => e.PlayerId == Game.Player.ServerID).Name;
-            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains(name), 5), UiPrefabs.Describe() + name);
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains(name), 5));
 
             // The global players' tab: the player's row with their PvP rank.
             UiPrefabs.Press("SelectTab", 0, new[] { "2" });
