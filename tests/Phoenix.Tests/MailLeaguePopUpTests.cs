@@ -54,7 +54,7 @@ namespace Phoenix.Tests
         }
 
         [Fact]
-        public void LeaguesViewShowsTheLeagueItsPlayersAndTheGlobalRanking()
+        public void LeaguesViewShowsTheLeagueAndItsPlayersAndProtectionIsBought()
         {
             EditScreenOnTop();
 
@@ -63,12 +63,21 @@ namespace Phoenix.Tests
                 && Game.LeagueManager.CurrentLeagueData.Exists(e => e.PlayerId == Game.Player.ServerID), 5));
             string name = "name: " + Game.LeagueManager.CurrentLeagueData.Find(e => e.PlayerId == Game.Player.ServerID).Name;
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains(name), 5));
+            GameFixture.Run("g_popPopUp");
 
-            // The global players' tab: the player's row with their PvP rank.
-            UiPrefabs.Press("SelectTab", 0, new[] { "2" });
-            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("pvpRank: Rank_Recruit") && UiPrefabs.Describe().Contains(name), 5));
+            // The protection shop's first item (ProtectionShop 4000: an hour for 10 gems).
+            int gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
+            long end = Game.PvPLocalPlayerProtectionEndTime;
+            Assert.Equal("Pressed protectionButton.", UiPrefabs.Press("protectionButton", 0, new string[0]));
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("title: Protection_1h"), 5));
+            UiPrefabs.Press("Buy", 0, new string[0]);
+            Assert.True(GameFixture.RunUntil(() => Game.Player.HasProtection(), 5));
+            Assert.Equal(gems - 10, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
+            Assert.StartsWith("Screens: UIEditModeBehaviour", UiPrefabs.Describe());
 
-            GameFixture.Run("g_popAllPopUps");
+            GameFixture.Run("g_setResourcesFromServer " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft1) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
+                + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " " + gems);
+            Game.PvPLocalPlayerProtectionEndTime = end;
         }
     }
 }
