@@ -59,6 +59,9 @@ namespace Phoenix.Tests
                 if (s_bootFailure != null)
                     throw new TimeoutException(s_bootFailure);
                 Server.LoadGameData(GameBoot.FindGameData());
+                // Two seconds after it opens the edit screen shows the news of GameData/News; closed as the user would.
+                if (RunUntil(() => UIBehaviour.Instance.IsPopUpOpened("newsScreen"), 5))
+                    Run("g_popPopUp");
             }
         }
 

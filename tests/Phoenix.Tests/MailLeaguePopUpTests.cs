@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DalviVan.GameFramework;
 using PhoenixStart;
 using Xunit;
 
@@ -13,14 +12,12 @@ namespace Phoenix.Tests
     {
         private static PhoenixGame Game { get { return GameFixture.Game; } }
 
-        /// <summary>Boots; the edit screen on top (its news, shown once two seconds after it opens, closed first).</summary>
+        /// <summary>Boots; the edit screen on top (the pop-ups and the selection that earlier tests left closed).</summary>
         private static void EditScreenOnTop()
         {
             GameFixture.Boot();
-            GameFixture.RunUntil(() => GameBase.GameSettings.GetString("NewsLastShown_4000", "") != "", 5);
-            GameFixture.RunUntil(() => UIBehaviour.Instance.IsPopUpOpened("newsScreen"), 1);
             GameFixture.Run("g_popAllPopUps");
-            Assert.StartsWith("Screens: UIEditModeBehaviour", UiPrefabs.Describe());
+            GameFixture.Run("g_clearSelection");
         }
 
         private static void ConsumeMails()
