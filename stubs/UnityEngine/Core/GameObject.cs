@@ -137,14 +137,15 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
+        // The object asked is searched even when inactive; its children only when active (or includeInactive).
         private T GetComponentInChildren<T>(bool includeInactive)
         {
-            if (!includeInactive && !activeInHierarchy) return default(T);
             T own = GetComponent<T>();
             if (own != null) return own;
             for (int i = 0; i < m_Transform.childCount; i++)
             {
-                T found = m_Transform.GetChild(i).gameObject.GetComponentInChildren<T>(includeInactive);
+                GameObject child = m_Transform.GetChild(i).gameObject;
+                T found = includeInactive || child.activeInHierarchy ? child.GetComponentInChildren<T>(includeInactive) : default(T);
                 if (found != null) return found;
             }
             return default(T);

@@ -124,9 +124,15 @@ namespace UnityEngine
         public float outTangent { get; set; }
     }
 
+    // Serializable as in the engine: a curve field of a behaviour is never null (a new curve has no keys).
+    [System.Serializable]
     public class AnimationCurve
     {
         private Keyframe[] m_Keys;
+
+        public AnimationCurve() : this(new Keyframe[0])
+        {
+        }
 
         public AnimationCurve(params Keyframe[] keys)
         {
