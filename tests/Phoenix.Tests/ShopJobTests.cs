@@ -15,7 +15,7 @@ namespace Phoenix.Tests
     /// The shop, in-app purchases, rune chests, runes and keys on the booted game (GameFixture), with the game data's
     /// records 5001.. (GameData/ObjectsData): rune lab shop entry 5003 (building 5001, 600 gold), products gems_pouch
     /// (5001, 100 gems) and gems_chest, runes of might 5001 (tiers 5001/5002: HpMod 1.5, HpAdd 10), swiftness 5002 and
-    /// flame 5003, chests 5001 (silver key 5001, 20 gems, loot 3:1 might/swiftness) and 5002 (gold key 5002, 60 gems).
+    /// flame 5003, chests 5001 (silver key 1, 20 gems, loot 3:1 might/swiftness) and 5002 (gold key 2, 60 gems).
     /// Each test first sets the balance as the server does (g_setResourcesFromServer), so the tests need no order.
     /// </summary>
     public class ShopJobTests : IDisposable
@@ -332,12 +332,12 @@ namespace Phoenix.Tests
             Assert.All(drawn, id => Assert.Contains(id, new[] { 5001, 5002 }));
 
             // As the rune shop does with a multi-chest answer: the runes, then the chest (key first, else gems).
-            GameFixture.Run("g_itemAdd 5001");
+            GameFixture.Run("g_itemAdd 1");
             GameFixture.Run("g_runeAddMultiple " + string.Join(" ", drawn) + " 20");
             GameFixture.Run("g_openRuneShopChest 5001");
 
             Assert.Equal(runesBefore + 3, Player.Inventory.Runes.Count);
-            Assert.Null(Player.FindItemOfType(5001));
+            Assert.Null(Player.FindItemOfType(1));
             Assert.Equal(100, Balance(CurrencyType.Hard1));
 
             GameFixture.Run("g_openRuneShopChest 5001");
@@ -471,14 +471,14 @@ namespace Phoenix.Tests
         [Fact]
         public void KeyIsConsumedOnce()
         {
-            GameFixture.Run("g_itemAdd 5002 2");
-            int key = NewestItem(5002);
-            int keys = Player.Inventory.Items.Count(i => i.DatabaseID == 5002);
+            GameFixture.Run("g_itemAdd 2 2");
+            int key = NewestItem(2);
+            int keys = Player.Inventory.Items.Count(i => i.DatabaseID == 2);
 
             GameFixture.Run("g_itemConsume " + key);
             List<string> log = LogOf("g_itemConsume " + key, "g_itemConsume x");
 
-            Assert.Equal(keys - 1, Player.Inventory.Items.Count(i => i.DatabaseID == 5002));
+            Assert.Equal(keys - 1, Player.Inventory.Items.Count(i => i.DatabaseID == 2));
             Assert.Null(Player.Inventory.Items.FirstOrDefault(i => i.InventoryID == key));
             Assert.Contains("Error: Invalid arguments for command!", log);
         }
