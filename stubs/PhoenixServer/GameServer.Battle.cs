@@ -63,6 +63,7 @@ namespace PhoenixServer
 
             m_commands["g_registerPvPBattleResult"] = RegisterPvPBattleResult;
             m_commands["g_getRunesFromChest"] = GetRunesFromChest;
+            m_commands["g_collectChest"] = CollectChest;
             m_commands["g_warmUpFinish"] = WarmUpFinish;
         }
 
@@ -234,6 +235,7 @@ namespace PhoenixServer
 
         private ObjectDataManager<ChestData> m_chests;
         private ObjectDataManager<SoloMapData> m_soloMaps;
+        private ObjectDataManager<SoloChapterData> m_soloChapters;
         private RunesGatchaMachineCache m_gatchaMachines;
 
         /// <summary>
@@ -254,6 +256,7 @@ namespace PhoenixServer
                 GameBase.FileSystem = new DataFolderFileSystem(folder);
                 m_chests = LoadTable<ChestData>("Chests.db");
                 m_soloMaps = LoadTable<SoloMapData>("SoloMaps.db");
+                m_soloChapters = LoadTable<SoloChapterData>("SoloChapters.db");
                 PhoenixGame.RuneEntityManager = LoadTable<RuneEntityData>("RuneEntityData.db");
                 PhoenixGame.RunesGatchaMachineLootTablesManager = LoadTable<RunesGatchaMachineLootTableData>("RunesGatchaMachineLootTables.db");
                 PhoenixGame.RunesGatchaMachinesManager = LoadTable<RunesGatchaMachineData>("RunesGatchaMachines.db");
@@ -320,9 +323,25 @@ namespace PhoenixServer
             if (args.Length < 2 || !int.TryParse(args[1], out chestId) || (args.Length > 2 && !int.TryParse(args[2], out n)))
                 return;
             ChestData chest = GameDataLoaded ? m_chests.FindDataByID(chestId) : null;
+            SendRunes(s, chestId, chest != null ? chest.GatchaID : RunesGatchaMachineData.NullGatchaId, n);
+        }
+
+        // g_collectChest <chapter> <chest> (collected on the client): a rune from the machine the chapter names for it.
+        private void CollectChest(Session s, string[] args)
+        {
+            int chapterId, chestId;
+            if (args.Length < 3 || !int.TryParse(args[1], out chapterId) || !int.TryParse(args[2], out chestId))
+                return;
+            SoloChapterData chapter = GameDataLoaded ? m_soloChapters.FindDataByID(chapterId) : null;
+            SendRunes(s, chestId, chapter != null ? chapter.GetGatchaIdForChest(chestId) : RunesGatchaMachineData.NullGatchaId, 1);
+        }
+
+        /// <summary>The runes drawn for a chest (none without a machine), as the client's chest waits for them (520).</summary>
+        private void SendRunes(Session s, int chestId, int gatchaMachineId, int n)
+        {
             CServer_PlayerGetRunesResult result = new CServer_PlayerGetRunesResult { SessionInfo = new CSessionInfo { sessionToken = s.Token }, ChestId = chestId };
-            if (chest != null)
-                result.Runes.AddRange(DrawRunes(s.Account, chest.GatchaID, n));
+            if (gatchaMachineId != RunesGatchaMachineData.NullGatchaId)
+                result.Runes.AddRange(DrawRunes(s.Account, gatchaMachineId, n));
             Log(s, "chest " + chestId + ": " + string.Join(" ", result.Runes));
             s.Send(EMessageType.eServer_PlayerGetRunesResult, result);
         }

@@ -4,7 +4,7 @@ using Xunit;
 namespace Phoenix.Tests
 {
     /// <summary>
-    /// The solo jobs (issue 12) as the game's buttons send them, on the booted game: chapter 3000 with missions 30 and
+    /// The solo jobs (issue 12) as the game's buttons send them, on the booted game: chapter 0 with missions 30 and
     /// 31 (their maps GameData/PlayersMaps/solo_mission1/2, a town hall each; mission ids are bits of
     /// SoloMode.MissionProgress, so they stay below 256; record 0 is the finished start the first mission hangs on).
     /// The battle is fought with the soldiers of BattleJobTests.
@@ -28,7 +28,7 @@ namespace Phoenix.Tests
             SoloManager solo = Game.Player.SoloManager;
             Assert.False(solo.IsMissionAvailable(PhoenixGame.SoloMapsManager.FindDataByID(31)));   // its parent is not done
             Assert.False(Cmd("g_startMission 31"));
-            Assert.False(Cmd("g_collectChest 3000 1"));                                           // no stars yet
+            Assert.False(Cmd("g_collectChest 0 1"));                                           // no stars yet
 
             Assert.True(Cmd("g_startMission 30"));
             Assert.True(GameFixture.RunUntil(() => Game.BattleManager != null && Game.BattleManager.BattleState == BattleManager.State.WarmUp
@@ -50,9 +50,9 @@ namespace Phoenix.Tests
             Assert.Equal(gems + 5, Game.Player.Bank.HardCurrency);
             Assert.False(Cmd("g_collectMissionReward 30 chest"));
 
-            Assert.True(Cmd("g_collectChest 3000 1"));
-            Assert.False(Cmd("g_collectChest 3000 1"));
-            Assert.False(Cmd("g_collectChest 3000 2"));                                           // 6 stars needed
+            Assert.True(Cmd("g_collectChest 0 1"));
+            Assert.False(Cmd("g_collectChest 0 1"));
+            Assert.False(Cmd("g_collectChest 0 2"));                                           // 6 stars needed
             Assert.False(Cmd("g_startMission 30"));                                               // finished
             Assert.True(Game.Player.SoloManager.IsMissionAvailable(PhoenixGame.SoloMapsManager.FindDataByID(31)));
             Assert.False(Cmd("g_finishCurrentMission 31 3"));                                     // not the current mission
