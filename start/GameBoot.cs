@@ -200,6 +200,8 @@ namespace PhoenixStart
         /// <summary>Installs the scenes and the placeholders and loads scene 0 (the launcher) over bundles already built.</summary>
         public static void StartEngine()
         {
+            // The game's build target: its store is the Android bridge, its products are named by their Google ids.
+            Application.SetPlatform(RuntimePlatform.Android);
             EngineLoop.ResourceProvider = (path, type) => Placeholder(path, type);
             EngineLoop.BundleAssetProvider = (bundle, path, type) => Placeholder(path, type);
             SceneManager.sceneBuilder = BuildScene;

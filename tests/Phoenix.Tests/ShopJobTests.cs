@@ -144,37 +144,9 @@ namespace Phoenix.Tests
             Assert.Equal(9, Balance(CurrencyType.Hard1));
         }
 
-        // Payments come up as the game starts them when its config names a game id (the test data names none).
-        private static readonly object s_paymentsLock = new object();
-        private static bool s_paymentsStarted;
-
-        private static void StartPayments()
-        {
-            lock (s_paymentsLock)
-            {
-                if (s_paymentsStarted)
-                    return;
-                s_paymentsStarted = true;
-                // The store's product ids are the Android ones.
-                RuntimePlatform platform = Application.platform;
-                Application.SetPlatform(RuntimePlatform.Android);
-                Config.Current.pi_gameID = "phoenix-test";
-                try
-                {
-                    Payments.GetInstance().Initialize();
-                }
-                finally
-                {
-                    Config.Current.pi_gameID = "";
-                    Application.SetPlatform(platform);
-                }
-            }
-        }
-
         [Fact]
         public void UnpaidStoreBuysNothingAndTheVerifierIsNeverAsked()
         {
-            StartPayments();
             SetBalance(1000, 1000, 0, 100);
 
             List<string> log = new List<string>();
@@ -198,7 +170,6 @@ namespace Phoenix.Tests
         [Fact]
         public void PaidStoreAnswerGoesOnToTheVerifierAndTheProductTheServerGrantsAddsItsGems()
         {
-            StartPayments();
             SetBalance(1000, 1000, 0, 100);
             InAppProductData pouch = PhoenixGame.InAppProductDataManager.FindDataByName("gems_pouch");
             List<string> log = new List<string>();
