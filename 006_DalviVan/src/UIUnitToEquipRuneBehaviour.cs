@@ -73,6 +73,7 @@ public class UIUnitToEquipRuneBehaviour : UIPopUpWindowBehaviour
         tabCounter.Add(0);
         tabCounter.Add(0);
         tabCounter.Add(0);
+        tabCounter.Add(0);
         for (int i = 0; i < game.Player.Unlocks.Units.Count; i++) {
             UnlockEntity unlockedEntity = game.Player.Unlocks.Units[i];
             UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(unlockedEntity.DatabaseID);
