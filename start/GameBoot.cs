@@ -285,6 +285,7 @@ namespace PhoenixStart
 
             GameObject ui = Inactive("InGameUI");
             UIBehaviour uiBehaviour = ui.AddComponent<UIBehaviour>();
+            ui.AddComponent<AudioSource>();   // the UI's sounds (pop-ups take its mixer group for theirs)
             GameObject canvas = new GameObject("Canvas");
             canvas.transform.SetParent(ui.transform, false);
             canvas.AddComponent<Canvas>();

@@ -1,8 +1,9 @@
 // The engine's part for the game's UI prefabs (not game code): what Unity's deserializer hands the game when it
 // loads a UI prefab, and a text view of the open screens in place of a picture.
 // A UI prefab path is "UI/[folders/]<name>": the prefab carries the game behaviour that <name> names (the folders
-// tell apart prefabs that share a behaviour), plus what its row in s_prefabs adds. Each serialized reference of a
-// game behaviour in it (public or [SerializeField], left empty) is then set as the prefab's own object would set it:
+// tell apart prefabs that share a behaviour), plus what its row in s_prefabs adds ("[folders/]<name>", else <name>).
+// Each serialized reference of a game behaviour in it (public or [SerializeField], left empty unless s_unset says so)
+// is then set as the prefab's own object would set it:
 // a blank object of the field's kind (Text, Button, Image, Slider, InputField, ScrollRect, GameObject, Transform, the
 // game's own behaviours, filled in turn) named after the field, in a holder of that name (the code hides a label
 // through its parent, as the prefab's groups let it); arrays and lists of s_arrayLengths' length (else
@@ -14,6 +15,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -24,7 +26,8 @@ namespace PhoenixStart
         private const int DEFAULT_ARRAY_LENGTH = 4;
         private const int MAX_DEPTH = 4;
 
-        // Prefabs that hold more than one behaviour, or objects that the code looks up by name.
+        // Prefabs (by name) and the objects of serialized references ("Type.field") that hold more than one behaviour,
+        // or objects that the code looks up by name.
         private static readonly Dictionary<string, Action<GameObject>> s_prefabs = new Dictionary<string, Action<GameObject>>
         {
             // The pop-up template: the first child ("Window") holds MainPanel (the content goes under it, Background
@@ -69,6 +72,128 @@ namespace PhoenixStart
                     }
                     EngineLoop.SetSerializedField(go.GetComponent<UISettingsPopUpBehaviour>(), "m_languageButtons", buttons);
                 } },
+            // The edit screen's missions button (UISoloTaskButtonBehaviour: the tasks list, the PvP unlocked message).
+            { "UIEditModeBehaviour", go => Child(go, "SoloTaskButton").AddComponent<UISoloTaskButtonBehaviour>() },
+            // The play menu: its PvP button prepares a battle (UIShowAdventureButtonBehaviour), its chapter panel opens
+            // the solo chapters, its adventure button closes it for the adventure preview.
+            { "UIPlayPopUpBehaviour", go =>
+                {
+                    GameObject pvp = Child(go, "PvPButton");
+                    pvp.AddComponent<Button>().onClick.AddPersistentListener(pvp.AddComponent(BehaviourTypes()["UIShowAdventureButtonBehaviour"]), "ShowPreparation");
+                    Calls(Child(go, "ChapterButton"), "g_pushPopUp soloMode");
+                    Calls(Child(go, "AdventureButton"), "g_popPopUp", "g_pushPopUp adventurePreview");
+                } },
+            // The solo chapters: one child per chapter under "Chapters".
+            { "UISoloModePopUpBehaviour", go => Child(Child(go, "Chapters"), "Chapter1") },
+            // The adventure map: its animation on the same object (both scroll the map's and the chapter's views), a
+            // button back from a chapter to the map and one home to the base.
+            { "UIAdventurePopUpBehaviour", go =>
+                {
+                    GameObject back = Child(go, "BackButton");
+                    back.AddComponent<Button>().onClick.AddPersistentListener(back.AddComponent(BehaviourTypes()["UIAdventureBackButton"]), "Back");
+                    GameObject home = Child(go, "HomeButton");
+                    home.AddComponent<Button>().onClick.AddPersistentListener(home.AddComponent(BehaviourTypes()["UIShowAdventureButtonBehaviour"]), "ShowAdventure", false);
+                    Component animation = go.AddComponent(BehaviourTypes()["AdventureAnimation"]);
+                    foreach (string scroll in new[] { "adventureScroll", "chapterScroll" })
+                    {
+                        ScrollRect rect = Child(Child(go, scroll), scroll).AddComponent<ScrollRect>();
+                        rect.content = Child(rect.gameObject, "Content").GetComponent<RectTransform>();
+                        EngineLoop.SetSerializedField(go.GetComponent<UIAdventurePopUpBehaviour>(), "m_" + scroll, rect);
+                        EngineLoop.SetSerializedField(animation, "m_" + scroll + "Rect", rect);
+                    }
+                } },
+            // The adventure map's picture: a button per chapter (chapter 1, id 0).
+            { "UIAdventurePopUpBehaviour.m_adventureMapPrefab", go =>
+                {
+                    GameObject chapter = Child(go, "Chapter1Button");
+                    Component button = chapter.AddComponent(BehaviourTypes()["UIChapterButton"]);
+                    EngineLoop.SetSerializedField(button, "m_chapterId", 0);
+                    EngineLoop.SetSerializedField(button, "m_chapterIndex", 0);
+                    chapter.AddComponent<Button>().onClick.AddPersistentListener(button, "Click");
+                } },
+            // Chapter 1's map: its missions' buttons, each with a button for the mission's brief.
+            { "Chapter1/UIChapterBehaviour", go =>
+                {
+                    foreach (int mission in new[] { 30, 31 })
+                    {
+                        GameObject button = Child(go, "MissionButton" + mission);
+                        button.AddComponent<Image>();
+                        button.AddComponent<Button>();
+                        EngineLoop.SetSerializedField(button.AddComponent<UISoloModeButtonBehaviour>(), "m_missionID", mission);
+                        Calls(Child(button, "BriefButton"), "g_pushPopUp missionBrief " + mission);
+                    }
+                } },
+            // A chapter's chests (ids 1..5, as SoloChapterData counts them) over the storage-full label (the first
+            // child of "Canvas2D").
+            { "UIAdventurePopUpBehaviour.m_chestsPanelPrefab", go =>
+                {
+                    Child(Child(go, "Canvas2D"), "StorageFull");
+                    for (int id = 1; id <= 5; id++)
+                    {
+                        GameObject chest = Child(go, "Chest" + id);
+                        chest.AddComponent<Button>();
+                        EngineLoop.SetSerializedField(chest.AddComponent<UIChapterChestBehaviour>(), "m_chestID", id);
+                    }
+                } },
+            // The rune shop: a panel per chest of the game data (silver 5001 and gold 5002 by key or gems, the time
+            // chest 1 by its cooldown) and the soldier's runes (one from 5001 or several from 5002, by gems).
+            { "UIRuneShopPopUpBehaviour", go =>
+                {
+                    int[] chests = { 5001, 5002, 1, 5001 };
+                    UIRuneShopPanelBehaviour.ChestType[] types = { UIRuneShopPanelBehaviour.ChestType.Standard, UIRuneShopPanelBehaviour.ChestType.Standard,
+                        UIRuneShopPanelBehaviour.ChestType.TimeBased, UIRuneShopPanelBehaviour.ChestType.UnitBased };
+                    UIRuneShopPanelBehaviour[] panels = new UIRuneShopPanelBehaviour[chests.Length];
+                    for (int i = 0; i < chests.Length; i++)
+                    {
+                        panels[i] = Child(go, types[i] + "Chest" + chests[i]).AddComponent<UIRuneShopPanelBehaviour>();
+                        EngineLoop.SetSerializedField(panels[i], "m_chestDatabaseID", chests[i]);
+                        EngineLoop.SetSerializedField(panels[i], "m_chestType", types[i]);
+                    }
+                    EngineLoop.SetSerializedField(panels[3], "m_unitEntityId", 1);
+                    EngineLoop.SetSerializedField(panels[3], "m_multiChestDatabaseId", 5002);
+                    EngineLoop.SetSerializedField(go.GetComponent<UIRuneShopPopUpBehaviour>(), "m_panels", panels);
+                } },
+            // A discovered rune's chest opens by its animator (whose parameters the pop-up sets). Its stats' rows, and
+            // the rune pop-ups' bars', are hidden through the row the label or bar sits in. The enhanced rune's OK
+            // closes it.
+            { "UIRuneDiscoveredPopUpBehaviour", go =>
+                {
+                    go.AddComponent<Animator>();
+                    InRows(go, 3, "^m_(health|damage|aps|armor|evade)$");
+                } },
+            { "UIRuneLabPopUpBehaviour.m_unitWithRunePanelPrefab", go => InRows(go, 3, "^m_(health|damage|aps|armor|evade)$") },
+            { "UIRuneBoostPopUpBehaviour", go => InRows(go, 2, "^m_upgrade.*Slider$") },
+            { "UIRuneEnhanceAnimationPopUpBehaviour", go =>
+                {
+                    OkCloses(go);
+                    InRows(go, 2, "^m_upgrade.*Slider$");
+                } },
+            { "UIRuneInfoPopUpBehaviour", go => InRows(go, 2, "^m_upgrade.*Slider$") },
+            // A category's tab of the rune's unit or spell choice: five slots.
+            { "UIUnitToEquipRuneBehaviour.m_tab", EquipSlots },
+            { "UISpellToEquipRuneBehaviour.m_tab", EquipSlots },
+            // A mission's key (its item reward) shows only where the mission gives one.
+            { "UISoloModeButtonBehaviour.m_keyIco", go => go.SetActive(false) },
+            // A chest's model: a child per chest type, animated.
+            { "UIChapterChestBehaviour.m_chest3d", go =>
+                {
+                    for (int type = 0; type < 3; type++)
+                        Child(go, "Type" + type);
+                    go.AddComponent<Animator>();
+                } },
+            // Messages that hide their title bar and close button: their button closes them.
+            { "UIOpponentNotFoundPopUpBehaviour", OkCloses }, { "UIManyRunesDiscoveredPopUpBehaviour", OkCloses },
+            { "UIGemsBoughtPopUpBehaviour", OkCloses },
+            // The retreat question: yes retreats, no stays.
+            { "UIRetreatPopUpBehaviour", go =>
+                {
+                    Calls(Child(go, "YesButton"), "g_retreatFromBattle", "g_popPopUp");
+                    Calls(Child(go, "NoButton"), "g_popPopUp");
+                } },
+            // The victory screen plays its loot sound on its own source; the win/loss content fades its "glow" first.
+            { "UIVictoryScreenBehaviour", go => go.AddComponent<AudioSource>() },
+            { "UIVictoryScreenBehaviour.m_winContent", go => Child(go, "glow") },
+            { "UIVictoryScreenBehaviour.m_looseContent", go => Child(go, "glow") },
         };
 
         // Buttons whose saved calls run console commands (UIExecuteConsoleCommandBehaviour.ExecuteCommand):
@@ -77,6 +202,10 @@ namespace PhoenixStart
         {
             { "UICircularContextMenuBehaviour.m_infoButton", new[] { "g_pushPopUp buildingInfo" } },
             { "UIUpgradePopUpBehaviour.m_upgradeButton", new[] { "g_upgradeSelection", "g_popPopUp" } },
+            { "UIEditModeBehaviour.m_playButton", new[] { "g_pushPopUp play" } },
+            { "UIBattleBehaviour.m_retreatButton", new[] { "g_pushPopUp retreat" } },
+            { "UIRuneDiscoveredPopUpBehaviour.m_button", new[] { "g_popPopUp" } },
+            { "UIEditModeBehaviour.m_runeShopButton", new[] { "g_pushPopUp runeShop" } },
         };
 
         // Arrays that the code indexes past DEFAULT_ARRAY_LENGTH, or that must match a table: "Type.field" -> length.
@@ -84,6 +213,8 @@ namespace PhoenixStart
         {
             // The currency counters, indexed by CurrencyType: gems, gold, elixir.
             { "UIEditModeBehaviour.m_resourceCounters", 3 }, { "UIEditModeBehaviour.m_resourceText", 3 }, { "UIEditModeBehaviour.m_resourceBarEffect", 3 },
+            // A mission's icon: locked, unfinished, boss (0..5); a chapter's place on the adventure map (5 chapters).
+            { "UIAdventurePopUpBehaviour.m_missionIcons", 6 }, { "AdventureAnimation.m_chapterRoots", 5 },
         };
 
         // What the object of a serialized reference holds beyond its field's kind, where the code looks it up:
@@ -91,6 +222,30 @@ namespace PhoenixStart
         private static readonly Dictionary<string, Type[]> s_holds = new Dictionary<string, Type[]>
         {
             { "UIEditModeBehaviour.m_resourceCounters", new[] { typeof(Slider) } },
+            // The preparation's slots.
+            { "UIPreparationPopUpBehaviour.m_prepUnitSlotPrefab", new[] { typeof(UICampUnitPrepareBehaviour) } },
+            { "UIPreparationPopUpBehaviour.m_prepSpellSlotPrefab", new[] { typeof(UICampSpellPrepareBehaviour) } },
+            // The mission brief's start button, labelled.
+            { "UIMissionBriefPopUpBehaviour.m_actionButton", new[] { typeof(Text) } },
+            // The rune lab's notifications animate; a rune's icon shows it and opens its info.
+            { "UIRuneLabPopUpBehaviour.m_chestAvailableNotification", new[] { typeof(Animator) } },
+            { "UIRuneLabPopUpBehaviour.m_newRunesNotification", new[] { typeof(Animator) } },
+            { "UIRuneLabPopUpBehaviour.m_runeIconPrefab", new[] { typeof(UIRuneIconBehaviour), typeof(UIRuneBuilderBehaviour), typeof(Button) } },
+            { "UIRuneSelectionPopUpBehaviour.m_runeIconPrefab", new[] { typeof(UIRuneIconBehaviour), typeof(UIRuneBuilderBehaviour), typeof(Button) } },
+            // A unit's card on the rune lab's equipped tab.
+            { "UIRuneLabPopUpBehaviour.m_unitWithRunePanelPrefab", new[] { typeof(RuneLabUnitShowcaseBehaviour) } },
+            // The rune info's rune icon, and its equip button's label.
+            { "UIRuneInfoPopUpBehaviour.m_runePrefab", new[] { typeof(UIRuneIconBehaviour), typeof(UIRuneBuilderBehaviour) } },
+            { "UIRuneInfoPopUpBehaviour.m_equipBtn", new[] { typeof(Text) } },
+            // A used troop's icon on the victory screen.
+            { "UIVictoryScreenBehaviour.m_unitBg", new[] { typeof(UIVictoryScreenUnitIconBehaviour) } },
+        };
+
+        // References the prefab leaves empty (the code fills them at run time): "Type.field".
+        private static readonly HashSet<string> s_unset = new HashSet<string>
+        {
+            "UIAdventurePopUpBehaviour.m_chestPanel",   // made from m_chestsPanelPrefab when a chapter shows
+            "UIChapterBehaviour.m_missionButtons",      // the chapter's mission buttons, found under it
         };
 
         private static Dictionary<string, Type> s_behaviourTypes;
@@ -98,7 +253,8 @@ namespace PhoenixStart
         /// <summary>The prefab of a UI path (see the top of this file), as an asset.</summary>
         public static GameObject Build(string path)
         {
-            string name = path.Replace('\\', '/').Split('/').Last();
+            string[] parts = path.Replace('\\', '/').Split('/');
+            string name = parts.Last();
             bool wasCreatingAssets = EngineLoop.CreatingAssets;
             EngineLoop.CreatingAssets = true;
             try
@@ -108,7 +264,7 @@ namespace PhoenixStart
                 if (BehaviourTypes().TryGetValue(name, out behaviour))
                     prefab.AddComponent(behaviour);
                 Action<GameObject> extra;
-                if (s_prefabs.TryGetValue(name, out extra))
+                if (s_prefabs.TryGetValue(string.Join("/", parts.Skip(1)), out extra) || s_prefabs.TryGetValue(name, out extra))
                     extra(prefab);
                 FillTree(prefab, 0);
                 return prefab;
@@ -152,6 +308,41 @@ namespace PhoenixStart
             return NewObject(name, parent.transform);
         }
 
+        // The slots of a rune's unit or spell choice, by the names the code looks up: name, level, info button, icon.
+        private static void EquipSlots(GameObject tab)
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                GameObject slot = Child(tab, "Slot" + i);
+                Child(slot, "Text").AddComponent<Text>();
+                Child(Child(slot, "LevelImage"), "LevelText").AddComponent<Text>();
+                Child(slot, "InfoBtn").AddComponent<Button>();
+                Child(slot, "Icon2D");
+                Child(slot, "backgrund").AddComponent<Image>();
+            }
+        }
+
+        // The serialized references (matching the pattern) of the game behaviour on go whose objects sit in a row of
+        // their own, levels up (the code hides the row through the object's parents), in their holders.
+        private static void InRows(GameObject go, int levels, string pattern)
+        {
+            MonoBehaviour owner = go.GetComponents<MonoBehaviour>().First(b => IsGameBehaviour(b.GetType()));
+            foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => Regex.IsMatch(f.Name, pattern)))
+            {
+                GameObject at = go;
+                for (int i = 1; i < levels; i++)
+                    at = Child(at, field.Name.Substring(2) + "Row");
+                GameObject made = Child(Child(at, field.Name.Substring(2)), field.Name.Substring(2));
+                field.SetValue(owner, made.AddComponent(field.FieldType));
+            }
+        }
+
+        // A message's OK button: it closes the pop-up.
+        private static void OkCloses(GameObject go)
+        {
+            Calls(Child(go, "OkButton"), "g_popPopUp");
+        }
+
         // A button whose saved calls queue the command lines (as the game's buttons do).
         private static void Calls(GameObject go, params string[] commands)
         {
@@ -188,10 +379,11 @@ namespace PhoenixStart
                     Type type = field.FieldType;
                     bool list = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
                     Type element = type.IsArray ? type.GetElementType() : list ? type.GetGenericArguments()[0] : type;
-                    if (!typeof(UnityEngine.Object).IsAssignableFrom(element))
+                    if (!typeof(UnityEngine.Object).IsAssignableFrom(element) || s_unset.Contains(t.Name + "." + field.Name))
                         continue;
                     object current = field.GetValue(owner);
-                    if (type.IsArray || list ? current != null && ((ICollection)current).Count > 0 : current as UnityEngine.Object != null)
+                    // An array the code sized but left empty (new Text[3]) is the prefab's to fill, at that length.
+                    if (type.IsArray || list ? current != null && ((IEnumerable)current).Cast<object>().Any(e => e as UnityEngine.Object != null) : current as UnityEngine.Object != null)
                         continue;
                     string name = field.Name.StartsWith("m_") ? field.Name.Substring(2) : field.Name.TrimStart('_');
                     string key = t.Name + "." + field.Name;
@@ -202,7 +394,7 @@ namespace PhoenixStart
                     }
                     int length;
                     if (!s_arrayLengths.TryGetValue(key, out length))
-                        length = DEFAULT_ARRAY_LENGTH;
+                        length = current != null && ((ICollection)current).Count > 0 ? ((ICollection)current).Count : DEFAULT_ARRAY_LENGTH;
                     Array array = Array.CreateInstance(element, length);
                     for (int i = 0; i < length; i++)
                         array.SetValue(Make(element, name + "[" + i + "]", key, owner, depth), i);
@@ -240,11 +432,16 @@ namespace PhoenixStart
             Type[] holds;
             foreach (Type held in s_holds.TryGetValue(key, out holds) ? holds : Type.EmptyTypes)
                 go.AddComponent(held);
+            if (type == typeof(Button))
+                go.AddComponent<Image>();   // a UI button draws (and greys) through its image, its target graphic
             string[] commands;
             if (s_commands.TryGetValue(key, out commands))
                 Calls(go, commands);
             UnityEngine.Object made = type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
-            FillOwn(go, depth + 1);
+            Action<GameObject> extra;
+            if (s_prefabs.TryGetValue(key, out extra))
+                extra(go);
+            FillTree(go, depth + 1);
             return made;
         }
 
