@@ -239,7 +239,7 @@ namespace Phoenix.Tests
         /// The server's draws for the chest need the game data: it reads it as the start program's server does
         /// (--data); its tables stand in this process's statics, so the game's own are put back.
         /// </summary>
-        private static void ServerReadsTheGameData()
+        internal static void ServerReadsTheGameData()
         {
             if (GameFixture.Server.GameDataLoaded)
                 return;

@@ -1,0 +1,164 @@
+using System.Linq;
+using PhoenixStart;
+using UnityEngine;
+using Xunit;
+
+namespace Phoenix.Tests
+{
+    /// <summary>
+    /// The battle, solo, shop and rune pop-ups (issue 21) as the start program's "press" line reaches them: each group
+    /// from the screen that pushes it, through its buttons, on the booted game; each test leaves the base screen with
+    /// no pop-up open. Chapter 1 (id 0) is the adventure's first chapter, its chest 5 needs no star (GatchaForChest01).
+    /// </summary>
+    public class BattleSoloShopPopUpTests
+    {
+        private static PhoenixGame Game { get { return GameFixture.Game; } }
+
+        /// <summary>Presses the button (or calls the method) on the top screen.</summary>
+        private static void Press(string name, int row = 0, params string[] args)
+        {
+            string pressed = UiPrefabs.Press(name, row, args);
+            Assert.True(pressed.StartsWith("Pressed"), pressed);
+        }
+
+        /// <summary>Presses the button once it has its calls (its screen sets them a few frames later).</summary>
+        private static void PressWhenReady(string name)
+        {
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Press(name, 0, new string[0]).StartsWith("Pressed"), 10), name + " has no calls");
+        }
+
+        /// <summary>Runs frames until the top screen carries the behaviour.</summary>
+        private static T OnTop<T>() where T : Component
+        {
+            T top = null;
+            Assert.True(GameFixture.RunUntil(() => (top = UiPrefabs.OpenScreens().Last().GetComponentInChildren<T>()) != null, 10), typeof(T).Name + " is not on top");
+            return top;
+        }
+
+        /// <summary>The base screen with no pop-up (a message the base pushes by itself, as pvpUnlocked, is closed too).</summary>
+        private static void BackToBase()
+        {
+            GameFixture.Run("g_clearSelection");
+            Assert.True(GameFixture.RunUntil(() =>
+            {
+                if (UIBehaviour.Instance.IsAnyPopUpOpened())
+                    GameFixture.Game.CommandsManager.QueueCommandLine("g_popAllPopUps");
+                return Game.GlobalGameState == PhoenixGame.GameState.EditMode && !UIBehaviour.Instance.IsAnyPopUpOpened();
+            }, 10));
+            OnTop<UIEditModeBehaviour>();
+        }
+
+        [Fact]
+        public void PlayAttacksThenRetreatsAndTheVictoryScreenGoesBackToTheBase()
+        {
+            BattleJobTests.Prepare();
+            BackToBase();
+            Press("playButton");
+            OnTop<UIPlayPopUpBehaviour>();
+            // With no deck to fill (UIShowAdventureButtonBehaviour), the battle starts from the preparation.
+            bool prepares = !Game.Player.IsArmyAutosetupPossible();
+            Press("PvPButton");
+            if (prepares)
+            {
+                OnTop<UIPreparationPopUpBehaviour>();
+                Press("StartBattle");
+            }
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager != null && Game.BattleManager.BattleState == BattleManager.State.WarmUp && Game.EnemyPlayer != null, 10));
+            Assert.True(Game.BattleManager.InPvp);
+            GameFixture.Run("g_warmUpFinish -1");
+
+            Press("retreatButton");
+            OnTop<UIRetreatPopUpBehaviour>();
+            Press("YesButton");
+            OnTop<UIVictoryScreenBehaviour>();
+            Assert.True(Game.BattleManager.WasRetreat);
+
+            Press("OnOKButtonPressed");
+            BackToBase();
+        }
+
+        [Fact]
+        public void AdventureOpensTheChapterWhoseChestGivesARuneAndWhoseMissionBriefPreparesTheMission()
+        {
+            BattleJobTests.Prepare();
+            ShopJobTests.ServerReadsTheGameData();
+            BackToBase();
+            int runes = Game.Player.Inventory.Runes.Count;
+            try
+            {
+                Press("playButton");
+                OnTop<UIPlayPopUpBehaviour>();
+                Press("AdventureButton");
+                OnTop<UIAttackPreviewPopUpBehaviour>();
+                Press("Continue");
+                UIAdventurePopUpBehaviour adventure = OnTop<UIAdventurePopUpBehaviour>();
+                // The map's opening animation ends before a chapter can be chosen.
+                GameFixture.RunUntil(() => false, 1.5);
+                Press("Chapter1Button");
+                Assert.True(GameFixture.RunUntil(() => adventure.CurrentChapter == 0, 10));
+
+                // The chest's rune comes from the server: it is shown, then added.
+                PressWhenReady("Chest5");
+                OnTop<UIRuneDiscoveredPopUpBehaviour>();
+                Assert.True(GameFixture.RunUntil(() => Game.Player.Inventory.Runes.Count == runes + 1, 10));
+                Assert.True(Game.Player.SoloManager.IsChestCollected(0, 5));
+                Press("button");
+                Assert.True(GameFixture.RunUntil(() => !UIBehaviour.Instance.IsAnyPopUpOpened(), 10));
+
+                Press("BriefButton");
+                OnTop<UIMissionBriefPopUpBehaviour>();
+                Press("actionButton");
+                OnTop<UIPreparationPopUpBehaviour>();
+                Assert.Equal(30, Game.CurrentSoloMission);
+            }
+            finally
+            {
+                Game.CurrentSoloMission = -1;
+                GameFixture.Run("g_popAllPopUps");
+                UiPrefabs.Press("HomeButton", 0, new string[0]);
+            }
+            BackToBase();
+        }
+
+        [Fact]
+        public void RuneShopChestBoughtWithGemsThenWithAKeyShowsTheServersRuneAndAddsIt()
+        {
+            GameFixture.Boot();
+            ShopJobTests.ServerReadsTheGameData();
+            BackToBase();
+            GameFixture.Run("g_setResourcesFromServer 1000 1000 0 0 100");
+            bool built = !Game.Player.Map.Buildings.Exists(b => b.ID == PhoenixGame.CurrentGameData.RuneLabBuilding);
+            for (int x = 24; x < 36 && !Game.Player.Map.Buildings.Exists(b => b.ID == PhoenixGame.CurrentGameData.RuneLabBuilding); x += 3)
+                GameFixture.Run("g_buildBuilding 5003 " + x + " 26");
+            int runes = Game.Player.Inventory.Runes.Count;
+            try
+            {
+                PressWhenReady("runesButton");
+                OnTop<UIRuneLabPopUpBehaviour>();
+                Press("ToggleShop");
+                OnTop<UIRuneShopPopUpBehaviour>();
+
+                Press("Open");   // the silver chest, for 20 gems
+                OnTop<UIRuneDiscoveredPopUpBehaviour>();
+                Assert.True(GameFixture.RunUntil(() => Game.Player.Inventory.Runes.Count == runes + 1, 10));
+                Assert.Equal(80, Game.Player.Bank.HardCurrency);
+                Press("button");
+                OnTop<UIRuneShopPopUpBehaviour>();
+
+                GameFixture.Run("g_itemAdd 1");   // a silver key opens it instead
+                Press("Open");
+                OnTop<UIRuneDiscoveredPopUpBehaviour>();
+                Assert.True(GameFixture.RunUntil(() => Game.Player.Inventory.Runes.Count == runes + 2, 10));
+                Assert.Null(Game.Player.FindItemOfType(1));
+                Assert.Equal(80, Game.Player.Bank.HardCurrency);
+            }
+            finally
+            {
+                BackToBase();
+                // The shop's tests count the labs they build.
+                if (built)
+                    BaseJobTests.ReloadPlayer();
+            }
+        }
+    }
+}
