@@ -15,7 +15,7 @@ namespace Phoenix.Tests
     /// The shop, in-app purchases, rune chests, runes and keys on the booted game (GameFixture), with the game data's
     /// records 5001.. (GameData/ObjectsData): rune lab shop entry 5003 (building 5001, 600 gold), products gems_pouch
     /// (5001, 100 gems) and gems_chest, runes of might 5001 (tiers 5001/5002: HpMod 1.5, HpAdd 10), swiftness 5002 and
-    /// flame 5003, chests 5001 (silver key 5001, 20 gems, loot 3:1 might/swiftness) and 5002 (gold key 5002, 60 gems).
+    /// flame 5003, chests 5001 (silver key 1, 20 gems, loot 3:1 might/swiftness) and 5002 (gold key 2, 60 gems).
     /// Each test first sets the balance as the server does (g_setResourcesFromServer), so the tests need no order.
     /// </summary>
     public class ShopJobTests : IDisposable
@@ -144,37 +144,9 @@ namespace Phoenix.Tests
             Assert.Equal(9, Balance(CurrencyType.Hard1));
         }
 
-        // Payments come up as the game starts them when its config names a game id (the test data names none).
-        private static readonly object s_paymentsLock = new object();
-        private static bool s_paymentsStarted;
-
-        private static void StartPayments()
-        {
-            lock (s_paymentsLock)
-            {
-                if (s_paymentsStarted)
-                    return;
-                s_paymentsStarted = true;
-                // The store's product ids are the Android ones.
-                RuntimePlatform platform = Application.platform;
-                Application.SetPlatform(RuntimePlatform.Android);
-                Config.Current.pi_gameID = "phoenix-test";
-                try
-                {
-                    Payments.GetInstance().Initialize();
-                }
-                finally
-                {
-                    Config.Current.pi_gameID = "";
-                    Application.SetPlatform(platform);
-                }
-            }
-        }
-
         [Fact]
         public void UnpaidStoreBuysNothingAndTheVerifierIsNeverAsked()
         {
-            StartPayments();
             SetBalance(1000, 1000, 0, 100);
 
             List<string> log = new List<string>();
@@ -198,7 +170,6 @@ namespace Phoenix.Tests
         [Fact]
         public void PaidStoreAnswerGoesOnToTheVerifierAndTheProductTheServerGrantsAddsItsGems()
         {
-            StartPayments();
             SetBalance(1000, 1000, 0, 100);
             InAppProductData pouch = PhoenixGame.InAppProductDataManager.FindDataByName("gems_pouch");
             List<string> log = new List<string>();
@@ -268,7 +239,7 @@ namespace Phoenix.Tests
         /// The server's draws for the chest need the game data: it reads it as the start program's server does
         /// (--data); its tables stand in this process's statics, so the game's own are put back.
         /// </summary>
-        private static void ServerReadsTheGameData()
+        internal static void ServerReadsTheGameData()
         {
             if (GameFixture.Server.GameDataLoaded)
                 return;
@@ -332,12 +303,12 @@ namespace Phoenix.Tests
             Assert.All(drawn, id => Assert.Contains(id, new[] { 5001, 5002 }));
 
             // As the rune shop does with a multi-chest answer: the runes, then the chest (key first, else gems).
-            GameFixture.Run("g_itemAdd 5001");
+            GameFixture.Run("g_itemAdd 1");
             GameFixture.Run("g_runeAddMultiple " + string.Join(" ", drawn) + " 20");
             GameFixture.Run("g_openRuneShopChest 5001");
 
             Assert.Equal(runesBefore + 3, Player.Inventory.Runes.Count);
-            Assert.Null(Player.FindItemOfType(5001));
+            Assert.Null(Player.FindItemOfType(1));
             Assert.Equal(100, Balance(CurrencyType.Hard1));
 
             GameFixture.Run("g_openRuneShopChest 5001");
@@ -471,14 +442,14 @@ namespace Phoenix.Tests
         [Fact]
         public void KeyIsConsumedOnce()
         {
-            GameFixture.Run("g_itemAdd 5002 2");
-            int key = NewestItem(5002);
-            int keys = Player.Inventory.Items.Count(i => i.DatabaseID == 5002);
+            GameFixture.Run("g_itemAdd 2 2");
+            int key = NewestItem(2);
+            int keys = Player.Inventory.Items.Count(i => i.DatabaseID == 2);
 
             GameFixture.Run("g_itemConsume " + key);
             List<string> log = LogOf("g_itemConsume " + key, "g_itemConsume x");
 
-            Assert.Equal(keys - 1, Player.Inventory.Items.Count(i => i.DatabaseID == 5002));
+            Assert.Equal(keys - 1, Player.Inventory.Items.Count(i => i.DatabaseID == 2));
             Assert.Null(Player.Inventory.Items.FirstOrDefault(i => i.InventoryID == key));
             Assert.Contains("Error: Invalid arguments for command!", log);
         }
