@@ -265,7 +265,8 @@ namespace PhoenixStart
             TutorialEngine tutorialEngine = tutorial.AddComponent<TutorialEngine>();
             EngineLoop.SetSerializedField(tutorialEngine, "m_pointAtObject", pointAt);
             EngineLoop.SetSerializedField(tutorialEngine, "m_tutorialPrefabs", new List<TutorialObject>());
-            EngineLoop.SetSerializedField(tutorialEngine, "m_tutorialScripts", new List<string>());
+            // The scripts (TutorialScripts records) searched for a sequence that is not a script's own name.
+            EngineLoop.SetSerializedField(tutorialEngine, "m_tutorialScripts", new List<string> { "BattleTutorial", "BunkerTutorial" });
 
             GameObject framework = Inactive("PhoenixGameFramework");
             PhoenixGameFramworkBehavior behaviour = framework.AddComponent<PhoenixGameFramworkBehavior>();
