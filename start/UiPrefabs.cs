@@ -4,9 +4,9 @@
 // tell apart prefabs that share a behaviour), plus what its row in s_prefabs adds. Each serialized reference of a
 // game behaviour in it (public or [SerializeField], left empty) is then set as the prefab's own object would set it:
 // a blank object of the field's kind (Text, Button, Image, Slider, InputField, ScrollRect, GameObject, Transform, the
-// game's own behaviours, filled in turn) named after the field, in a holder of that name (the code hides a label
-// through its parent, as the prefab's groups let it); arrays and lists of s_arrayLengths' length (else
-// DEFAULT_ARRAY_LENGTH); a reference whose field name ends in "Prefab" is a prefab asset of its own; a reference to a
+// game's own behaviours, filled in turn) named after the field, in HOLDERS nested holders of that name (the code
+// hides a label, a bar or a stat row through its parents, as the prefab's groups let it); arrays and lists of
+// s_arrayLengths' length (else DEFAULT_ARRAY_LENGTH); a reference whose field name ends in "Prefab" is a prefab asset of its own; a reference to a
 // game behaviour that an enclosing object already carries is that one. Art, sound and animation stay blank.
 using System;
 using System.Collections;
@@ -23,6 +23,7 @@ namespace PhoenixStart
     {
         private const int DEFAULT_ARRAY_LENGTH = 4;
         private const int MAX_DEPTH = 4;
+        private const int HOLDERS = 3;
 
         // Prefabs that hold more than one behaviour, or objects that the code looks up by name.
         private static readonly Dictionary<string, Action<GameObject>> s_prefabs = new Dictionary<string, Action<GameObject>>
@@ -45,13 +46,26 @@ namespace PhoenixStart
             { "Shop", go => Child(go, "Panel").AddComponent<UIShopItemsPanelBehaviour>() },
             // The building canvas: a world-space canvas (BuildingActorBehaviour.CreateBuildingCanvas).
             { "BuildingCanvas", go => go.AddComponent<Canvas>() },
-            // The context menu's upgrade button (a building's ContextButtonPrefabPaths): it opens the upgrade pop-up.
-            { "Upgrade", go =>
-                {
-                    go.AddComponent<UICircularContextMenuUpgradeBehaviour>();
-                    go.AddComponent<UICircularContextMenuItemBehaviour>();
-                    Calls(go, "g_pushPopUp buildingUpgrade");
-                } },
+            // The context menu's buttons (a building's ContextButtonPrefabPaths), each opening its pop-up; an upgrade
+            // button shows the next level's price (the town hall's opens the castle upgrade).
+            { "Upgrade", go => ContextButton(go, true, "g_pushPopUp buildingUpgrade") },
+            { "CastleUpgrade", go => ContextButton(go, true, "g_pushPopUp castleUpgrade") },
+            { "ArmyCamp", go => ContextButton(go, false, "g_pushPopUp armyCamp") },
+            { "MagicSchool", go => ContextButton(go, false, "g_pushPopUp spellGrid") },
+            // The bunker's button: its waves, for the selected bunker.
+            { "Bunker", go => ContextButton(go, false, "g_pushPopUp bunker") },
+            { "ManageDeck", go => ContextButton(go, false, "g_pushPopUp manageDeck") },
+            // The army camp's and magic school's grids: three rows of tiles (m_icons), each a name and its BGButton.
+            { "UIArmyCampPopUpBehaviour", go => Grid(go, "m_icons") },
+            { "UIMagicSchoolPopUpBehaviour", go => Grid(go, "m_icons") },
+            // The camp upgrade's unit slot (each camp shows its first unit): name, icon spot, squads bar and numbers.
+            { "UIRecruitmentUpgradePopUpBehaviour", go => Set(go, "m_unitsSlots", new[] { Holding(go, "unitsSlots[0]", "Text:Text", "Icon2D", "Squads/Bar/Slider:Slider", "Squads/Bar/Numbers/Value:Text") }) },
+            // The troop switch's tabs (one a camp), a slot for each of its units (MenuOrderX), found by their children.
+            { "UISwitchTroopsPopUpBehaviour", go => Set(go, "m_tab", Tabs(go, "Text:Text", "background:Image", "LevelImage/LevelText:Text", "InfoBtn:Button", "Icon2D", "SelectButton:Button")) },
+            // The spell picker's tabs (one a spell category), four spell slots each.
+            { "UISelectSpellPopUpBehaviour", go => Set(go, "m_tab", Tabs(go, ":UICampSpellPrepareBehaviour")) },
+            // The spell deck: five slots, each a button with its label.
+            { "UIManageSpellsPopUpBehaviour", go => Set(go, "m_deck", Slots(Holding(go, "deck"), 5, ":Button", "Text:Text").transform) },
             // The settings: a flag a language of the game's texts (Localization.db: en, de), each with its label.
             { "UISettingsPopUpBehaviour", go =>
                 {
@@ -77,6 +91,10 @@ namespace PhoenixStart
         {
             { "UICircularContextMenuBehaviour.m_infoButton", new[] { "g_pushPopUp buildingInfo" } },
             { "UIUpgradePopUpBehaviour.m_upgradeButton", new[] { "g_upgradeSelection", "g_popPopUp" } },
+            { "UIRecruitmentUpgradePopUpBehaviour.m_upgradeButton", new[] { "g_upgradeSelection", "g_popPopUp" } },
+            // The edit screen's buy buttons on the gold and elixir counters refill the container.
+            { "UIEditModeBehaviour.m_buyCapacityGold", new[] { "g_pushPopUp refillContainer 1" } },
+            { "UIEditModeBehaviour.m_buyCapacityElixir", new[] { "g_pushPopUp refillContainer 2" } },
         };
 
         // Arrays that the code indexes past DEFAULT_ARRAY_LENGTH, or that must match a table: "Type.field" -> length.
@@ -84,6 +102,8 @@ namespace PhoenixStart
         {
             // The currency counters, indexed by CurrencyType: gems, gold, elixir.
             { "UIEditModeBehaviour.m_resourceCounters", 3 }, { "UIEditModeBehaviour.m_resourceText", 3 }, { "UIEditModeBehaviour.m_resourceBarEffect", 3 },
+            // The recruitment slot greys no images (their kind, Graphic, has no blank form of its own).
+            { "UIRecruitmentCampUnitSlotBehaviour.m_imagesToGrayForLocked", 0 }, { "UIRecruitmentCampUnitSlotBehaviour.m_imagesToGrayForQueueFull", 0 },
         };
 
         // What the object of a serialized reference holds beyond its field's kind, where the code looks it up:
@@ -91,9 +111,24 @@ namespace PhoenixStart
         private static readonly Dictionary<string, Type[]> s_holds = new Dictionary<string, Type[]>
         {
             { "UIEditModeBehaviour.m_resourceCounters", new[] { typeof(Slider) } },
+            // The bunker's wave panels.
+            { "UIBunkerPopUpBehaviour.m_wavePrefab", new[] { typeof(UIBunkerWavePanelBehaviour) } },
+            // The castle upgrade pop-ups list the buildings the level unlocks as shop items.
+            { "UICastleUpgradePopUpBehaviour.m_shopItemPrefab", new[] { typeof(UIShopItemBehaviour) } },
+            { "UICastleUpgradedPopUpBehaviour.m_shopItemPrefab", new[] { typeof(UIShopItemBehaviour) } },
         };
 
         private static Dictionary<string, Type> s_behaviourTypes;
+
+        static UiPrefabs()
+        {
+            // The recruitment camps' context buttons: recruit and upgrade, their saved calls naming the camp.
+            foreach (string camp in new[] { "Infantry", "Mounted", "Machines" })
+            {
+                s_prefabs.Add("Recruit" + camp, go => ContextButton(go, false, "g_pushPopUp recruitmentCamp " + camp));
+                s_prefabs.Add("UpgradeCamp" + camp, go => ContextButton(go, true, "g_pushPopUp recruitmentUpgrade " + camp));
+            }
+        }
 
         /// <summary>The prefab of a UI path (see the top of this file), as an asset.</summary>
         public static GameObject Build(string path)
@@ -159,6 +194,73 @@ namespace PhoenixStart
             UIExecuteConsoleCommandBehaviour execute = go.AddComponent<UIExecuteConsoleCommandBehaviour>();
             foreach (string command in commands)
                 button.onClick.AddPersistentListener(execute, "ExecuteCommand", command);
+        }
+
+        // A context menu button whose saved call runs the command; an upgrade button shows the next level's price.
+        private static void ContextButton(GameObject go, bool upgrade, string command)
+        {
+            if (upgrade)
+                go.AddComponent<UICircularContextMenuUpgradeBehaviour>();
+            go.AddComponent<UICircularContextMenuItemBehaviour>();
+            Calls(go, command);
+        }
+
+        private static MonoBehaviour Behaviour(GameObject go)
+        {
+            return go.GetComponents<MonoBehaviour>().First(b => IsGameBehaviour(b.GetType()));
+        }
+
+        // Sets the serialized field of the prefab's behaviour.
+        private static void Set(GameObject go, string field, object value)
+        {
+            EngineLoop.SetSerializedField(Behaviour(go), field, value);
+        }
+
+        // A grid of the behaviour's serializable class field: rows (row0..) of tiles, each a name label and a BGButton.
+        private static void Grid(GameObject go, string field)
+        {
+            object grid = Behaviour(go).GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Behaviour(go));
+            foreach (FieldInfo row in grid.GetType().GetFields())
+            {
+                GameObject[] tiles = (GameObject[])row.GetValue(grid);
+                for (int i = 0; i < tiles.Length; i++)
+                    tiles[i] = Holding(go, row.Name + "[" + i + "]", "Name:Text", "BGButton:Button");
+            }
+        }
+
+        // DEFAULT_ARRAY_LENGTH tabs (tab[0]..) of as many slots.
+        private static GameObject[] Tabs(GameObject go, params string[] slot)
+        {
+            GameObject[] tabs = new GameObject[DEFAULT_ARRAY_LENGTH];
+            for (int i = 0; i < tabs.Length; i++)
+                tabs[i] = Slots(Holding(go, "tab[" + i + "]"), DEFAULT_ARRAY_LENGTH, slot);
+            return tabs;
+        }
+
+        // Slots (slot0..) under the parent, each holding what the paths give; the parent.
+        private static GameObject Slots(GameObject parent, int count, params string[] paths)
+        {
+            for (int i = 0; i < count; i++)
+                Holding(parent, "slot" + i, paths);
+            return parent;
+        }
+
+        // A child of that name holding what the paths give: "A/B:Type" is a child B of A (made where missing) holding
+        // a Type (an engine UI type or a game behaviour), ":Type" is on the child itself.
+        private static GameObject Holding(GameObject parent, string name, params string[] paths)
+        {
+            GameObject made = Child(parent, name);
+            foreach (string path in paths)
+            {
+                string[] parts = path.Split(':');
+                Transform at = made.transform;
+                foreach (string step in parts[0].Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+                    at = at.Find(step) ?? NewObject(step, at).transform;
+                Type type;
+                if (parts.Length > 1)
+                    at.gameObject.AddComponent(BehaviourTypes().TryGetValue(parts[1], out type) ? type : typeof(Text).Assembly.GetType("UnityEngine.UI." + parts[1]));
+            }
+            return made;
         }
 
         private static void FillTree(GameObject go, int depth)
@@ -236,7 +338,10 @@ namespace PhoenixStart
             if (type.IsAbstract || depth >= MAX_DEPTH)
                 return null;
             bool prefab = name.EndsWith("Prefab", StringComparison.OrdinalIgnoreCase);
-            GameObject go = NewObject(name, prefab ? null : NewObject(name, owner.transform).transform);
+            Transform holder = owner.transform;
+            for (int i = 0; i < HOLDERS && !prefab; i++)
+                holder = NewObject(name, holder).transform;
+            GameObject go = NewObject(name, prefab ? null : holder);
             Type[] holds;
             foreach (Type held in s_holds.TryGetValue(key, out holds) ? holds : Type.EmptyTypes)
                 go.AddComponent(held);
@@ -316,7 +421,7 @@ namespace PhoenixStart
             Button button = top.GetComponentsInChildren<Button>().Where(b => b.gameObject.name.Replace("(Clone)", "") == name).Skip(row).FirstOrDefault();
             if (button != null && button.onClick.listenerCount > 0)
             {
-                button.onClick.Invoke();
+                Click(() => button.onClick.Invoke());
                 return "Pressed " + name + ".";
             }
             foreach (MonoBehaviour behaviour in top.GetComponentsInChildren<MonoBehaviour>())
@@ -325,10 +430,23 @@ namespace PhoenixStart
                 if (method == null || row-- > 0)
                     continue;
                 object[] values = method.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType)).ToArray();
-                method.Invoke(behaviour, values);
+                Click(() => method.Invoke(behaviour, values));
                 return "Pressed " + name + " (" + behaviour.GetType().Name + "." + name + ").";
             }
             return "No button " + name + " on " + ScreenName(top) + ".";
+        }
+
+        // A click whose handler throws: the exception is logged, as the engine's event system does, and the program runs on.
+        private static void Click(Action click)
+        {
+            try
+            {
+                click();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e is TargetInvocationException ? e.InnerException : e);
+            }
         }
 
         /// <summary>"type &lt;field&gt; &lt;text&gt;": types the text into the input field of that name on the top screen.</summary>

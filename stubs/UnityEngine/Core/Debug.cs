@@ -32,7 +32,7 @@ namespace UnityEngine
 
         public static void LogError(object message) { Write(LogType.Error, message, null); }
 
-        internal static void LogException(Exception exception)
+        public static void LogException(Exception exception)
         {
             Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? string.Empty);
         }
