@@ -30,7 +30,7 @@ namespace Phoenix.Tests
         }
 
         /// <summary>The unique id of the building of the entity on the map; built (shop id = entity id) and finished when missing.</summary>
-        private static int Building(int entityId)
+        internal static int Building(int entityId)
         {
             GameFixture.Boot();
             PlayerMapBuilding pmb = Player.Map.Buildings.FirstOrDefault(b => b.ID == entityId);

@@ -42,7 +42,7 @@ namespace Phoenix.Tests
         }
 
         /// <summary>The server's copy of the player again (it keeps the new player): the base as it started.</summary>
-        private static void ReloadPlayer()
+        internal static void ReloadPlayer()
         {
             Player before = Game.Player;
             // Loads still under way from the boot (or the last test) settle first: a new map asked for
