@@ -139,6 +139,7 @@ namespace Phoenix.Tests
             finally
             {
                 SetBank(() => Player.Bank.SoftCurrency2 = saved);
+                Cmd("g_popAllPopUps");   // the refusals offer the missing elixir (refillResources)
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using PhoenixStart;
 using Xunit;
@@ -6,11 +7,23 @@ namespace Phoenix.Tests
 {
     /// <summary>
     /// The base and army pop-ups (issue 21), pushed from their flows on the booted game and pressed as the start
-    /// program's "press" line does (the top screen's button, or the public method its saved call runs).
+    /// program's "press" line does (the top screen's button, or the public method its saved call runs). Each test
+    /// starts from the new player the server keeps, with no pop-up open, and leaves the game that way.
     /// </summary>
-    public class BaseArmyPopUpTests
+    public class BaseArmyPopUpTests : IDisposable
     {
         private static PhoenixGame Game { get { return GameFixture.Game; } }
+
+        public BaseArmyPopUpTests()
+        {
+            GameFixture.Boot();
+            BaseJobTests.ReloadPlayer();
+        }
+
+        public void Dispose()
+        {
+            BaseJobTests.ReloadPlayer();
+        }
 
         private static string Press(string name)
         {
@@ -25,52 +38,34 @@ namespace Phoenix.Tests
         [Fact]
         public void ABuildWithTheBuilderBusyAsksForWorkersWhoseButtonSpeedsUpTheBusyBuildAndBuilds()
         {
-            BaseJobTests.ReloadPlayer();
-            try
-            {
-                GameFixture.Run("g_buildBuilding 1001 18 15");   // the gold mine keeps the one builder for 600 s
-                GameFixture.Run("g_buildBuilding 1002 15 15");
-                Assert.True(Opens("workers"));
-                int gems = Game.Player.Bank.HardCurrency;
+            GameFixture.Run("g_buildBuilding 1001 18 15");   // the gold mine keeps the one builder for 600 s
+            GameFixture.Run("g_buildBuilding 1002 15 15");
+            Assert.True(Opens("workers"));
+            int gems = Game.Player.Bank.HardCurrency;
 
-                Assert.Equal("Pressed actionButton.", Press("actionButton"));
-                Assert.True(GameFixture.RunUntil(() => Game.Player.Map.Buildings.Exists(b => b.ID == 1002), 5));
-                Assert.NotEqual(PlayerMapBuilding.BuildingAction.BUILDING, Game.Player.Map.Buildings.Find(b => b.ID == 1001).Action);
-                Assert.Equal(gems - 3, Game.Player.Bank.HardCurrency);   // 600 s left: three gems
-                Assert.False(UIBehaviour.Instance.IsPopUpOpened("workers"));
-            }
-            finally
-            {
-                GameFixture.Run("g_popAllPopUps");
-                BaseJobTests.ReloadPlayer();
-            }
+            Assert.Equal("Pressed actionButton.", Press("actionButton"));
+            Assert.True(GameFixture.RunUntil(() => Game.Player.Map.Buildings.Exists(b => b.ID == 1002), 5));
+            Assert.NotEqual(PlayerMapBuilding.BuildingAction.BUILDING, Game.Player.Map.Buildings.Find(b => b.ID == 1001).Action);
+            Assert.Equal(gems - 3, Game.Player.Bank.HardCurrency);   // 600 s left: three gems
+            Assert.False(UIBehaviour.Instance.IsPopUpOpened("workers"));
         }
 
         [Fact]
         public void TheCampsRecruitButtonOpensItsPopUpWhoseSlotRecruitsAndCancels()
         {
-            int camp = ArmyJobTests.Building(2001);
-            try
-            {
-                GameFixture.Run("g_selectBuilding " + camp);
-                // The context menu loads its buttons in a coroutine.
-                Assert.True(GameFixture.RunUntil(() => Press("RecruitInfantry") == "Pressed RecruitInfantry.", 5));
-                Assert.True(Opens("recruitmentCamp"));
-                ArmyFactory infantry = Game.Player.Army.GetFactoryByUnityType(UnitEntityData.UnitType.Infantry);
-                int elixir = Game.Player.Bank.SoftCurrency2;
+            GameFixture.Run("g_selectBuilding " + ArmyJobTests.Building(2001));
+            // The context menu loads its buttons in a coroutine.
+            Assert.True(GameFixture.RunUntil(() => Press("RecruitInfantry") == "Pressed RecruitInfantry.", 5));
+            Assert.True(Opens("recruitmentCamp"));
+            ArmyFactory infantry = Game.Player.Army.GetFactoryByUnityType(UnitEntityData.UnitType.Infantry);
+            int elixir = Game.Player.Bank.SoftCurrency2;
 
-                Assert.StartsWith("Pressed RecruitButton", Press("RecruitButton"));
-                Assert.True(GameFixture.RunUntil(() => infantry.Queue.Sum(q => q.Amount) == 1, 5));
+            Assert.StartsWith("Pressed RecruitButton", Press("RecruitButton"));
+            Assert.True(GameFixture.RunUntil(() => infantry.Queue.Sum(q => q.Amount) == 1, 5));
 
-                Assert.StartsWith("Pressed CancelButton", Press("CancelButton"));
-                Assert.True(GameFixture.RunUntil(() => infantry.Queue.Sum(q => q.Amount) == 0, 5));
-                Assert.Equal(elixir, Game.Player.Bank.SoftCurrency2);
-            }
-            finally
-            {
-                GameFixture.Run("g_popAllPopUps");
-                GameFixture.Run("g_clearSelection");
-            }
+            Assert.StartsWith("Pressed CancelButton", Press("CancelButton"));
+            Assert.True(GameFixture.RunUntil(() => infantry.Queue.Sum(q => q.Amount) == 0, 5));
+            Assert.Equal(elixir, Game.Player.Bank.SoftCurrency2);
         }
     }
 }

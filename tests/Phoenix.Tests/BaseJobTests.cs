@@ -53,6 +53,7 @@ namespace Phoenix.Tests
                 && Game.GlobalGameState == PhoenixGame.GameState.EditMode && Game.Scene.FindActorByUniqueBuildingID(TownHall) != null
                 && !((PhoenixGameFramworkBehavior)GameFramework).IsMapLoading, 20), "the base did not load again");
             GameFixture.Run("g_clearSelection");
+            GameFixture.Run("g_popAllPopUps");   // what a refused build offered (workers, buyResources)
         }
 
         private static DalviVan.GameFramework.Unity.GameFrameworkBehavior<PhoenixGame> GameFramework

@@ -401,6 +401,7 @@ namespace Phoenix.Tests
             GameFixture.Run("g_getSCDetails");
             Assert.True(GameFixture.RunUntil(() => !Game.WaitingForSCDetails, 5));
             Assert.Equal(recruited + 1, Game.Player.SummonersCampRecruitmentsSinceReset);
+            GameFixture.Run("g_popAllPopUps");   // the refused queueing offered its price (refillResources)
         }
 
         [Fact]
