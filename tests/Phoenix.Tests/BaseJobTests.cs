@@ -45,6 +45,7 @@ namespace Phoenix.Tests
         internal static void ReloadPlayer()
         {
             Player before = Game.Player;
+            GameFixture.Run("g_clearSelection");   // a selected building's context menu closes with its selection
             // Loads still under way from the boot (or the last test) settle first: a new map asked for
             // while they run never finishes loading.
             GameFixture.RunUntil(() => false, 3);
@@ -52,7 +53,6 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => Game.Player != null && Game.Player != before && Game.Scene != null
                 && Game.GlobalGameState == PhoenixGame.GameState.EditMode && Game.Scene.FindActorByUniqueBuildingID(TownHall) != null
                 && !((PhoenixGameFramworkBehavior)GameFramework).IsMapLoading, 20), "the base did not load again");
-            GameFixture.Run("g_clearSelection");
             GameFixture.Run("g_popAllPopUps");   // what a refused build offered (workers, buyResources)
         }
 
