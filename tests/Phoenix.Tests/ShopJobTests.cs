@@ -29,10 +29,12 @@ namespace Phoenix.Tests
             m_bankBefore = string.Format("{0} {1} {2} {3} {4}", bank.SoftCurrency1, bank.SoftCurrency2, bank.SoftCurrency3, bank.SoftCurrency4, bank.HardCurrency);
         }
 
-        // The next test finds the balance as this one found it.
+        // The next test finds the balance and the base screen as this one found them.
         public void Dispose()
         {
             GameFixture.Run("g_setResourcesFromServer " + m_bankBefore);
+            GameFixture.Run("g_showShopUI false");
+            GameFixture.Run("g_popAllPopUps");
         }
 
         private static PhoenixGame Game { get { return GameFixture.Game; } }
