@@ -80,9 +80,11 @@ namespace PhoenixStart
                 File.WriteAllBytes(Path.Combine(objectsData, path + ".json"), bytes.Length > 0 ? bytes : new byte[] { 0x10, 0x00 });
             }
             File.Copy(Path.Combine(gameData, "ObjectsData", "Localization.db"), Path.Combine(objectsData, "Localization.db"), true);
-            // Tutorial scripts (TutorialScripts.db ScriptPath, bundle ObjectsData) are XML text assets.
-            foreach (string script in Directory.GetFiles(Path.Combine(gameData, "ObjectsData"), "*.xml"))
-                File.Copy(script, Path.Combine(objectsData, Path.GetFileName(script)), true);
+            // Tutorial scripts (TutorialScripts.db ScriptPath, bundle ObjectsData) are XML text assets, the names refused
+            // as player names (PhoenixGame.db BadWordsDictionary) a text one.
+            foreach (string pattern in new[] { "*.xml", "*.txt" })
+                foreach (string script in Directory.GetFiles(Path.Combine(gameData, "ObjectsData"), pattern))
+                    File.Copy(script, Path.Combine(objectsData, Path.GetFileName(script)), true);
 
             foreach (string folder in new[] { "BehaviorTrees", "PlayersMaps" })
             {
@@ -283,6 +285,8 @@ namespace PhoenixStart
 
             GameObject ui = Inactive("InGameUI");
             UIBehaviour uiBehaviour = ui.AddComponent<UIBehaviour>();
+            // The UI's sound source: UIBehaviour plays its clips through it and hands out its mixer group.
+            ui.AddComponent<AudioSource>();
             GameObject canvas = new GameObject("Canvas");
             canvas.transform.SetParent(ui.transform, false);
             canvas.AddComponent<Canvas>();
@@ -317,6 +321,8 @@ namespace PhoenixStart
             framework.SetActive(true);
             tutorial.SetActive(true);
             ui.SetActive(true);
+            // The help desk SDK's object (its hs_show opens a support conversation, e.g. after a low rating).
+            new GameObject("Helpshift").AddComponent<HelpshiftSDKBehaviour>();
         }
 
         private static GameObject Inactive(string name)

@@ -8,7 +8,8 @@
 // 2 recruit), and the messages, joins and leaves that arrive are printed.
 // Nor do the screens: "screens" prints the open screens (top last) and the texts on the top one, "press <name> [row]
 // [args]" presses a button of the top screen (or calls the public method of that name, as the prefab's button
-// would), "type <field> <text>" types into an input field of the top screen (see UiPrefabs).
+// would), "type <field> <text>" types into an input field of the top screen (see UiPrefabs), "key <KeyCode>" presses a
+// key of the device (Escape: Android's back key).
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -59,6 +60,8 @@ namespace PhoenixStart
                         Console.WriteLine(UiPrefabs.Describe());
                     else if (say[0] == "press" && words.Length > 1)
                         Console.WriteLine(UiPrefabs.Press(words[1], words.Length > 2 && int.TryParse(words[2], out row) ? row : 0, words.Skip(3).ToArray()));
+                    else if (say[0] == "key" && words.Length == 2)
+                        Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                     else if (say[0] == "type" && say.Length == 3)
                         Console.WriteLine(UiPrefabs.TypeText(say[1], say[2]));
                     else if (line.Trim().Length > 0)

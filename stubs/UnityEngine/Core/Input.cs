@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: Input with no input device (nothing pressed, no touches, zero positions).
+// Stand-in for the Unity engine: Input with no input device (no touches, zero positions); a key reads as pressed down
+// during the frame after the host's PressKey (the start program's "key" line), as a device's key would.
 namespace UnityEngine
 {
     public enum KeyCode
@@ -18,15 +19,26 @@ namespace UnityEngine
 
     public static class Input
     {
+        private static KeyCode s_KeyDown;
+        private static int s_KeyDownFrame = -1;
+
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
         public static Touch[] touches { get { return new Touch[0]; } }
         public static int touchCount { get { return 0; } }
-        public static bool anyKeyDown { get { return false; } }
+        public static bool anyKeyDown { get { return s_KeyDownFrame == Time.s_FrameCount; } }
 
         public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        public static bool GetKeyDown(KeyCode key) { return anyKeyDown && s_KeyDown == key; }
+
+        // Not a Unity API: the key goes down in the next frame.
+        public static void PressKey(KeyCode key)
+        {
+            s_KeyDown = key;
+            s_KeyDownFrame = Time.s_FrameCount + 1;
+        }
+
         public static float GetAxis(string axisName) { return 0f; }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's UnityEngine.Events (UnityAction, UnityEventBase, UnityEvent).
 // Plain listener list written from the project's callers: AddListener, RemoveListener,
 // RemoveAllListeners and Invoke (listeners are called in the order they were added). The calls a prefab's event
-// holds as saved (a public method of an object of the prefab, with an optional string argument) are kept apart,
+// holds as saved (a public method of an object of the prefab, with an optional argument: a string or an object of the
+// prefab) are kept apart,
 // copied with the prefab, and called first.
 using System;
 using System.Collections.Generic;
@@ -24,7 +25,7 @@ namespace UnityEngine.Events
         {
             public Object m_Target;
             public string m_MethodName;
-            public string m_Argument;
+            public object m_Argument;
         }
 
         private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
@@ -33,7 +34,7 @@ namespace UnityEngine.Events
         public int listenerCount { get { return m_PersistentCalls.Count + m_Calls.Count; } }
 
         // What the editor saves for a call set in the inspector: target.method() or target.method(argument).
-        public void AddPersistentListener(Object target, string methodName, string argument = null)
+        public void AddPersistentListener(Object target, string methodName, object argument = null)
         {
             m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName, m_Argument = argument });
         }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's UnityEngine.UI.InputField, written from the project's callers.
-// The text is kept and cut to characterLimit when that is above 0; focus handling is a placeholder.
+// The text is kept and cut to characterLimit when that is above 0; focus handling is a placeholder. As Unity's, it
+// makes its caret object when first enabled: the first sibling of its text component.
 namespace UnityEngine.UI
 {
     public class InputField : Selectable
@@ -7,6 +8,7 @@ namespace UnityEngine.UI
         private string m_Text = string.Empty;
         private int m_CharacterLimit;
         private Text m_TextComponent;
+        private RectTransform m_Caret;
 
         public string text
         {
@@ -24,6 +26,17 @@ namespace UnityEngine.UI
         {
             get { return m_TextComponent; }
             set { m_TextComponent = value; }
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            if (m_Caret != null || m_TextComponent == null)
+                return;
+            GameObject caret = new GameObject(transform.name + " Input Caret");
+            m_Caret = caret.AddComponent<RectTransform>();
+            caret.transform.SetParent(m_TextComponent.transform.parent, false);
+            caret.transform.SetAsFirstSibling();
         }
 
         public void ActivateInputField()
