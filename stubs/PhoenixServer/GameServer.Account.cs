@@ -1,5 +1,5 @@
-// Stand-in for the game's server: account merge codes, player names, and the pushes a person triggers from the
-// server's console (maintenance, pre-maintenance, disconnecting a player).
+// Stand-in for the game's server: account merge codes, player names and languages, and the pushes a person triggers
+// from the server's console (maintenance, pre-maintenance, disconnecting a player).
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -48,6 +48,11 @@ namespace PhoenixServer
             {
                 if (args.Length > 1)
                     s.Account.Name = args[1];
+            };
+            m_commands["g_setLanguage"] = (s, args) =>
+            {
+                if (args.Length > 1)
+                    s.Account.Language = args[1];
             };
         }
 

@@ -12,6 +12,8 @@ namespace PhoenixServer
         public uint Id;
         public ulong AnonymousId;
         public string Name = "";
+        /// <summary>The language the player set (g_setLanguage); empty until then.</summary>
+        public string Language = "";
         public byte[] Blob;
     }
 
@@ -60,8 +62,8 @@ namespace PhoenixServer
             Handle<CClient_TryLogin>(EMessageType.eClient_TryLogin, Login);
             Handle<CClient_GetPlayerBlob>(EMessageType.eClient_GetPlayerBlob, (s, m) => s.Send(EMessageType.eServer_PlayerBlob, new CServer_PlayerBlob
             {
-                SessionInfo = m.SessionInfo, Timestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), Name = s.Account.Name,
-                Blob = s.Account.Blob, Language = "en", InitialBattleTrigger = false
+                SessionInfo = m.SessionInfo, Timestamp = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), Name = DisplayName(s.Account),
+                Blob = s.Account.Blob, Language = s.Account.Language, InitialBattleTrigger = false
             }));
             Handle<CClient_PvPGetBattlesLog>(EMessageType.eClient_PvPGetBattlesLog, (s, m) =>
                 s.Send(EMessageType.eServer_PvPBattlesLog, new CServer_PvPBattlesLog { SessionInfo = m.SessionInfo }));
