@@ -54,7 +54,8 @@ namespace PhoenixStart
                     go.AddComponent<UICircularContextMenuItemBehaviour>();
                     Calls(go, "g_pushPopUp buildingUpgrade");
                 } },
-            // The settings: a flag a language of the game's texts (Localization.db: en, de), each with its label.
+            // The settings: a flag a language of the game's texts (Localization.db: en, de), each with its label; a flag is
+            // a button that calls LanguageButtonClicked(flag).
             { "UISettingsPopUpBehaviour", go =>
                 {
                     Type buttonType = typeof(UISettingsPopUpBehaviour).GetNestedType("LanguageButton", BindingFlags.NonPublic);
@@ -65,12 +66,24 @@ namespace PhoenixStart
                         object button = Activator.CreateInstance(buttonType, true);
                         GameObject flag = Child(Child(go, "flag_" + languages[i]), "flag_" + languages[i]);
                         Child(flag, "Label").AddComponent<Text>().text = languages[i];
+                        flag.AddComponent<Button>().onClick.AddPersistentListener(go.GetComponent<UISettingsPopUpBehaviour>(), "LanguageButtonClicked", flag.transform);
                         EngineLoop.SetSerializedField(button, "m_flag", flag.transform);
                         EngineLoop.SetSerializedField(button, "m_language", languages[i]);
                         buttons.SetValue(button, i);
                     }
                     EngineLoop.SetSerializedField(go.GetComponent<UISettingsPopUpBehaviour>(), "m_languageButtons", buttons);
                 } },
+            // The edit screen's HUD panel of the player's power (it keeps the player's total) and level (it pushes levelUp).
+            { "UIEditModeBehaviour", go =>
+                {
+                    GameObject hud = Child(go, "PlayerLevel");
+                    hud.AddComponent<PowerIndicatorBehaviour>();
+                    hud.AddComponent<PlayerProgressBehaviour>();
+                } },
+            // The old device's merge pop-up (UILinkDeviceChooseDevicePopUpBehaviour.OnOldDevice) asks for its code at once.
+            { "LinkDevice3/UIMergeAccountsPopUpBehaviour", go => EngineLoop.SetSerializedField(go.GetComponent<UIMergeAccountsPopUpBehaviour>(), "m_autoObtainCode", true) },
+            // The play pop-up's buttons to the adventure map and to a battle outside a mission.
+            { "UIPlayPopUpBehaviour", go => go.AddComponent(BehaviourTypes()["UIShowAdventureButtonBehaviour"]) },
             // The warm-up screen is saved inactive: its OnEnable clears the input receivers, which the edit screen it
             // replaces gives back only when it is destroyed at the end of that frame.
             { "UIWarmUpBehaviour", go => go.SetActive(false) },
@@ -114,6 +127,8 @@ namespace PhoenixStart
         {
             { "UICircularContextMenuBehaviour.m_infoButton", new[] { "g_pushPopUp buildingInfo" } },
             { "UIUpgradePopUpBehaviour.m_upgradeButton", new[] { "g_upgradeSelection", "g_popPopUp" } },
+            { "UIEditModeBehaviour.m_playButton", new[] { "g_pushPopUp play" } },
+            { "UIEditModeBehaviour.m_optionsButton", new[] { "g_pushPopUp settings" } },
         };
 
         // Arrays that the code indexes past DEFAULT_ARRAY_LENGTH, or that must match a table: "Type.field" -> length.
@@ -135,7 +150,8 @@ namespace PhoenixStart
         /// <summary>The prefab of a UI path (see the top of this file), as an asset.</summary>
         public static GameObject Build(string path)
         {
-            string name = path.Replace('\\', '/').Split('/').Last();
+            string inUi = path.Replace('\\', '/').Substring("UI/".Length);
+            string name = inUi.Split('/').Last();
             bool wasCreatingAssets = EngineLoop.CreatingAssets;
             EngineLoop.CreatingAssets = true;
             try
@@ -145,7 +161,8 @@ namespace PhoenixStart
                 if (BehaviourTypes().TryGetValue(name, out behaviour))
                     prefab.AddComponent(behaviour);
                 Action<GameObject> extra;
-                if (s_prefabs.TryGetValue(name, out extra))
+                // A row by folders/name (one of the prefabs that share a behaviour) comes before one by name.
+                if (s_prefabs.TryGetValue(inUi, out extra) || s_prefabs.TryGetValue(name, out extra))
                     extra(prefab);
                 FillTree(prefab, 0);
                 return prefab;
@@ -290,6 +307,9 @@ namespace PhoenixStart
             if (s_prefabs.TryGetValue(key, out extra))
                 extra(go);
             UnityEngine.Object made = type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
+            // An input field draws its text with its own Text child (its textComponent), as Unity's input field object.
+            if (made is InputField field)
+                field.textComponent = Child(go, "Text").AddComponent<Text>();
             FillTree(go, depth + 1);
             return made;
         }
