@@ -24,6 +24,18 @@ public class LauncherBehaviour : MonoBehaviour
     public const int GAME_SCENE = 1;
 
     /// <summary>
+    /// Seconds the launcher, back at scene 0 after a maintenance notice (PhoenixGame.Net_Maintenance), waits before it
+    /// loads the game scene again, whose connection then tries the server again: the network's reconnect delay.
+    /// </summary>
+    private const float MAINTENANCE_RETRY_SECONDS = 5f;
+
+    /// <summary>
+    /// Set by a maintenance notice, read by the launcher of the scene 0 the game is sent back to (the game scene's
+    /// shutdown resets the network state).
+    /// </summary>
+    private static bool s_maintenanceNotice;
+
+    /// <summary>
     /// Sets the settings store first: VersionBehaviour, awoken after this on the same object,
     /// writes the build into it. The launcher stays on through the game scene, which asks it
     /// about pending downloads.
@@ -36,7 +48,8 @@ public class LauncherBehaviour : MonoBehaviour
 
     /// <summary>
     /// Takes the version VersionBehaviour stored, lists the bundles of the local bundle folder
-    /// (all downloaded, kept loaded), makes the file system over them and loads the game scene.
+    /// (all downloaded, kept loaded), makes the file system over them and loads the game scene (after a
+    /// maintenance notice, a while later).
     /// </summary>
     void Start()
     {
@@ -64,7 +77,39 @@ public class LauncherBehaviour : MonoBehaviour
         GameBase.FileSystem = new FileSystem(bundleCache);
 
         SceneManager.sceneLoaded += OnSceneLoaded;
+        NetworkManager.Singleton.Maintenance += OnMaintenance;
+        if (s_maintenanceNotice)
+            StartCoroutine(LoadGameSceneLater());
+        else
+            LoadGameScene();
+    }
+
+    /// <summary>
+    /// Waits in real time: the game paused itself (timeScale 0) when its connection dropped.
+    /// </summary>
+    private IEnumerator LoadGameSceneLater()
+    {
+        float end = Time.realtimeSinceStartup + MAINTENANCE_RETRY_SECONDS;
+        while (Time.realtimeSinceStartup < end)
+            yield return null;
+        LoadGameScene();
+    }
+
+    private void LoadGameScene()
+    {
+        s_maintenanceNotice = false;
         SceneManager.LoadScene(GAME_SCENE);
+    }
+
+    /// <summary>
+    /// The server's maintenance notice, heard once by this launcher (the next one, in the scene 0 it sends the game
+    /// back to, hears the next notice).
+    /// </summary>
+    private void OnMaintenance(uint minutesToEnd)
+    {
+        NetworkManager.Singleton.Maintenance -= OnMaintenance;
+        s_maintenanceNotice = true;
+        Debug.Log("Server maintenance: about " + minutesToEnd + " minutes to go. Connecting again in " + MAINTENANCE_RETRY_SECONDS + " s.");
     }
 
     /// <summary>
