@@ -1,6 +1,7 @@
 using System;
 using DalviVan.GameFramework.Unity;
 using PhoenixStart;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -15,7 +16,7 @@ namespace Phoenix.Tests
         public PlayerConnectionPopUpTests()
         {
             GameFixture.Boot();
-            GameFixture.Run("g_popAllPopUps");
+            BaseAlone();
         }
 
         public void Dispose()
@@ -25,9 +26,31 @@ namespace Phoenix.Tests
 
         private static PhoenixGame Game { get { return GameFixture.Game; } }
 
-        private static bool Shows(string text, double seconds = 3)
+        /// <summary>
+        /// The base alone on screen, as other tests or a reconnect may leave it otherwise: once the game has pushed what
+        /// it shows 2 s after a map load (UIEditModeBehaviour.UpdatePvPRewards: news, inbox), the shop closed, the
+        /// pop-ups popped, and what no command takes away gone (menus of buildings that left the map while selected,
+        /// windows whose Initialize threw).
+        /// </summary>
+        private static void BaseAlone()
         {
-            return GameFixture.RunUntil(() => UiPrefabs.Describe().Contains(text), seconds);
+            GameFixture.RunUntil(() => false, 3);
+            GameFixture.Run("g_showShopUI false");
+            GameFixture.Run("g_popAllPopUps");
+            foreach (GameObject screen in UiPrefabs.OpenScreens())
+                if (screen.GetComponent<UIEditModeBehaviour>() == null)
+                    UnityEngine.Object.Destroy(screen);
+            GameFixture.RunUntil(() => false, 0.1);
+        }
+
+        private static void Press(string name)
+        {
+            Assert.StartsWith("Pressed", UiPrefabs.Press(name, 0, new string[0]));
+        }
+
+        private static void Shows(string text)
+        {
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains(text), 3), UiPrefabs.Describe());
         }
 
         /// <summary>After a login: the base of a new player blob on screen.</summary>
@@ -48,19 +71,19 @@ namespace Phoenix.Tests
                 GameFixture.Run("g_setPlayerName Player" + NetworkManager.Singleton.AccountId);
             try
             {
-                UiPrefabs.Press("ChangeName", 0, new string[0]);
-                Assert.True(Shows("UIEnterNamePopUpBehaviour"));
+                Press("ChangeName");
+                Shows("UIEnterNamePopUpBehaviour");
                 UiPrefabs.TypeText("inputField", "Al");
-                UiPrefabs.Press("Accept", 0, new string[0]);
-                Assert.True(Shows("UI_NameToShort"));
+                Press("Accept");
+                Shows("UI_NameToShort");
                 UiPrefabs.TypeText("inputField", "Aria");
-                UiPrefabs.Press("Accept", 0, new string[0]);
+                Press("Accept");
                 Assert.True(GameFixture.RunUntil(() => Game.Player.Name == "Aria" && !UiPrefabs.Describe().Contains("UIEnterNamePopUpBehaviour"), 3));
 
-                UiPrefabs.Press("optionsButton", 0, new string[0]);
-                Assert.True(Shows("UISettingsPopUpBehaviour"));
-                UiPrefabs.Press("flag_en", 0, new string[0]);
-                UiPrefabs.Press("flag_de", 0, new string[0]);
+                Press("optionsButton");
+                Shows("UISettingsPopUpBehaviour");
+                Press("flag_en");
+                Press("flag_de");
                 Assert.True(GameFixture.RunUntil(() => Game.Language == "de", 3));
             }
             finally
@@ -79,12 +102,14 @@ namespace Phoenix.Tests
             try
             {
                 Assert.Contains("disconnected", GameFixture.Server.ExecuteConsoleLine("kick " + account));
-                Assert.True(Shows("UIDisconnectedByServerPopUpBehaviour"));
+                Shows("UIDisconnectedByServerPopUpBehaviour");
                 Player kicked = Game.Player;
-                UiPrefabs.Press("OKClicked", 0, new string[0]);
+                Press("OKClicked");
                 Assert.True(BaseBack(kicked, 15));
                 // The login gives back the language the player set.
                 Assert.Equal("de", Game.Language);
+                // The pop-ups that the reconnect closed come back (UIBehaviour.ReopenClosedPopUps).
+                BaseAlone();
             }
             finally
             {
@@ -95,10 +120,10 @@ namespace Phoenix.Tests
             try
             {
                 Assert.True(GameFixture.RunUntil(() => PhoenixGame.IsBattleMaintenance, 3));
-                UiPrefabs.Press("playButton", 0, new string[0]);
-                Assert.True(Shows("UIPlayPopUpBehaviour"));
-                UiPrefabs.Press("ShowPreparation", 0, new string[0]);
-                Assert.True(Shows("UIEditModeBehaviour, UIMessagePopUpBehaviour"));
+                Press("playButton");
+                Shows("UIPlayPopUpBehaviour");
+                Press("ShowPreparation");
+                Shows("UIEditModeBehaviour, UIMessagePopUpBehaviour");
                 Assert.Equal(PhoenixGame.GameState.EditMode, Game.GlobalGameState);
             }
             finally
