@@ -324,6 +324,8 @@ namespace PhoenixStart
             framework.SetActive(true);
             tutorial.SetActive(true);
             ui.SetActive(true);
+            // The help desk SDK's object (its hs_show opens a support conversation, e.g. after a low rating).
+            new GameObject("Helpshift").AddComponent<HelpshiftSDKBehaviour>();
         }
 
         private static GameObject Inactive(string name)

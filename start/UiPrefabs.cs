@@ -70,7 +70,8 @@ namespace PhoenixStart
             { "UISelectSpellPopUpBehaviour", go => Set(go, "m_tab", Tabs(go, ":UICampSpellPrepareBehaviour")) },
             // The spell deck: five slots, each a button with its label.
             { "UIManageSpellsPopUpBehaviour", go => Set(go, "m_deck", Slots(Holding(go, "deck"), 5, ":Button", "Text:Text").transform) },
-            // The settings: a flag a language of the game's texts (Localization.db: en, de), each with its label.
+            // The settings: a flag a language of the game's texts (Localization.db: en, de), each with its label; a flag is
+            // a button that calls LanguageButtonClicked(flag).
             { "UISettingsPopUpBehaviour", go =>
                 {
                     Type buttonType = typeof(UISettingsPopUpBehaviour).GetNestedType("LanguageButton", BindingFlags.NonPublic);
@@ -81,12 +82,24 @@ namespace PhoenixStart
                         object button = Activator.CreateInstance(buttonType, true);
                         GameObject flag = Child(Child(go, "flag_" + languages[i]), "flag_" + languages[i]);
                         Child(flag, "Label").AddComponent<Text>().text = languages[i];
+                        flag.AddComponent<Button>().onClick.AddPersistentListener(go.GetComponent<UISettingsPopUpBehaviour>(), "LanguageButtonClicked", flag.transform);
                         EngineLoop.SetSerializedField(button, "m_flag", flag.transform);
                         EngineLoop.SetSerializedField(button, "m_language", languages[i]);
                         buttons.SetValue(button, i);
                     }
                     EngineLoop.SetSerializedField(go.GetComponent<UISettingsPopUpBehaviour>(), "m_languageButtons", buttons);
                 } },
+            // The edit screen's HUD panel of the player's power (it keeps the player's total) and level (it pushes levelUp),
+            // and its missions button (UISoloTaskButtonBehaviour: the tasks list, the PvP unlocked message).
+            { "UIEditModeBehaviour", go =>
+                {
+                    GameObject hud = Child(go, "PlayerLevel");
+                    hud.AddComponent<PowerIndicatorBehaviour>();
+                    hud.AddComponent<PlayerProgressBehaviour>();
+                    Child(go, "SoloTaskButton").AddComponent<UISoloTaskButtonBehaviour>();
+                } },
+            // The old device's merge pop-up (UILinkDeviceChooseDevicePopUpBehaviour.OnOldDevice) asks for its code at once.
+            { "LinkDevice3/UIMergeAccountsPopUpBehaviour", go => EngineLoop.SetSerializedField(go.GetComponent<UIMergeAccountsPopUpBehaviour>(), "m_autoObtainCode", true) },
             // The warm-up screen is saved inactive: its OnEnable clears the input receivers, which the edit screen it
             // replaces gives back only when it is destroyed at the end of that frame.
             { "UIWarmUpBehaviour", go => go.SetActive(false) },
@@ -167,8 +180,6 @@ namespace PhoenixStart
                     foreach (string reward in new[] { "Gold", "Elixir", "Gems", "Dust", "SilverKey", "GoldKey" })
                         Child(Child(go, reward), "Amount").AddComponent<Text>();
                 } },
-            // The edit screen's missions button (UISoloTaskButtonBehaviour: the tasks list, the PvP unlocked message).
-            { "UIEditModeBehaviour", go => Child(go, "SoloTaskButton").AddComponent<UISoloTaskButtonBehaviour>() },
             // The play menu: its PvP button prepares a battle (UIShowAdventureButtonBehaviour), its chapter panel opens
             // the solo chapters, its adventure button closes it for the adventure preview.
             { "UIPlayPopUpBehaviour", go =>
@@ -329,6 +340,7 @@ namespace PhoenixStart
             // The edit screen's buy buttons on the gold and elixir counters refill the container.
             { "UIEditModeBehaviour.m_buyCapacityGold", new[] { "g_pushPopUp refillContainer 1" } },
             { "UIEditModeBehaviour.m_buyCapacityElixir", new[] { "g_pushPopUp refillContainer 2" } },
+            { "UIEditModeBehaviour.m_optionsButton", new[] { "g_pushPopUp settings" } },
         };
 
         // Arrays that the code indexes past DEFAULT_ARRAY_LENGTH, or that must match a table: "Type.field" -> length.
@@ -682,6 +694,9 @@ namespace PhoenixStart
             if (s_prefabs.TryGetValue(key, out extra))
                 extra(go);
             UnityEngine.Object made = type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
+            // An input field draws its text with its own Text child (its textComponent), as Unity's input field object.
+            if (made is InputField field)
+                field.textComponent = Child(go, "Text").AddComponent<Text>();
             FillTree(go, depth + 1);
             return made;
         }

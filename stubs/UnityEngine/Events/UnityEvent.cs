@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's UnityEngine.Events (UnityAction, UnityEventBase, UnityEvent).
 // Plain listener list written from the project's callers: AddListener, RemoveListener,
 // RemoveAllListeners and Invoke (listeners are called in the order they were added). The calls a prefab's event
-// holds as saved (a public method of an object of the prefab, with an optional string or bool argument) are kept apart,
+// holds as saved (a public method of an object of the prefab, with an optional argument: a string, a bool or an
+// object of the prefab) are kept apart,
 // copied with the prefab, and called first.
 using System;
 using System.Collections.Generic;
