@@ -48,7 +48,8 @@ namespace Phoenix.Tests
             ManualResetEvent errorRaised = new ManualResetEvent(false);
             configuration.ErrorOccured += (client, e) =>
             {
-                error = e;
+                // The first one: closing the client may report more.
+                Interlocked.CompareExchange(ref error, e, null);
                 errorRaised.Set();
             };
             XMPPClient xmppClient = new XMPPClient(configuration);
