@@ -247,12 +247,23 @@ namespace PhoenixStart
                 return;
             }
 
-            new GameObject("MapFramework");
-
             GameObject camera = new GameObject("InGameCamera");
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
-            camera.AddComponent<InGameCameraBehaviour>();   // the map camera's control (the tutorial locks it)
+            InGameCameraBehaviour cameraBehaviour = camera.AddComponent<InGameCameraBehaviour>();   // the map camera's control (the tutorial locks it)
+
+            // The map's cinematics: the warm-up's start button and its timer start the battle (after the camera's glide).
+            GameObject map = Inactive("MapFramework");
+            map.AddComponent<Animator>();
+            CinematicBehaviour cinematic = map.AddComponent<CinematicBehaviour>();
+            EngineLoop.SetSerializedField(cinematic, "m_camBehaviour", cameraBehaviour);
+            foreach (string part in new[] { "m_cameraFXTransform", "m_editModeCameraTarget" })
+            {
+                GameObject child = new GameObject(part.Substring(2));
+                child.transform.SetParent(map.transform, false);
+                EngineLoop.SetSerializedField(cinematic, part, child.transform);
+            }
+            map.SetActive(true);
             GameObject inSceneUi = new GameObject("InSceneUICamera");   // renders the buildings' canvases
             inSceneUi.transform.SetParent(camera.transform, false);
             inSceneUi.AddComponent<Camera>();

@@ -65,7 +65,10 @@ namespace Phoenix.Tests
             }
             Assert.True(GameFixture.RunUntil(() => Game.BattleManager != null && Game.BattleManager.BattleState == BattleManager.State.WarmUp && Game.EnemyPlayer != null, 10));
             Assert.True(Game.BattleManager.InPvp);
-            GameFixture.Run("g_warmUpFinish -1");
+            // The warm-up's start button starts the battle (the map's cinematics, after the camera's glide).
+            OnTop<UIWarmUpBehaviour>();
+            Press("OnClickStart");
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Running, 5));
 
             Press("retreatButton");
             OnTop<UIRetreatPopUpBehaviour>();
