@@ -31,7 +31,8 @@ namespace Phoenix.Tests
         private static T OnTop<T>() where T : Component
         {
             T top = null;
-            Assert.True(GameFixture.RunUntil(() => (top = UiPrefabs.OpenScreens().Last().GetComponentInChildren<T>()) != null, 10), typeof(T).Name + " is not on top");
+            Assert.True(GameFixture.RunUntil(() => (top = UiPrefabs.OpenScreens().Last().GetComponentInChildren<T>()) != null, 10),
+                typeof(T).Name + " is not on top of " + string.Join(", ", UiPrefabs.OpenScreens().Select(screen => screen.name)));
             return top;
         }
 
