@@ -115,7 +115,13 @@ namespace PhoenixStart
                     Child(Child(go, "counter"), "Text").AddComponent<Text>();
                 } },
             { "UIShopItemsPanelBehaviour.m_shopItemListPrefabs", go => Child(go, "ItemList").AddComponent<UIShopItemListBehaviour>() },
-            { "UIShopItemListBehaviour.m_shopItemPrefab", go => go.AddComponent<UIShopItemBehaviour>() },
+            // A shop item: a button that calls its OnClick, its name and description (a product's amount and price).
+            { "UIShopItemListBehaviour.m_shopItemPrefab", go =>
+                {
+                    go.AddComponent<Button>().onClick.AddPersistentListener(go.AddComponent<UIShopItemBehaviour>(), "OnClick");
+                    Child(go, "Name").AddComponent<Text>();
+                    Child(go, "Description").AddComponent<Text>();
+                } },
             // Guild creation: the scroll stops of its five panels, and of the edit mode's panels.
             { "UIGuildsCreatePopUpBehaviour", go =>
                 {
