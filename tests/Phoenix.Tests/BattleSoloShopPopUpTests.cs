@@ -46,6 +46,7 @@ namespace Phoenix.Tests
                     GameFixture.Game.CommandsManager.QueueCommandLine("g_popAllPopUps");
                 return Game.GlobalGameState == PhoenixGame.GameState.EditMode && !UIBehaviour.Instance.IsAnyPopUpOpened();
             }, 10));
+            GameFixture.BaseAlone();
             OnTop<UIEditModeBehaviour>();
         }
 

@@ -70,6 +70,21 @@ namespace Phoenix.Tests
             get { return ((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading; }
         }
 
+        /// <summary>
+        /// The base alone on screen, as other tests or a reconnect may leave it otherwise: the shop closed, the pop-ups
+        /// popped, and what no command takes away gone (menus of buildings that left the map while selected, windows
+        /// whose Initialize threw).
+        /// </summary>
+        public static void BaseAlone()
+        {
+            Run("g_showShopUI false");
+            Run("g_popAllPopUps");
+            foreach (GameObject screen in UiPrefabs.OpenScreens())
+                if (screen.GetComponent<UIEditModeBehaviour>() == null)
+                    UnityEngine.Object.Destroy(screen);
+            RunUntil(() => false, 0.1);
+        }
+
         /// <summary>Runs frames until the condition holds (true) or the seconds are up (false).</summary>
         public static bool RunUntil(Func<bool> condition, double seconds)
         {

@@ -27,20 +27,13 @@ namespace Phoenix.Tests
         private static PhoenixGame Game { get { return GameFixture.Game; } }
 
         /// <summary>
-        /// The base alone on screen, as other tests or a reconnect may leave it otherwise: once the game has pushed what
-        /// it shows 2 s after a map load (UIEditModeBehaviour.UpdatePvPRewards: news, inbox), the shop closed, the
-        /// pop-ups popped, and what no command takes away gone (menus of buildings that left the map while selected,
-        /// windows whose Initialize threw).
+        /// The base alone on screen, once the game has pushed what it shows 2 s after a map load
+        /// (UIEditModeBehaviour.UpdatePvPRewards: news, inbox).
         /// </summary>
         private static void BaseAlone()
         {
             GameFixture.RunUntil(() => false, 3);
-            GameFixture.Run("g_showShopUI false");
-            GameFixture.Run("g_popAllPopUps");
-            foreach (GameObject screen in UiPrefabs.OpenScreens())
-                if (screen.GetComponent<UIEditModeBehaviour>() == null)
-                    UnityEngine.Object.Destroy(screen);
-            GameFixture.RunUntil(() => false, 0.1);
+            GameFixture.BaseAlone();
         }
 
         private static void Press(string name)
