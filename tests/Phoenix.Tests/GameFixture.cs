@@ -71,12 +71,13 @@ namespace Phoenix.Tests
         }
 
         /// <summary>
-        /// The base alone on screen, as other tests or a reconnect may leave it otherwise: the shop closed, the pop-ups
-        /// popped, and what no command takes away gone (menus of buildings that left the map while selected, windows
-        /// whose Initialize threw).
+        /// The base alone on screen, as other tests or a reconnect may leave it otherwise: no building selected, the shop
+        /// closed, the pop-ups popped, and what no command takes away gone (menus of buildings that left the map while
+        /// selected, windows whose Initialize threw).
         /// </summary>
         public static void BaseAlone()
         {
+            Run("g_clearSelection");
             Run("g_showShopUI false");
             Run("g_popAllPopUps");
             foreach (GameObject screen in UiPrefabs.OpenScreens())

@@ -33,8 +33,7 @@ namespace Phoenix.Tests
             // base is brought on top.
             GameFixture.RunUntil(() => GameBase.GameSettings.GetString("NewsLastShown_4000", "") != "", 5);
             GameFixture.RunUntil(() => false, 0.5);
-            GameFixture.Run("g_popAllPopUps");
-            GameFixture.Run("g_clearSelection");   // a building's context menu left open by an earlier test
+            GameFixture.BaseAlone();
             try
             {
                 using (ServerConnection other = new ServerConnection(GameFixture.Port, "Hoot"))

@@ -16,8 +16,7 @@ namespace Phoenix.Tests
         private static void EditScreenOnTop()
         {
             GameFixture.Boot();
-            GameFixture.Run("g_popAllPopUps");
-            GameFixture.Run("g_clearSelection");
+            GameFixture.BaseAlone();
         }
 
         private static void ConsumeMails()

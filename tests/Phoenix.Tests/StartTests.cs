@@ -26,6 +26,7 @@ namespace Phoenix.Tests
         public void EditScreenOpensWithThePlayersResources()
         {
             GameFixture.Boot();
+            GameFixture.BaseAlone();
 
             string gold = "resourceText[1]: " + GameFixture.Game.Player.ResourceManager.GetResource(CurrencyType.Soft1);
             Assert.True(GameFixture.RunUntil(() => PhoenixStart.UiPrefabs.Describe().StartsWith("Screens: UIEditModeBehaviour") && PhoenixStart.UiPrefabs.Describe().Contains(gold), 10), PhoenixStart.UiPrefabs.Describe());
