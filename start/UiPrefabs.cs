@@ -87,7 +87,7 @@ namespace PhoenixStart
                         EngineLoop.SetSerializedField(button, "m_language", languages[i]);
                         buttons.SetValue(button, i);
                     }
-                    EngineLoop.SetSerializedField(go.GetComponent<UISettingsPopUpBehaviour>(), "m_languageButtons", buttons);
+                    Set(go, "m_languageButtons", buttons);
                 } },
             // The edit screen's HUD panel of the player's power (it keeps the player's total) and level (it pushes levelUp),
             // and its missions button (UISoloTaskButtonBehaviour: the tasks list, the PvP unlocked message).
@@ -99,7 +99,7 @@ namespace PhoenixStart
                     Child(go, "SoloTaskButton").AddComponent<UISoloTaskButtonBehaviour>();
                 } },
             // The old device's merge pop-up (UILinkDeviceChooseDevicePopUpBehaviour.OnOldDevice) asks for its code at once.
-            { "LinkDevice3/UIMergeAccountsPopUpBehaviour", go => EngineLoop.SetSerializedField(go.GetComponent<UIMergeAccountsPopUpBehaviour>(), "m_autoObtainCode", true) },
+            { "LinkDevice3/UIMergeAccountsPopUpBehaviour", go => Set(go, "m_autoObtainCode", true) },
             // The warm-up screen is saved inactive: its OnEnable clears the input receivers, which the edit screen it
             // replaces gives back only when it is destroyed at the end of that frame.
             { "UIWarmUpBehaviour", go => go.SetActive(false) },
@@ -125,8 +125,8 @@ namespace PhoenixStart
             // Guild creation: the scroll stops of its five panels, and of the edit mode's panels.
             { "UIGuildsCreatePopUpBehaviour", go =>
                 {
-                    EngineLoop.SetSerializedField(go.GetComponent<UIGuildsCreatePopUpBehaviour>(), "m_panelPositions", new[] { 0f, 0.25f, 0.5f, 0.75f, 1f });
-                    EngineLoop.SetSerializedField(go.GetComponent<UIGuildsCreatePopUpBehaviour>(), "m_editPanelPositions", new[] { 0f, 400f, 800f });
+                    Set(go, "m_panelPositions", new[] { 0f, 0.25f, 0.5f, 0.75f, 1f });
+                    Set(go, "m_editPanelPositions", new[] { 0f, 400f, 800f });
                 } },
             // The guild window: its tabs are prefabs it instantiates; buttons open the options and the guild's edit.
             { "UIGuildMultiPanelPopUpBehaviour", go =>
@@ -166,9 +166,9 @@ namespace PhoenixStart
                     for (int i = 0; i < lists.Length; i++)
                     {
                         tabs[i] = Child(holder, "tabs[" + i + "]");
-                        EngineLoop.SetSerializedField(go.GetComponent<UIInboxPopUpBehaviour>(), lists[i], Child(tabs[i], lists[i].Substring(2)).transform);
+                        Set(go, lists[i], Child(tabs[i], lists[i].Substring(2)).transform);
                     }
-                    EngineLoop.SetSerializedField(go.GetComponent<UIInboxPopUpBehaviour>(), "m_tabs", tabs);
+                    Set(go, "m_tabs", tabs);
                 } },
             // The protection shop: an item per ProtectionShop record, its name set in the inspector.
             { "UIProtectionPopUp", go =>
@@ -210,7 +210,7 @@ namespace PhoenixStart
                     {
                         ScrollRect rect = Child(Child(go, scroll), scroll).AddComponent<ScrollRect>();
                         rect.content = Child(rect.gameObject, "Content").GetComponent<RectTransform>();
-                        EngineLoop.SetSerializedField(go.GetComponent<UIAdventurePopUpBehaviour>(), "m_" + scroll, rect);
+                        Set(go, "m_" + scroll, rect);
                         EngineLoop.SetSerializedField(animation, "m_" + scroll + "Rect", rect);
                     }
                 } },
@@ -263,7 +263,7 @@ namespace PhoenixStart
                     }
                     EngineLoop.SetSerializedField(panels[3], "m_unitEntityId", 1);
                     EngineLoop.SetSerializedField(panels[3], "m_multiChestDatabaseId", 5002);
-                    EngineLoop.SetSerializedField(go.GetComponent<UIRuneShopPopUpBehaviour>(), "m_panels", panels);
+                    Set(go, "m_panels", panels);
                 } },
             // A discovered rune's chest opens by its animator (whose parameters the pop-up sets). Its stats' rows, and
             // the rune pop-ups' bars', are hidden through the row the label or bar sits in. The enhanced rune's OK
@@ -500,7 +500,7 @@ namespace PhoenixStart
         // their own, levels up (the code hides the row through the object's parents), in their holders.
         private static void InRows(GameObject go, int levels, string pattern)
         {
-            MonoBehaviour owner = go.GetComponents<MonoBehaviour>().First(b => IsGameBehaviour(b.GetType()));
+            MonoBehaviour owner = Behaviour(go);
             foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => Regex.IsMatch(f.Name, pattern)))
             {
                 GameObject at = go;
