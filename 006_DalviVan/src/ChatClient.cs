@@ -195,7 +195,8 @@ public class ChatClient : MonoBehaviour
 
     void OnLogoutRequest()
     {
-        Logout();
+        // Answers the disconnection notice (g_disconnectedFromChat), so it sends none again.
+        Logout(false);
     }
 
     void OnSendMessage(string message, ChatRoom chatType)

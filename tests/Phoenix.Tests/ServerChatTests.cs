@@ -84,6 +84,33 @@ namespace Phoenix.Tests
             return chat;
         }
 
+        // A disbanded guild logs the chat out: its disconnection notice goes out once (the chat client's answer to the
+        // notice sends none), so the chat can log in again.
+        [Fact]
+        public void DisbandedGuildLogsTheChatOutOnce()
+        {
+            GameFixture.Boot();
+            PhoenixGame game = GameFixture.Game;
+            int notices = 0;
+            PhoenixGame.ChatDisconnectedDelegate onDisconnected = () => notices++;
+            GameFixture.Run("g_guildCreate Quiet 0 0 1 false true hi");
+            Assert.True(GameFixture.RunUntil(() => game.Player.GuildID != 0, 5));
+            GameFixture.Run("g_getGuildData");
+            Assert.True(GameFixture.RunUntil(() => game.GuildManager.CurrentGuildData != null && game.GuildManager.CurrentGuildData.ID != 0, 5));
+            game.ChatDisconnected += onDisconnected;
+            try
+            {
+                GameFixture.Run("g_guildDisband");
+                Assert.True(GameFixture.RunUntil(() => game.Player.GuildID == 0, 5));
+                GameFixture.RunUntil(() => false, 1);
+                Assert.Equal(1, notices);
+            }
+            finally
+            {
+                game.ChatDisconnected -= onDisconnected;
+            }
+        }
+
         [Fact]
         public void GuildMatesChatThroughTheXmppServer()
         {
