@@ -926,8 +926,8 @@ namespace Phoenix
             PhoenixLog.Log("Selection: " + Selection.Count + " valid:" + IsSelectionValid);
             PhoenixLog.Log("GlobalGameState: " + (GlobalGameState.ToString()));
             PhoenixLog.Log("IsPlayerLoaded: " + (IsPlayerLoaded.ToString()));
-            // The per-unit, rune, spell and deck listings are printed only when the player and its
-            // unlocks exist.
+            // The per-unit, rune, spell and deck listings and the player and guild ids are printed
+            // only when the player and its unlocks exist.
             if (Player != null && Player.Unlocks != null)
             {
                 string msg = "Military school units: \n";
@@ -963,13 +963,13 @@ namespace Phoenix
                     msg += Player.DeckInstance[i].Name + " (" + Player.DeckInstance[i].ID + ") \n";
                 }
                 PhoenixLog.Log(msg);
+                PhoenixLog.Log("Player ID: " + Player.ServerID);
+                PhoenixLog.Log("Guild ID: " + Player.GuildID);
             }
             else
             {
                 PhoenixLog.Log("Inventory not initialized!");
             }
-            PhoenixLog.Log("Player ID: " + Player.ServerID);
-            PhoenixLog.Log("Guild ID: " + Player.GuildID);
         }
 
         /// <summary>
