@@ -340,7 +340,8 @@ public class UIRecruitmentCampUnitSlotBehaviour : MonoBehaviour {
     public void UpdateArmyQueue()
     {
         PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-        if (game == null)
+        // A slot the camp has no unit for (the prefab's slots outnumber the camp's units) has no queue.
+        if (game == null || m_currentEntityData == null)
             return;
 
         // Four queues of this unit's category are scanned. When several match, the last one wins,

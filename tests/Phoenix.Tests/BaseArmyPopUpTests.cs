@@ -67,5 +67,27 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => infantry.Queue.Sum(q => q.Amount) == 0, 5));
             Assert.Equal(elixir, Game.Player.Bank.SoftCurrency2);
         }
+
+        // The infantry camp has two units for the pop-up's four slots: the slots with none hear the deck change too.
+        [Fact]
+        public void ASquadPutInTheDeckWithTheRecruitPopUpOpenReachesEveryListener()
+        {
+            GameFixture.Run("g_selectBuilding " + ArmyJobTests.Building(2001));
+            Assert.True(GameFixture.RunUntil(() => Press("RecruitInfantry") == "Pressed RecruitInfantry.", 5));
+            Assert.True(Opens("recruitmentCamp"));
+            int heard = 0;
+            PhoenixGame.ArmyCampSlotUnitUsedDelegate onUsed = unit => heard = unit;
+            Game.ArmyCampSlotUnitUsed += onUsed;
+            try
+            {
+                GameFixture.Run("g_addUnits 1 5");
+                GameFixture.Run("g_addUnitsToDeck 1");
+                Assert.True(GameFixture.RunUntil(() => heard == 1, 5));
+            }
+            finally
+            {
+                Game.ArmyCampSlotUnitUsed -= onUsed;
+            }
+        }
     }
 }
