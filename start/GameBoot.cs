@@ -7,8 +7,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using DalviVan;
@@ -16,6 +14,7 @@ using DalviVan.GameFramework.Unity;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Bson;
 using Phoenix;
+using PhoenixServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -155,48 +154,13 @@ namespace PhoenixStart
             StartEngine();
         }
 
-        /// <summary>
-        /// Stand-in for the web hosts the game downloads its news table (LoadNewsData) and its server lists
-        /// (MultiplatformSDK.ServerRequests: tosters.txt, then api/gateways/...) from: GameData/News and
-        /// GameData/Servers/gateways.json served over HTTP on a free loopback port, the settings Phoenix.NewsDataUrl
-        /// and Phoenix.ServerListUrl pointed at it. It is the one toster too, and its payment verifier refuses every
-        /// transaction.
-        /// </summary>
+        /// <summary>Starts the web hosts' stand-in (stubs/PhoenixServer/WebHost.cs) and points the settings Phoenix.NewsDataUrl
+        /// and Phoenix.ServerListUrl at it.</summary>
         public static void ServeNews(string gameData)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            HttpListener http = new HttpListener();
-            http.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            http.Start();
-            new Thread(() =>
-            {
-                while (true)
-                {
-                    HttpListenerContext context = http.GetContext();
-                    string path = context.Request.Url.AbsolutePath, self = "http://127.0.0.1:" + port + "/";
-                    string file = Path.Combine(gameData, "News", Path.GetFileName(path));
-                    byte[] bytes = File.Exists(file) ? File.ReadAllBytes(file) : null;
-                    if (path == "/tosters.txt")
-                        bytes = System.Text.Encoding.UTF8.GetBytes(self);
-                    else if (path == "/api/verifypayment")
-                        bytes = System.Text.Encoding.UTF8.GetBytes("1");   // never verified: no purchase is paid here
-                    else if (path.StartsWith("/api/gateways/"))
-                    {
-                        Dictionary<string, string> lists = JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(Path.Combine(gameData, "Servers", "gateways.json")));
-                        lists["tosters"] = self;
-                        bytes = System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(lists));
-                    }
-                    context.Response.StatusCode = bytes != null ? 200 : 404;
-                    bytes = bytes ?? new byte[0];
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    context.Response.Close();
-                }
-            }) { IsBackground = true }.Start();
-            PlayerPrefs.SetString(SettingsKey.NEWS_DATA_URL, "http://127.0.0.1:" + port + "/NewsData.db.json");
-            PlayerPrefs.SetString(SettingsKey.SERVER_LIST_URL, "http://127.0.0.1:" + port + "/");
+            string web = WebHost.Serve(gameData);
+            PlayerPrefs.SetString(SettingsKey.NEWS_DATA_URL, web + "NewsData.db.json");
+            PlayerPrefs.SetString(SettingsKey.SERVER_LIST_URL, web);
         }
 
         /// <summary>Installs the scenes and the placeholders and loads scene 0 (the launcher) over bundles already built.</summary>
@@ -353,11 +317,11 @@ namespace PhoenixStart
                 EngineLoop.RunFrame();
         }
 
-        /// <summary>Runs frames (about 60 a second, on the wall clock) until the condition holds or the time is up.</summary>
         /// <summary>Held while a frame runs: a server in the same process (the tests) takes it too, so the two never
         /// run at once (the player-data security flags are process-wide).</summary>
         public static object FrameLock = new object();
 
+        /// <summary>Runs frames (about 60 a second, on the wall clock) until the condition holds or the time is up.</summary>
         public static bool RunUntil(Func<bool> condition, double seconds)
         {
             DateTime end = DateTime.UtcNow.AddSeconds(seconds);

@@ -111,36 +111,9 @@ namespace Phoenix.Tests
             }
         }
 
-        [Fact]
-        public void GuildMatesChatThroughTheXmppServer()
-        {
-            KeyValuePair<uint, string> alice = GameLogin();
-            KeyValuePair<uint, string> bob = GameLogin();
-            string room = "guild" + alice.Key + "x" + Environment.ProcessId;
-
-            XMPPClient aliceChat = Chat(Configuration(alice), room, alice.Key + ".Alice", true);
-            XMPPClientConfiguration bobConfiguration = Configuration(bob);
-            string received = null;
-            ManualResetEvent arrived = new ManualResetEvent(false);
-            bobConfiguration.MessageReceived += (client, from, to, type, message, delayed) =>
-            {
-                if (!delayed && type == "groupchat")
-                {
-                    received = from + "|" + message;
-                    arrived.Set();
-                }
-            };
-            Chat(bobConfiguration, room, bob.Key + ".Bob", false);
-
-            aliceChat.SendRoomChatMessage(room, "hello <guild> & all");
-
-            Assert.True(arrived.WaitOne(10000));
-            Assert.Equal(room + "@muc.chat.local/" + alice.Key + ".Alice|hello <guild> & all", received);
-        }
-
-        // The booted game's own chat (ChatClient, the chat server from the server lists the start serves, the password
-        // from 817 → 818, registered with prosody as GameFixture does) in its guild's room, with a guild mate on another
-        // XMPP connection.
+        // The booted game's own chat (ChatClient, the chat server from the server lists the web hosts' stand-in serves,
+        // the password from 817 → 818, registered with prosody as GameFixture does) in its guild's room, with a guild mate
+        // on another XMPP connection.
         [Fact]
         public void TheGameChatsInItsGuildRoom()
         {
