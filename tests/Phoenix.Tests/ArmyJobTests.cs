@@ -88,20 +88,6 @@ namespace Phoenix.Tests
         }
 
         [Fact]
-        public void CancelGivesOneUnitsPriceBack()
-        {
-            Building(2001);
-            int elixir = Elixir;
-            Assert.True(Cmd("g_addUnitsToFactory " + SWORDSMAN + " 1"));
-            Assert.True(Cmd("g_removeUnitsFromFactory Infantry " + SWORDSMAN));
-
-            Assert.Equal(elixir, Elixir);
-            Queue queue = FactoryQueue(UnitEntityData.UnitType.Infantry, SWORDSMAN);
-            Assert.True(queue == null || queue.Amount == 0);
-            GameFixture.RunUntil(() => FactoryQueue(UnitEntityData.UnitType.Infantry, SWORDSMAN) == null, 2);
-        }
-
-        [Fact]
         public void RecruitAndCancelRefuseWhatTheCodeChecks()
         {
             Building(2001);

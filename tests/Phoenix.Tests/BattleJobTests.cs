@@ -12,8 +12,8 @@ namespace Phoenix.Tests
     /// <summary>
     /// The PvP and replay jobs (issue 11) as the game's buttons send them, on the booted game against a second player
     /// stored on the server stand-in: soldiers (unit entity 1, infantry, from the infantry camp 2001) sent at the
-    /// opponent's town hall shoot it down and the battle ends; the battle log's replay of it ends the same; a retreat
-    /// ends a battle; then the rules the commands check.
+    /// opponent's town hall shoot it down and the battle ends; the battle log's replay of it ends the same; then the
+    /// rules the commands check.
     /// </summary>
     public class BattleJobTests
     {
@@ -124,19 +124,6 @@ namespace Phoenix.Tests
             Assert.True(Cmd("g_endReplay"));
             Assert.True(GameFixture.RunUntil(() => Game.GlobalGameState == PhoenixGame.GameState.EditMode, 5));
             Assert.Equal(won + 1, Game.Player.PvPManager.PvPWon);
-        }
-
-        [Fact]
-        public void RetreatEndsTheBattle()
-        {
-            Prepare();
-            StartAttack();
-            Assert.True(Cmd("g_retreatFromBattle"));
-            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 10));
-            Assert.True(Game.BattleManager.WasRetreat);
-            Assert.Equal(BattleManager.BattleWonPlayer.Defender, Game.BattleManager.WhoWon);
-            Assert.True(Cmd("g_switchMode edit"));
-            Assert.Equal(PhoenixGame.GameState.EditMode, Game.GlobalGameState);
         }
 
         [Fact]

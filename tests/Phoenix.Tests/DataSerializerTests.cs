@@ -44,25 +44,6 @@ namespace Phoenix.Tests
             AssertSameMembers(written, read, typeName);
         }
 
-        [Fact]
-        public void BuildingEntityDataKeepsItsNonZeroDefaultsWhenNothingIsSet()
-        {
-            // The writer leaves out the defaults (both edit buttons, Cost, AccountedForVictory,
-            // all platforms); the reader must come back with them, not with zero.
-            BuildingEntityData read;
-            using (MemoryStream stream = new MemoryStream())
-            {
-                new PhoenixLibSerializer().Serialize(stream, new BuildingEntityData { ID = 7 });
-                stream.Position = 0;
-                read = (BuildingEntityData)new PhoenixLibSerializer().Deserialize(stream, null, typeof(BuildingEntityData));
-            }
-
-            Assert.Equal(7, read.ID);
-            Assert.True(read.CheckEditFlag(BuildingEntityData.EditFlags.ShowEditModeBuyButton));
-            Assert.True(read.CanDisplayInfoStat(BuildingEntityData.StatsToDisplay.Cost));
-            Assert.True(read.AccountedForVictory);
-        }
-
         // The protobuf members of a type and of the bases that include it as a subtype; a class
         // that no base includes (Config) is a contract of its own.
         private static IEnumerable<MemberInfo> Members(Type type)

@@ -11,7 +11,6 @@ using Xunit;
 
 namespace Phoenix.Tests
 {
-    // Needs ProjectReferences to 002_Phoenix and 003_part.
     public class FrameworkTests : IDisposable
     {
         // The Loc tests load their own table: give a booted game (other tests') its own table and language back.

@@ -78,6 +78,7 @@ namespace Phoenix.Tests
                 Press("flag_en");
                 Press("flag_de");
                 Assert.True(GameFixture.RunUntil(() => Game.Language == "de", 3));
+                Assert.Equal("Standbild", LocalizationKit.Loc._("Statue"));
             }
             finally
             {

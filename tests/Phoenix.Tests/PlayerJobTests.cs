@@ -5,36 +5,29 @@ using DalviVan;
 using DalviVan.GameFramework;
 using DalviVan.GameFramework.Unity;
 using DalviVan.MultiplatformSDK;
-using LocalizationKit;
 using Phoenix.NetProtocol;
 using PhoenixServer;
 using PhoenixStart;
 using UnityEngine;
 using UnityEngine.Audio;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 namespace Phoenix.Tests
 {
     /// <summary>
-    /// The player's own jobs on the booted game (GameFixture): name and level, settings and language, account
-    /// merge, connection upkeep, tutorial, debug console. Each leaves the game in edit mode as account 1.
+    /// The player's own jobs on the booted game (GameFixture): level, sound and resolution settings, account merge,
+    /// connection upkeep, tutorial, debug console (the name, the language, a kick and maintenance are
+    /// PlayerConnectionPopUpTests'). Each leaves the game in edit mode as account 1.
     /// </summary>
     public class PlayerJobTests
     {
         // Player level from power: the HUD's power panel and level panel (as in the edit-mode HUD prefab).
         [Fact]
-        public void NameIsKeptByTheServerAndABuildingsPowerLevelsThePlayerUp()
+        public void ABuildingsPowerLevelsThePlayerUp()
         {
             GameFixture.Boot();
             PhoenixGame game = GameFixture.Game;
-            Assert.True(Exec("g_setPlayerName Aria"));
-            Assert.Equal("Aria", game.Player.Name);
-            Assert.Contains(" Aria", GameFixture.Server.ExecuteConsoleLine("accounts"));
-            Assert.False(Exec("g_setPlayerName"));
-            Assert.Equal("Aria", game.Player.Name);
-
             GameObject hud = new GameObject("PlayerLevelHud");
             hud.SetActive(false);
             hud.AddComponent<PowerIndicatorBehaviour>();
@@ -67,25 +60,9 @@ namespace Phoenix.Tests
         }
 
         [Fact]
-        public void LanguageSwitchesLocAndSoundMusicAndResolutionStayInPlayerPrefs()
+        public void SoundMusicAndResolutionStayInPlayerPrefs()
         {
             GameFixture.Boot();
-            PhoenixGame game = GameFixture.Game;
-            try
-            {
-                Assert.True(Exec("g_setLanguage de"));
-                Assert.Equal("de", game.Language);
-                Assert.Equal("Standbild", Loc._("Statue"));
-                Assert.Equal("Soldier", Loc._("Soldier"));
-            }
-            finally
-            {
-                Exec("g_setLanguage en");
-            }
-            Assert.Equal("Statue", Loc._("Statue"));
-            Assert.False(Exec("g_setLanguage"));
-            Assert.Equal("en", game.Language);
-
             // The settings pop-up's panels.
             GameObject panel = new GameObject("Settings");
             panel.SetActive(false);
@@ -193,7 +170,7 @@ namespace Phoenix.Tests
         }
 
         [Fact]
-        public void ConnectionKeepsLatencyReconnectsAfterADropAndFollowsServerPushes()
+        public void ConnectionKeepsLatencyAndReconnectsAfterADrop()
         {
             GameFixture.Boot();
             NetworkManager network = NetworkManager.Singleton;
@@ -202,12 +179,6 @@ namespace Phoenix.Tests
             // Ping every 10 s, the pong gives the round trip.
             network.Latency = -1;
             Assert.True(GameFixture.RunUntil(() => network.Latency >= 0, 12));
-
-            // PreMaintenance (265): PvP off, then on again.
-            Assert.Contains("PvP off", GameFixture.Server.ExecuteConsoleLine("premaintenance"));
-            Assert.True(GameFixture.RunUntil(() => PhoenixGame.IsBattleMaintenance, 3));
-            GameFixture.Server.ExecuteConsoleLine("premaintenance off");
-            Assert.True(GameFixture.RunUntil(() => !PhoenixGame.IsBattleMaintenance, 3));
 
             // A dropped connection reconnects by itself (5 s later) and reloads the player.
             int disconnects = 0;
@@ -226,45 +197,6 @@ namespace Phoenix.Tests
             {
                 network.Disconnected -= onDisconnected;
             }
-
-            // Disconnect (65284, played on another device): no reconnect until the pop-up's OK.
-            List<string> popUps = new List<string>();
-            PhoenixGame.PopUpPushedDelegate pushed = name => popUps.Add(name);
-            GameFixture.Game.PopUpPushed += pushed;
-            try
-            {
-                Assert.Contains("disconnected", GameFixture.Server.ExecuteConsoleLine("kick " + account));
-                Assert.True(GameFixture.RunUntil(() => popUps.Contains("disconnectedByServer"), 3));
-                Assert.False(network.IsAuthenticated);
-                GameFixture.RunUntil(() => false, 1);
-                Assert.Equal(NetworkClientState.NotConnected, network.NetworkClientState);
-            }
-            finally
-            {
-                GameFixture.Game.PopUpPushed -= pushed;
-            }
-            Player kicked = GameFixture.Game.Player;
-            network.Reconnect(false, true);
-            Assert.True(NewBase(kicked, 15));
-
-            // Maintenance (264): the drop's reconnect is answered Maintenance, the game goes back to scene 0.
-            int scene0 = 0;
-            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = (scene, mode) => { if (scene.buildIndex == 0) scene0++; };
-            SceneManager.sceneLoaded += loaded;
-            try
-            {
-                GameFixture.Server.ExecuteConsoleLine("maintenance 5");
-                Assert.True(GameFixture.RunUntil(() => scene0 > 0, 15));
-            }
-            finally
-            {
-                GameFixture.Server.ExecuteConsoleLine("maintenance off");
-                SceneManager.sceneLoaded -= loaded;
-                GameFixture.RunUntil(() => GameBoot.GameReady && network.IsAuthenticated, 30);
-                NewBase(null, 30);
-            }
-            Assert.Equal(account, network.AccountId);
-            Assert.Equal(PhoenixGame.GameState.EditMode, GameFixture.Game.GlobalGameState);
         }
 
         // A new account (tutorial progress 0): the tutorial's script from the game data shows its step and waits

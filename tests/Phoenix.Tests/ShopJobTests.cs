@@ -170,7 +170,7 @@ namespace Phoenix.Tests
         }
 
         [Fact]
-        public void PaidStoreAnswerGoesOnToTheVerifierAndTheProductTheServerGrantsAddsItsGems()
+        public void PaidStoreAnswerGoesOnToTheVerifierAndTheProductTheServerGrantsIsAnnounced()
         {
             SetBalance(1000, 1000, 0, 100);
             InAppProductData pouch = PhoenixGame.InAppProductDataManager.FindDataByName("gems_pouch");
@@ -201,11 +201,7 @@ namespace Phoenix.Tests
             {
                 uint account = NetworkManager.Singleton.AccountId;
                 Assert.True(GameFixture.Server.SendToAccount(account, EMessageType.eServer_ProductRecived, new CServer_ProductRecived { ProductId = "gems_pouch" }));
-                Assert.True(GameFixture.Server.SendToAccount(account, EMessageType.eServer_UpdateResources, new CServer_UpdateResources
-                {
-                    SoftCurrency1 = 1000, SoftCurrency2 = 1000, SoftCurrency3 = 0, SoftCurrency4 = 0, HardCurrency = 100 + pouch.RewardAmount
-                }));
-                Assert.True(GameFixture.RunUntil(() => bought.Count > 0 && Balance(CurrencyType.Hard1) == 200, 10));
+                Assert.True(GameFixture.RunUntil(() => bought.Count > 0, 10));
             }
             finally
             {

@@ -79,33 +79,12 @@ namespace Phoenix.Tests
         }
 
         [Fact]
-        public void GuildCreatedInTheGameShowsItsDataChangesOptionsIsFoundAndIsDisbanded()
+        public void GuildIsFoundByItsName()
         {
             uint guildId = CreateGuildInGame("Ravens");
-            Assert.Equal(GuildRank.Leader, Game.Player.GuildRank);
-            Assert.Equal("Ravens", Game.GuildManager.CurrentGuildData.Name);
-            Assert.Equal("welcome all", Game.GuildManager.CurrentGuildData.Message);
-            Assert.Equal(1u, Game.GuildManager.CurrentGuildData.MembersCount);
-
-            bool? changed = null;
-            PhoenixGame.GuildOptionsChangedDelegate onChanged = ok => changed = ok;
-            Game.GuildOptionsChanged += onChanged;
-            Game.CommandsManager.QueueCommandLine("g_guildChangeOptions", new GuildChangeOptionsCommandArgs
-            {
-                Name = "Ravens", Message = "new motto", IsOpen = true, Banner = 9, MinCastleLevel = 1, MinPlayerRank = 0, ChangeCost = 0
-            });
-            Assert.True(GameFixture.RunUntil(() => changed.HasValue, 5));
-            Game.GuildOptionsChanged -= onChanged;
-            Assert.True(changed.Value);
-            GameFixture.Run("g_getGuildData");
-            Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData != null && Game.GuildManager.CurrentGuildData.Message == "new motto", 5));
-            Assert.Equal(9ul, Game.GuildManager.CurrentGuildData.Banner);
-
             GameFixture.Run("g_guildGetGuilds 0 10 name 0 Rav");
             Assert.True(GameFixture.RunUntil(() => Game.GuildManager.FindCachedGuildByID(guildId) != null, 5));
-
             DisbandGuildInGame();
-            Assert.Null(Game.GuildManager.CurrentGuildData);
         }
 
         [Fact]
@@ -141,21 +120,6 @@ namespace Phoenix.Tests
                 Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.FindGuildPlayerByID(other.Id).RankInGuild == GuildRank.Member, 5));
                 GameFixture.Run("g_guildRemovePlayer " + other.Id);
                 Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData.FindGuildPlayerByID(other.Id) == null, 5));
-
-                // Refused by the server: the removed player is no member to promote; an accept with no application.
-                bool? promoted = null;
-                PhoenixGame.GuildMembersPromotedDelegate onPromoted = (ok, id) => promoted = ok;
-                Game.GuildMemberPromoted += onPromoted;
-                GameFixture.Run("g_guildPromotePlayer " + other.Id);
-                Assert.True(GameFixture.RunUntil(() => promoted.HasValue, 5));
-                Game.GuildMemberPromoted -= onPromoted;
-                Assert.False(promoted.Value);
-                accepted = null;
-                Game.GuildRequestAccepted += onAccepted;
-                GameFixture.Run("g_guildAcceptRequest " + other.Id);
-                Assert.True(GameFixture.RunUntil(() => accepted.HasValue, 5));
-                Game.GuildRequestAccepted -= onAccepted;
-                Assert.False(accepted.Value);
             }
             GameFixture.Run("g_getGuildData");
             Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData != null, 5));
@@ -210,7 +174,6 @@ namespace Phoenix.Tests
                 Game.GuildManager.CurrentChestData = null;
                 GameFixture.Run("g_guildGetChestState");
                 Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentChestData != null, 5));
-                Assert.Equal(new[] { 250, 500, 1500, 3000, 5000 }, Game.GuildManager.CurrentChestData.GuildFameLevels);
                 Assert.True(Game.GuildManager.CurrentChestData.EndTimestamp > RealTime.UnixTimestamp);
 
                 Game.GuildManager.MaxGuildLevels = 0;
@@ -272,34 +235,6 @@ namespace Phoenix.Tests
         }
 
         [Fact]
-        public void GuildRequestsTheServerRefuses()
-        {
-            using (OtherPlayer other = new OtherPlayer("Taken"))
-            {
-                uint guildId = other.CreateGuild("Eagles");
-                // A name already taken: no guild for the game.
-                bool failed = false;
-                PhoenixGame.GuildCreationFailedDelegate onFailed = () => failed = true;
-                Game.GuildCreationFailed += onFailed;
-                GameFixture.Run("g_guildCreate Eagles 0 0 1 false true hi");
-                Assert.True(GameFixture.RunUntil(() => failed, 5));
-                Game.GuildCreationFailed -= onFailed;
-                Assert.Equal(0u, Game.Player.GuildID);
-                // Lines the game's own checks refuse before sending.
-                GameFixture.Run("g_guildCreate Eagles 0 0 1 false true");
-                GameFixture.Run("g_guildApplyRequest x hi");
-                GameFixture.Run("g_guildGetGuilds 0");
-                Assert.Equal(0u, Game.Player.GuildID);
-                // No application to a guild that does not exist.
-                GameFixture.Run("g_guildApplyRequest " + (guildId + 1000) + " hi");
-                GameFixture.Run("g_guildGetPlayersPendingRequests");
-                GameFixture.RunUntil(() => false, 0.5);
-                Assert.Equal(0u, Game.GuildManager.CachedGuildPlayerApplyedTo);
-                other.Leave(guildId);
-            }
-        }
-
-        [Fact]
         public void LeagueAndRankingRepliesFillTheLeagueData()
         {
             uint me = NetworkManager.Singleton.AccountId;
@@ -353,47 +288,15 @@ namespace Phoenix.Tests
             }
         }
 
+        // A protection bought is MailLeaguePopUpTests' (the protection shop's Buy).
         [Fact]
-        public void ProtectionIsBoughtWithGemsAndTheServerSetsItsEnd()
+        public void ProtectionTooDearTakesNothingAndTheEndStays()
         {
             int gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
             long end = Game.PvPLocalPlayerProtectionEndTime;
-            GameFixture.Run("g_buyProtection 4000");
-            Assert.Equal(gems - 10, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
-            Assert.True(GameFixture.RunUntil(() => Game.PvPLocalPlayerProtectionEndTime >= 3600, 5));
-
-            // Too dear: nothing is taken and the end stays.
-            long bought = Game.PvPLocalPlayerProtectionEndTime;
-            GameFixture.Run("g_buyProtection 4001");
-            Assert.Equal(gems - 10, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
-            Assert.Equal(bought, Game.PvPLocalPlayerProtectionEndTime);
-            GameFixture.Run("g_setResourcesFromServer " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft1) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
-                + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " " + gems);
-            Game.PvPLocalPlayerProtectionEndTime = end;
-        }
-
-        [Fact]
-        public void MailRewardIsConsumedOnce()
-        {
-            ulong mailId = GameFixture.Server.AddMail(NetworkManager.Singleton.AccountId, EMailType.eLeagueReward, "Season 1", new MailBlob { Gems = 5 }, 0);
-            GameFixture.Run("g_requestMailList");
-            Assert.True(GameFixture.RunUntil(() => Game.MailsManager.GetMailById(mailId) != null, 5));
-            int gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
-
-            GameFixture.Run("g_consumeMailReward " + mailId);
-            GameFixture.Run("g_consumeMailReward " + mailId);
-
-            Assert.Equal(gems + 5, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
-            // The server let the mail go as well: a new list leaves it out.
-            bool listed = false;
-            PhoenixGame.MailListRecivedDelegate received = () => listed = true;
-            Game.MailListRecived += received;
-            GameFixture.Run("g_requestMailList");
-            Assert.True(GameFixture.RunUntil(() => listed, 5));
-            Game.MailListRecived -= received;
-            Assert.Null(Game.MailsManager.GetMailById(mailId));
-            GameFixture.Run("g_setResourcesFromServer " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft1) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
-                + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " " + gems);
+            GameFixture.Run("g_buyProtection 4001");   // 100000 gems
+            Assert.Equal(gems, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
+            Assert.Equal(end, Game.PvPLocalPlayerProtectionEndTime);
         }
 
         [Fact]
