@@ -242,7 +242,7 @@ namespace PhoenixServer
                         return "usage: replay <battle id> <file>";
                     return WriteReplay(value, args[2]);
             }
-            return "unknown: " + args[0] + " (accounts, maintenance <minutes>|off, premaintenance [off], kick <account id>, replay <battle id> <file>)";
+            return "unknown: " + args[0] + " (accounts, maintenance <minutes>|off, premaintenance [off], kick <account id>, endseason, replay <battle id> <file>)";
         }
     }
 }

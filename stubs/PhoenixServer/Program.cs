@@ -5,7 +5,8 @@
 //        [--min-build N: older clients are answered WrongClient]
 //        [--chat-prosody <prosody config>: each chat password given out is registered with that XMPP server, on the
 //         domain chat.local, by `prosodyctl --config <it> register <account id> chat.local <password>`]
-// Console lines on stdin: accounts, maintenance <minutes>|off, premaintenance [off], kick <account id>, endseason.
+// Console lines on stdin: accounts, maintenance <minutes>|off, premaintenance [off], kick <account id>, endseason,
+// replay <battle id> <file>.
 using System;
 using System.Diagnostics;
 using System.Net;
