@@ -335,6 +335,18 @@ namespace PhoenixStart
             framework.SetActive(true);
             tutorial.SetActive(true);
             ui.SetActive(true);
+            // The chat: a panel a room (Chat/Guild, Chat/World, Chat/Recruit), as its prefab deserializes, on a canvas
+            // of its own (no screen of the game opens one).
+            GameObject chat = new GameObject("Chat");
+            chat.AddComponent<Canvas>();
+            foreach (ChatRoom room in new[] { ChatRoom.Guild, ChatRoom.World, ChatRoom.Recruit })
+            {
+                GameObject prefab = UiPrefabs.Build("UI/UIChatPanelBehaviour");
+                EngineLoop.SetSerializedField(prefab.GetComponent<UIChatPanelBehaviour>(), "m_chatType", room);
+                GameObject panel = UnityEngine.Object.Instantiate(prefab);
+                panel.name = room.ToString();
+                panel.transform.SetParent(chat.transform, false);
+            }
             // The help desk SDK's object (its hs_show opens a support conversation, e.g. after a low rating).
             new GameObject("Helpshift").AddComponent<HelpshiftSDKBehaviour>();
         }

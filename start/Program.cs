@@ -7,12 +7,12 @@
 // the game data (127.0.0.1:7777). Where that is a loopback address no server answers at, the program hosts the
 // server stand-in there itself (its new players get the new player's map, it reads the game data) with the options
 // given; "server <line>" goes to that server's console (accounts, maintenance, kick, endseason, replay).
-// The chat screen has no picture either: "say <room> <text>" sends as its Send button does (room 0 guild, 1 world,
-// 2 recruit), and the messages, joins and leaves that arrive are printed.
+// The chat panels (one a room: 0 guild, 1 world, 2 recruit) have no picture either: "say <room> <text>" types the
+// text into that room's panel and presses its send button, and the rows the panels show are printed as they come.
 // Nor do the screens: "screens" prints the open screens (top last) and the texts on the top one, "press <name> [row]
-// [args]" presses a button of the top screen (or calls the public method of that name, as the prefab's button
-// would), "type <field> <text>" types into an input field of the top screen (see UiPrefabs), "key <KeyCode>" presses a
-// key of the device (Escape: Android's back key).
+// [args]" presses a button of the screens a user reaches (the top pop-up, else all) unless it is hidden or disabled
+// (or calls the public method of that name, as the prefab's button would), "type <field> <text>" types into an input
+// field of those screens (see UiPrefabs), "key <KeyCode>" presses a key of the device (Escape: Android's back key).
 using System;
 using System.Collections.Concurrent;
 using System.IO;
@@ -53,26 +53,20 @@ namespace PhoenixStart
             };
             GameBoot.Boot(gameData);
             DateTime quitAt = DateTime.MaxValue;
-            PhoenixGame chatShown = null;
             while (!Application.quitRequested && DateTime.UtcNow < quitAt)
             {
                 GameBoot.RunFrame();
                 string line;
                 PhoenixGame game = GameBoot.GameReady ? GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance : null;
-                if (game != null && game != chatShown)
-                {
-                    chatShown = game;
-                    game.ChatMessageRecived += (from, message, userId, room) => Console.WriteLine("[chat " + room + "] " + from + ": " + message);
-                    game.UserJoinedChat += (user, room) => Console.WriteLine("[chat " + room + "] " + user + " joined");
-                    game.UserLeftChat += (user, room) => Console.WriteLine("[chat " + room + "] " + user + " left");
-                }
+                foreach (string shown in UiPrefabs.NewChatLines())
+                    Console.WriteLine(shown);
                 while (game != null && lines.TryDequeue(out line))
                 {
                     string[] say = line.Trim().Split(new[] { ' ' }, 3);
                     string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     int row = 0;
-                    if (say[0] == "say" && say.Length == 3)
-                        game.CommandsManager.QueueCommandLine("g_sendChatMessage", new ChatMessageCommandArgs(game.Player.Name, say[2], (long)game.Player.ServerID, (ChatRoom)int.Parse(say[1])));
+                    if (say[0] == "say" && say.Length > 1)
+                        Console.WriteLine(UiPrefabs.Say((ChatRoom)int.Parse(say[1]), say.Length > 2 ? say[2] : ""));
                     else if (say[0] == "screens")
                         Console.WriteLine(UiPrefabs.Describe());
                     else if (say[0] == "press" && words.Length > 1)

@@ -128,6 +128,10 @@ namespace PhoenixStart
                     Set(go, "m_panelPositions", new[] { 0f, 0.25f, 0.5f, 0.75f, 1f });
                     Set(go, "m_editPanelPositions", new[] { 0f, 400f, 800f });
                 } },
+            // The guild application: its message is the text of the input field the player types it in.
+            { "UIGuildApplicationPopUpBehaviour", go => Set(go, "m_message", InputFieldOf(Child(go, "message")).textComponent) },
+            // A chat panel's send button sits in its input field (hidden with it while the chat is not connected).
+            { "UIChatPanelBehaviour.m_inputField", go => Child(go, "SendButton").AddComponent<Button>().onClick.AddPersistentListener(go.GetComponentInParent<UIChatPanelBehaviour>(), "SendChatMessage") },
             // The guild window: its tabs are prefabs it instantiates; buttons open the options and the guild's edit.
             { "UIGuildMultiPanelPopUpBehaviour", go =>
                 {
@@ -700,14 +704,21 @@ namespace PhoenixStart
             if (s_prefabs.TryGetValue(key, out extra))
                 extra(go);
             UnityEngine.Object made = type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
-            // An input field draws its text with its own Text child (its textComponent), as Unity's input field object.
-            if (made is InputField field)
-                field.textComponent = Child(go, "Text").AddComponent<Text>();
+            if (made is InputField)
+                InputFieldOf(go);
             FillTree(go, depth + 1);
             return made;
         }
 
-        // ---- the text view and the user's hand (start program lines "screens", "press", "type") ----
+        // An input field on go that draws its text with its own Text child (its textComponent), as Unity's input field object.
+        private static InputField InputFieldOf(GameObject go)
+        {
+            InputField field = go.GetComponent<InputField>() ?? go.AddComponent<InputField>();
+            field.textComponent = Child(go, "Text").AddComponent<Text>();
+            return field;
+        }
+
+        // ---- the text view and the user's hand (start program lines "screens", "press", "type", "say") ----
 
         // The screens open now, bottom first: every active instance of a UI prefab under the game's UI.
         public static List<GameObject> OpenScreens()
@@ -761,33 +772,60 @@ namespace PhoenixStart
             return text.ToString();
         }
 
+        // The screens a user's hand reaches, top first: the top pop-up, else every screen (a building's menu is no pop-up:
+        // the edit screen under it stays reachable).
+        private static List<GameObject> Reachable()
+        {
+            List<GameObject> screens = OpenScreens();
+            screens.Reverse();
+            return screens.Count > 0 && PopUpContent(screens[0]) != null ? screens.GetRange(0, 1) : screens;
+        }
+
+        // Why a user can't use it (hidden, or disabled: not interactable), else null.
+        private static string Unusable(Selectable control)
+        {
+            return !control.gameObject.activeInHierarchy ? "hidden" : !control.enabled || !control.IsInteractable() ? "disabled" : null;
+        }
+
         /// <summary>
-        /// "press &lt;name&gt; [row] [args]": on the top screen, the button of that name (the row-th one, from 0) runs its
-        /// calls; else the public method of that name (of the row-th behaviour that has it) runs, as a prefab's button
-        /// would call it, with the words after the row as its arguments.
+        /// "press &lt;name&gt; [row] [args]": on the screens a user reaches, the button of that name (the row-th one, from 0)
+        /// runs its calls; else the public method of that name (of the row-th behaviour that has it) runs, as a prefab's
+        /// button would call it, with the words after the row as its arguments. A hidden or disabled button does nothing,
+        /// nor does a method that only such buttons call.
         /// </summary>
         public static string Press(string name, int row, string[] args)
         {
-            List<GameObject> screens = OpenScreens();
+            return Press(Reachable(), name, row, args);
+        }
+
+        private static string Press(List<GameObject> screens, string name, int row, string[] args)
+        {
             if (screens.Count == 0)
                 return "No screen is open.";
-            GameObject top = screens.Last();
-            Button button = top.GetComponentsInChildren<Button>().Where(b => b.gameObject.name.Replace("(Clone)", "") == name).Skip(row).FirstOrDefault();
-            if (button != null && button.onClick.listenerCount > 0)
+            List<Button> buttons = screens.SelectMany(screen => screen.GetComponentsInChildren<Button>(true)).ToList();
+            Button button = buttons.Where(b => b.gameObject.name.Replace("(Clone)", "") == name && b.onClick.listenerCount > 0)
+                .OrderBy(b => !b.gameObject.activeInHierarchy).Skip(row).FirstOrDefault();
+            if (button != null)
             {
+                if (Unusable(button) != null)
+                    return name + " is " + Unusable(button) + ": nothing happens.";
                 Click(() => button.onClick.Invoke());
                 return "Pressed " + name + ".";
             }
-            foreach (MonoBehaviour behaviour in top.GetComponentsInChildren<MonoBehaviour>())
+            foreach (MonoBehaviour behaviour in screens.SelectMany(screen => screen.GetComponentsInChildren<MonoBehaviour>()))
             {
                 MethodInfo method = behaviour.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
                 if (method == null || row-- > 0)
                     continue;
+                List<Button> callers = buttons.Where(b => Enumerable.Range(0, b.onClick.GetPersistentEventCount())
+                    .Any(i => b.onClick.GetPersistentTarget(i) == behaviour && b.onClick.GetPersistentMethodName(i) == name)).ToList();
+                if (callers.Count > 0 && callers.All(b => Unusable(b) != null))
+                    return name + ": its button is " + Unusable(callers[0]) + ", nothing happens.";
                 object[] values = method.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType)).ToArray();
                 Click(() => method.Invoke(behaviour, values));
                 return "Pressed " + name + " (" + behaviour.GetType().Name + "." + name + ").";
             }
-            return "No button " + name + " on " + ScreenName(top) + ".";
+            return "No button " + name + " on " + ScreenName(screens[0]) + ".";
         }
 
         // A click whose handler throws: the exception is logged, as the engine's event system does, and the program runs on.
@@ -803,15 +841,51 @@ namespace PhoenixStart
             }
         }
 
-        /// <summary>"type &lt;field&gt; &lt;text&gt;": types the text into the input field of that name on the top screen.</summary>
+        /// <summary>"type &lt;field&gt; &lt;text&gt;": types the text into the input field of that name on the screens a user reaches.</summary>
         public static string TypeText(string name, string text)
         {
-            List<GameObject> screens = OpenScreens();
-            InputField field = screens.Count == 0 ? null : screens.Last().GetComponentsInChildren<InputField>().FirstOrDefault(f => f.gameObject.name == name);
+            return TypeText(Reachable(), name, text);
+        }
+
+        private static string TypeText(List<GameObject> screens, string name, string text)
+        {
+            InputField field = screens.SelectMany(screen => screen.GetComponentsInChildren<InputField>(true)).Where(f => f.gameObject.name == name)
+                .OrderBy(f => !f.gameObject.activeInHierarchy).FirstOrDefault();
             if (field == null)
                 return "No input field " + name + ".";
+            if (Unusable(field) != null)
+                return name + " is " + Unusable(field) + ": nothing is typed.";
             field.text = text;
             return name + ": " + field.text;
+        }
+
+        /// <summary>"say &lt;room&gt; &lt;text&gt;": types the text into that room's chat panel (Chat/&lt;room&gt; of the game scene) and presses its send button.</summary>
+        public static string Say(ChatRoom room, string text)
+        {
+            GameObject panel = GameObject.Find("Chat/" + room);
+            if (panel == null)
+                return "No chat panel " + room + ".";
+            List<GameObject> screens = new List<GameObject> { panel };
+            return TypeText(screens, "inputField", text) + "\n" + Press(screens, "SendButton", 0, new string[0]);
+        }
+
+        private static readonly Dictionary<Text, string> s_chatShown = new Dictionary<Text, string>();
+
+        /// <summary>What the chat panels' rows show that they did not before: "[chat &lt;room&gt;] &lt;text&gt;" (rich text tags left out).</summary>
+        public static List<string> NewChatLines()
+        {
+            List<string> lines = new List<string>();
+            GameObject chat = GameObject.Find("Chat");
+            foreach (UIChatItemBehaviour row in chat != null ? chat.GetComponentsInChildren<UIChatItemBehaviour>() : new UIChatItemBehaviour[0])
+            {
+                Text text = row.GetComponentInChildren<Text>();
+                string shown;
+                if (text == null || string.IsNullOrEmpty(text.text) || s_chatShown.TryGetValue(text, out shown) && shown == text.text)
+                    continue;
+                s_chatShown[text] = text.text;
+                lines.Add("[chat " + row.GetComponentInParent<UIChatPanelBehaviour>().name + "] " + Regex.Replace(text.text, "</?color[^>]*>", ""));
+            }
+            return lines;
         }
     }
 }

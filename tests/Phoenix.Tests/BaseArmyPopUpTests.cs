@@ -7,7 +7,7 @@ namespace Phoenix.Tests
 {
     /// <summary>
     /// The base and army pop-ups (issue 21), pushed from their flows on the booted game and pressed as the start
-    /// program's "press" line does (the top screen's button, or the public method its saved call runs). Each test
+    /// program's "press" line does (a reachable screen's button, or the public method its saved call runs). Each test
     /// starts from the new player the server keeps, with no pop-up open, and leaves the game that way.
     /// </summary>
     public class BaseArmyPopUpTests : IDisposable
@@ -66,6 +66,14 @@ namespace Phoenix.Tests
             Assert.StartsWith("Pressed CancelButton", Press("CancelButton"));
             Assert.True(GameFixture.RunUntil(() => infantry.Queue.Sum(q => q.Amount) == 0, 5));
             Assert.Equal(elixir, Game.Player.Bank.SoftCurrency2);
+        }
+
+        [Fact]
+        public void TheEditScreensButtonsStayInReachUnderABuildingsMenu()
+        {
+            GameFixture.Run("g_selectBuilding 1");
+            Assert.StartsWith("Screens: UIEditModeBehaviour, UICircularContextMenuBehaviour", UiPrefabs.Describe());
+            Assert.Equal("Pressed RotateSelection (UIEditModeBehaviour.RotateSelection).", Press("RotateSelection"));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Linq;
 using DalviVan.GameFramework;
+using Phoenix.NetProtocol;
 using PhoenixStart;
 using Xunit;
 
@@ -80,6 +81,37 @@ namespace Phoenix.Tests
                 {
                     GameFixture.Run("g_getGuildData");
                     GameFixture.Run("g_guildDisband");
+                }
+            }
+        }
+
+        [Fact]
+        public void ApplicationCarriesTheMessageTypedInItsPopUp()
+        {
+            GameFixture.Boot();
+            GameFixture.BaseAlone();
+            using (ServerConnection leader = new ServerConnection(GameFixture.Port, "Owl"))
+            {
+                uint guildId = leader.CreateGuild("Owls");
+                try
+                {
+                    GameFixture.Run("g_guildGetGuilds 0 10 name 0");
+                    Assert.True(GameFixture.RunUntil(() => Game.GuildManager.FindCachedGuildByID(guildId) != null, 5));
+                    GameFixture.Run("g_pushPopUp guildApply " + guildId);
+                    Assert.Equal("message: please take me", UiPrefabs.TypeText("message", "please take me"));
+                    Press("OnSendButton", null);
+                    GameFixture.Run("g_guildGetPlayersPendingRequests");
+                    Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CachedGuildPlayerApplyedTo == guildId, 5));
+                    CServer_GuildPendingRequests requests = leader.Ask<CServer_GuildPendingRequests>(EMessageType.eClient_GuildGetPendingRequests,
+                        new CClient_GuildGetPendingRequests { SessionInfo = leader.Session, GuildId = guildId }, EMessageType.eServer_GuildPendingRequests);
+                    Assert.Equal("please take me", requests.Requests.Single().Message);
+                }
+                finally
+                {
+                    GameFixture.Run("g_popAllPopUps");
+                    GameFixture.Run("g_guildCancelPendingRequest " + guildId);
+                    leader.Net.SendMessage(EMessageType.eClient_GuildLeave, new CClient_GuildLeave { SessionInfo = leader.Session, PlayerId = leader.Id, GuildId = guildId });
+                    leader.Guild(leader.Id);
                 }
             }
         }

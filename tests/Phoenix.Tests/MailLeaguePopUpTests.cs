@@ -6,7 +6,7 @@ namespace Phoenix.Tests
 {
     /// <summary>
     /// The mail and league pop-ups (issue 22) on the booted game, opened and pressed as the start program's lines do
-    /// (UiPrefabs.Press on the top screen), their texts read from its text view (UiPrefabs.Describe).
+    /// (UiPrefabs.Press on the screens a user reaches), their texts read from its text view (UiPrefabs.Describe).
     /// </summary>
     public class MailLeaguePopUpTests
     {
@@ -34,6 +34,10 @@ namespace Phoenix.Tests
             GameFixture.Server.EndLeagueSeason();
             ConsumeMails();
             GameFixture.Server.EndLeagueSeason();
+            // At town hall level 0 the inbox button is enabled once there is mail, as the edit screen sees when a pop-up closes.
+            GameFixture.Run("g_requestMailList");
+            GameFixture.Run("g_pushPopUp settings");
+            GameFixture.Run("g_popPopUp");
 
             Assert.Equal("Pressed inboxButton.", UiPrefabs.Press("inboxButton", 0, new string[0]));
             Assert.True(GameFixture.RunUntil(() => UIBehaviour.Instance.IsPopUpOpened("inbox"), 5));
@@ -54,7 +58,9 @@ namespace Phoenix.Tests
         {
             EditScreenOnTop();
 
-            Assert.Equal("Pressed leaguesButton.", UiPrefabs.Press("leaguesButton", 0, new string[0]));
+            // The leagues unlock at 35 badges (stage 60): the button the game disabled for this player does nothing.
+            Assert.Equal("leaguesButton is disabled: nothing happens.", UiPrefabs.Press("leaguesButton", 0, new string[0]));
+            GameFixture.Run("g_pushPopUp leaguesView");
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("leagueName: League_Bronze")
                 && Game.LeagueManager.CurrentLeagueData.Exists(e => e.PlayerId == Game.Player.ServerID), 5));
             string name = "name: " + Game.LeagueManager.CurrentLeagueData.Find(e => e.PlayerId == Game.Player.ServerID).Name;

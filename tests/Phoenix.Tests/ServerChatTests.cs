@@ -139,18 +139,15 @@ namespace Phoenix.Tests
         }
 
         // The booted game's own chat (ChatClient, the chat server from the server lists the start serves, the password
-        // from 817 → 818, registered with prosody as GameFixture does) in its guild's room, with a guild mate on another
-        // XMPP connection.
+        // from 817 → 818, registered with prosody as GameFixture does) in its guild's room through the guild's chat panel
+        // of the game scene (the start's "say"), with a guild mate on another XMPP connection.
         [Fact]
         public void TheGameChatsInItsGuildRoom()
         {
             GameFixture.Boot();
             PhoenixGame game = GameFixture.Game;
-            List<string> received = new List<string>();
-            PhoenixGame.ChatMessageRecivedDelegate onMessage = (from, message, userId, room) => { lock (received) received.Add(room + "|" + userId + "|" + message); };
-            PhoenixGame.UserJoinedChatDelegate onJoined = (user, room) => { lock (received) received.Add(room + "|" + user + " joined"); };
-            game.ChatMessageRecived += onMessage;
-            game.UserJoinedChat += onJoined;
+            List<string> shown = new List<string>();
+            Func<string, bool> panelShows = line => GameFixture.RunUntil(() => { shown.AddRange(PhoenixStart.UiPrefabs.NewChatLines()); return shown.Contains(line); }, 10);
             try
             {
                 GameFixture.Run("g_guildCreate Talkers 0 0 1 false true hi");
@@ -175,32 +172,34 @@ namespace Phoenix.Tests
 
                 KeyValuePair<uint, string> mate = GameLogin();
                 XMPPClientConfiguration mateConfiguration = Configuration(mate);
-                string mateGot = null;
+                List<string> mateGot = new List<string>();
                 ManualResetEvent arrived = new ManualResetEvent(false);
                 mateConfiguration.MessageReceived += (client, from, to, type, message, delayed) =>
                 {
                     if (!delayed && type == "groupchat" && from.Resource != mate.Key + ".Mate")
                     {
-                        mateGot = from + "|" + message;
+                        lock (mateGot)
+                            mateGot.Add(from + "|" + message);
                         arrived.Set();
                     }
                 };
                 string gameNick = room + "@muc.chat.local/" + NetworkManager.Singleton.AccountId + "." + game.Player.Name;
                 XMPPClient mateChat = Chat(mateConfiguration, room, mate.Key + ".Mate", true);
-                // The game's own chat client sees the mate in the room: it is in the room itself.
-                Assert.True(GameFixture.RunUntil(() => { lock (received) return received.Contains("Guild|Mate joined"); }, 10), "the game is not in its guild's room");
+                // The game's own chat client sees the mate in the room (it is in the room itself): its panel shows it.
+                Assert.True(panelShows("[chat Guild] Mate joined the chat."), "the game is not in its guild's room: " + string.Join(";", shown));
 
-                game.CommandsManager.QueueCommandLine("g_sendChatMessage", new ChatMessageCommandArgs(game.Player.Name, "hello mate", (long)game.Player.ServerID, ChatRoom.Guild));
+                // The panel refuses an empty text, and sends the next.
+                Assert.Equal("inputField: \nPressed SendButton.", PhoenixStart.UiPrefabs.Say(ChatRoom.Guild, ""));
+                PhoenixStart.UiPrefabs.Say(ChatRoom.Guild, "hello mate");
                 Assert.True(GameFixture.RunUntil(() => arrived.WaitOne(0), 10), "the mate did not get the game's message");
-                Assert.Equal(gameNick + "|hello mate", mateGot);
+                lock (mateGot)
+                    Assert.Equal(new[] { gameNick + "|hello mate" }, mateGot);
 
                 mateChat.SendRoomChatMessage(room, "hi leader");
-                Assert.True(GameFixture.RunUntil(() => { lock (received) return received.Contains("Guild|" + mate.Key + "|hi leader"); }, 10), string.Join(";", received));
+                Assert.True(panelShows("[chat Guild] Mate: hi leader"), string.Join(";", shown));
             }
             finally
             {
-                game.ChatMessageRecived -= onMessage;
-                game.UserJoinedChat -= onJoined;
                 GameFixture.Run("g_chatLogout");
                 if (game.Player.GuildID != 0)
                 {

@@ -2,7 +2,7 @@
 // Plain listener list written from the project's callers: AddListener, RemoveListener,
 // RemoveAllListeners and Invoke (listeners are called in the order they were added). The calls a prefab's event
 // holds as saved (a public method of an object of the prefab, with an optional argument: a string, a bool or an
-// object of the prefab) are kept apart,
+// object of the prefab) are kept apart (GetPersistentEventCount, GetPersistentTarget, GetPersistentMethodName),
 // copied with the prefab, and called first.
 using System;
 using System.Collections.Generic;
@@ -38,6 +38,11 @@ namespace UnityEngine.Events
         {
             m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName, m_Argument = argument });
         }
+
+        // The saved calls, as the inspector lists them.
+        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
+        public Object GetPersistentTarget(int index) { return m_PersistentCalls[index].m_Target; }
+        public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].m_MethodName; }
 
         protected void InvokePersistent()
         {

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's UnityEngine.UI.InputField, written from the project's callers.
-// The text is kept and cut to characterLimit when that is above 0; focus handling is a placeholder. As Unity's, it
-// makes its caret object when first enabled: the first sibling of its text component.
+// The text is kept, cut to characterLimit when that is above 0, and shown by its text component (as Unity's label);
+// focus handling is a placeholder. As Unity's, it makes its caret object when first enabled: the first sibling of its
+// text component.
 namespace UnityEngine.UI
 {
     public class InputField : Selectable
@@ -13,13 +14,18 @@ namespace UnityEngine.UI
         public string text
         {
             get { return m_Text; }
-            set { m_Text = Limit(value ?? string.Empty); }
+            set
+            {
+                m_Text = Limit(value ?? string.Empty);
+                if (m_TextComponent != null)
+                    m_TextComponent.text = m_Text;
+            }
         }
 
         public int characterLimit
         {
             get { return m_CharacterLimit; }
-            set { m_CharacterLimit = value; m_Text = Limit(m_Text); }
+            set { m_CharacterLimit = value; text = m_Text; }
         }
 
         public Text textComponent
