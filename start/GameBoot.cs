@@ -210,10 +210,16 @@ namespace PhoenixStart
             SceneManager.LoadNow(0);
         }
 
-        // The behaviour a prefab of each GameData path folder carries (the game looks it up on the instance).
+        // The behaviour a prefab of each GameData path folder carries (the game looks it up on the instance); a
+        // building's art is its "Graphics" child (the shop's ghost of the building copies it) and it names the prefab
+        // of its movement arrows.
         private static readonly Dictionary<string, Action<GameObject>> s_prefabBehaviours = new Dictionary<string, Action<GameObject>>(StringComparer.OrdinalIgnoreCase)
         {
-            { "Buildings", go => go.AddComponent<BuildingActorBehaviour>() },
+            { "Buildings", go =>
+                {
+                    new GameObject("Graphics").transform.SetParent(go.transform, false);
+                    EngineLoop.SetSerializedField(go.AddComponent<BuildingActorBehaviour>(), "m_SelectionPrefab", new GameObject("Selection"));
+                } },
             { "Units", go => go.AddComponent<UnitActorBehaviour>() },
             { "Spells", go => go.AddComponent<AnySpellBehaviour>() },
             { "Bullets", go => go.AddComponent<BulletActorBehaviour>() },

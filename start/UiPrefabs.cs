@@ -59,6 +59,12 @@ namespace PhoenixStart
             // The bunker's button: its waves, for the selected bunker.
             { "Bunker", go => ContextButton(go, false, "g_pushPopUp bunker") },
             { "ManageDeck", go => ContextButton(go, false, "g_pushPopUp manageDeck") },
+            { "SummonersCamp", go => ContextButton(go, false, "g_pushPopUp summonersCamp") },
+            // The speed-up button (its behaviour adds its call: the selection's action sped up), the obstacle's
+            // remove button (its gold price) and the move button (move mode).
+            { "Accelerate", go => ContextButton(go, false).AddComponent<UICircularContextMenuAccelerateBehaviour>() },
+            { "Remove", go => ContextButton(go, false, "g_removeSelection").AddComponent<UICircularContextMenuRemoveBehaviour>() },
+            { "Move", go => ContextButton(go, false).GetComponent<Button>().onClick.AddPersistentListener(go.AddComponent<UICircularContextMenuMoveModeBehaviour>(), "OnClick") },
             // The army camp's and magic school's grids: three rows of tiles (m_icons), each a name and its BGButton.
             { "UIArmyCampPopUpBehaviour", go => Grid(go, "m_icons") },
             { "UIMagicSchoolPopUpBehaviour", go => Grid(go, "m_icons") },
@@ -98,6 +104,15 @@ namespace PhoenixStart
                     hud.AddComponent<PlayerProgressBehaviour>();
                     Child(go, "SoloTaskButton").AddComponent<UISoloTaskButtonBehaviour>();
                 } },
+            // The edit screen's confirm of the shop building's ghost: it builds where the ghost stands.
+            { "UIEditModeBehaviour.m_confirmBuildButton", go => go.AddComponent<Button>().onClick.AddPersistentListener(go.GetComponentInParent<UIEditModeBehaviour>(), "ConfirmBuilding") },
+            // The summoners camp: the texts of the training sit in the panels that it hides when none trains.
+            { "UISCRecruitmentPopUpBehaviour", go =>
+                {
+                    InPanel(go, "m_inProduction", "m_unitInTraining");
+                    InPanel(go, "m_totalTimeLeftPanel", "m_totalTimeLeftText");
+                    InPanel(go, "m_recruitmentPanel", "m_recruitmentTimeLeft", "m_recruitmentCooldown");
+                } },
             // The old device's merge pop-up (UILinkDeviceChooseDevicePopUpBehaviour.OnOldDevice) asks for its code at once.
             { "LinkDevice3/UIMergeAccountsPopUpBehaviour", go => Set(go, "m_autoObtainCode", true) },
             // The warm-up screen is saved inactive: its OnEnable clears the input receivers, which the edit screen it
@@ -115,9 +130,11 @@ namespace PhoenixStart
                     Child(Child(go, "counter"), "Text").AddComponent<Text>();
                 } },
             { "UIShopItemsPanelBehaviour.m_shopItemListPrefabs", go => Child(go, "ItemList").AddComponent<UIShopItemListBehaviour>() },
-            // A shop item: a button that calls its OnClick, its name and description (a product's amount and price).
+            // A shop item: a button (its image tinted while selected) that calls its OnClick, its name and description (a
+            // product's amount and price).
             { "UIShopItemListBehaviour.m_shopItemPrefab", go =>
                 {
+                    go.AddComponent<Image>();
                     go.AddComponent<Button>().onClick.AddPersistentListener(go.AddComponent<UIShopItemBehaviour>(), "OnClick");
                     Child(go, "Name").AddComponent<Text>();
                     Child(go, "Description").AddComponent<Text>();
@@ -339,6 +356,7 @@ namespace PhoenixStart
             { "UIEditModeBehaviour.m_protectionButton", new[] { "g_pushPopUp protection" } },
             { "UIEditModeBehaviour.m_rewardsButton", new[] { "g_pushPopUp rewardsScreen" } },
             { "UIEditModeBehaviour.m_playButton", new[] { "g_pushPopUp play" } },
+            { "UIEditModeBehaviour.m_shopButton", new[] { "g_showShopUI true" } },
             { "UIBattleBehaviour.m_retreatButton", new[] { "g_pushPopUp retreat" } },
             { "UIRuneDiscoveredPopUpBehaviour.m_button", new[] { "g_popPopUp" } },
             { "UIEditModeBehaviour.m_runeShopButton", new[] { "g_pushPopUp runeShop" } },
@@ -400,6 +418,8 @@ namespace PhoenixStart
             { "UIVictoryScreenBehaviour.m_unitBg", new[] { typeof(UIVictoryScreenUnitIconBehaviour) } },
             // The bunker's wave panels.
             { "UIBunkerPopUpBehaviour.m_wavePrefab", new[] { typeof(UIBunkerWavePanelBehaviour) } },
+            // The shop building's ghost.
+            { "UIEditModeBehaviour.m_shopBuildingVisualPrefab", new[] { typeof(UIShopBuildingVisualBehaviour) } },
             // The castle upgrade pop-ups list the buildings the level unlocks as shop items.
             { "UICastleUpgradePopUpBehaviour.m_shopItemPrefab", new[] { typeof(UIShopItemBehaviour) } },
             { "UICastleUpgradedPopUpBehaviour.m_shopItemPrefab", new[] { typeof(UIShopItemBehaviour) } },
@@ -511,6 +531,15 @@ namespace PhoenixStart
             }
         }
 
+        // The serialized references of the game behaviour on go (the fields) that sit in its panel (a field too).
+        private static void InPanel(GameObject go, string panel, params string[] fields)
+        {
+            GameObject at = Child(go, panel.Substring(2));
+            Set(go, panel, at);
+            foreach (string field in fields)
+                Set(go, field, Child(at, field.Substring(2)).AddComponent(Behaviour(go).GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).FieldType));
+        }
+
         // A message's OK button: it closes the pop-up.
         private static void OkCloses(GameObject go)
         {
@@ -534,13 +563,18 @@ namespace PhoenixStart
             Calls(Child(go, "NoButton"), "g_popPopUp");
         }
 
-        // A context menu button whose saved call runs the command; an upgrade button shows the next level's price.
-        private static void ContextButton(GameObject go, bool upgrade, string command)
+        // A context menu button whose saved calls run the commands; an upgrade button shows the next level's price and
+        // hides while a speed-up shows (the building is busy).
+        private static GameObject ContextButton(GameObject go, bool upgrade, params string[] commands)
         {
             if (upgrade)
                 go.AddComponent<UICircularContextMenuUpgradeBehaviour>();
-            go.AddComponent<UICircularContextMenuItemBehaviour>();
-            Calls(go, command);
+            go.AddComponent<UICircularContextMenuItemBehaviour>().m_showDuringUpdate = !upgrade;
+            if (commands.Length > 0)
+                Calls(go, commands);
+            else
+                go.AddComponent<Button>();
+            return go;
         }
 
         private static MonoBehaviour Behaviour(GameObject go)
