@@ -143,7 +143,7 @@ namespace Phoenix.Tests
             }
         }
 
-        private static void SetBank(Action set)
+        internal static void SetBank(Action set)
         {
             bool was = ServerSecurityCheck.IsExecutingOnServer;
             ServerSecurityCheck.IsExecutingOnServer = true;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using DalviVan;
 using PhoenixStart;
 using Xunit;
 
@@ -66,6 +67,61 @@ namespace Phoenix.Tests
             Assert.StartsWith("Pressed CancelButton", Press("CancelButton"));
             Assert.True(GameFixture.RunUntil(() => infantry.Queue.Sum(q => q.Amount) == 0, 5));
             Assert.Equal(elixir, Game.Player.Bank.SoftCurrency2);
+        }
+
+        [Fact]
+        public void TheTreesMenuRemovesItAndItsSpeedUpEndsTheRemoval()
+        {
+            int gold = Game.Player.Bank.SoftCurrency1, gems = Game.Player.Bank.HardCurrency;
+            GameFixture.Run("g_selectBuilding 2");   // the new player's tree
+            Assert.True(GameFixture.RunUntil(() => Press("Remove") == "Pressed Remove.", 5));
+            // The menu's buttons come again for the removal: its speed-up.
+            Assert.True(GameFixture.RunUntil(() => Press("Accelerate") == "Pressed Accelerate.", 5));
+            Assert.True(GameFixture.RunUntil(() => !Game.Player.Map.Buildings.Exists(b => b.UniqueID == 2), 5));
+            Assert.Equal(gold - 50, Game.Player.Bank.SoftCurrency1);
+            Assert.Equal(gems - 1, Game.Player.Bank.HardCurrency);   // 5 s left: one gem
+        }
+
+        [Fact]
+        public void TheMoveButtonPutsTheBaseInMoveModeUntilItsAccept()
+        {
+            GameFixture.Run("g_selectBuilding 1");   // the town hall
+            try
+            {
+                Assert.True(GameFixture.RunUntil(() => Press("Move") == "Pressed Move.", 5));
+                Assert.True(GameFixture.RunUntil(() => UIEditModeBehaviour.Instance.IsInMoveMode, 5));
+            }
+            finally
+            {
+                Press("AcceptAndCloseMoveMode");
+            }
+            Assert.True(GameFixture.RunUntil(() => !UIEditModeBehaviour.Instance.IsInMoveMode, 5));
+        }
+
+        [Fact]
+        public void TheSummonersCampsButtonOpensItsPopUpWhoseTrainingTextsGoOnceTheSummonIsTrained()
+        {
+            int camp = ArmyJobTests.Building(2004);
+            ArmyJobTests.SetBank(() => Game.Player.GetUnitEntityByDatabaseID(2007).Level = 0);   // the golem, unlocked
+            GameFixture.Run("g_setResourcesFromServer 1000 1000 0 100 100");   // summoner robes for any day's price
+            GameFixture.Run("g_selectBuilding " + camp);
+            Assert.True(GameFixture.RunUntil(() => Press("SummonersCamp") == "Pressed SummonersCamp.", 5));
+            Assert.True(Opens("summonersCamp"));
+            // The pop-up sets its recruit button's call on the game's tick.
+            Assert.True(GameFixture.RunUntil(() => Press("recruitButton") == "Pressed recruitButton.", 5));
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("unitInTraining: 1"), 5));
+            long offset = RealTime.ServerOffset;
+            try
+            {
+                RealTime.ServerOffset += 6;   // the golem's 5 s of training on the game's timer
+                Assert.True(GameFixture.RunUntil(() => Game.Player.Army.GetArmyDataByUnitEntity(2007) != null
+                    && !UiPrefabs.Describe().Contains("unitInTraining") && !UiPrefabs.Describe().Contains("totalTimeLeftText"), 5));
+            }
+            finally
+            {
+                RealTime.ServerOffset = offset;
+            }
+            Assert.True(UIBehaviour.Instance.IsPopUpOpened("summonersCamp"));
         }
     }
 }

@@ -126,6 +126,33 @@ namespace Phoenix.Tests
         }
 
         [Fact]
+        public void TheShopButtonsRowPlacesItsBuildingsGhostWhoseConfirmBuildsIt()
+        {
+            GameFixture.Boot();
+            BaseJobTests.ReloadPlayer();   // the new player: a free builder, the elixir for a gold mine
+            BackToBase();
+            int mines = Game.Player.Map.Buildings.Count(b => b.ID == 1001);
+            try
+            {
+                Press("shopButton");
+                OnTop<UIShopItemsPanelBehaviour>();
+                Press("OnChangeCategory", 0, "1");   // Resources: the rune lab, the gold mine, ...
+                // The lists fill their rows a frame later.
+                Assert.True(GameFixture.RunUntil(() => UiPrefabs.Press("OnClick", 1, new string[0]).StartsWith("Pressed"), 5));
+                // Its ghost is placed and the shop closes: the edit screen's confirm builds it there.
+                Assert.True(GameFixture.RunUntil(() => UIEditModeBehaviour.Instance.ShopBuilding != null && UiPrefabs.OpenScreens().Count == 1, 5));
+                Press("confirmBuildButton");
+                Assert.True(GameFixture.RunUntil(() => Game.Player.Map.Buildings.Count(b => b.ID == 1001) == mines + 1, 5));
+            }
+            finally
+            {
+                UiPrefabs.Press("AcceptAndCloseMoveMode", 0, new string[0]);   // the move mode that the ghost opened
+                BaseJobTests.ReloadPlayer();
+                BackToBase();
+            }
+        }
+
+        [Fact]
         public void RuneShopChestBoughtWithGemsThenWithAKeyShowsTheServersRuneAndAddsIt()
         {
             GameFixture.Boot();
