@@ -20,6 +20,7 @@ namespace Phoenix.Tests
         private const int SOLDIER = 1;
         private const int INFANTRY_CAMP = 2001;
         private const int FIREBALL = 1;
+        private const int LIGHTNING = 2001;
         private const int MIGHT_RUNE = 5001;
 
         private static PhoenixGame Game { get { return GameFixture.Game; } }
@@ -51,6 +52,7 @@ namespace Phoenix.Tests
             Assert.True(Cmd("g_addUnits " + SOLDIER + " 5"));
             Cmd("g_addUnitsToDeck " + SOLDIER);
             Cmd("g_addSpellToDeck " + FIREBALL);
+            Cmd("g_addSpellToDeck " + LIGHTNING);
         }
 
         /// <summary>Preload, an opponent from the server, the warm-up finished: the battle runs with a battle id.</summary>
@@ -78,11 +80,17 @@ namespace Phoenix.Tests
             // The town hall is a container: what the attacker may loot is the opponent's gold times the risk factor.
             int lootable = (int)(Game.EnemyPlayer.ResourceManager.GetResource(CurrencyType.Soft1) * PhoenixGame.CurrentGameData.BaseRiskFactor);
 
-            // The fireball hits the town hall where it falls; then the soldiers walk there.
+            // Each spell of the deck (its tree's bullet) hits the town hall where it falls, the defender's half mirrored
+            // (its 10,10 stands at 66,26); then the soldiers walk there.
             PhoenixActor townHall = Game.Scene.GetAllBuildings(1).Find(b => b.PlayerMapBuilding.ID == 1);
-            float health = townHall.GetObjectData<LivingObjectData>().Health;
-            Assert.True(Cmd("g_useSpellSlotAt 0 " + (int)townHall.LogicPosition.x + " " + (int)townHall.LogicPosition.z));
-            Assert.True(GameFixture.RunUntil(() => townHall.GetObjectData<LivingObjectData>().Health < health, 5));
+            foreach (int spell in new[] { FIREBALL, LIGHTNING })
+            {
+                float health = townHall.GetObjectData<LivingObjectData>().Health;
+                int slot = Game.Player.SpellSlotsManager.Slots.FindIndex(s => ((SpellActionSlot)s).SpellEntityData.ID == spell);
+                Assert.True(GameFixture.RunUntil(() => Game.Player.SpellSlotsManager.Slots[slot].CooldownFactor() >= 1f, 5));
+                Assert.True(Cmd("g_useSpellSlotAt " + slot + " 67 27"));
+                Assert.True(GameFixture.RunUntil(() => townHall.GetObjectData<LivingObjectData>().Health < health, 5));
+            }
             Assert.True(Cmd("g_useUnitSlotAt 0 36 30"));
             Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
             BattleManager battle = Game.BattleManager;
