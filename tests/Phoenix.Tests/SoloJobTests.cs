@@ -42,6 +42,9 @@ namespace Phoenix.Tests
             Assert.Equal(BattleManager.BattleWonPlayer.Attacker, Game.BattleManager.WhoWon);
             solo = Game.Player.SoloManager;                                                       // the battle made the player anew
             Assert.Equal(3, solo.GetMissionScore(30));
+            int gold, elixir;                                                                     // all its panel showed left: the map's bank, none looted before
+            solo.GetMissionLoot(30, out gold, out elixir);
+            Assert.Equal(new[] { 200, 100 }, new[] { gold, elixir });
             Assert.Equal(runes + 1, Game.Player.Inventory.Runes.Count);                          // the rune the server drew from the mission's gatcha machine (521)
             Assert.Equal(-1, Game.CurrentSoloMission);
             Assert.True(Cmd("g_switchMode edit"));
