@@ -267,8 +267,8 @@ namespace Phoenix.Tests
             Assert.Equal(PhoenixGame.GameState.EditMode, GameFixture.Game.GlobalGameState);
         }
 
-        // A new account (tutorial progress 0): the tutorial's script from the game data shows its step and waits
-        // for the player's name; t_skipTutorial ends a second run.
+        // A new account (tutorial progress 0): the tutorial's script from the game data shows its step, restores the
+        // base and waits for the player's name, which the base keeps; t_skipTutorial ends a second run.
         [Fact]
         public void NewAccountRunsTheTutorialScriptAndSkipEndsIt()
         {
@@ -282,12 +282,13 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => tutorial.IsTutorial, 5));
             Assert.Equal(TutorialManager.BattleTutorial, game.Player.SoloMode.TutorialSequence);
             Assert.False(Exec("g_setTutorialProgress " + TutorialManager.BattleTutorial));   // already started
-            GameFixture.RunUntil(() => false, 1);
+            // The base as the sequence began (the engine's snapshot), then the name chosen, which the base keeps.
+            Assert.True(GameFixture.RunUntil(() => game.GlobalGameState == PhoenixGame.GameState.EditMode
+                && !((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading, 10));
             Assert.True(tutorial.IsTutorial);                                               // waits for the name
-            Assert.NotEqual(PhoenixGame.GameState.EditMode, game.GlobalGameState);
-
             Assert.True(Exec("g_setPlayerName Newbie"));
-            Assert.True(GameFixture.RunUntil(() => !tutorial.IsTutorial && game.GlobalGameState == PhoenixGame.GameState.EditMode, 10));
+            Assert.True(GameFixture.RunUntil(() => !tutorial.IsTutorial, 10));
+            Assert.Equal("Newbie", game.Player.Name);
             Assert.Null(game.Player.SoloMode.TutorialSequence);
 
             Assert.True(Exec("g_switchMode preload"));
