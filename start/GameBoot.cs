@@ -270,10 +270,20 @@ namespace PhoenixStart
             new GameObject("GUICamera").AddComponent<Camera>();
             new GameObject("Ground");
 
-            // The tutorial's arrow is a prefab (an asset the engine keeps out of the scene).
+            // The tutorial's arrow is a prefab (an asset the engine keeps out of the scene), a UI object that turns about
+            // its rotation pivot and stands off its target by the translation pivot within.
             EngineLoop.CreatingAssets = true;
             GameObject arrow = new GameObject("TutorialPointAtObject");
+            arrow.AddComponent<RectTransform>();
             TutorialPointAtObject pointAt = arrow.AddComponent<TutorialPointAtObject>();
+            Transform pivot = arrow.transform;
+            foreach (string part in new[] { "m_rotationPivot", "m_translationPivot" })
+            {
+                RectTransform child = new GameObject(part.Substring(2)).AddComponent<RectTransform>();
+                child.SetParent(pivot, false);
+                EngineLoop.SetSerializedField(pointAt, part, child);
+                pivot = child;
+            }
             EngineLoop.CreatingAssets = false;
 
             GameObject tutorial = Inactive("TutorialEngine");

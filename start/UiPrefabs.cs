@@ -70,6 +70,20 @@ namespace PhoenixStart
             { "UISelectSpellPopUpBehaviour", go => Set(go, "m_tab", Tabs(go, ":UICampSpellPrepareBehaviour")) },
             // The spell deck: five slots, each a button with its label.
             { "UIManageSpellsPopUpBehaviour", go => Set(go, "m_deck", Slots(Holding(go, "deck"), 5, ":Button", "Text:Text").transform) },
+            // The preparation's unit slot: a unit's name, amount, icon and buttons in its active content, the empty or
+            // locked slot's text in its empty content (the slot shows one of the two).
+            { "UIPreparationPopUpBehaviour.m_prepUnitSlotPrefab", go =>
+                {
+                    Transform active = Holding(go, "activeContent", "name:Text", "amount:Text", "iconParent", "prepBtn:Button", "cancelBtn:Button").transform;
+                    Set(go, "m_activeContent", active.gameObject);
+                    Set(go, "m_emptyContent", Holding(go, "emptyContent", "infoText:Text"));
+                    Set(go, "m_infoText", go.transform.Find("emptyContent/infoText").GetComponent<Text>());
+                    foreach (string text in new[] { "name", "amount" })
+                        Set(go, "m_" + text, active.Find(text).GetComponent<Text>());
+                    Set(go, "m_iconParent", active.Find("iconParent"));
+                    foreach (string button in new[] { "prepBtn", "cancelBtn" })
+                        Set(go, "m_" + button, active.Find(button).GetComponent<Button>());
+                } },
             // The settings: a flag a language of the game's texts (Localization.db: en, de), each with its label; a flag is
             // a button that calls LanguageButtonClicked(flag).
             { "UISettingsPopUpBehaviour", go =>
@@ -115,9 +129,11 @@ namespace PhoenixStart
                     Child(Child(go, "counter"), "Text").AddComponent<Text>();
                 } },
             { "UIShopItemsPanelBehaviour.m_shopItemListPrefabs", go => Child(go, "ItemList").AddComponent<UIShopItemListBehaviour>() },
-            // A shop item: a button that calls its OnClick, its name and description (a product's amount and price).
+            // A shop item: a button (its image tinted when chosen) that calls its OnClick, its name and description (a
+            // product's amount and price).
             { "UIShopItemListBehaviour.m_shopItemPrefab", go =>
                 {
+                    go.AddComponent<Image>();
                     go.AddComponent<Button>().onClick.AddPersistentListener(go.AddComponent<UIShopItemBehaviour>(), "OnClick");
                     Child(go, "Name").AddComponent<Text>();
                     Child(go, "Description").AddComponent<Text>();
@@ -413,6 +429,8 @@ namespace PhoenixStart
         };
 
         private static Dictionary<string, Type> s_behaviourTypes;
+        // The names of the UI prefabs built: their instances are the screens (not the tutorial's arrow, say).
+        private static readonly HashSet<string> s_built = new HashSet<string>();
 
         static UiPrefabs()
         {
@@ -434,6 +452,8 @@ namespace PhoenixStart
             try
             {
                 GameObject prefab = NewObject(name, null);
+                lock (s_built)
+                    s_built.Add(name);
                 Type behaviour;
                 if (BehaviourTypes().TryGetValue(name, out behaviour))
                     prefab.AddComponent(behaviour);
@@ -709,7 +729,7 @@ namespace PhoenixStart
 
         // ---- the text view and the user's hand (start program lines "screens", "press", "type") ----
 
-        // The screens open now, bottom first: every active instance of a UI prefab under the game's UI.
+        // The screens open now, bottom first: every active instance of a UI prefab (built here) under the game's UI.
         public static List<GameObject> OpenScreens()
         {
             List<GameObject> screens = new List<GameObject>();
@@ -726,7 +746,10 @@ namespace PhoenixStart
                 GameObject child = at.GetChild(i).gameObject;
                 if (!child.activeInHierarchy)
                     continue;
-                if (child.name.EndsWith("(Clone)") && child.GetComponentsInChildren<MonoBehaviour>().Any(b => IsGameBehaviour(b.GetType())))
+                bool built;
+                lock (s_built)
+                    built = s_built.Contains(child.name.Replace("(Clone)", ""));
+                if (child.name.EndsWith("(Clone)") && built && child.GetComponentsInChildren<MonoBehaviour>().Any(b => IsGameBehaviour(b.GetType())))
                     screens.Add(child);
                 else
                     CollectScreens(child.transform, screens);

@@ -67,5 +67,52 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => infantry.Queue.Sum(q => q.Amount) == 0, 5));
             Assert.Equal(elixir, Game.Player.Bank.SoftCurrency2);
         }
+
+        [Fact]
+        public void ThePreparationsUnitGoesIntoADeckSlotWhoseCancelTakesItOut()
+        {
+            GameFixture.Run("g_addUnits 2001 1");
+            GameFixture.Run("g_pushPopUp preparation battle");   // as the mission brief's start button
+            Assert.True(Opens("preparation"));
+
+            Assert.Equal("Pressed prepBtn.", Press("prepBtn"));
+            Assert.True(GameFixture.RunUntil(() => Game.Player.Army.DeckCount == 1, 5));
+            Assert.Equal("Pressed cancelBtn.", Press("cancelBtn"));
+            Assert.True(GameFixture.RunUntil(() => Game.Player.Army.DeckCount == 0, 5));
+            Assert.StartsWith("No button", Press("cancelBtn"));   // the emptied slot shows no cancel
+        }
+
+        [Fact]
+        public void TheMagicSchoolsDeckHoldsTheStartingSpellsAndASlotTakesAnother()
+        {
+            GameFixture.Run("g_selectBuilding " + ArmyJobTests.Building(2006));
+            Assert.True(GameFixture.RunUntil(() => Press("ManageDeck") == "Pressed ManageDeck.", 5));
+            Assert.True(Opens("manageDeck"));
+            Assert.Contains("Text: Lightning\n  Text: Fireball", UiPrefabs.Describe());
+
+            Assert.StartsWith("Pressed ManageSlot", UiPrefabs.Press("ManageSlot", 0, new[] { "0" }));
+            Assert.True(Opens("selectSpell"));
+            // Fireball, the tab's second spell, into slot 0 (the tab fills its slots once shown).
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Press("changeBtn", 1, new string[0]) == "Pressed changeBtn.", 5));
+            Assert.True(GameFixture.RunUntil(() => Game.Player.Decks[Game.Player.ActiveDeck].SpellsIndexes[0] == 1, 5));
+        }
+
+        [Fact]
+        public void TheBunkersSwitchListShowsEachInfantryTroopInItsOwnRowWithItsInfo()
+        {
+            int bunker = ArmyJobTests.Building(2007);
+            GameFixture.RunUntil(() => false, 3);   // the bunker's tutorial opens its waves once it is built
+            GameFixture.Run("g_popAllPopUps");
+            GameFixture.Run("g_selectBuilding " + bunker);
+            Assert.True(GameFixture.RunUntil(() => Press("Bunker") == "Pressed Bunker.", 5));
+            Assert.True(Opens("bunker"));
+            Assert.Equal("Pressed assignUnit.", Press("assignUnit"));
+            Assert.True(Opens("switchTroop"));
+            Assert.Contains("Text: Swordsman\n  LevelText: 1\n  Text: Soldier", UiPrefabs.Describe());
+
+            Assert.Equal("Pressed InfoBtn.", UiPrefabs.Press("InfoBtn", 1, new string[0]));
+            Assert.True(Opens("unitDescription"));
+            Assert.Contains("name: Soldier", UiPrefabs.Describe());
+        }
     }
 }

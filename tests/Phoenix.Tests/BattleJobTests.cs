@@ -20,6 +20,7 @@ namespace Phoenix.Tests
         private const int SOLDIER = 1;
         private const int INFANTRY_CAMP = 2001;
         private const int FIREBALL = 1;
+        private const int LIGHTNING = 2001;
         private const int MIGHT_RUNE = 5001;
 
         private static PhoenixGame Game { get { return GameFixture.Game; } }
@@ -35,7 +36,7 @@ namespace Phoenix.Tests
 
         /// <summary>
         /// Boots; a second player on the server (a login with its own anonymous id, as a second game makes one), an
-        /// infantry camp on the map, five soldier squads in the deck.
+        /// infantry camp on the map, five soldier squads in the deck, the fireball alone in the spell deck.
         /// </summary>
         internal static void Prepare()
         {
@@ -50,6 +51,7 @@ namespace Phoenix.Tests
             }
             Assert.True(Cmd("g_addUnits " + SOLDIER + " 5"));
             Cmd("g_addUnitsToDeck " + SOLDIER);
+            Cmd("g_removeSpellFromDeck " + LIGHTNING);
             Cmd("g_addSpellToDeck " + FIREBALL);
         }
 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using Phoenix.NetProtocol;
 using PhoenixStart;
 using Xunit;
 
@@ -47,6 +49,34 @@ namespace Phoenix.Tests
             GameFixture.Run("g_popAllPopUps");
             GameFixture.Run("g_setResourcesFromServer " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft1) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
                 + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " " + gems);
+        }
+
+        [Fact]
+        public void GiftMailsCollectWithoutFacebookOrASummonersCampShowsTheCampInTheShop()
+        {
+            EditScreenOnTop();
+            ConsumeMails();
+            ulong mailId = GameFixture.Server.AddMail(NetworkManager.Singleton.AccountId, EMailType.eSocialReward, "Hoot", new MailBlob { SummonerDust = 10 }, 222);
+            try
+            {
+                GameFixture.Run("g_requestMailList");
+                Assert.Equal("Pressed inboxButton.", UiPrefabs.Press("inboxButton", 0, new string[0]));
+                Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("summonerDustAmount: 10"), 5));
+                // Show-me 22: the shop's army tab, the summoners camp pointed at until it is chosen.
+                UiPrefabs.Press("Collect", 0, new string[0]);
+                Assert.True(GameFixture.RunUntil(() => TutorialEngine.Instance.IsShowMe && UiPrefabs.Describe().Contains("Name: Shop_SummonerCamp"), 5));
+                GameFixture.RunUntil(() => false, 0.5);   // the script reaches its pointer and waits for the camp's button
+                int row = UiPrefabs.OpenScreens().Last().GetComponentsInChildren<TutorialObject>().Where(o => o.TutorialID.StartsWith("ShopItem_"))
+                    .ToList().FindIndex(o => o.TutorialID == "ShopItem_2004");
+                Assert.Equal("Pressed shopItemPrefab.", UiPrefabs.Press("shopItemPrefab", row, new string[0]));
+                Assert.True(GameFixture.RunUntil(() => !TutorialEngine.Instance.IsShowMe, 5));
+            }
+            finally
+            {
+                UiPrefabs.Press("CancelAndCloseMoveMode", 0, new string[0]);   // the chosen camp's placement
+                GameFixture.Run("g_consumeMailReward " + mailId);
+                GameFixture.BaseAlone();
+            }
         }
 
         [Fact]
