@@ -25,8 +25,18 @@ namespace Phoenix.Tests
                 Assert.True(GameFixture.RunUntil(() => Top() == opens, 5), "top: " + Top());
         }
 
+        private static int Gems { get { return Game.Player.ResourceManager.GetResource(CurrencyType.Hard1); } }
+
+        // The balance as the server sends it (515), with the gems given.
+        private static void SetGems(int gems)
+        {
+            ResourceManager bank = Game.Player.ResourceManager;
+            GameFixture.Run(string.Format("g_setResourcesFromServer {0} {1} {2} {3} {4}", bank.GetResource(CurrencyType.Soft1), bank.GetResource(CurrencyType.Soft2),
+                bank.GetResource(CurrencyType.Soft3), bank.GetResource(CurrencyType.Soft4), gems));
+        }
+
         [Fact]
-        public void GuildIsCreatedAnApplicationAcceptedItsNameChangedAndItIsDisbandedThroughItsPopUps()
+        public void GuildIsCreatedAndRenamedForGemsThroughItsPopUpsAndANewOneRefusedForWantOfGems()
         {
             GameFixture.Boot();
             // The edit screen shows the news once they have loaded (it notes them shown as it queues them): then the
@@ -34,6 +44,8 @@ namespace Phoenix.Tests
             GameFixture.RunUntil(() => GameBase.GameSettings.GetString("NewsLastShown_4000", "") != "", 5);
             GameFixture.RunUntil(() => false, 0.5);
             GameFixture.BaseAlone();
+            int gems = Gems;
+            SetGems(100);
             try
             {
                 using (ServerConnection other = new ServerConnection(GameFixture.Port, "Hoot"))
@@ -48,6 +60,7 @@ namespace Phoenix.Tests
                     UiPrefabs.TypeText("guildMessage", "welcome all");
                     Press("Create", "UIGuildCreatedPopUpBehaviour");
                     Assert.Equal("welcome all", Game.GuildManager.CurrentGuildData.Message);
+                    Assert.Equal(40, Gems);   // CreateGuildPrice 60
 
                     // The application shows in the guild window's members tab; its pop-up accepts it.
                     Assert.True(other.Apply(Game.Player.GuildID));
@@ -64,6 +77,7 @@ namespace Phoenix.Tests
                     UiPrefabs.TypeText("guildName", "Crows");
                     Press("ChangeName", "UIMessagePopUpBehaviour");
                     Assert.Equal("Crows", Game.GuildManager.CurrentGuildData.Name);
+                    Assert.Equal(20, Gems);   // ChangeNamePrice 20
 
                     GameFixture.Run("g_popAllPopUps");
                     Press("OpenGuildsPanel", "UIGuildMultiPanelPopUpBehaviour");
@@ -71,10 +85,20 @@ namespace Phoenix.Tests
                     Press("OnDisbandGuild", "GuildDisbandConfirm");
                     Press("YesButton", null);
                     Assert.True(GameFixture.RunUntil(() => Game.Player.GuildID == 0, 5));
+
+                    // 20 gems do not pay a new guild: the missing gems are offered instead.
+                    GameFixture.Run("g_popAllPopUps");
+                    Press("OpenGuildsPanel", "GuildSearch");
+                    Press("CreateButton", "UIGuildsCreatePopUpBehaviour");
+                    UiPrefabs.TypeText("guildName", "Larks");
+                    UiPrefabs.TypeText("guildMessage", "welcome all");
+                    Press("Create", "UIMissingGemsPopUpBehaviour");
+                    Assert.Equal(0u, Game.Player.GuildID);
                 }
             }
             finally
             {
+                SetGems(gems);
                 GameFixture.Run("g_popAllPopUps");
                 if (Game.Player.GuildID != 0)
                 {

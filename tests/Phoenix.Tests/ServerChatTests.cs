@@ -93,10 +93,7 @@ namespace Phoenix.Tests
             PhoenixGame game = GameFixture.Game;
             int notices = 0;
             PhoenixGame.ChatDisconnectedDelegate onDisconnected = () => notices++;
-            GameFixture.Run("g_guildCreate Quiet 0 0 1 false true hi");
-            Assert.True(GameFixture.RunUntil(() => game.Player.GuildID != 0, 5));
-            GameFixture.Run("g_getGuildData");
-            Assert.True(GameFixture.RunUntil(() => game.GuildManager.CurrentGuildData != null && game.GuildManager.CurrentGuildData.ID != 0, 5));
+            SocialJobTests.CreateGuildInGame("Quiet");
             game.ChatDisconnected += onDisconnected;
             try
             {
@@ -153,10 +150,7 @@ namespace Phoenix.Tests
             game.UserJoinedChat += onJoined;
             try
             {
-                GameFixture.Run("g_guildCreate Talkers 0 0 1 false true hi");
-                GameFixture.RunUntil(() => game.Player.GuildID != 0, 5);
-                GameFixture.Run("g_getGuildData");
-                Assert.True(GameFixture.RunUntil(() => game.GuildManager.CurrentGuildData != null && game.GuildManager.CurrentGuildData.ID != 0, 5));
+                SocialJobTests.CreateGuildInGame("Talkers");
                 string room = game.GuildManager.CurrentGuildData.ID.ToString();
                 // Guild data replies log the game in to the chat on their own; a fresh login, as the chat screen asks for
                 // one, is taken at most once a minute (ChatClient).

@@ -62,11 +62,20 @@ namespace Phoenix.Tests
             }
         }
 
-        /// <summary>The game's account creates a guild through its own line (g_guildCreate) and becomes its leader.</summary>
-        private static uint CreateGuildInGame(string name)
+        /// <summary>
+        /// The game's account creates a guild through its own line (g_guildCreate) and becomes its leader; the gems it pays
+        /// (CreateGuildPrice) are given before and taken back after, as the server's balance (515).
+        /// </summary>
+        internal static uint CreateGuildInGame(string name)
         {
+            ResourceManager bank = Game.Player.ResourceManager;
+            string balance = bank.GetResource(CurrencyType.Soft1) + " " + bank.GetResource(CurrencyType.Soft2) + " " + bank.GetResource(CurrencyType.Soft3) + " "
+                + bank.GetResource(CurrencyType.Soft4) + " ";
+            int gems = bank.GetResource(CurrencyType.Hard1);
+            GameFixture.Run("g_setResourcesFromServer " + balance + (gems + PhoenixGame.CurrentGameData.CreateGuildPrice));
             GameFixture.Run("g_guildCreate " + name + " 0 0 7 false true welcome all");
             Assert.True(GameFixture.RunUntil(() => Game.Player.GuildID != 0, 5));
+            GameFixture.Run("g_setResourcesFromServer " + balance + gems);
             GameFixture.Run("g_getGuildData");
             Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData != null, 5));
             return Game.Player.GuildID;

@@ -271,9 +271,13 @@ namespace Phoenix
                     }
 
                     // The creator becomes leader locally without waiting for guild data from the
-                    // server.
+                    // server, and pays the creation as the server charged it (g_guildCreate
+                    // checked the gems).
                     Player.GuildID = m.GuildId;
                     Player.GuildRank = GuildRank.Leader;
+                    ServerSecurityCheck.IsExecutingOnServer = true;
+                    Player.ResourceManager.RemoveResource(CurrencyType.Hard1, CurrentGameData.CreateGuildPrice);
+                    ServerSecurityCheck.IsExecutingOnServer = false;
 
                     InvokeGuildCreated(m.GuildId);
 
@@ -666,6 +670,12 @@ namespace Phoenix
 
                         if (optionsChanged != null)
                         {
+                            // An accepted change pays the cost the server charged (the edit checked
+                            // the gems).
+                            ServerSecurityCheck.IsExecutingOnServer = true;
+                            if (optionsChanged.Result)
+                                Player.ResourceManager.RemoveResource(CurrencyType.Hard1, (int)optionsChanged.ChangeCost);
+                            ServerSecurityCheck.IsExecutingOnServer = false;
                             InvokeGuildOptionsChanged(optionsChanged.Result);
                         }
                     }
