@@ -165,7 +165,7 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => Game.Player.Army.DeckCount == 1, 5));
             Assert.Equal("Pressed cancelBtn.", Press("cancelBtn"));
             Assert.True(GameFixture.RunUntil(() => Game.Player.Army.DeckCount == 0, 5));
-            Assert.StartsWith("No button", Press("cancelBtn"));   // the emptied slot shows no cancel
+            Assert.Equal("cancelBtn is hidden: nothing happens.", Press("cancelBtn"));   // the emptied slot hides its cancel
         }
 
         [Fact]
