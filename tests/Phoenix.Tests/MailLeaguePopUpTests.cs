@@ -64,6 +64,8 @@ namespace Phoenix.Tests
             try
             {
                 GameFixture.Run("g_requestMailList");
+                GameFixture.Run("g_pushPopUp settings");   // the inbox button is enabled as a pop-up closes (see above)
+                GameFixture.Run("g_popPopUp");
                 Assert.Equal("Pressed inboxButton.", UiPrefabs.Press("inboxButton", 0, new string[0]));
                 Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("summonerDustAmount: 10"), 5));
                 // Show-me 22: the shop's army tab, the summoners camp pointed at until it is chosen.
