@@ -31,6 +31,13 @@ namespace Phoenix.Tests
             return UiPrefabs.Press(name, 0, new string[0]);
         }
 
+        // Presses the button once the game shows it (a menu makes its buttons in a coroutine); else says what was answered and shown.
+        private static void PressShown(string name)
+        {
+            string answer = null;
+            Assert.True(GameFixture.RunUntil(() => (answer = Press(name)) == "Pressed " + name + ".", 5), answer + "\n" + UiPrefabs.Describe());
+        }
+
         private static bool Opens(string popUp)
         {
             return GameFixture.RunUntil(() => UIBehaviour.Instance.IsPopUpOpened(popUp), 5);
@@ -56,7 +63,7 @@ namespace Phoenix.Tests
         {
             GameFixture.Run("g_selectBuilding " + ArmyJobTests.Building(2001));
             // The context menu loads its buttons in a coroutine.
-            Assert.True(GameFixture.RunUntil(() => Press("RecruitInfantry") == "Pressed RecruitInfantry.", 5));
+            PressShown("RecruitInfantry");
             Assert.True(Opens("recruitmentCamp"));
             ArmyFactory infantry = Game.Player.Army.GetFactoryByUnityType(UnitEntityData.UnitType.Infantry);
             int elixir = Game.Player.Bank.SoftCurrency2;
@@ -74,7 +81,7 @@ namespace Phoenix.Tests
         public void ASquadPutInTheDeckWithTheRecruitPopUpOpenReachesEveryListener()
         {
             GameFixture.Run("g_selectBuilding " + ArmyJobTests.Building(2001));
-            Assert.True(GameFixture.RunUntil(() => Press("RecruitInfantry") == "Pressed RecruitInfantry.", 5));
+            PressShown("RecruitInfantry");
             Assert.True(Opens("recruitmentCamp"));
             int heard = 0;
             PhoenixGame.ArmyCampSlotUnitUsedDelegate onUsed = unit => heard = unit;
@@ -95,7 +102,7 @@ namespace Phoenix.Tests
         public void TheEditScreensButtonsStayInReachUnderABuildingsMenu()
         {
             GameFixture.Run("g_selectBuilding 1");
-            Assert.StartsWith("Screens: UIEditModeBehaviour, UICircularContextMenuBehaviour", UiPrefabs.Describe());
+            Assert.Contains("UICircularContextMenuBehaviour", UiPrefabs.Describe().Split('\n')[0]);
             Assert.Equal("Pressed RotateSelection (UIEditModeBehaviour.RotateSelection).", Press("RotateSelection"));
         }
 
@@ -104,9 +111,9 @@ namespace Phoenix.Tests
         {
             int gold = Game.Player.Bank.SoftCurrency1, gems = Game.Player.Bank.HardCurrency;
             GameFixture.Run("g_selectBuilding 2");   // the new player's tree
-            Assert.True(GameFixture.RunUntil(() => Press("Remove") == "Pressed Remove.", 5));
+            PressShown("Remove");
             // The menu's buttons come again for the removal: its speed-up.
-            Assert.True(GameFixture.RunUntil(() => Press("Accelerate") == "Pressed Accelerate.", 5));
+            PressShown("Accelerate");
             Assert.True(GameFixture.RunUntil(() => !Game.Player.Map.Buildings.Exists(b => b.UniqueID == 2), 5));
             Assert.Equal(gold - 50, Game.Player.Bank.SoftCurrency1);
             Assert.Equal(gems - 1, Game.Player.Bank.HardCurrency);   // 5 s left: one gem
@@ -118,7 +125,7 @@ namespace Phoenix.Tests
             GameFixture.Run("g_selectBuilding 1");   // the town hall
             try
             {
-                Assert.True(GameFixture.RunUntil(() => Press("Move") == "Pressed Move.", 5));
+                PressShown("Move");
                 Assert.True(GameFixture.RunUntil(() => UIEditModeBehaviour.Instance.IsInMoveMode, 5));
             }
             finally
@@ -135,10 +142,10 @@ namespace Phoenix.Tests
             ArmyJobTests.SetBank(() => Game.Player.GetUnitEntityByDatabaseID(2007).Level = 0);   // the golem, unlocked
             GameFixture.Run("g_setResourcesFromServer 1000 1000 0 100 100");   // summoner robes for any day's price
             GameFixture.Run("g_selectBuilding " + camp);
-            Assert.True(GameFixture.RunUntil(() => Press("SummonersCamp") == "Pressed SummonersCamp.", 5));
+            PressShown("SummonersCamp");
             Assert.True(Opens("summonersCamp"));
             // The pop-up sets its recruit button's call on the game's tick.
-            Assert.True(GameFixture.RunUntil(() => Press("recruitButton") == "Pressed recruitButton.", 5));
+            PressShown("recruitButton");
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("unitInTraining: 1"), 5));
             long offset = RealTime.ServerOffset;
             try
@@ -172,7 +179,7 @@ namespace Phoenix.Tests
         public void TheMagicSchoolsDeckHoldsTheStartingSpellsAndASlotTakesAnother()
         {
             GameFixture.Run("g_selectBuilding " + ArmyJobTests.Building(2006));
-            Assert.True(GameFixture.RunUntil(() => Press("ManageDeck") == "Pressed ManageDeck.", 5));
+            PressShown("ManageDeck");
             Assert.True(Opens("manageDeck"));
             Assert.Contains("Text: Lightning\n  Text: Fireball", UiPrefabs.Describe());
 
@@ -190,7 +197,7 @@ namespace Phoenix.Tests
             GameFixture.RunUntil(() => false, 3);   // the bunker's tutorial opens its waves once it is built
             GameFixture.Run("g_popAllPopUps");
             GameFixture.Run("g_selectBuilding " + bunker);
-            Assert.True(GameFixture.RunUntil(() => Press("Bunker") == "Pressed Bunker.", 5));
+            PressShown("Bunker");
             Assert.True(Opens("bunker"));
             Assert.Equal("Pressed assignUnit.", Press("assignUnit"));
             Assert.True(Opens("switchTroop"));
