@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using DalviVan;
+using UnityEngine;
 using Xunit;
 
 namespace Phoenix.Tests
@@ -49,10 +50,21 @@ namespace Phoenix.Tests
             // Loads still under way from the boot (or the last test) settle first: a new map asked for
             // while they run never finishes loading.
             GameFixture.RunUntil(() => false, 3);
+            if (UIEditModeBehaviour.Instance != null && UIEditModeBehaviour.Instance.IsInMoveMode)
+                UIEditModeBehaviour.Instance.CancelAndCloseMoveMode();   // a placement or move that a test left open
             Game.SendGetPlayerData();
             Assert.True(GameFixture.RunUntil(() => Game.Player != null && Game.Player != before && Game.Scene != null
                 && Game.GlobalGameState == PhoenixGame.GameState.EditMode && Game.Scene.FindActorByUniqueBuildingID(TownHall) != null
                 && !((PhoenixGameFramworkBehavior)GameFramework).IsMapLoading, 20), "the base did not load again");
+            // The HUD learns the player's power as the edit screen shows it (its OnEnable), not at a reload: a level
+            // that a test reached comes back here as the level-up pop-up of its change, popped with the others.
+            int level = PlayerProgressBehaviour.Level;
+            GameObject hud = UIEditModeBehaviour.Instance.GetComponentInChildren<PowerIndicatorBehaviour>().gameObject;
+            hud.SetActive(false);
+            hud.SetActive(true);
+            GameFixture.RunUntil(() => false, 0.1);   // the game raises its power update on its next tick
+            if (PlayerProgressBehaviour.Level != level)
+                GameFixture.RunUntil(() => UIBehaviour.Instance.IsPopUpOpened("levelUp"), 5);
             GameFixture.Run("g_popAllPopUps");   // what a refused build offered (workers, buyResources)
         }
 

@@ -71,13 +71,15 @@ namespace Phoenix.Tests
         }
 
         /// <summary>
-        /// The base alone on screen, as other tests or a reconnect may leave it otherwise: no building selected, the shop
-        /// closed, the pop-ups popped, and what no command takes away gone (menus of buildings that left the map while
-        /// selected, windows whose Initialize threw).
+        /// The base alone on screen, as other tests or a reconnect may leave it otherwise: no building selected nor
+        /// placed, the shop closed, the pop-ups popped, and what no command takes away gone (menus of buildings that
+        /// left the map while selected, windows whose Initialize threw).
         /// </summary>
         public static void BaseAlone()
         {
             Run("g_clearSelection");
+            if (UIEditModeBehaviour.Instance != null && UIEditModeBehaviour.Instance.IsInMoveMode)
+                UIEditModeBehaviour.Instance.CancelAndCloseMoveMode();   // a placement or move left open
             Run("g_showShopUI false");
             Run("g_popAllPopUps");
             foreach (GameObject screen in UiPrefabs.OpenScreens())
