@@ -88,6 +88,14 @@ namespace Phoenix.Tests
             RunUntil(() => false, 0.1);
         }
 
+        /// <summary>The balance as the server sends it (515): the gems given, the rest as it is.</summary>
+        public static void SetGems(int gems)
+        {
+            ResourceManager bank = Game.Player.ResourceManager;
+            Run(string.Format("g_setResourcesFromServer {0} {1} {2} {3} {4}", bank.GetResource(CurrencyType.Soft1), bank.GetResource(CurrencyType.Soft2),
+                bank.GetResource(CurrencyType.Soft3), bank.GetResource(CurrencyType.Soft4), gems));
+        }
+
         /// <summary>Runs frames until the condition holds (true) or the seconds are up (false).</summary>
         public static bool RunUntil(Func<bool> condition, double seconds)
         {

@@ -28,14 +28,6 @@ namespace Phoenix.Tests
 
         private static int Gems { get { return Game.Player.ResourceManager.GetResource(CurrencyType.Hard1); } }
 
-        // The balance as the server sends it (515), with the gems given.
-        private static void SetGems(int gems)
-        {
-            ResourceManager bank = Game.Player.ResourceManager;
-            GameFixture.Run(string.Format("g_setResourcesFromServer {0} {1} {2} {3} {4}", bank.GetResource(CurrencyType.Soft1), bank.GetResource(CurrencyType.Soft2),
-                bank.GetResource(CurrencyType.Soft3), bank.GetResource(CurrencyType.Soft4), gems));
-        }
-
         [Fact]
         public void GuildIsCreatedAndRenamedForGemsThroughItsPopUpsAndANewOneRefusedForWantOfGems()
         {
@@ -46,7 +38,7 @@ namespace Phoenix.Tests
             GameFixture.RunUntil(() => false, 0.5);
             GameFixture.BaseAlone();
             int gems = Gems;
-            SetGems(100);
+            GameFixture.SetGems(100);
             try
             {
                 using (ServerConnection other = new ServerConnection(GameFixture.Port, "Hoot"))
@@ -99,7 +91,7 @@ namespace Phoenix.Tests
             }
             finally
             {
-                SetGems(gems);
+                GameFixture.SetGems(gems);
                 GameFixture.Run("g_popAllPopUps");
                 if (Game.Player.GuildID != 0)
                 {

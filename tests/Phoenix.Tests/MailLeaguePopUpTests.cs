@@ -28,6 +28,15 @@ namespace Phoenix.Tests
                 GameFixture.Run("g_consumeMailReward " + mail.ID);
         }
 
+        // At town hall level 0 the inbox button is enabled once there is mail, as the edit screen sees when a pop-up closes.
+        private static void PressInbox()
+        {
+            GameFixture.Run("g_requestMailList");
+            GameFixture.Run("g_pushPopUp settings");
+            GameFixture.Run("g_popPopUp");
+            Assert.Equal("Pressed inboxButton.", UiPrefabs.Press("inboxButton", 0, new string[0]));
+        }
+
         [Fact]
         public void SeasonRewardIsCollectedInTheInbox()
         {
@@ -36,12 +45,7 @@ namespace Phoenix.Tests
             GameFixture.Server.EndLeagueSeason();
             ConsumeMails();
             GameFixture.Server.EndLeagueSeason();
-            // At town hall level 0 the inbox button is enabled once there is mail, as the edit screen sees when a pop-up closes.
-            GameFixture.Run("g_requestMailList");
-            GameFixture.Run("g_pushPopUp settings");
-            GameFixture.Run("g_popPopUp");
-
-            Assert.Equal("Pressed inboxButton.", UiPrefabs.Press("inboxButton", 0, new string[0]));
+            PressInbox();
             Assert.True(GameFixture.RunUntil(() => UIBehaviour.Instance.IsPopUpOpened("inbox"), 5));
             UiPrefabs.Press("SetTab", 0, new[] { "2" });
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("gemsAmount: 10"), 5));
@@ -51,8 +55,7 @@ namespace Phoenix.Tests
             Assert.DoesNotContain("gemsAmount", UiPrefabs.Describe());
 
             GameFixture.Run("g_popAllPopUps");
-            GameFixture.Run("g_setResourcesFromServer " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft1) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
-                + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " " + gems);
+            GameFixture.SetGems(gems);
         }
 
         [Fact]
@@ -63,10 +66,7 @@ namespace Phoenix.Tests
             ulong mailId = GameFixture.Server.AddMail(NetworkManager.Singleton.AccountId, EMailType.eSocialReward, "Hoot", new MailBlob { SummonerDust = 10 }, 222);
             try
             {
-                GameFixture.Run("g_requestMailList");
-                GameFixture.Run("g_pushPopUp settings");   // the inbox button is enabled as a pop-up closes (see above)
-                GameFixture.Run("g_popPopUp");
-                Assert.Equal("Pressed inboxButton.", UiPrefabs.Press("inboxButton", 0, new string[0]));
+                PressInbox();
                 Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("summonerDustAmount: 10"), 5));
                 // Show-me 22: the shop's army tab, the summoners camp pointed at until it is chosen.
                 UiPrefabs.Press("Collect", 0, new string[0]);
@@ -109,8 +109,7 @@ namespace Phoenix.Tests
             Assert.Equal(gems - 10, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
             Assert.StartsWith("Screens: UIEditModeBehaviour", UiPrefabs.Describe());
 
-            GameFixture.Run("g_setResourcesFromServer " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft1) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft2) + " "
-                + Game.Player.ResourceManager.GetResource(CurrencyType.Soft3) + " " + Game.Player.ResourceManager.GetResource(CurrencyType.Soft4) + " " + gems);
+            GameFixture.SetGems(gems);
             Game.PvPLocalPlayerProtectionEndTime = end;
         }
     }
