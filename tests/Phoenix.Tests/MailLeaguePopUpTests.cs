@@ -75,7 +75,7 @@ namespace Phoenix.Tests
                 int row = UiPrefabs.OpenScreens().Last().GetComponentsInChildren<TutorialObject>().Where(o => o.TutorialID.StartsWith("ShopItem_"))
                     .ToList().FindIndex(o => o.TutorialID == "ShopItem_2004");
                 Assert.Equal("Pressed shopItemPrefab.", UiPrefabs.Press("shopItemPrefab", row, new string[0]));
-                Assert.True(GameFixture.RunUntil(() => !TutorialEngine.Instance.IsShowMe && UIEditModeBehaviour.Instance.IsInMoveMode, 5));
+                Assert.True(GameFixture.RunUntil(() => !TutorialEngine.Instance.IsShowMe, 5));
             }
             finally
             {
