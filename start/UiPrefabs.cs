@@ -46,8 +46,12 @@ namespace PhoenixStart
                         button.AddComponent<Button>().onClick.AddPersistentListener(button.AddComponent<UIExecuteConsoleCommandBehaviour>(), "ExecuteCommand", "g_popPopUp");
                     }
                 } },
-            // The shop: its items panel is the child "Panel" (UIBehaviour.OnShowShopUI).
-            { "Shop", go => Child(go, "Panel").AddComponent<UIShopItemsPanelBehaviour>() },
+            // The shop: its items panel is the child "Panel" (UIBehaviour.OnShowShopUI); its close button hides it.
+            { "Shop", go =>
+                {
+                    Child(go, "Panel").AddComponent<UIShopItemsPanelBehaviour>();
+                    Calls(Child(go, "Close"), "g_showShopUI false");
+                } },
             // The building canvas: a world-space canvas (BuildingActorBehaviour.CreateBuildingCanvas).
             { "BuildingCanvas", go => go.AddComponent<Canvas>() },
             // The context menu's buttons (a building's ContextButtonPrefabPaths), each opening its pop-up; an upgrade

@@ -153,6 +153,18 @@ namespace Phoenix.Tests
         }
 
         [Fact]
+        public void TheShopsCloseButtonClosesItWithoutBuying()
+        {
+            GameFixture.Boot();
+            BackToBase();
+            Press("shopButton");
+            OnTop<UIShopItemsPanelBehaviour>();
+            Press("Close");
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.OpenScreens().Count == 1, 5));
+            OnTop<UIEditModeBehaviour>();
+        }
+
+        [Fact]
         public void RuneShopChestBoughtWithGemsThenWithAKeyShowsTheServersRuneAndAddsIt()
         {
             GameFixture.Boot();
