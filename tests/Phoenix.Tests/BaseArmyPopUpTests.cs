@@ -98,6 +98,36 @@ namespace Phoenix.Tests
             }
         }
 
+        // The unit's requirement tree asks for the army camp, so the pop-up's upgrade button is enabled.
+        [Fact]
+        public void TheUnitUpgradePopUpsButtonUpgradesTheSwordsmanOnTheArmyCamp()
+        {
+            int camp = ArmyJobTests.Building(2005);
+            int elixir = Game.Player.Bank.SoftCurrency2;
+            GameFixture.Run("g_selectBuilding " + camp);
+            PressShown("ArmyCamp");
+            Assert.True(Opens("armyCamp"));
+            Assert.Equal("Pressed BGButton.", Press("BGButton"));   // the swordsman's row
+            Assert.True(Opens("unitUpgrade"));
+
+            PressShown("upgradeButton");
+            Assert.True(GameFixture.RunUntil(() => Game.Scene.FindActorByUniqueBuildingID(camp).PlayerMapBuilding.Action
+                == PlayerMapBuilding.BuildingAction.UPGRADE_TROOP, 5));
+            Assert.Equal(elixir - 100, Game.Player.Bank.SoftCurrency2);
+            long offset = RealTime.ServerOffset;
+            try
+            {
+                RealTime.ServerOffset += 61;   // the level's 60 s on the game's timer, then the camp's tree ends it
+                Assert.True(Opens("unitUnlocked"));
+            }
+            finally
+            {
+                RealTime.ServerOffset = offset;
+            }
+            Assert.Equal(1, Game.Player.GetUnitEntityByDatabaseID(2001).Level);
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("unitLevel: 2"), 5), UiPrefabs.Describe());
+        }
+
         [Fact]
         public void TheEditScreensButtonsStayInReachUnderABuildingsMenu()
         {
