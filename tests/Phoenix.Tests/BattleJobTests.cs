@@ -18,6 +18,7 @@ namespace Phoenix.Tests
     public class BattleJobTests
     {
         private const int SOLDIER = 1;
+        private const int SWORDSMAN = 2001;
         private const int INFANTRY_CAMP = 2001;
         private const int FIREBALL = 1;
         private const int LIGHTNING = 2001;
@@ -133,6 +134,27 @@ namespace Phoenix.Tests
             Assert.True(Cmd("g_endReplay"));
             Assert.True(GameFixture.RunUntil(() => Game.GlobalGameState == PhoenixGame.GameState.EditMode, 5));
             Assert.Equal(won + 1, Game.Player.PvPManager.PvPWon);
+        }
+
+        [Fact]
+        public void RecruitedSwordsmenDestroyTheTownHall()
+        {
+            // Swordsmen (unit entity 2001, its level 1 record) beside Prepare's soldiers in the deck; only their slot is used.
+            Prepare();
+            Assert.True(Cmd("g_addUnits " + SWORDSMAN + " 5"));
+            Cmd("g_addUnitsToDeck " + SWORDSMAN);
+            Assert.True(Game.Player.Army.IsUnitInDeck(SWORDSMAN));
+            StartAttack();
+            PhoenixActor townHall = Game.Scene.GetAllBuildings(1).Find(b => b.PlayerMapBuilding.ID == 1);
+            float health = townHall.GetObjectData<LivingObjectData>().Health;
+            int slot = Game.Player.UnitSlotsManager.Slots.FindIndex(s => ((UnitActionSlot)s).UnitEntity.ID == SWORDSMAN);
+            Assert.True(GameFixture.RunUntil(() => Game.Player.UnitSlotsManager.Slots[slot].Validate(), 5));
+            Assert.True(Cmd("g_useUnitSlotAt " + slot + " 36 30"));
+            Assert.True(GameFixture.RunUntil(() => townHall.GetObjectData<LivingObjectData>().Health < health, 30));
+            Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
+            Assert.Equal(BattleManager.BattleWonPlayer.Attacker, Game.BattleManager.WhoWon);
+            Assert.True(Cmd("g_switchMode edit"));
+            Cmd("g_removeUnitsFromDeck " + SWORDSMAN);
         }
 
         [Fact]
