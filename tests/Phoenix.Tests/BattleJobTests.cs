@@ -288,5 +288,33 @@ namespace Phoenix.Tests
             using (ServerConnection other = new ServerConnection(GameFixture.Port, null, 424242))
                 requests(other);
         }
+
+        [Fact]
+        public void AHigherTownHallLootsTheAdvantageShare()
+        {
+            Prepare();
+            PlayerMapBuilding townHall = Game.Player.Map.Buildings.Find(b => b.ID == PhoenixGame.CurrentGameData.TownHallBuilding);
+            int level = townHall.BuildingLevel;
+            try
+            {
+                // The player's town hall a level above the opponent's: the looter takes the lower share of advantage 1.
+                ArmyJobTests.SetBank(() => townHall.BuildingLevel = level + 1);
+                StartAttack();
+                Assert.Equal(1, Game.Player.GetTownHallLevel() - Game.EnemyPlayer.GetTownHallLevel());
+                float factor = PhoenixGame.CurrentGameData.AdvantageRiskFactor1;
+                Assert.InRange(factor, 0.01f, PhoenixGame.CurrentGameData.BaseRiskFactor - 0.01f);
+                int lootable = (int)(Game.EnemyPlayer.ResourceManager.GetResource(CurrencyType.Soft1) * factor);
+                Assert.True(Cmd("g_useUnitSlotAt 0 36 30"));
+                Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 60));
+                Assert.Equal(BattleManager.BattleWonPlayer.Attacker, Game.BattleManager.WhoWon);
+                Assert.True(lootable > 0);
+                Assert.Equal(lootable, Game.BattleManager.LootCollectedByAttacker((int)EResource.Gold));
+                Assert.True(Cmd("g_switchMode edit"));
+            }
+            finally
+            {
+                ArmyJobTests.SetBank(() => townHall.BuildingLevel = level);
+            }
+        }
     }
 }
