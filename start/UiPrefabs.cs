@@ -421,6 +421,8 @@ namespace PhoenixStart
             // The PvP progress screen's title and stage rows (instantiated, then their behaviour is looked up).
             { "UIRewardsScreenPopUpBehaviour.m_progressTitlePrefab", new[] { typeof(UIProgressTitleItem) } },
             { "UIRewardsScreenPopUpBehaviour.m_progressStagePrefab", new[] { typeof(UIProgressStageItem) } },
+            // A stage row's gem reward shows its amount (the gem item's first label).
+            { "UIProgressStageItem.m_gemItem", new[] { typeof(Text) } },
             // The preparation's slots.
             { "UIPreparationPopUpBehaviour.m_prepUnitSlotPrefab", new[] { typeof(UICampUnitPrepareBehaviour) } },
             { "UIPreparationPopUpBehaviour.m_prepSpellSlotPrefab", new[] { typeof(UICampSpellPrepareBehaviour) } },

@@ -112,5 +112,54 @@ namespace Phoenix.Tests
             GameFixture.SetGems(gems);
             Game.PvPLocalPlayerProtectionEndTime = end;
         }
+
+        /// <summary>The star reward's row (stage 70's collect button) on the rewards screen, or null.</summary>
+        private static UnityEngine.UI.Button StarRewardCollectButton()
+        {
+            UIProgressStageItem[] rows = UiPrefabs.OpenScreens().Last().GetComponentsInChildren<UIProgressStageItem>(true);
+            return rows.Length < 3 ? null : rows[2].GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "collectButton");
+        }
+
+        [Fact]
+        public void StarRewardRowOnTheRewardsScreenCollectsItsGemsOnce()
+        {
+            EditScreenOnTop();
+            // Recruit's stages 60, 61, 70 (10, 20 and 5 stars, cumulative): the star reward (70: 7 gems) at 35, not yet collected.
+            PvPMode pvp = Game.Player.PvPMode;
+            int stars = pvp.PvPStarCount;
+            ulong collected = pvp.RewardsCollected[1];
+            ServerSecurityCheck.IsPlayerDataInitializing = true;   // as the player's data is loaded
+            try { pvp.PvPStarCount = 35; pvp.RewardsCollected[1] = collected & ~(1ul << 6); }
+            finally { ServerSecurityCheck.IsPlayerDataInitializing = false; }
+            int gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
+            try
+            {
+                GameFixture.Run("g_pushPopUp rewardsScreen");
+                Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("stagePoints: 35"), 5));
+                Assert.Contains("gemItem: 7", UiPrefabs.Describe());
+                Assert.True(StarRewardCollectButton().gameObject.activeInHierarchy);
+                Assert.Equal("Pressed OnCollect (UIProgressStageItem.OnCollect).", UiPrefabs.Press("OnCollect", 2, new string[0]));
+                Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("amount: 7"), 5));
+                Assert.Equal(gems + 7, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
+
+                // Opened again: the row is collected, its button gone; a second collect gives nothing.
+                GameFixture.Run("g_popAllPopUps");
+                GameFixture.Run("g_pushPopUp rewardsScreen");
+                Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("stagePoints: 35"), 5));
+                Assert.DoesNotContain("gemItem", UiPrefabs.Describe());
+                Assert.False(StarRewardCollectButton().gameObject.activeInHierarchy);
+                UiPrefabs.Press("OnCollect", 2, new string[0]);
+                GameFixture.RunUntil(() => false, 0.5);
+                Assert.Equal(gems + 7, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
+            }
+            finally
+            {
+                GameFixture.Run("g_popAllPopUps");
+                GameFixture.SetGems(gems);
+                ServerSecurityCheck.IsPlayerDataInitializing = true;
+                try { pvp.PvPStarCount = stars; pvp.RewardsCollected[1] = collected; }
+                finally { ServerSecurityCheck.IsPlayerDataInitializing = false; }
+            }
+        }
     }
 }
