@@ -124,6 +124,8 @@ namespace PhoenixStart
                 } },
             // The edit screen's confirm of the shop building's ghost: it builds where the ghost stands.
             { "UIEditModeBehaviour.m_confirmBuildButton", go => go.AddComponent<Button>().onClick.AddPersistentListener(go.GetComponentInParent<UIEditModeBehaviour>(), "ConfirmBuilding") },
+            // A PvP progress stage row's collect button collects its stage's reward.
+            { "UIProgressStageItem.m_collectButton", go => go.AddComponent<Button>().onClick.AddPersistentListener(go.GetComponentInParent<UIProgressStageItem>(), "OnCollect") },
             // The summoners camp: the texts of the training sit in the panels that it hides when none trains.
             { "UISCRecruitmentPopUpBehaviour", go =>
                 {

@@ -113,13 +113,6 @@ namespace Phoenix.Tests
             Game.PvPLocalPlayerProtectionEndTime = end;
         }
 
-        /// <summary>The star reward's row (stage 70's collect button) on the rewards screen, or null.</summary>
-        private static UnityEngine.UI.Button StarRewardCollectButton()
-        {
-            UIProgressStageItem[] rows = UiPrefabs.OpenScreens().Last().GetComponentsInChildren<UIProgressStageItem>(true);
-            return rows.Length < 3 ? null : rows[2].GetComponentsInChildren<UnityEngine.UI.Button>(true).First(b => b.name == "collectButton");
-        }
-
         [Fact]
         public void StarRewardRowOnTheRewardsScreenCollectsItsGemsOnce()
         {
@@ -137,7 +130,6 @@ namespace Phoenix.Tests
                 GameFixture.Run("g_pushPopUp rewardsScreen");
                 Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("stagePoints: 35"), 5));
                 Assert.Contains("gemItem: 7", UiPrefabs.Describe());
-                Assert.True(StarRewardCollectButton().gameObject.activeInHierarchy);
                 Assert.Equal("Pressed OnCollect (UIProgressStageItem.OnCollect).", UiPrefabs.Press("OnCollect", 2, new string[0]));
                 Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("amount: 7"), 5));
                 Assert.Equal(gems + 7, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
@@ -147,9 +139,7 @@ namespace Phoenix.Tests
                 GameFixture.Run("g_pushPopUp rewardsScreen");
                 Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("stagePoints: 35"), 5));
                 Assert.DoesNotContain("gemItem", UiPrefabs.Describe());
-                Assert.False(StarRewardCollectButton().gameObject.activeInHierarchy);
-                UiPrefabs.Press("OnCollect", 2, new string[0]);
-                GameFixture.RunUntil(() => false, 0.5);
+                Assert.Equal("OnCollect: its button is hidden, nothing happens.", UiPrefabs.Press("OnCollect", 2, new string[0]));
                 Assert.Equal(gems + 7, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
             }
             finally
