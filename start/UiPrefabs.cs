@@ -124,6 +124,8 @@ namespace PhoenixStart
                 } },
             // The edit screen's confirm of the shop building's ghost: it builds where the ghost stands.
             { "UIEditModeBehaviour.m_confirmBuildButton", go => go.AddComponent<Button>().onClick.AddPersistentListener(go.GetComponentInParent<UIEditModeBehaviour>(), "ConfirmBuilding") },
+            // A PvP progress stage row's collect button collects its stage's reward.
+            { "UIProgressStageItem.m_collectButton", go => go.AddComponent<Button>().onClick.AddPersistentListener(go.GetComponentInParent<UIProgressStageItem>(), "OnCollect") },
             // The summoners camp: the texts of the training sit in the panels that it hides when none trains.
             { "UISCRecruitmentPopUpBehaviour", go =>
                 {
@@ -421,6 +423,8 @@ namespace PhoenixStart
             // The PvP progress screen's title and stage rows (instantiated, then their behaviour is looked up).
             { "UIRewardsScreenPopUpBehaviour.m_progressTitlePrefab", new[] { typeof(UIProgressTitleItem) } },
             { "UIRewardsScreenPopUpBehaviour.m_progressStagePrefab", new[] { typeof(UIProgressStageItem) } },
+            // A stage row's gem reward shows its amount (the gem item's first label).
+            { "UIProgressStageItem.m_gemItem", new[] { typeof(Text) } },
             // The preparation's slots.
             { "UIPreparationPopUpBehaviour.m_prepUnitSlotPrefab", new[] { typeof(UICampUnitPrepareBehaviour) } },
             { "UIPreparationPopUpBehaviour.m_prepSpellSlotPrefab", new[] { typeof(UICampSpellPrepareBehaviour) } },
