@@ -144,6 +144,7 @@ namespace Phoenix.Tests
             Assert.True(Cmd("g_addUnits " + SWORDSMAN + " 5"));
             Cmd("g_addUnitsToDeck " + SWORDSMAN);
             Assert.True(Game.Player.Army.IsUnitInDeck(SWORDSMAN));
+            int stars = Game.Player.PvPManager.PvPStarCount;
             StartAttack();
             PhoenixActor townHall = Game.Scene.GetAllBuildings(1).Find(b => b.PlayerMapBuilding.ID == 1);
             float health = townHall.GetObjectData<LivingObjectData>().Health;
@@ -153,6 +154,7 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => townHall.GetObjectData<LivingObjectData>().Health < health, 30));
             Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
             Assert.Equal(BattleManager.BattleWonPlayer.Attacker, Game.BattleManager.WhoWon);
+            ArmyJobTests.SetBank(() => Game.Player.PvPMode.PvPStarCount = stars);   // below the leagues' 10, as the leagues test expects
             Assert.True(Cmd("g_switchMode edit"));
             Cmd("g_removeUnitsFromDeck " + SWORDSMAN);
         }
@@ -317,6 +319,7 @@ namespace Phoenix.Tests
             Prepare();
             PlayerMapBuilding townHall = Game.Player.Map.Buildings.Find(b => b.ID == PhoenixGame.CurrentGameData.TownHallBuilding);
             int level = townHall.BuildingLevel;
+            int stars = Game.Player.PvPManager.PvPStarCount;
             try
             {
                 // The player's town hall a level above the opponent's: the looter takes the lower share of advantage 1.
@@ -331,11 +334,11 @@ namespace Phoenix.Tests
                 Assert.Equal(BattleManager.BattleWonPlayer.Attacker, Game.BattleManager.WhoWon);
                 Assert.True(lootable > 0);
                 Assert.Equal(lootable, Game.BattleManager.LootCollectedByAttacker((int)EResource.Gold));
-                Assert.True(Cmd("g_switchMode edit"));
             }
             finally
             {
-                ArmyJobTests.SetBank(() => townHall.BuildingLevel = level);
+                ArmyJobTests.SetBank(() => { townHall.BuildingLevel = level; Game.Player.PvPMode.PvPStarCount = stars; });
+                Cmd("g_switchMode edit");
             }
         }
     }

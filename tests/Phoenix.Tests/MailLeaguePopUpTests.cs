@@ -90,7 +90,7 @@ namespace Phoenix.Tests
         {
             EditScreenOnTop();
 
-            // The leagues unlock at 35 badges (stage 60): the button the game disabled for this player does nothing.
+            // The leagues unlock at 10 badges (stage 60): the button the game disabled for this player does nothing.
             Assert.Equal("leaguesButton is disabled: nothing happens.", UiPrefabs.Press("leaguesButton", 0, new string[0]));
             GameFixture.Run("g_pushPopUp leaguesView");
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("leagueName: League_Bronze")
