@@ -121,9 +121,7 @@ namespace Phoenix.Tests
             PvPMode pvp = Game.Player.PvPMode;
             int stars = pvp.PvPStarCount;
             ulong collected = pvp.RewardsCollected[1];
-            ServerSecurityCheck.IsPlayerDataInitializing = true;   // as the player's data is loaded
-            try { pvp.PvPStarCount = 35; pvp.RewardsCollected[1] = collected & ~(1ul << 6); }
-            finally { ServerSecurityCheck.IsPlayerDataInitializing = false; }
+            ArmyJobTests.SetBank(() => { pvp.PvPStarCount = 35; pvp.RewardsCollected[1] = collected & ~(1ul << 6); });
             int gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
             try
             {
@@ -146,9 +144,7 @@ namespace Phoenix.Tests
             {
                 GameFixture.Run("g_popAllPopUps");
                 GameFixture.SetGems(gems);
-                ServerSecurityCheck.IsPlayerDataInitializing = true;
-                try { pvp.PvPStarCount = stars; pvp.RewardsCollected[1] = collected; }
-                finally { ServerSecurityCheck.IsPlayerDataInitializing = false; }
+                ArmyJobTests.SetBank(() => { pvp.PvPStarCount = stars; pvp.RewardsCollected[1] = collected; });
             }
         }
     }
