@@ -108,7 +108,7 @@ namespace Phoenix.Tests
             Assert.Equal(lootable, battle.LootCollectedByAttacker((int)EResource.Gold));
             Assert.Equal(Math.Min(gold + lootable, Game.ResourceLimit(CurrencyType.Soft1)), Game.Player.Bank.SoftCurrency1);
 
-            Assert.True(Cmd("g_switchMode edit"));
+            BackToTheBase(stars, won + 1);
             Assert.Equal(PhoenixGame.GameState.EditMode, Game.GlobalGameState);
 
             // The battle log lists the battle with its replay; watching it plays the recorded commands on their frames.
@@ -145,6 +145,7 @@ namespace Phoenix.Tests
             Cmd("g_addUnitsToDeck " + SWORDSMAN);
             Assert.True(Game.Player.Army.IsUnitInDeck(SWORDSMAN));
             int stars = Game.Player.PvPManager.PvPStarCount;
+            int won = Game.Player.PvPManager.PvPWon;
             StartAttack();
             PhoenixActor townHall = Game.Scene.GetAllBuildings(1).Find(b => b.PlayerMapBuilding.ID == 1);
             float health = townHall.GetObjectData<LivingObjectData>().Health;
@@ -154,8 +155,7 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => townHall.GetObjectData<LivingObjectData>().Health < health, 30));
             Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
             Assert.Equal(BattleManager.BattleWonPlayer.Attacker, Game.BattleManager.WhoWon);
-            ArmyJobTests.SetBank(() => Game.Player.PvPMode.PvPStarCount = stars);   // below the leagues' 10, as the leagues test expects
-            Assert.True(Cmd("g_switchMode edit"));
+            BackToTheBase(stars, won + 1);
             Cmd("g_removeUnitsFromDeck " + SWORDSMAN);
         }
 
@@ -189,6 +189,17 @@ namespace Phoenix.Tests
 
             Assert.True(Cmd("g_pvpRequestLogs"));
             Assert.True(GameFixture.RunUntil(() => Game.DefenseLog.Find(l => l.BattleId == attackId).Revenged, 5));
+        }
+
+        /// <summary>
+        /// Once the battle's result is registered (queued as it ends: the wins counted), the stars of before again, then
+        /// the base: the edit screen that opens reads them, and the leagues test expects fewer than the leagues' 10.
+        /// </summary>
+        private static void BackToTheBase(int stars, int won)
+        {
+            GameFixture.RunUntil(() => Game.Player.PvPManager.PvPWon == won, 5);
+            ArmyJobTests.SetBank(() => Game.Player.PvPMode.PvPStarCount = stars);
+            Assert.True(Cmd("g_switchMode edit"));
         }
 
         /// <summary>The soldiers on the field once they have spawned.</summary>
@@ -233,6 +244,8 @@ namespace Phoenix.Tests
             Prepare();
             Assert.True(Cmd("g_getCallToArmsStatus"));
             Assert.True(GameFixture.RunUntil(() => Game.GuildManager.CallToArms.Initialized, 5));
+            int stars = Game.Player.PvPManager.PvPStarCount;
+            int won = Game.Player.PvPManager.PvPWon;
             StartAttack();
             ulong battleId = Game.BattleManager.BattleId;
             Assert.True(Cmd("g_useUnitSlotAt 0 36 30"));
@@ -244,7 +257,7 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => AllHaveHealth(soldiers, health + 30), 5));
             Assert.True(GameFixture.RunUntil(() => Game.BattleManager.BattleState == BattleManager.State.Finished, 30));
             BattleManager battle = Game.BattleManager;
-            Assert.True(Cmd("g_switchMode edit"));
+            BackToTheBase(stars, battle.WhoWon == BattleManager.BattleWonPlayer.Attacker ? won + 1 : won);
 
             // The replay the game uploaded, written to a file by the server's console, plays the same battle again.
             string file = Path.Combine(Path.GetTempPath(), "battle" + battleId + ".replay");
@@ -320,6 +333,7 @@ namespace Phoenix.Tests
             PlayerMapBuilding townHall = Game.Player.Map.Buildings.Find(b => b.ID == PhoenixGame.CurrentGameData.TownHallBuilding);
             int level = townHall.BuildingLevel;
             int stars = Game.Player.PvPManager.PvPStarCount;
+            int won = Game.Player.PvPManager.PvPWon;
             try
             {
                 // The player's town hall a level above the opponent's: the looter takes the lower share of advantage 1.
@@ -337,8 +351,8 @@ namespace Phoenix.Tests
             }
             finally
             {
-                ArmyJobTests.SetBank(() => { townHall.BuildingLevel = level; Game.Player.PvPMode.PvPStarCount = stars; });
-                Cmd("g_switchMode edit");
+                ArmyJobTests.SetBank(() => townHall.BuildingLevel = level);
+                BackToTheBase(stars, won + 1);
             }
         }
     }

@@ -209,7 +209,7 @@ namespace Phoenix.Tests
             TutorialEngine tutorial = TutorialEngine.Instance;
 
             // A new account's blob comes at the start, before any base is shown: leave the base first.
-            Assert.True(Exec("g_switchMode preload"));
+            LeaveTheBase();
             SendNewPlayerBlob();
             Assert.True(GameFixture.RunUntil(() => tutorial.IsTutorial, 5));
             Assert.Equal(TutorialManager.BattleTutorial, game.Player.SoloMode.TutorialSequence);
@@ -223,7 +223,7 @@ namespace Phoenix.Tests
             Assert.Equal("Newbie", game.Player.Name);
             Assert.Null(game.Player.SoloMode.TutorialSequence);
 
-            Assert.True(Exec("g_switchMode preload"));
+            LeaveTheBase();
             SendNewPlayerBlob();
             Assert.True(GameFixture.RunUntil(() => tutorial.IsTutorial, 5));
             Assert.True(Exec("t_skipTutorial"));
@@ -314,6 +314,16 @@ namespace Phoenix.Tests
         }
 
         /// <summary>The blob of a brand-new account (tutorial not started) as the server sends it.</summary>
+        /// <summary>
+        /// Out of the base as before a start: the edit screen goes too, and edit mode opens a new one as at a start
+        /// (one that saw the base left hears no game event again: the later tests' presses would do nothing).
+        /// </summary>
+        private static void LeaveTheBase()
+        {
+            Assert.True(Exec("g_switchMode preload"));
+            UnityEngine.Object.Destroy(UIEditModeBehaviour.Instance.gameObject);
+        }
+
         private static void SendNewPlayerBlob()
         {
             string json = File.ReadAllText(Path.Combine(GameBoot.FindGameData(), "PlayersMaps", "newplayer.player.json"))
