@@ -313,7 +313,6 @@ namespace Phoenix.Tests
             return args.Result;
         }
 
-        /// <summary>The blob of a brand-new account (tutorial not started) as the server sends it.</summary>
         /// <summary>
         /// Out of the base as before a start: the edit screen goes too, and edit mode opens a new one as at a start
         /// (one that saw the base left hears no game event again: the later tests' presses would do nothing).
@@ -324,6 +323,7 @@ namespace Phoenix.Tests
             UnityEngine.Object.Destroy(UIEditModeBehaviour.Instance.gameObject);
         }
 
+        /// <summary>The blob of a brand-new account (tutorial not started) as the server sends it.</summary>
         private static void SendNewPlayerBlob()
         {
             string json = File.ReadAllText(Path.Combine(GameBoot.FindGameData(), "PlayersMaps", "newplayer.player.json"))
