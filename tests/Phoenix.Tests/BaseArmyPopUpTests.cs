@@ -235,7 +235,10 @@ namespace Phoenix.Tests
 
             Assert.Equal("Pressed InfoBtn.", UiPrefabs.Press("InfoBtn", 1, new string[0]));
             Assert.True(Opens("unitDescription"));
-            Assert.Contains("name: Soldier", UiPrefabs.Describe());
+            var description = UiPrefabs.Describe();
+            Assert.Contains("name: Soldier", description);
+            Assert.Contains("damageHealLabel: Icon_Damage", description);
+            Assert.Contains("damage: 50", description);
         }
     }
 }
