@@ -272,13 +272,13 @@ namespace DalviVan.BehaviorTree
             {
                 return defaultValue;
             }
-            if(obj.GetType() == typeof(float))
+            if(obj.GetType() == typeof(float) || obj.GetType() == typeof(double))
             {
-                return (int)(float)obj;
+                return (int)System.Convert.ToDouble(obj);
             }
             else
             {
-                return (int)obj;
+                return System.Convert.ToInt32(obj);
             }
         }
 
@@ -295,7 +295,7 @@ namespace DalviVan.BehaviorTree
             }
             else
             {
-                return (float)obj;
+                return System.Convert.ToSingle(obj);
             }
         }
 
