@@ -16,9 +16,10 @@ namespace DalviVan.BehaviorTree
             set
             {
                 // Renaming re-registers the handler, so the old event no longer reaches this node.
+                DettachFromEvent();
                 m_eventName = value;
                 m_eventNameHashCode = m_eventName.GetHashCode();
-                ReattachToEvent();
+                AttachToEvent();
             }
         }
 
