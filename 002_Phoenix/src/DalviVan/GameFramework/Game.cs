@@ -226,9 +226,9 @@ namespace DalviVan.GameFramework
                     }
                     catch (Exception ex)
                     {
-                        // Exceptions from OnTick are swallowed so the loop keeps running and still
-                        // signals the frame as done.
-                        ex.ToString();
+                        // Exceptions from OnTick are logged and not rethrown so the loop keeps running
+                        // and still signals the frame as done.
+                        PhoenixLog.LogError("GameLogic thread OnTick exception: " + ex);
                     }
                     --threadTimeToUpdate;
                 }
