@@ -31,6 +31,8 @@ namespace DalviVan.Json
             return serializer.Deserialize(reader, objectType);
         }
 
+        public override bool CanRead { get { return false; } }
+
         public override bool CanConvert(Type objectType)
         {
             return objectType.Equals(typeof(Vector2));
@@ -57,6 +59,8 @@ namespace DalviVan.Json
         {
             return serializer.Deserialize(reader, objectType);
         }
+
+        public override bool CanRead { get { return false; } }
 
         public override bool CanConvert(Type objectType)
         {
@@ -85,6 +89,8 @@ namespace DalviVan.Json
         {
             return serializer.Deserialize(reader, objectType);
         }
+
+        public override bool CanRead { get { return false; } }
 
         public override bool CanConvert(Type objectType)
         {
@@ -134,6 +140,8 @@ namespace DalviVan.Json
             return serializer.Deserialize(reader, objectType);
         }
 
+        public override bool CanRead { get { return false; } }
+
         public override bool CanConvert(Type objectType)
         {
             return (objectType.Equals(typeof(Rect[])) || objectType.Equals(typeof(List<Rect>)));
@@ -161,6 +169,8 @@ namespace DalviVan.Json
         {
             return serializer.Deserialize(reader, objectType);
         }
+
+        public override bool CanRead { get { return false; } }
 
         public override bool CanConvert(Type objectType)
         {
@@ -209,6 +219,8 @@ namespace DalviVan.Json
             return serializer.Deserialize(reader, objectType);
         }
 
+        public override bool CanRead { get { return false; } }
+
         public override bool CanConvert(Type objectType)
         {
             return (objectType.Equals(typeof(Color[])) || objectType.Equals(typeof(List<Color>)));
@@ -237,6 +249,8 @@ namespace DalviVan.Json
         {
             return serializer.Deserialize(reader, objectType);
         }
+
+        public override bool CanRead { get { return false; } }
 
         public override bool CanConvert(Type objectType)
         {
@@ -278,6 +292,8 @@ namespace DalviVan.Json
         {
             return serializer.Deserialize(reader, objectType);
         }
+
+        public override bool CanRead { get { return false; } }
 
         public override bool CanConvert(Type objectType)
         {
