@@ -288,7 +288,12 @@ namespace DalviVan
 
 		public object Clone()
 		{
-			return MemberwiseClone();
+			ObjectCustomProperties clone = (ObjectCustomProperties)MemberwiseClone();
+			clone.Properties = new Dictionary<string, object>(Properties);
+			clone.___m_BoolPropertiesProtoWrapper = null;
+			clone.___m_IntPropertiesProtoWrapper = null;
+			clone.___m_FloatPropertiesProtoWrapper = null;
+			return clone;
 		}
 
 		string FixLocalVariableName(string name)
