@@ -252,15 +252,18 @@ public class JobsManager
     {       
         while(m_threadExitEvent.WaitOne(0) == false)
         {
-            // Any one wake event lets this worker make a pass, and each pass runs at most one job
-            // per priority from High down.
+            // Any one wake event lets this worker make a pass, and each pass drains the queues
+            // from High priority down.
             WaitHandle.WaitAny(m_threadProcessJobEvents.ToArray());
             
             // Process all queues starting from High priority, because Critical priority 
             // is executed by a separate dedicated thread.
             for (int PI = (int)JobPriority.High; PI < (int)JobPriority.Count; ++PI) 
             {
-                ExecuteJobsQueue(m_jobs[(int)JobQueueType.Thread, PI]);
+                while (m_jobs[(int)JobQueueType.Thread, PI].Count > 0)
+                {
+                    ExecuteJobsQueue(m_jobs[(int)JobQueueType.Thread, PI]);
+                }
             }
 
             // Prevent extensive CPU usage by threads in Job queue is empty.
@@ -272,9 +275,12 @@ public class JobsManager
     {       
         while (m_threadExitEvent.WaitOne(0) == false)
         {
-            // Only this thread drains the critical thread queue, one job per wake-up.
+            // Only this thread drains the critical thread queue, all pending jobs per wake-up.
             m_criticalThreadProcessJobEvent.WaitOne();
-            ExecuteJobsQueue(m_jobs[(int)JobQueueType.Thread, (int)JobPriority.Critical]);
+            while (m_jobs[(int)JobQueueType.Thread, (int)JobPriority.Critical].Count > 0)
+            {
+                ExecuteJobsQueue(m_jobs[(int)JobQueueType.Thread, (int)JobPriority.Critical]);
+            }
 
             // Prevent extensive CPU usage by threads in Job queue is empty.
             Thread.Sleep(0);
@@ -484,9 +490,9 @@ public class JobsSequence
     // Used by Job Manager
     public Job GetJobAndMoveToNext()
     {
-        // The sequence is marked Finished as soon as its last job is handed out, before that job
+        // The sequence is marked Finished once no job is left to hand out, after the last job
         // has run.
-        if (m_nextJobIndex >= m_jobs.Count - 1 )
+        if (m_nextJobIndex >= m_jobs.Count )
         {
             JobState = JobState.Finished;
         }
