@@ -288,6 +288,7 @@ namespace Phoenix
             /// </summary>
             public int m_unitWithRune;
             public int m_runeDBId;
+            public int m_playerIdx;
         };
 
         List<RuneSpecial> m_equippedRunesWithSpecials = new List<RuneSpecial>();
@@ -774,10 +775,12 @@ namespace Phoenix
 
         /// <summary>
         /// Registers runes with a recharge time, equipped on a unit present in the deck, whose tier
-        /// reaches EffectTier - 1. Entries are appended, so calling this twice duplicates them.
+        /// reaches EffectTier - 1. Entries from a previous battle are cleared first.
         /// </summary>
         private void InitRuneSpecials()
         {
+            m_equippedRunesWithSpecials.Clear();
+
             for (int pl = 0; pl < 2; ++pl)
             {
                 Player player = (pl == 0) ? m_game.Player : m_game.EnemyPlayer;
@@ -809,6 +812,7 @@ namespace Phoenix
                                         rsp.m_lastActivationTime = m_game.Timer.FixedTimeInSeconds;
                                         rsp.m_unitWithRune = entity.DatabaseID;
                                         rsp.m_runeDBId = runeSpecial.ID;
+                                        rsp.m_playerIdx = pl;
 
                                         m_equippedRunesWithSpecials.Add(rsp);
                                     }
@@ -827,13 +831,18 @@ namespace Phoenix
             Player[] players = { m_game.Player, m_game.EnemyPlayer };
             string[] suffix = { " true", " false" };
 
-            // Every registered rune is checked against both players. The command suffix tells
-            // which side is firing.
+            // Every registered rune is checked against the player that owns it. The command
+            // suffix tells which side is firing.
             for (int player_idx = 0; player_idx < 2; ++player_idx)
             {
                 for (int r = 0; r < m_equippedRunesWithSpecials.Count; ++r)
                 {
                     RuneSpecial rsp = m_equippedRunesWithSpecials[r];
+
+                    if (rsp.m_playerIdx != player_idx)
+                    {
+                        continue;
+                    }
 
                     float last_activation_time = players[player_idx].GetRuneActivationTime(rsp.m_rune.InventoryID);
                     float delta = fix_time - last_activation_time;
