@@ -354,24 +354,26 @@ namespace Phoenix
         }
 
         /// <summary>
-        /// Trimming happens before sorting, so the kept candidates are the first N in gathering
-        /// order rather than the N closest, and only afterwards are they sorted by distance.
+        /// Sorting by distance happens before trimming, so the kept candidates are the N closest,
+        /// ordered from closest to furthest.
         /// </summary>
         protected List<FittingUnit> SetTargetsClosestToFurthest(PhoenixActor myself, List<FittingUnit> unitsFittingCriteria)
         {
-            TrimTargetGroup(myself, unitsFittingCriteria);
+            List<FittingUnit> sortedUnits = unitsFittingCriteria.OrderBy(o => o.distance).ToList<FittingUnit>();
+            TrimTargetGroup(myself, sortedUnits);
 
-            return unitsFittingCriteria.OrderBy(o => o.distance).ToList<FittingUnit>();
+            return sortedUnits;
         }
 
         /// <summary>
-        /// Same as ClosestToFurthest: trim first, then sort by descending distance.
+        /// Same as ClosestToFurthest: sort by descending distance first, then trim.
         /// </summary>
         protected List<FittingUnit> SetTargetsFurthestToClosest(PhoenixActor myself, List<FittingUnit> unitsFittingCriteria)
         {
-            TrimTargetGroup(myself, unitsFittingCriteria);
+            List<FittingUnit> sortedUnits = unitsFittingCriteria.OrderByDescending(o => o.distance).ToList<FittingUnit>();
+            TrimTargetGroup(myself, sortedUnits);
 
-            return unitsFittingCriteria.OrderByDescending(o => o.distance).ToList<FittingUnit>();
+            return sortedUnits;
         }
     }
 }
