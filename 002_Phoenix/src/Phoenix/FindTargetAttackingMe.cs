@@ -36,8 +36,8 @@ namespace Phoenix
             PhoenixActor myself = (this.BehaviorTree.BTContext.Actor as PhoenixActor);
             float range = Range();
 
-            // This is the actor's own attacker list, not a copy, so adding Myself to it below
-            // changes that list.
+            // This is the actor's own attacker list, not a copy, so Myself is added to a copy
+            // of it below.
             List<PhoenixActor> actorsInRange = myself.UnitsAttackingMe;
 
             if ((this.Allegiance & UnitAllegiance.Myself) == UnitAllegiance.Myself)
@@ -46,6 +46,7 @@ namespace Phoenix
                 {
                     actorsInRange = new List<PhoenixActor>();
                 }
+                actorsInRange = new List<PhoenixActor>(actorsInRange);
                 actorsInRange.Add(myself);
             }
 
