@@ -156,13 +156,19 @@ namespace Phoenix
                 if (firstItem > m_playingFriends.Count || m_playingFriends.Count == 0)
                     return null;
 
-                // Gifted friends are skipped, so a page can run past its nominal range but still
-                // starts at page * size counted over all friends, e.g. page 1 of size 5 starts at
-                // index 5 even if earlier ones were gifted.
-                for (int i = firstItem; i < m_playingFriends.Count; i++)
+                // Gifted friends are skipped, and a page starts after page * size ungifted friends,
+                // e.g. page 1 of size 5 starts after the first 5 ungifted friends.
+                int toSkip = firstItem;
+                for (int i = 0; i < m_playingFriends.Count; i++)
                 {
                     if (!m_playingFriends[i].Gifted)
                     {
+                        if (toSkip > 0)
+                        {
+                            toSkip--;
+                            continue;
+                        }
+
                         result.Add(m_playingFriends[i]);
                         // A friendsPerPage of 0 never reaches zero here, so all remaining ungifted
                         // friends are returned.
