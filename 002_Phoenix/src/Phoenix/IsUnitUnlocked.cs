@@ -16,7 +16,13 @@ namespace Phoenix
             PhoenixGame game = BehaviorTree.Game as PhoenixGame;
             PhoenixActor actor = BehaviorTree.BTContext.Actor as PhoenixActor;
 
-            if(actor.Player.GetUnitEntityByDatabaseID(Unit).Level < 0)
+            if(actor == null)
+            {
+                return BehaviorStatus.Failure;
+            }
+
+            var unitEntity = actor.Player.GetUnitEntityByDatabaseID(Unit);
+            if(unitEntity == null || unitEntity.Level < 0)
             {
                 return BehaviorStatus.Failure;
             }
