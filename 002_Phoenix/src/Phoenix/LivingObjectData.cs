@@ -158,10 +158,10 @@ namespace Phoenix
             var rhs = (LivingObjectData)data;
 
             // Health and Armor are stored as differences, so ApplyDelta on the other object adds
-            // them back. Targetable is not numeric, so the delta carries the other object's value.
+            // them back. Targetable is not numeric, so the delta carries this object's value.
             delta.Health = Health - rhs.Health;
             delta.Armor = Armor - rhs.Armor;
-            delta.Targetable = rhs.Targetable;
+            delta.Targetable = Targetable;
             return delta;
         }
 
