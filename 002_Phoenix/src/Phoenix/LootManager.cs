@@ -266,9 +266,9 @@ namespace Phoenix
                             int prod = build.ProdutionGold > 0 ? build.ProdutionGold : build.ProdutionElixir;
                             // Converts looted units into seconds of production. For example, 300
                             // units at 100 per hour adds 3 * 3600 = 10800 seconds. This uses
-                            // TotalLootGold and TotalLootElixir, the loot assigned to the
+                            // LootedGold and LootedElixir, the loot actually taken from the
                             // building.
-                            productionTimestamp += (long)((build.ProdutionGold > 0 ? m_attackerLootableBuildings[i].TotalLootGold : m_attackerLootableBuildings[i].TotalLootElixir) * 60.0f * 60.0f) / prod;
+                            productionTimestamp += (long)((build.ProdutionGold > 0 ? m_attackerLootableBuildings[i].LootedGold : m_attackerLootableBuildings[i].LootedElixir) * 60.0f * 60.0f) / prod;
 
                             m_attackerLootableBuildings[i].UpdatedProductionTime = productionTimestamp;
                         }
@@ -288,7 +288,7 @@ namespace Phoenix
                                 productionTimestamp = RealTime.UnixTimestamp - (long)((build.ProdutionGold > 0 ? build.MaxGold / build.ProdutionGold : build.MaxElixir / build.ProdutionElixir) * 60.0f * 60.0f);
 
                             int prod = build.ProdutionGold > 0 ? build.ProdutionGold : build.ProdutionElixir;
-                            productionTimestamp += (long)((build.ProdutionGold > 0 ? m_defenderLootableBuildings[i].TotalLootGold : m_defenderLootableBuildings[i].TotalLootElixir) * 60.0f * 60.0f) / prod;
+                            productionTimestamp += (long)((build.ProdutionGold > 0 ? m_defenderLootableBuildings[i].LootedGold : m_defenderLootableBuildings[i].LootedElixir) * 60.0f * 60.0f) / prod;
 
                             m_defenderLootableBuildings[i].UpdatedProductionTime = productionTimestamp;
                         }
