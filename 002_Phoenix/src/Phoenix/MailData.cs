@@ -95,8 +95,12 @@ namespace Phoenix
                 PhoenixLog.LogError("Cannot combine mails with different states");
                 return null;
             }
-            // RuneId, ChestId and LeagueType keep value's own ids; when value has 0 and other has
-            // one, other's id is lost.
+            // LeagueType keeps value's own id; RuneId and ChestId take other's id when value has
+            // none.
+            if (value.RuneId <= 0 && other.RuneId > 0)
+                value.RuneId = other.RuneId;
+            if (value.ChestId <= 0 && other.ChestId > 0)
+                value.ChestId = other.ChestId;
             value.Gems += other.Gems;
             value.Elixir += other.Elixir;
             value.Gold += other.Gold;
