@@ -96,9 +96,11 @@ namespace Phoenix
                 else
                 {
                     // CombineMail returns null and changes nothing on a type, rune, chest or
-                    // read-state mismatch, and that result is ignored here, so such a mail is
-                    // silently dropped.
-                    MailDataHelper.CombineMail(m_mutualSocialMail, mailData);
+                    // read-state mismatch, so such a mail is listed on its own.
+                    if (MailDataHelper.CombineMail(m_mutualSocialMail, mailData) == null)
+                    {
+                        m_mails.Add(mailData);
+                    }
                 }
             }
             else
@@ -129,6 +131,10 @@ namespace Phoenix
             {
                 if (m_mails[i].ID == id)
                 {
+                    if (m_mails[i] == m_mutualSocialMail)
+                    {
+                        m_mutualSocialMail = null;
+                    }
                     m_mails.RemoveAt(i);
                     return;
                 }
