@@ -198,6 +198,7 @@ namespace Phoenix.Network
             {
 				m_outXorIndex = 0;
 				m_inXorIndex = 0;
+				m_recvBuffer.Clear();
                 m_socket.NoDelay = false;
                 m_socket.Connect(hostName, port);
             }
@@ -354,7 +355,7 @@ namespace Phoenix.Network
                 if (m_recvBuffer.Count < msgSize + NET_MESSAGE_HEADER_SIZE)
                     break;
 				
-                HandleNetMessage(msgBuff);
+                HandleNetMessage(m_recvBuffer.GetRange(0, msgSize + NET_MESSAGE_HEADER_SIZE).ToArray());
                 
                 m_recvBuffer.RemoveRange(0, msgSize + NET_MESSAGE_HEADER_SIZE);
             }
