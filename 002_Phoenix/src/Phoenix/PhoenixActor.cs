@@ -556,7 +556,7 @@ namespace Phoenix
                 }
                 // The fourth argument is new minus old, so for damage it is negative. DealDamage
                 // passes a positive health-lost value instead.
-                PhoenixGame.InvokeActorAttacked( this, attacker, resultValue, resultValue - valueOfPropertyAffected );
+                PhoenixGame.InvokeActorAttacked( this, attacker, valueOfPropertyAffected - resultValue, resultValue - valueOfPropertyAffected );
 
                 if ( !IsAlive )
                 {
