@@ -77,7 +77,7 @@ namespace Phoenix
             // Elixir cost is the rune's BoostCost times the XP the dust buys, truncated to int;
             // e.g. BoostCost 3 and 40 XP for the dust gives 120 elixir.
             int elixirAmount = runeData.BoostCost * (Int32)CurrentGameData.GetXpForDustAmount(maxRuneDust);
-            // Dust is removed before elixir, so if the elixir charge fails the dust stays spent
+            // Dust is removed before elixir, so if the elixir charge fails the dust is given back
             // and the XP is not added.
             if (!Player.ResourceManager.RemoveResource(CurrencyType.Soft3, maxRuneDust, TransactionType.NotDefined, true))
             {
@@ -89,6 +89,7 @@ namespace Phoenix
             if (!Player.ResourceManager.RemoveResource(CurrencyType.Soft2, elixirAmount, TransactionType.NotDefined, true))
             {
                 PhoenixLog.LogError("Cannot charge player " + elixirAmount + " elixir.");
+                Player.ResourceManager.AddResource(CurrencyType.Soft3, maxRuneDust, TransactionType.NotDefined, true);
                 commandArgs.Result = false;
                 return;
             }
@@ -110,8 +111,15 @@ namespace Phoenix
             //Get Params
             var commandParams = commandArgs.Args;
 
-            // Unlike the other rune commands, this one has no edit-mode, argument-count or
-            // null-player check, so it needs at least three arguments.
+            // Unlike the other rune commands, this one has no edit-mode or null-player check;
+            // it needs at least three arguments.
+            if (commandParams.Length < 3)
+            {
+                PhoenixLog.LogError("Error: Invalid arguments!");
+                commandArgs.Result = false;
+                return;
+            }
+
             int cmdInventoryID = -1;
             // Check Params
             if (!Int32.TryParse(commandParams[1], out cmdInventoryID) || cmdInventoryID < 0)
