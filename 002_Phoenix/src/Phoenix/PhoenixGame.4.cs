@@ -193,20 +193,23 @@ namespace Phoenix
                 if (unlock != null && unlock.Rune > 0)
                 {
                     Rune rune = playerObject.GetRuneByInventoryId(unlock.Rune);
-                    RuneEntityData runeEntity = RuneEntityManager.FindDataByID(rune.DatabaseID);
-
-                    actor.AttachedRune = runeEntity.GetLerpedRuneData(rune, RuneManager);
-
-                    if (actor.BattleModeBehaviorTree != null &&
-                        !string.IsNullOrEmpty(runeEntity.BehaviorParamName))
+                    if (rune != null)
                     {
-                        if (actor.BattleModeBehaviorTree.LocalVariables.ContainsKey(
-                            runeEntity.BehaviorParamName))
-                        {
-                            actor.BattleModeBehaviorTree.LocalVariables[
-                                runeEntity.BehaviorParamName] = true;
-                        }
+                        RuneEntityData runeEntity = RuneEntityManager.FindDataByID(rune.DatabaseID);
 
+                        actor.AttachedRune = runeEntity.GetLerpedRuneData(rune, RuneManager);
+
+                        if (actor.BattleModeBehaviorTree != null &&
+                            !string.IsNullOrEmpty(runeEntity.BehaviorParamName))
+                        {
+                            if (actor.BattleModeBehaviorTree.LocalVariables.ContainsKey(
+                                runeEntity.BehaviorParamName))
+                            {
+                                actor.BattleModeBehaviorTree.LocalVariables[
+                                    runeEntity.BehaviorParamName] = true;
+                            }
+
+                        }
                     }
                 }
             }
@@ -364,10 +367,13 @@ namespace Phoenix
                 InvokeUnitEntityRuneEquipped(entityID);
 
                 Rune rune = Player.GetRuneByInventoryId(runeId);
+                if (rune != null)
+                {
                 RuneEntityData runeEntity = RuneEntityManager.FindDataByID(rune.DatabaseID);
                                 GameBase.Analytics.SendEvent("runeEquipped",
                                                                           GameBase.Analytics.CreateData().AddParam("troopType", unitEntityData.Name)
 .AddParam("troopLevel", unitData.Level).AddParam("runeRarity", runeEntity.Rarity.ToString()));
+                }
             }
             else
             {
@@ -632,6 +638,7 @@ namespace Phoenix
                 catch (Exception e)
                 {
                     PhoenixLog.LogError("Error: Cannot load player blob! [" + e.Message + "]");
+                    ServerSecurityCheck.IsPlayerDataInitializing = false;
                     return null;
                 }
             }
@@ -866,8 +873,10 @@ namespace Phoenix
             GlobalGameState = GameState.ReplayMode;
             CreateMap();
 
-            Player.Initialize(this, ReplaysManager.IsDefending ? replay.AttackerId : replay.DefenderId);
-            EnemyPlayer.Initialize(this, ReplaysManager.IsDefending ? replay.DefenderId : replay.AttackerId);
+            // The ids follow the players' data, not the names shown: Player holds the attacker's
+            // bytes, and its id seeds its Random as in the recorded battle.
+            Player.Initialize(this, replay.AttackerId);
+            EnemyPlayer.Initialize(this, replay.DefenderId);
 
             // Call to arms is initialised with fixed values and the attacker's recorded guild
             // level, so the replay does not depend on live guild state.
