@@ -476,7 +476,7 @@ namespace Phoenix
                         GuildManager.CurrentGuildData.PendingMembers.Clear();
                     }
 
-                    for (int i = 0; i < m.Requests.Count; i++)
+                    for (int i = 0; GuildManager.CurrentGuildData != null && i < m.Requests.Count; i++)
                     {
                         // if player has no requests in guild at refresh just add requesting member as normal member
                         if (GuildManager.CurrentGuildData.FindGuildPlayerByID(m.Requests[i].PlayerId) == null)
