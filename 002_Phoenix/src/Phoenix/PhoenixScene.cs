@@ -79,9 +79,7 @@ namespace Phoenix
                 X1 = X + w;
                 Y1 = Y + h;
                 // A cell splits only while both sides are larger than minSize. With odd sizes the
-                // halves lose a row: for w = 17 each child gets 8, so column 16 lies in no child.
-                // GetNodeForXY then returns null for points there, and such actors are not
-                // indexed.
+                // second half takes the extra row: for w = 17 the children get 8 and 9 columns.
                 if (w > minSize && h > minSize)
                 {
                     m_nodes = new QuadTreeNode[4];
@@ -90,9 +88,9 @@ namespace Phoenix
                     m_nodes[2] = new QuadTreeNode();
                     m_nodes[3] = new QuadTreeNode();
                     m_nodes[0].Init(X, Y, w / 2, h / 2, minSize);
-                    m_nodes[1].Init(X + w / 2, Y, w / 2, h / 2, minSize);
-                    m_nodes[2].Init(X, Y + h / 2, w / 2, h / 2, minSize);
-                    m_nodes[3].Init(X + w / 2, Y + h / 2, w / 2, h / 2, minSize);
+                    m_nodes[1].Init(X + w / 2, Y, w - w / 2, h / 2, minSize);
+                    m_nodes[2].Init(X, Y + h / 2, w / 2, h - h / 2, minSize);
+                    m_nodes[3].Init(X + w / 2, Y + h / 2, w - w / 2, h - h / 2, minSize);
                 }
                 else
                 {
@@ -115,7 +113,7 @@ namespace Phoenix
 
             /// <summary>
             /// Returns the leaf containing (x, y), or null when the point lies outside every child,
-            /// either off the map or in a column or row lost to odd-size splitting.
+            /// that is, off the map.
             /// </summary>
             public QuadTreeNode GetNodeForXY(int x, int y)
             {
@@ -601,7 +599,7 @@ namespace Phoenix
             List<ActorEntity> actorsInNodes = new List<ActorEntity>();
 
             if (type != PhoenixActorType.Bullet)
-                m_tree.GetActorsInRange(gridX, gridY, gridRange, actorsInNodes, attacker ? 0 : 1, (int)type);
+                m_tree.GetActorsInRange(gridX, gridY, gridRange * 2, actorsInNodes, attacker ? 0 : 1, (int)type);
             else
                 actorsInNodes = m_actorListsByType[attacker ? 0 : 1][(int)type];
 
