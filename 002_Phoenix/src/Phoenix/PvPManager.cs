@@ -119,8 +119,7 @@ namespace Phoenix
                 m_game.CommandsManager.QueueCommandLine("g_pushPopUp pvpRewardMsg " + stageData.GoldKey + " 2");
             }
             
-            // runeData is dereferenced for the popup even when the lookup returned null, so an
-            // unknown RuneId throws here before the stage is marked.
+            // The rune and its popup are only granted when the lookup returns a rune.
             if (stageData.RuneId > 0 && stageData.RuneId != 0)
             {
                 RuneEntityData runeData = PhoenixGame.RuneEntityManager.FindDataByID(stageData.RuneId);
@@ -129,9 +128,9 @@ namespace Phoenix
                 {
                     m_game.Player.AddRune(runeData);
                     m_game.SendRuneRecivedTransaction(runeData.ID, false, "Stars", PvPStarCount);
-                }
 
-                m_game.CommandsManager.QueueCommandLine("g_pushPopUp youDiscovered " + runeData.ID.ToString() + " pvpRewardsRune");
+                    m_game.CommandsManager.QueueCommandLine("g_pushPopUp youDiscovered " + runeData.ID.ToString() + " pvpRewardsRune");
+                }
             }
 
             if (stageData.GemAmount > 0)
@@ -140,8 +139,8 @@ namespace Phoenix
                 m_game.CommandsManager.QueueCommandLine("g_pushPopUp pvpRewardMsg " + stageData.GemAmount + " 0");
             }
             
-            // If the gacha roll yields no rune the method returns early and the stage is not
-            // marked collected, so the other rewards above can be granted again on the next call.
+            // If the gacha roll yields no rune the stage is marked collected and the method returns
+            // early, so the other rewards above are not granted again on the next call.
             if (stageData.ChestId > 0)
             {
                 ChestData chestData = PhoenixGame.ChestDataManager.FindDataByID(stageData.ChestId);
@@ -149,6 +148,7 @@ namespace Phoenix
 
                 if (runeData == null)
                 {
+                    MarkRewardsCollected(stageID);
                     return;
                 }
 
@@ -283,8 +283,8 @@ namespace Phoenix
             }
 
             List<PvPProgressData> progressData = new List<PvPProgressData>();
-            // Unlike GetUnlockedRewardsToCollect, ID-0 entries are kept here and zero stage IDs
-            // are looked up too, so those lookups must not return null.
+            // Unlike GetUnlockedRewardsToCollect, ID-0 entries are kept here; zero stage IDs
+            // are skipped.
             for (int i = 1; i < PhoenixGame.PvPProgressDataManager.ItemsCount; ++i)
             {
                 PvPProgressData data = PhoenixGame.PvPProgressDataManager.GetDataByIndex(i);
@@ -313,8 +313,13 @@ namespace Phoenix
 
             for (int i = 0; i < progressData.Count; ++i)
             {
-                for (int j = 0; j < (int) progressData[i].GetStageCount(); ++j)
+                for (int j = 0; j < progressData[i].Stages.Count; ++j)
                 {
+                    if (progressData[i].Stages[j] == 0)
+                    {
+                        continue;
+                    }
+
                     PvPProgressStageData stageData = PhoenixGame.PvPProgressStageDataManager.FindDataByID(progressData[i].Stages[j]);
                     requiredBadges += stageData.StagePoints;
 
