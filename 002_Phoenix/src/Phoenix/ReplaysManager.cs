@@ -68,9 +68,12 @@ namespace Phoenix
 
             if (m_game.Player.GuildID != 0)
             {
-                // The cast happens only when the player has a guild; if guild data is missing the
-                // null nullable cast throws, so the flag stays raised.
-                m_currentReplay.AttackerGuildLevel = (uint)m_game.GuildManager?.CurrentGuildData?.Level;
+                // The level is set only when the player has a guild and its data is loaded.
+                var guildLevel = m_game.GuildManager?.CurrentGuildData?.Level;
+                if (guildLevel != null)
+                {
+                    m_currentReplay.AttackerGuildLevel = (uint)guildLevel;
+                }
             }
 
             //put serialization checks back
