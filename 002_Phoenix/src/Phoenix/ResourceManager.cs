@@ -44,7 +44,7 @@ namespace Phoenix
             if (amount > 0)
             {
                 int resourceLimit = m_Player.Game.ResourceLimit(type);
-                amount = Mathf.Clamp(amount, 0, resourceLimit - GetResource(type));
+                amount = Mathf.Clamp(amount, 0, Mathf.Max(0, resourceLimit - GetResource(type)));
             }
             
             switch (type)
