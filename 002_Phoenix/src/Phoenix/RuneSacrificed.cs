@@ -68,10 +68,12 @@ namespace Phoenix
                             continue;
                         }
 
-                        // The old XP must already be one tier below the target, and the new XP at
-                        // the target: with TierToReach 2, old tier at least 0 and new tier at
-                        // least 1.
-                        if (data.GetTierForXp(oldXp, PhoenixGame.RuneManager) < TierToReach - 2)
+                        // The old XP must be one tier below the target, and the new XP at the
+                        // target: with TierToReach 2, old tier exactly 0 and new tier at least 1.
+                        // The first check, which tests every rune, takes any old tier from one
+                        // below the target up, so a rune already at the target counts there.
+                        int oldTier = data.GetTierForXp(oldXp, PhoenixGame.RuneManager);
+                        if (oldTier < TierToReach - 2 || (m_firstCheck && oldTier != TierToReach - 2))
                         {
                             continue;
                         }
