@@ -95,6 +95,10 @@ namespace Phoenix
 				// Rarity is rolled first and the unit is picked second, using a separate random
 				// draw.
 				var runes = m_probabilityPerLevelTableData[unit.DatabaseID][level][(RuneRarity)probabilityIndex];
+				if (runes.Count == 0)
+				{
+					return null;
+				}
 
 				var index = m_random.Next(runes.Count);
 				return runes[index];
