@@ -106,9 +106,9 @@ namespace Phoenix
         [ProtoMember(9, IsRequired = false, DataFormat = DataFormat.Default)]
         public float ManaCost 
         {
-            // The getter always returns 0 whatever was set or loaded; the stored value is only
+            // The getter returns whatever was set or loaded; the stored value is
             // kept in the secured field.
-            get { return 0f; }
+            get { return (float)___secured_ManaCost; }
             set { ___secured_ManaCost = value; }
         }
 
