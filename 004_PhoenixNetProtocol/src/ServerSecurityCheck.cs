@@ -105,6 +105,13 @@ public class SecurityCheckList<T> : List<T>
         ServerSecurityCheck.CheckIfExecutedOnServer();
         base.Sort(index, count, comparer);
     }
+    public new T this[int index]{
+        get { return base[index]; }
+        set {
+            ServerSecurityCheck.CheckIfExecutedOnServer();
+            base[index] = value;
+        }
+    }
     public new void TrimExcess(){
         ServerSecurityCheck.CheckIfExecutedOnServer();
         base.TrimExcess();
