@@ -1,5 +1,6 @@
 using DalviVan;
 using DalviVan.GameFramework.Unity;
+using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
 
@@ -26,6 +27,7 @@ public class ActorSelectionEffectComponent : MonoBehaviour
 	private GameObject m_graphics = null;
 
 	private Mesh m_bakedSkinnedMesh = null;
+	private List<Mesh> m_bakedSkinnedMeshes = new List<Mesh>();
 
 	private bool m_eventsRegistered = false;
 	private Phoenix.PhoenixActor m_actor = null;
@@ -39,8 +41,8 @@ public class ActorSelectionEffectComponent : MonoBehaviour
 	#region Public methods
 
 	/// <summary>
-	/// The baked skinned mesh is freed so it does not outlive the selection, and Update creates a
-	/// new one on the next selected frame.
+	/// The baked skinned meshes are freed so they do not outlive the selection, and Update creates
+	/// new ones on the next selected frame.
 	/// </summary>
 	public void DisableSelection()
 	{
@@ -51,6 +53,13 @@ public class ActorSelectionEffectComponent : MonoBehaviour
 			Object.Destroy(m_bakedSkinnedMesh);
 			m_bakedSkinnedMesh = null;
 		}
+
+		for (int i = 0; i < m_bakedSkinnedMeshes.Count; i++)
+		{
+			if (m_bakedSkinnedMeshes[i] != null)
+				Object.Destroy(m_bakedSkinnedMeshes[i]);
+		}
+		m_bakedSkinnedMeshes.Clear();
 	}
 
 	public void EnableSelection()
@@ -165,21 +174,22 @@ public class ActorSelectionEffectComponent : MonoBehaviour
 			}
 		}
 
-		// One shared Mesh receives every skinned renderer's bake, created lazily on the first
-		// selected frame.
+		// Each skinned renderer bakes into its own Mesh, created lazily on the first selected
+		// frame that needs it.
 		SkinnedMeshRenderer[] skinnedMeshFilters = m_graphics.GetComponentsInChildren<SkinnedMeshRenderer>();
 		if (skinnedMeshFilters != null && skinnedMeshFilters.Length > 0)
 		{
 			int skinnedMeshFiltersLength = skinnedMeshFilters.Length;
 			for (int i = 0; i < skinnedMeshFiltersLength; i++)
 			{
-				if (m_bakedSkinnedMesh == null)
-					m_bakedSkinnedMesh = new Mesh();
+				while (m_bakedSkinnedMeshes.Count <= i)
+					m_bakedSkinnedMeshes.Add(new Mesh());
 
+				Mesh baked = m_bakedSkinnedMeshes[i];
 				Transform t = skinnedMeshFilters[i].transform;
-				skinnedMeshFilters[i].BakeMesh(m_bakedSkinnedMesh);
+				skinnedMeshFilters[i].BakeMesh(baked);
 
-				Graphics.DrawMesh(m_bakedSkinnedMesh, t.position, t.rotation, m_selectionMaterial, 0);
+				Graphics.DrawMesh(baked, t.position, t.rotation, m_selectionMaterial, 0);
 			}
 		}
 	}
