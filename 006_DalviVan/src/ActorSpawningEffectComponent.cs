@@ -31,6 +31,7 @@ public class ActorSpawningEffectComponent : MonoBehaviour
 	private GameObject m_graphics = null;
 
 	private Mesh m_bakedSkinnedMesh = null;
+	private Mesh[] m_bakedSkinnedMeshes = null;
 
 	private Renderer[] m_renderers = null;
 	private MeshFilter[] m_meshFilters = null;
@@ -314,8 +315,11 @@ public class ActorSpawningEffectComponent : MonoBehaviour
 					if (m_skinnedMeshFilters[i] == null)
 						continue;
 
-					if (m_bakedSkinnedMesh == null)
-						m_bakedSkinnedMesh = new Mesh();
+					if (m_bakedSkinnedMeshes == null || m_bakedSkinnedMeshes.Length != m_skinnedMeshFilters.Length)
+						m_bakedSkinnedMeshes = new Mesh[m_skinnedMeshFilters.Length];
+					if (m_bakedSkinnedMeshes[i] == null)
+						m_bakedSkinnedMeshes[i] = new Mesh();
+					m_bakedSkinnedMesh = m_bakedSkinnedMeshes[i];
 
 					Transform t = m_skinnedMeshFilters[i].transform;
 					// The mesh is baked each frame so the effect follows the current animation
