@@ -25,8 +25,12 @@ public class AdjustSDKBehaviour : MonoBehaviour
 
     private void TrackInstall()
     {
-        // Sent on every Start of this behaviour, not just the first launch.
+        // Sent only on the first launch; a stored flag marks it as done.
+        if (PlayerPrefs.GetInt("AdjustInstallTracked", 0) == 1)
+            return;
         com.adjust.sdk.Adjust.trackEvent(new com.adjust.sdk.AdjustEvent(INSTALL_TOKEN));
+        PlayerPrefs.SetInt("AdjustInstallTracked", 1);
+        PlayerPrefs.Save();
     }
 
     /// <summary>
