@@ -35,7 +35,7 @@ public class AudioSettingsBehaviour : MonoBehaviour
         set
         {
             DalviVan.GameFramework.GameBase.GameSettings.SetFloat(SettingsKey.SOUNDS_VOLUME, value);
-            SetVolume("SoundsVolume", m_soundVolumeCurve.Evaluate(value));
+            SetVolume("SoundsVolume", SoundEnabled ? m_soundVolumeCurve.Evaluate(value) : 0);
         }
     }
     public float MusicVolume
