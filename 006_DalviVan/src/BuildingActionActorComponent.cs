@@ -54,6 +54,10 @@ public class BuildingActionActorComponent : MonoBehaviour
 	/// </summary>
 	private bool				   					m_wasRecruiting = false;
 
+	private class ScaffoldLoader : MonoBehaviour
+	{
+	}
+
 	protected void OnSetMoveMode( bool val )
 	{
 		m_inMoveMode = val;
@@ -263,7 +267,7 @@ public class BuildingActionActorComponent : MonoBehaviour
 
 		// The coroutine runs on a helper attached to the scaffold itself, so destroying the
 		// scaffold also stops a pending load.
-		m_scaffold.AddComponent<MonoBehaviour>().StartCoroutine(CreateScaffold(phoenixActor.GetBuildingEntityData(), m_scaffold.transform));
+		m_scaffold.AddComponent<ScaffoldLoader>().StartCoroutine(CreateScaffold(phoenixActor.GetBuildingEntityData(), m_scaffold.transform));
 	}
 
 	IEnumerator CreateScaffold(BuildingEntityData buildingEntityData, Transform parent)
