@@ -23,6 +23,7 @@ public class BuildingActionBarBehaviour : MonoBehaviour
     private Transform m_actionIconContainer;
 
     private bool m_initialized; // was the icon set?
+    private bool m_loading; // is an icon load running?
     private AssetPath m_iconPath;
 
     /// <summary>
@@ -135,9 +136,9 @@ public class BuildingActionBarBehaviour : MonoBehaviour
         {
             RemoveActionIcon();
         }
-        else if (m_actionIconContainer.childCount > 0)
+        else if (m_actionIconContainer.childCount > 0 || m_loading || !m_initialized)
         {
-            return; // already has one
+            return; // already has one, or it is still loading
         }
 
         this.m_iconPath = iconPath;
@@ -152,10 +153,21 @@ public class BuildingActionBarBehaviour : MonoBehaviour
         // up next to the async one.
         if (!m_initialized && m_iconPath != null && m_actionIconContainer != null)
         {
+            m_loading = true;
             StartCoroutine(SetActionIconCoroutine(m_iconPath, m_actionIconContainer));
             // Set right after the coroutine starts, so a failed load is not retried until the path
             // is set again.
             m_initialized = true;
+        }
+    }
+
+    private void OnDisable()
+    {
+        // Coroutines stop when disabled, so a running load starts again when enabled.
+        if (m_loading)
+        {
+            m_loading = false;
+            m_initialized = false;
         }
     }
 
@@ -180,6 +192,7 @@ public class BuildingActionBarBehaviour : MonoBehaviour
         var gameFramework = GameFrameworkBehavior<PhoenixGame>.Instance as PhoenixGameFramworkBehavior;
         AsyncPrefabLoadResult result = new AsyncPrefabLoadResult();
         yield return StartCoroutine(gameFramework.CreatePrefabCoroutine(iconPath, m_actionIconContainer, result));
+        m_loading = false;
         var icon = result.asset;
         if (icon == null)
         {
