@@ -267,8 +267,8 @@ public class BuildingActorBehaviour : ActorBehaviour
 
     public void ShowFramerOverBuilding(bool state)
     {
-        // Nothing is done when there is no canvas or it is already in the wanted state.
-        if (m_buildingCanvas == null || m_buildingCanvas.gameObject.activeInHierarchy == state)
+        // Nothing is done when there is no canvas.
+        if (m_buildingCanvas == null)
             return;
 
         ShowUnitIconOrHelperActionOverBuilding(m_buildingCanvas, state);
