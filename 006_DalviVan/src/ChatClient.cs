@@ -466,6 +466,7 @@ public class ChatClient : MonoBehaviour
     IEnumerator TryReconnect()
     {
         yield return new WaitForSeconds(30);
+        m_loginRequestTimestamp = 0;
         Login();
     }
 
