@@ -262,8 +262,7 @@ public class DALVIVANBatchingManager : MonoBehaviour
         allUV2s.Clear();
         allColors.Clear();
         allTris.Clear();
-        // Meshes with a higher index than the last one filled are not cleared, so they keep their
-        // old geometry and are still drawn.
+        // Meshes with a higher index than the last one filled are cleared once the rebuild ends.
         currentMesh.Clear();
 
         for (int i = 0; i < internalObjects.Count; ++i)
@@ -449,6 +448,10 @@ public class DALVIVANBatchingManager : MonoBehaviour
         }
         currentIManager.m_triangles = allTris.ToArray();
         internalCacheToFill.RefreshMesh(currentBatch);
+        for (int i = currentBatch + 1; i < meshes.Count; ++i)
+        {
+            meshes[i].Clear();
+        }
     }
 
     /// <summary>
@@ -555,16 +558,21 @@ public class DALVIVANBatchingManager : MonoBehaviour
 
     void AddDirty(string tag, DirtyFlags flags, int batchInd)
     {
-        // Only the first request per tag in a frame is kept. A later request with different flags
-        // or a different batch index is dropped.
-        if (!m_dirtyCaches.Exists(e => e.cache == tag))
+        // A full rebuild replaces every queued request for the tag. A position-only request is
+        // kept once per batch index, unless a full rebuild is already queued for the tag.
+        if ((flags & DirtyFlags.RefreshAll) != 0)
         {
-            m_dirtyCaches.Add(new DirtyCache
-            {
-                cache = tag,
-                flags = flags,
-                batchIndex = batchInd
-            });
+            m_dirtyCaches.RemoveAll(e => e.cache == tag);
         }
+        else if (m_dirtyCaches.Exists(e => e.cache == tag && ((e.flags & DirtyFlags.RefreshAll) != 0 || e.batchIndex == batchInd)))
+        {
+            return;
+        }
+        m_dirtyCaches.Add(new DirtyCache
+        {
+            cache = tag,
+            flags = flags,
+            batchIndex = batchInd
+        });
     }
 }
