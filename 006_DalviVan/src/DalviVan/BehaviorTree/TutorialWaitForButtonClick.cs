@@ -114,6 +114,7 @@ namespace DalviVan.BehaviorTree {
         {
             m_button.onClick.RemoveListener(OnClick);
             m_status = BehaviorStatus.Success;
+            TutorialEngine.Instance.BehaviorContext.CompleteAction();
             TutorialEngine.Instance.HideSkip();
         }
     }
