@@ -20,6 +20,9 @@ namespace DalviVan {
 		private HashSet<int> m_sentHashes;
         private MonoBehaviour m_emptyBehaviour = null;
 
+        private class CoroutineHost : MonoBehaviour {
+        }
+
 		public BezCebuliListener(string clientPlatform, string serverEnviroment, string gameName, string gameVersion) {
 			m_clientPlatform = clientPlatform;
 			m_serverEnviroment = serverEnviroment;
@@ -31,7 +34,7 @@ namespace DalviVan {
             // MonoBehaviour.
             GameObject bezCebuliLogger = new GameObject("BezCebuli");
             GameObject.DontDestroyOnLoad(bezCebuliLogger);
-            m_emptyBehaviour = bezCebuliLogger.AddComponent<MonoBehaviour>();
+            m_emptyBehaviour = bezCebuliLogger.AddComponent<CoroutineHost>();
 		}
 
 		/// <summary>
