@@ -133,7 +133,7 @@ namespace DalviVan.GameFramework.Unity
 
         bool OpenAssetAsync()
         {
-            AsyncOperation req = m_fs.OpenAssetAsync<GameObject>(m_assetPath);
+            AsyncOperation req = m_fs.OpenAssetAsync<T>(m_assetPath);
             if (req == null)
                 return false;
 
@@ -156,7 +156,8 @@ namespace DalviVan.GameFramework.Unity
                 Asset = req.asset as T;
             }
             // Releases the bundle reference taken for this load, whichever request type completed.
-            m_fs.RemoveAsyncReference(m_assetPath.BundleName);
+            if (string.IsNullOrEmpty(m_assetPath.BundleName) == false)
+                m_fs.RemoveAsyncReference(m_assetPath.BundleName);
             m_state = State.Done;
 
         }
