@@ -68,14 +68,19 @@ namespace DalviVan.GameFramework.Unity
 			//unload all bundles except Common
 			foreach (var bundleCacheEntry in m_loadedBundleCache)
 			{
-				if (!bundleCacheEntry.Key.Equals("Common"))
+				if (bundleCacheEntry.Value.BundleWWW != null)
+				{
+					bundleCacheEntry.Value.BundleWWW.Dispose();
+					bundleCacheEntry.Value.BundleWWW = null;
+				}
+				if (!bundleCacheEntry.Key.Equals("Common") && bundleCacheEntry.Value.Bundle != null)
 					bundleCacheEntry.Value.Bundle.Unload(true);
 			}
 
 			//unload Common bundle
 			foreach (var bundleCacheEntry in m_loadedBundleCache)
 			{
-				if (bundleCacheEntry.Key.Equals("Common"))
+				if (bundleCacheEntry.Key.Equals("Common") && bundleCacheEntry.Value.Bundle != null)
 					bundleCacheEntry.Value.Bundle.Unload(true);
 			}
 
@@ -318,8 +323,8 @@ namespace DalviVan.GameFramework.Unity
 
 							GC.Collect();
 							// The failed try reports Error, so the loader releases its reference.
-							// The entry stays cached with neither bundle nor WWW, so later checks
-							// report NotStarted.
+							// The entry, left with neither bundle nor WWW, reports NotStarted until
+							// the last reference is released, which drops it.
 							return CheckAssetBundleResult.Error;
 						}
 					}
@@ -338,7 +343,13 @@ namespace DalviVan.GameFramework.Unity
 				--m_loadedBundleCache[bundleName].AsyncLoadersRef;
 				if (m_loadedBundleCache[bundleName].AsyncLoadersRef <= 0)
 				{
-					m_loadedBundleCache[bundleName].Bundle.Unload(false);
+					if (m_loadedBundleCache[bundleName].Bundle != null)
+						m_loadedBundleCache[bundleName].Bundle.Unload(false);
+					if (m_loadedBundleCache[bundleName].BundleWWW != null)
+					{
+						m_loadedBundleCache[bundleName].BundleWWW.Dispose();
+						m_loadedBundleCache[bundleName].BundleWWW = null;
+					}
 					m_loadedBundleCache.Remove(bundleName);
 					GC.Collect();
 				}
