@@ -128,7 +128,7 @@ namespace DalviVan.MultiplatformSDK {
         public void SendAppRequest(string title, string message, string objectId, List<string> to, string data, SendAppRequestDelegate callback) {
             if (AccessToken == null || !IsConnected) {
                 if (callback != null) {
-                    OnAppRequest(null, callback);
+                    callback(null, null);
                 }
                 return;
             }
@@ -143,6 +143,7 @@ namespace DalviVan.MultiplatformSDK {
                             if (callback != null) {
                                 callback(null, null);
                             }
+                            return;
                         }
                         FB.AppRequest(message, OGActionType.ASKFOR, objectId, to, data, title, appRequestResult => OnAppRequest(appRequestResult, callback));
                     }));
@@ -156,7 +157,7 @@ namespace DalviVan.MultiplatformSDK {
                 return;
             }
 
-            callback(result.RequestID, new List<string>(result.To));
+            callback(result.RequestID, result.To != null ? new List<string>(result.To) : new List<string>());
         }
 
         public void GetFriendsList(string offsetCursor, int count, GetFriendsListDelegate callback) {
@@ -182,6 +183,7 @@ namespace DalviVan.MultiplatformSDK {
                             if (callback != null) {
                                 callback(null);
                             }
+                            return;
                         }
                         FB.API(string.Format("/me/friends?fields=id,picture.width(128).height(128),name,context{0}&limit={1}", afterCursor, count), HttpMethod.GET, graphResult => OnGetFriendsList(graphResult, callback));
                     }));
@@ -213,6 +215,7 @@ namespace DalviVan.MultiplatformSDK {
                             if (callback != null) {
                                 callback(null);
                             }
+                            return;
                         }
                         FB.API(string.Format("/me/invitable_friends?fields=id,picture.width(128).height(128),name{0}&limit={1}", afterCursor, count), HttpMethod.GET, graphResult => OnGetInvitableFriendsList(graphResult, callback));
                     }));
@@ -392,6 +395,7 @@ namespace DalviVan.MultiplatformSDK {
                     IsConnected = true;
                     statusAction(true, result.AccessToken.UserId, null);
                     DeleteAllAppRequests();
+                    OnDetailsReceived(detailsResult);
                 }, detailsQuery);
             } else {
                 statusAction(false, null, null);
