@@ -41,6 +41,8 @@ namespace DalviVan.MultiplatformSDK
                     parts[0].Equals("http", StringComparison.InvariantCultureIgnoreCase) ||
                     parts[0].Equals("https", StringComparison.InvariantCultureIgnoreCase))
                 {
+                    if (parts.Length < 3)
+                        return null;
                     // Rejoins the scheme with the host that the ':' split separated, then shifts
                     // the port into parts[1].
                     parts[0] = parts[0] + ":" + parts[1];
