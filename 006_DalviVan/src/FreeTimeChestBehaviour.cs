@@ -259,8 +259,8 @@ public class FreeTimeChestBehaviour : MonoBehaviour
             m_anim.SetTrigger("Animation");
         }
 
-        m_regularChest.SetActive(true);
-        m_readyChest.SetActive(false);
+        m_regularChest.SetActive(false);
+        m_readyChest.SetActive(true);
 
         m_isCounting = false;
     }
