@@ -133,7 +133,7 @@ public class HealthBarNewBehaviour : MonoBehaviour {
             //all other cases, we animate
             else
             {
-                m_targetValue = value;
+                m_targetValue = Mathf.Min(value, m_maximumValue);
                 // Refill speed is set so the gap closes in REFILL_TIME seconds. For example, going
                 // from 30 to 90 gives 60 / 2 = 30 per second.
                 m_refillSpeed = (m_targetValue - m_currentValue ) / REFILL_TIME;
