@@ -16,7 +16,7 @@ public class IgnoreInput : MonoBehaviour , ICanvasRaycastFilter
     public bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
     {
         RectTransform[] rect = (m_ignoreChildren || m_ignoredList != null) ? GetComponentsInChildren<RectTransform>() : null;
-        for (int i = 0; i < rect.Length; ++i)
+        for (int i = 0; rect != null && i < rect.Length; ++i)
         {
             // GetComponentsInChildren includes this object's own RectTransform. It is skipped so
             // its own area alone does not take the hit.
