@@ -136,10 +136,12 @@ public class InGameCameraBehaviour : MonoBehaviour
         if (GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance == null || TutorialEngine.Instance.IsTutorial)
             return;
 
-        // This stops every coroutine on this behaviour, including a move-mode transition. The flag
-        // is cleared by hand because a stopped centering coroutine never reaches its own reset.
+        // This stops every coroutine on this behaviour, including a move-mode transition. The flags
+        // are cleared by hand because a stopped coroutine never reaches its own reset.
         StopAllCoroutines();
         m_isCenteringOnPoint = false;
+        m_centeringCameraCoroutine = null;
+        m_changingMoveModeView = false;
     }
 
     public IEnumerator OnBattleWarmUpFinishing(CinematicBehaviour parent)
