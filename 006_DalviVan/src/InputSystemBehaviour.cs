@@ -251,6 +251,7 @@ public class InputSystemBehaviour: MonoBehaviour
         }
 
         m_pointerDown = true;
+        m_drag = false;
         m_pointerDownPos = Input.mousePosition;
 
         if (TopOnPointerDownReceiver != null)
