@@ -199,7 +199,7 @@ public class MapBehavior : MonoBehaviour
     private void ExecuteCommand_ShowDebugHud(ConsoleCommandArgs commandArgs)
     {
         string[] args = commandArgs.Args;
-        if (args.Length < 1)
+        if (args.Length < 2)
         {
             return;
         }
