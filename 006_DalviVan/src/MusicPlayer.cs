@@ -54,6 +54,7 @@ public class MusicPlayer : MonoBehaviour
     private AudioSource m_musicSource = null;
     private bool m_battleStarted = false;
     private bool m_battleMusicPlaying = false;
+    private PhoenixGame m_phoenixGame = null;
 
     public static MusicPlayer Instance
     {
@@ -84,6 +85,7 @@ public class MusicPlayer : MonoBehaviour
 
         SetupOutput();
 
+        m_phoenixGame = phoenixGame;
         phoenixGame.GlobalGameStateChanged += OnGameStateChanged;
         phoenixGame.BattleStart += OnBattleStarted;
 
@@ -95,6 +97,12 @@ public class MusicPlayer : MonoBehaviour
 
     private void OnDestroy()
     {
+        if (m_phoenixGame != null)
+        {
+            m_phoenixGame.GlobalGameStateChanged -= OnGameStateChanged;
+            m_phoenixGame.BattleStart -= OnBattleStarted;
+            m_phoenixGame = null;
+        }
         StopMusic();
     }
 
@@ -116,8 +124,8 @@ public class MusicPlayer : MonoBehaviour
                 }
             case PhoenixGame.GameState.ReplayMode:
                 {
-                    // Clearing the flag lets the battle sequence restart when the state moves from
-                    // countdown to battling.
+                    // Clearing the flag restarts the battle sequence for each replay, also one
+                    // entered straight from a battle.
                     m_battleMusicPlaying = false;
                     PlayBattleMusic();
                     break;
