@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using MultiplatformSDK = DalviVan.MultiplatformSDK;
 using GameFramework = DalviVan.GameFramework;
 
@@ -184,7 +185,7 @@ public class Payments
 
         // If parsing fails dVal stays 0, so no revenue is tracked.
         double dVal = 0.0f;
-        double.TryParse(item.Price, out dVal);
+        double.TryParse(item.Price, NumberStyles.Float, CultureInfo.InvariantCulture, out dVal);
         if (dVal > 0)
         {
             AdjustSDKBehaviour.TrackTransaction(dVal, "USD");
@@ -195,6 +196,8 @@ public class Payments
     {
         // close the payment components pop-up
         PhoenixGame gF = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
+        if (gF == null)
+            return;
         // Scheduled one frame after the command delay so it runs after commands already queued for
         // the current frame.
         gF.CommandsManager.QueueCommandLineForFrame
