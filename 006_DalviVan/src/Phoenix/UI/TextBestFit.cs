@@ -94,8 +94,8 @@ namespace Phoenix.UI {
 					// Empty text leaves the min/max at their extremes, giving a negative size and
 					// a negative scale factor, which matches neither the shrink nor the grow
 					// condition, so the mesh is left unscaled.
-					scale.x = m_rectTransform.sizeDelta.x / textSize.x;
-					scale.y = m_rectTransform.sizeDelta.y / textSize.y;
+					scale.x = m_rectTransform.rect.width / textSize.x;
+					scale.y = m_rectTransform.rect.height / textSize.y;
 					// The smaller axis ratio wins so both width and height fit, e.g. box 200x50
 					// over text 400x40 gives 0.5.
 					float scaleFactor = Mathf.Min(scale.x, scale.y);
@@ -125,23 +125,24 @@ namespace Phoenix.UI {
 		/// 50).
 		/// </summary>
 		Vector3 GetPivot() {
-            Vector2 offset = m_rectTransform.sizeDelta;
+            Vector2 offset = m_rectTransform.rect.size;
             offset.x *= m_rectTransform.pivot.x;
             offset.y *= m_rectTransform.pivot.y;
+            Vector2 offsetMax = m_rectTransform.rect.size - offset;
 			Vector3 ret = Vector3.zero;
 			
 			switch(m_text.alignment) {
 			case TextAnchor.UpperLeft:
 				ret.x = -offset.x;
-				ret.y = offset.y;
+				ret.y = offsetMax.y;
 				break;
 			case TextAnchor.UpperCenter:
 				ret.x = 0.0f;
-				ret.y = offset.y;
+				ret.y = offsetMax.y;
 				break;
 			case TextAnchor.UpperRight:
-				ret.x = offset.x;
-				ret.y = offset.y;
+				ret.x = offsetMax.x;
+				ret.y = offsetMax.y;
 				break;
 				
 			case TextAnchor.MiddleLeft:
@@ -153,7 +154,7 @@ namespace Phoenix.UI {
 				ret.y = 0.0f;
 				break;
 			case TextAnchor.MiddleRight:
-				ret.x = offset.x;
+				ret.x = offsetMax.x;
 				ret.y = 0.0f;
 				break;
 				
@@ -166,7 +167,7 @@ namespace Phoenix.UI {
 				ret.y = -offset.y;
 				break;
 			case TextAnchor.LowerRight:
-				ret.x = offset.x;
+				ret.x = offsetMax.x;
 				ret.y = -offset.y;
 				break;
 			}
