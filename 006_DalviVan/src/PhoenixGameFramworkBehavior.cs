@@ -310,7 +310,7 @@ public class PhoenixGameFramworkBehavior : GameFrameworkBehavior<PhoenixGame>
 		Player[] players = { p.Player, p.EnemyPlayer };
         
         //Preload prefabs for tutorial units
-        if (m_tutorialEngine.IsTutorial)
+        if (m_tutorialEngine != null && m_tutorialEngine.IsTutorial)
         {
             // Tutorial characters are preloaded with one instance each.
             int[] unitsId = { PhoenixGame.CurrentGameData.TutorialCharacterA, PhoenixGame.CurrentGameData.TutorialCharacterB };
@@ -1859,14 +1859,15 @@ public class PhoenixGameFramworkBehavior : GameFrameworkBehavior<PhoenixGame>
                 {
                     if (m_runeCache[i].m_runes.Count > 0)
                     {
-                        // Runes are reused first-in, first-out. A null head breaks out of the
-                        // loop. Then i is less than the count, and the method returns null.
+                        // Runes are reused first-in, first-out. Destroyed runes are dropped
+                        // from the list and a new rune is built instead.
                         GameObject rune = m_runeCache[i].m_runes[0];
+                        m_runeCache[i].m_runes.RemoveAt(0);
                         if (rune == null)
                         {
-                            break;
+                            m_runeCache[i].m_runes.RemoveAll(r => r == null);
+                            return RuneCacheContain(runePrefab, RuneCacheCreateRune(runePrefab, runeEntityID, runeInventoryID));
                         }
-                        m_runeCache[i].m_runes.RemoveAt(0);
                         rune.SetActive(true);
                         return RuneCacheContain(runePrefab, rune);
                     }
