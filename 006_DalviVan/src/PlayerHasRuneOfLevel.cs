@@ -44,7 +44,7 @@ public class PlayerHasRuneOfLevel : ShowMeCondition
 
 			// As a fallback it keeps the highest rune below the wanted level. The first rune is
 			// taken whatever its level.
-			if(lowestLevelRune == null || (level < RuneLevel - 1 && level > lowestLevelLvl)) 
+			if(lowestLevelRune == null || (level < RuneLevel - 1 && (level > lowestLevelLvl || lowestLevelLvl > RuneLevel - 1))) 
 			{
 				lowestLevelRune = runesList[i];
 				lowestLevelLvl = level;
