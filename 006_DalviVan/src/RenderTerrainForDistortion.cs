@@ -38,7 +38,8 @@ public class RenderTerrainForDistortion : MonoBehaviour
 		{
 			if (m_terrainForDistortionRT != null)
 			{
-				m_terrainForDistortionRT.DiscardContents();
+				m_terrainForDistortionRT.Release();
+				DestroyImmediate(m_terrainForDistortionRT);
 			}
 			m_terrainForDistortionRT = new RenderTexture( width, height, 16, RenderTextureFormat.ARGB32);
 			m_terrainForDistortionRT.useMipMap = false;
@@ -60,10 +61,16 @@ public class RenderTerrainForDistortion : MonoBehaviour
 		}
 		DalviVan.GameFramework.Unity.GameFrameworkBehavior<Phoenix.PhoenixGame>.Instance.GameInstance.ActorSelected += SelectionChange;
 		DalviVan.GameFramework.Unity.GameFrameworkBehavior<Phoenix.PhoenixGame>.Instance.GameInstance.MapLoaded += OnMapLoaded;
+		m_gameFramework = DalviVan.GameFramework.Unity.GameFrameworkBehavior<Phoenix.PhoenixGame>.Instance as PhoenixGameFramworkBehavior;
 		m_initDone = true;
 	}
 	void OnDestroy()
 	{
+		if (m_terrainForDistortionRT != null)
+		{
+			m_terrainForDistortionRT.Release();
+			DestroyImmediate(m_terrainForDistortionRT);
+		}
 		if (!m_initDone)
 		{
 			return;

@@ -174,5 +174,9 @@ namespace UnityEngine
         public void DiscardContents()
         {
         }
+
+        public void Release()
+        {
+        }
     }
 }
