@@ -86,8 +86,8 @@ public class ResourceAnimationEffect : MonoBehaviour
 
 		Vector3 position = (m_objectTracked == null) ? m_actorTracked.LogicPosition : m_objectTracked.transform.position;
 		Vector2 sourceObjInCanvasSpace = (Vector2)Camera.main.WorldToScreenPoint (position);
-		Vector3 worldSpaceOfSpounce;
-		if (RectTransformUtility.ScreenPointToWorldPointInRectangle (m_canvasRect, sourceObjInCanvasSpace, Get2DCam(), out worldSpaceOfSpounce)) {
+		Vector2 worldSpaceOfSpounce;
+		if (RectTransformUtility.ScreenPointToLocalPointInRectangle (m_canvasRect, sourceObjInCanvasSpace, Get2DCam(), out worldSpaceOfSpounce)) {
 			return worldSpaceOfSpounce;
 		}
 		return Vector2.zero;
