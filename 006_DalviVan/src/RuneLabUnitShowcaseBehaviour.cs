@@ -337,9 +337,8 @@ public class RuneLabUnitShowcaseBehaviour : MonoBehaviour {
 		m_bulletData = PhoenixGame.BulletsDataManager.FindDataByID(m_unitData.Bullet);
 
         if (m_health != null) {
-            // Health is checked against mod 0 while the other stats use 1. A HpMod of 1 with HpAdd
-            // 0 still shows a row of +0, and a HpMod of 0 would show -base.
-            if(m_runeData.HpMod != 0.0f || m_runeData.HpAdd != 0.0f) {
+            // Health is checked against mod 1, as the other stats are.
+            if(m_runeData.HpMod != 1.0f || m_runeData.HpAdd != 0.0f) {
                 m_health.transform.parent.parent.parent.gameObject.SetActive(true);
                 m_health.text = StatText(m_unitData.Health, m_runeData.HpMod, m_runeData.HpAdd, true);
             } else {
@@ -375,10 +374,10 @@ public class RuneLabUnitShowcaseBehaviour : MonoBehaviour {
         }
 
         if (m_critical != null && m_criticalRoot != null) {
-            // The crit chance is shown only when the crit multiplier changes, because the check
-            // covers CriticalValue alone. The multiplier is shown as a bonus over 1x, so 1.5
-            // becomes 50%.
-            if (m_runeData.CriticalValueMul != 1.0f || m_runeData.CriticalValueAdd != 0.0f) {
+            // The crit chance and multiplier are shown when the rune changes either of them. The
+            // multiplier is shown as a bonus over 1x, so 1.5 becomes 50%.
+            if (m_runeData.CriticalValueMul != 1.0f || m_runeData.CriticalValueAdd != 0.0f ||
+                m_runeData.CriticalChanceMul != 1.0f || m_runeData.CriticalChanceAdd != 0.0f) {
                 m_criticalRoot.SetActive(true);
                 m_criticalMultiplierRoot.SetActive(true);
 
