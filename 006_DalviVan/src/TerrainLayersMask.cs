@@ -84,11 +84,11 @@ public class TerrainLayersMask : ScriptableObject
     
     /// <summary>
     /// Any size change discards all pixel data, and the new array starts all zero. Equal sizes keep
-    /// the data.
+    /// the data when it already has width * height entries.
     /// </summary>
     private void SetSize(int width, int height)
     {
-        if (m_width == width && m_height == height)
+        if (m_width == width && m_height == height && m_data != null && m_data.Length == width * height)
             return;
         
         m_width = width;
