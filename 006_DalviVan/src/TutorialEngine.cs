@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using DalviVan;
 using DalviVan.BehaviorTree;
@@ -593,7 +594,7 @@ public class TutorialEngine : MonoBehaviour
     // The background loads first so the characters, which are loaded afterwards under the same
     // canvas, are drawn above it.
     yield return StartCoroutine(game.CreatePrefabCoroutine(data.BackgroundObject, canvas, loadResult));
-    if (loadResult != null)
+    if (loadResult.asset != null)
     {
       var tutObject = loadResult.asset.GetComponent<TutorialObject>();
       tutObject.IsTutorialOnly = true; 
@@ -620,6 +621,7 @@ public class TutorialEngine : MonoBehaviour
           {
             charactersIds.Add(charactersIds[j]);
             skip = true;
+            break;
           }
         }
 
@@ -629,7 +631,7 @@ public class TutorialEngine : MonoBehaviour
 
       loadResult = new AsyncPrefabLoadResult();
       yield return StartCoroutine(game.CreatePrefabCoroutine(data.StoryCharacterPositions[i], canvas, loadResult));
-      if (loadResult != null)
+      if (loadResult.asset != null)
       {
         var tutObject = loadResult.asset.GetComponent<TutorialObject>();
         tutObject.IsTutorialOnly = true;
@@ -1166,10 +1168,10 @@ public class TutorialEngine : MonoBehaviour
       return;
 
     Vector3 position = new Vector3();
-    position.x = float.Parse(args[1]);
-    position.y = float.Parse(args[2]);
-    position.z = float.Parse(args[3]);
-    float duration = float.Parse(args[4]);
+    position.x = float.Parse(args[1], CultureInfo.InvariantCulture);
+    position.y = float.Parse(args[2], CultureInfo.InvariantCulture);
+    position.z = float.Parse(args[3], CultureInfo.InvariantCulture);
+    float duration = float.Parse(args[4], CultureInfo.InvariantCulture);
     ScrollToPosition(position, duration);
   }
 
