@@ -3,6 +3,7 @@ using DalviVan.BehaviorTree;
 using DalviVan.GameFramework.Unity;
 using Phoenix;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class TutorialScrollToPosition : BehaviorNode
@@ -18,9 +19,9 @@ public class TutorialScrollToPosition : BehaviorNode
 
     protected override BehaviorStatus OnStart()
     {
-        // Coordinates are formatted with the current culture, so the command line may carry
-        // decimal commas on some locales; the command parser sees four space-separated values.
-        string args = string.Format("{0} {1} {2} {3}", WorldPosition.x, WorldPosition.y, WorldPosition.z, Duration);
+        // Coordinates are formatted with the invariant culture, which t_scrollToPosition parses;
+        // the command parser sees four space-separated values.
+        string args = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} {3}", WorldPosition.x, WorldPosition.y, WorldPosition.z, Duration);
         GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.CommandsManager.QueueCommandLine("t_scrollToPosition " + args);
 
         // The cached camera component is not read anywhere in this class; the scroll itself is
@@ -45,13 +46,12 @@ public class TutorialScrollToPosition : BehaviorNode
             // Spaces are stripped before splitting, so "1, 2, 3" and "1,2,3" both give three
             // coordinates; fewer than three parts throws IndexOutOfRangeException.
             string[] coords = args["Position"].Replace(" ", "").Split(',');
-            // float.Parse uses the current culture, so a value such as "1.5" can fail or misread
-            // on locales with a decimal comma.
-            position.x = float.Parse(coords[0]);
-            position.y = float.Parse(coords[1]);
-            position.z = float.Parse(coords[2]);
+            // Values are parsed with the invariant culture, so "1.5" reads the same on every locale.
+            position.x = float.Parse(coords[0], CultureInfo.InvariantCulture);
+            position.y = float.Parse(coords[1], CultureInfo.InvariantCulture);
+            position.z = float.Parse(coords[2], CultureInfo.InvariantCulture);
             node.WorldPosition = position;
-            node.Duration = float.Parse(args["Duration"]);
+            node.Duration = float.Parse(args["Duration"], CultureInfo.InvariantCulture);
         }
         else
         {
