@@ -218,7 +218,7 @@ public class UIArmyCampPopUpBehaviour : UIPopUpWindowBehaviour
         }
 
         // Set the allowed image transition for the button, the parent images if only the parent has a button
-        if(btnTransform == parent && parent.GetChild(0) != null)
+        if(btnTransform == parent && parent.childCount > 0)
         {
             // When the button sits on the parent, its first child's Image becomes the transition
             // graphic. GetChild(0) throws on a parent with no children rather than returning null.
@@ -424,10 +424,10 @@ public class UIArmyCampPopUpBehaviour : UIPopUpWindowBehaviour
             {
                 yield return StartCoroutine(pgf.CreatePrefabCoroutine(iconPath, icon3DPosition));
             }
-            else if (icon2DPosition != null && icon2DPosition.childCount == 0)
+            else if (!(use3DIcon && icon3DPosition != null) && icon2DPosition != null && icon2DPosition.childCount == 0)
             {
-                // This branch is also taken when 3D icons are requested but the 3D slot is missing
-                // or already filled, which loads the 3D path under the 2D slot.
+                // This branch is also taken when 3D icons are requested but the 3D slot is missing,
+                // which loads the 3D path under the 2D slot.
                 yield return StartCoroutine(pgf.CreatePrefabCoroutine(iconPath, icon2DPosition));
             }
         }
