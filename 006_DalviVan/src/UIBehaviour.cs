@@ -529,10 +529,17 @@ public class UIBehaviour : MonoBehaviour
             return;
         }
         var gameInstance = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-        // Only these two handlers are removed. The others added in Start stay attached to the game
-        // instance.
+        // All handlers added in Start are removed from the game instance.
         gameInstance.LanguageChanged -= OnLanguageChanged;
+        gameInstance.BattleStart -= OnBattleStarted;
+        gameInstance.BattleWarmUpStart -= OnWarmUpStarted;
+        gameInstance.GuildPlayerPreviewStart -= OnGuildPlayerPreviewStart;
+        gameInstance.GlobalGameStateChanged -= OnGameStateChanged;
+        gameInstance.ShowShopUI -= OnShowShopUI;
+        gameInstance.BattleEnd -= OnBattleEnd;
+        gameInstance.GameProductBought -= OnGameProductBought;
         gameInstance.BuildingActionTransactionFailed -= OnBuildingActionTransactionFailed;
+        gameInstance.MapLoadedPrefabs -= OnMapLoaded;
     }
 
     private void OnLanguageChanged(string langID)
@@ -714,7 +721,7 @@ public class UIBehaviour : MonoBehaviour
             popUpWindow.SetActive(true);
             bool isScalable = false;
 
-            var popUPWindowCachedBehaviour = popUpWindow.GetComponentInChildren<UIPopUpWindowBehaviour>();
+            var popUPWindowCachedBehaviour = FindPopUpBehaviour<UIPopUpWindowBehaviour>(popUpWindow.transform);
             if (popUPWindowCachedBehaviour != null)
             {
                 isScalable = popUPWindowCachedBehaviour.IsScalable;
@@ -1293,7 +1300,7 @@ public class UIBehaviour : MonoBehaviour
         ShowOnly(ref m_adventureUI, m_uiData.AdventureUIPrefab);
         // The adventure map reuses the pop-up behaviour with an empty name, but it never goes onto
         // the pop-up stack.
-        var pupBehaviour = m_adventureUI.GetComponentInChildren<UIPopUpWindowBehaviour>();
+        var pupBehaviour = FindPopUpBehaviour<UIPopUpWindowBehaviour>(m_adventureUI.transform);
 
         string[] popUpArgs = new string[] { "" }; ;
 
