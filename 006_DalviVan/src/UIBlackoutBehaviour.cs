@@ -17,7 +17,7 @@ public class UIBlackoutBehaviour : UIPopUpWindowBehaviour
     [SerializeField]
     private Color m_black = Color.black; 
     [SerializeField]
-    private Color m_clear= new Color(0, 0, 0, 1) ; 
+    private Color m_clear= new Color(0, 0, 0, 0) ; 
     public static UIBlackoutBehaviour Instance;
     /// <summary>
     /// True whenever the overlay has any alpha, even mid-fade.
@@ -124,6 +124,7 @@ public class UIBlackoutBehaviour : UIPopUpWindowBehaviour
 
         m_blackBackground.gameObject.SetActive(true);
         m_blackBackground.color = m_black;
+        StopAllCoroutines();
         StartCoroutine(DoFade(m_blackBackground, m_black, m_clear, m_fadinTime, del , delay));
     }
 
@@ -138,6 +139,7 @@ public class UIBlackoutBehaviour : UIPopUpWindowBehaviour
 
         m_blackBackground.gameObject.SetActive(true);
         m_blackBackground.color = m_clear;
+        StopAllCoroutines();
         StartCoroutine(DoFade(m_blackBackground,m_clear,m_black, m_fadoutTime,del,0));
     }
 
