@@ -128,13 +128,13 @@ public class UIBunkerPopUpBehaviour : UIPopUpWindowBehaviour
 
             UIBunkerWavePanelBehaviour bunkerWaveBehaviour = newWave.GetComponent<UIBunkerWavePanelBehaviour>();
 
-            // Finds the first level from the current one whose wave count reaches waveIndex, and
-            // passes the next level as the unlock level.
-            for(int iLevel = m_pmb.BuildingLevel; iLevel < buildingEntityData.LevelCount - 1 ; ++iLevel)
+            // Finds the first level above the current one whose wave count exceeds waveIndex, and
+            // passes that level as the unlock level.
+            for(int iLevel = m_pmb.BuildingLevel + 1; iLevel < buildingEntityData.LevelCount ; ++iLevel)
             {
-                if(PhoenixGame.BuildingsDataManager.FindDataByID(buildingEntityData.Levels[iLevel]).Bunker_WaveCount >= waveIndex)
+                if(PhoenixGame.BuildingsDataManager.FindDataByID(buildingEntityData.Levels[iLevel]).Bunker_WaveCount > waveIndex)
                 {
-                    bunkerWaveBehaviour.InitializeLocked(waveIndex, iLevel + 1);
+                    bunkerWaveBehaviour.InitializeLocked(waveIndex, iLevel);
                     break;
                 }
             }
