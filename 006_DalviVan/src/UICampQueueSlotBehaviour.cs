@@ -189,11 +189,14 @@ public class UICampQueueSlotBehaviour : MonoBehaviour
 		{
 			m_progressBar = m_progressValue.transform.parent.gameObject;
 		}
-		if (m_progressValue != null && m_progressBar != null && m_progressBar.activeInHierarchy != m_progressVisible)
+		if (m_progressValue != null && m_progressBar != null)
 		{
-			m_progressBar.SetActive(m_progressVisible);
+			if (m_progressBar.activeInHierarchy != m_progressVisible)
+			{
+				m_progressBar.SetActive(m_progressVisible);
+			}
 			// The slider value is written in OnTicked only after the bar's visibility has been
-			// applied once.
+			// checked once.
 			m_progressInitialized = true;
 		}
 		if (m_qData == null || m_qData.Amount < 1)
