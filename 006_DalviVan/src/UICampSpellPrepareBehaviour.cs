@@ -47,6 +47,8 @@ public class UICampSpellPrepareBehaviour : MonoBehaviour
 
 	private int m_locked = -1;
 
+	private bool m_selectionMode;
+
 	private void Start()
 	{
 	}
@@ -59,6 +61,7 @@ public class UICampSpellPrepareBehaviour : MonoBehaviour
 	{
 		m_spellEntityId = seId;
 		m_slot = slotId;
+		m_selectionMode = true;
 		if (m_spellEntityId == -1 || m_slot < 0)
 		{
 			return;
@@ -102,6 +105,7 @@ public class UICampSpellPrepareBehaviour : MonoBehaviour
 	public void Initialize(int slot, int seId = -1, int locked = -1)
 	{
 		m_locked = locked;
+		m_selectionMode = false;
 		m_slot = slot;
 		m_spellEntityId = seId;
 		if (m_spellEntityId == -1)
@@ -245,7 +249,7 @@ public class UICampSpellPrepareBehaviour : MonoBehaviour
 				// and give it the same action as m_changeBtn.
 				button = component.gameObject.AddComponent<Button>();
 			}
-			if (m_changeBtn != null)
+			if (m_changeBtn != null && !m_selectionMode)
 			{
 				m_changeBtn.onClick.RemoveAllListeners();
 				m_changeBtn.onClick.AddListener(delegate
