@@ -193,6 +193,10 @@ public class UICampUnitSlotBehaviour : MonoBehaviour
             return;
         }
 
+        m_lockedBanner.SetActive(false);
+        if (m_amount != null)
+            m_amount.gameObject.SetActive(true);
+
         UnitData icon = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.Player.GetUnitDataFromUnitEntityID(entityData.ID);
         if (icon == null)
             return;
