@@ -148,7 +148,7 @@ public class UIChapterChestBehaviour : MonoBehaviour
 
         m_button = GetComponent<Button>();
 
-        SoloChapterData scd = PhoenixGame.SoloChapterManager.GetDataByIndex(m_parentPopup.CurrentChapter);
+        SoloChapterData scd = PhoenixGame.SoloChapterManager.FindDataByID(m_parentPopup.CurrentChapter);
         if (scd == null)
         {
             return;
