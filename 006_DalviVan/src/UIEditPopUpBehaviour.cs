@@ -144,8 +144,8 @@ public class UICastleUpgradedPopUpBehaviour : UIPopUpWindowBehaviour
 
     public void OnClicked( )
     {
-        // Pushes this pop-up again before queueing the pop, so the net effect on the pop-up stack
-        // depends on how the command manager orders the two commands.
+        // Takes this pop-up's command off the list that ReopenClosedPopUps replays after a
+        // reconnect, so a confirmed pop-up is not shown again.
         UIBehaviour.Instance.ValidateCommand("g_pushPopUp castleUpgraded");
 
         PhoenixGame gameInstance = GameFramework.Unity.GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
@@ -501,7 +501,12 @@ public class UIContextRemoveBehaviour : MonoBehaviour
         if (building == null)
             return;
 
-        // This path does not restore the parts hidden in the demolish branch.
+        // This path restores the parts hidden in the demolish branch.
+        m_button.onClick.RemoveAllListeners();
+        m_price.enabled = true;
+        m_accVal.gameObject.SetActive(false);
+        m_icon.enabled = true;
+        m_label.enabled = true;
         m_price.text = building.GoldPrice.ToString();
     }
 
