@@ -117,9 +117,10 @@ public class UIFriendAvatarBehaviour : MonoBehaviour
         {
             yield return www;
 
-            // When a page change arrives before the download ends, the texture may land on a cell
-            // now showing another friend.
-            SetAvatar(www.texture);
+            // When a page change arrives before the download ends, the texture is discarded because
+            // the cell now shows another friend.
+            if (m_friendData == friend)
+                SetAvatar(www.texture);
         }
     }
 }
