@@ -232,8 +232,8 @@ public class UILeagueEntryBehaviour : MonoBehaviour
         int playerCurrentLeagueId = m_entryData.Current ? game.LeagueManager.CurrentLeague : game.LeagueManager.PreviousLeague;
         // Rank is 1-based; the top league and league 1 or below cannot promote or demote
         // respectively, and promotion also needs the league's minimum points.
-        if ((m_entryData.Rank - 1 <= topCount && playerCurrentLeagueId < PhoenixGame.LeaguesDataManager.ItemsCount - 1) &&
-                canAdvance && m_entryData.LeaguePoints >= currentLeague.MinAmountOfLPToAdvance)
+        if ((m_entryData.Rank - 1 < topCount && playerCurrentLeagueId < PhoenixGame.LeaguesDataManager.ItemsCount - 1) &&
+                canAdvance && currentLeague != null && m_entryData.LeaguePoints >= currentLeague.MinAmountOfLPToAdvance)
         {
             m_promotion?.SetActive(true);
         }
