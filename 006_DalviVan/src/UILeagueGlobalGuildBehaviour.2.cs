@@ -77,7 +77,7 @@ public class UILeagueGlobalGuildBehaviour : UIObjectBehaviour
         int position = 1;
         if (m_globalGuildElements == null)
             m_globalGuildElements = new List<GlobalGuildElementBehaviour>();
-        else
+        else if (!newData)
             m_globalGuildElements.Clear();
 
         foreach (LeagueGuildRanking guild in guilds)
