@@ -77,7 +77,7 @@ public class UILeagueGlobalPlayerBehaviour : UIObjectBehaviour
         int position = 1;
         if (m_globalPlayerElements == null)
             m_globalPlayerElements = new List<GlobalPlayerElementBehaviour>();
-        else
+        else if (!newData)
             m_globalPlayerElements.Clear();
 
         foreach (LeagueGlobalRanking leagueGlobalRanking in players)
