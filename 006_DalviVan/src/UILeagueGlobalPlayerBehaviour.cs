@@ -44,6 +44,7 @@ public class UILeagueGlobalPlayerBehaviour : MonoBehaviour
 		// Nothing is built while the object is inactive, since a coroutine can't start there.
 		if (gameObject.activeSelf)
 		{
+			StopAllCoroutines();
 			StartCoroutine(CreatePrefabs());
 		}
 	}
