@@ -36,6 +36,7 @@ public class UILeaguePanelBehaviour : MonoBehaviour
 
 		if (gameObject.activeSelf)
 		{
+			StopAllCoroutines();
 			StartCoroutine(CreatePrefabs());
 		}
 	}
