@@ -119,7 +119,7 @@ public class UILeaguePopUpBehaviour : UIPopUpWindowBehaviour
             }
             else if (m_mode == Mode.EnterSeasonOnCooldown)
             {
-                long secondsAfterEnd = RealTime.UnixTimestamp - (game.LeagueManager.SeasonCooldown + cooldownSeconds);
+                long secondsAfterEnd = game.LeagueManager.SeasonCooldown + cooldownSeconds;
                 m_timerValue.text = GetTimeString(secondsAfterEnd);
             }
         }
