@@ -197,11 +197,11 @@ public class UILeaguesViewPopUpBehaviour : UIPopUpWindowBehaviour
             yield break;
 
         // Label choice follows LeagueStatus only; the remaining time itself comes from
-        // GetTargetTime.
-        bool leaguesAreActive = game.LeagueManager.LeagueStatus == LeagueStatus.Started;
+        // GetTargetTime, which counts to the next season's start only in a cooldown.
+        bool leaguesAreActive = game.LeagueManager.LeagueStatus != LeagueStatus.Cooldown;
         if (m_timerLabel != null)
         {
-            if (!leaguesAreActive)
+            if (leaguesAreActive)
                 m_timerLabel.text = LocalizationKit.Loc._("UI_League_EndsIn");
             else
                 m_timerLabel.text = LocalizationKit.Loc._("UI_League_NewSeasonStartsIn");
@@ -299,8 +299,11 @@ public class UILeaguesViewPopUpBehaviour : UIPopUpWindowBehaviour
 
         for (int i = 0; i < m_progressList.Count; i++)
         {
-            for (int j = 0; j < m_progressList[i].GetStageCount(); j++)
+            for (int j = 0; j < m_progressList[i].Stages.Count; j++)
             {
+                if (m_progressList[i].Stages[j] == 0)
+                    continue;
+
                 PvPProgressStageData pvpProgressStageData = PhoenixGame.PvPProgressStageDataManager.FindDataByID(m_progressList[i].Stages[j]);
 
                 if (currentBadges + pvpProgressStageData.StagePoints > badges)
@@ -328,8 +331,11 @@ public class UILeaguesViewPopUpBehaviour : UIPopUpWindowBehaviour
 
         for (int i = 0; i < m_progressList.Count; i++)
         {
-            for (int j = 0; j < m_progressList[i].GetStageCount(); j++)
+            for (int j = 0; j < m_progressList[i].Stages.Count; j++)
             {
+                if (m_progressList[i].Stages[j] == 0)
+                    continue;
+
                 PvPProgressStageData pvpProgressStageData = PhoenixGame.PvPProgressStageDataManager.FindDataByID(m_progressList[i].Stages[j]);
 
                 if (currentBadges + pvpProgressStageData.StagePoints > badges)
