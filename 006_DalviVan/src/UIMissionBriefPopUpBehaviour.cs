@@ -88,6 +88,13 @@ public class UIMissionBriefPopUpBehaviour : UIPopUpWindowBehaviour
       return;
     }
 
+    // Stops every coroutine on this behaviour, including the previous preview load, before any
+    // icon or preview load of this refresh is started.
+    if (m_mission3dImageContainer != null)
+    {
+      StopAllCoroutines();
+    }
+
     AssetPath prefabPath = null;
     AssetPath iconPath = null;
        
@@ -249,9 +256,6 @@ public class UIMissionBriefPopUpBehaviour : UIPopUpWindowBehaviour
 
     if (m_mission3dImageContainer != null)
     {
-      // Stops every coroutine on this behaviour, including icon loads just started by
-      // SetupTaskIcons, before restarting the preview load.
-      StopAllCoroutines();
       StartCoroutine(TrySetup3dIcon(prefabPath));
     }
   }
