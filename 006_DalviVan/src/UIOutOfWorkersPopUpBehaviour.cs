@@ -36,6 +36,7 @@ public class UIOutOfWorkersPopUpBehaviour : UIPopUpWindowBehaviour
         base.Initialize( popUpManager, popUpInitParams, popupName );
 
         string actionType = "default";
+        m_originalActionParams.Clear();
 
         // get passed in arguments.
         if ( popUpInitParams != null && popUpInitParams.Length > 0 )
