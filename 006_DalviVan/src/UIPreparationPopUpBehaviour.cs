@@ -89,8 +89,8 @@ public class UIPreparationPopUpBehaviour : UIPopUpWindowBehaviour
         m_game.Player.Army.GetAvailableDeckSlots(ref m_avDeckSlots);
         m_game.Player.Army.GetAvailableSpellSlots(ref m_avSpellSlots);
 
-        // A present but unparsable id fails the popup; an absent id leaves m_battleId at its
-        // previous value, zero on first use.
+        // A present but unparsable id fails the popup; an absent id sets m_battleId to zero.
+        m_battleId = 0;
         if (popUpInitParams.Length > 1)
         {
             if (!ulong.TryParse(popUpInitParams[1], out m_battleId))
@@ -189,12 +189,14 @@ public class UIPreparationPopUpBehaviour : UIPopUpWindowBehaviour
             slot.transform.localScale = Vector3.one;
         }
         // Keeps m_armyIds as the owned units not in the deck: adds newly free ones, drops ones
-        // that moved into the deck, and keeps earlier order.
+        // that moved into the deck or are no longer owned, and keeps earlier order.
+        var ownedIds = new List<int>();
         for (int i = 0; i < capacity; i++)
         {
             var ad = m_game.Player.Army.GetArmyData(i);
             if (ad != null)
             {
+                ownedIds.Add(ad.UnitEntityID);
                 if (!m_game.Player.Army.IsUnitInDeck(ad.UnitEntityID))
                 {
                     if (!m_armyIds.Contains(ad.UnitEntityID))
@@ -204,6 +206,7 @@ public class UIPreparationPopUpBehaviour : UIPopUpWindowBehaviour
                     m_armyIds.Remove(ad.UnitEntityID);
             }
         }
+        m_armyIds.RemoveAll(id => !ownedIds.Contains(id));
         m_armyCount = m_game.Player.Army.ArmyCount;
         // Slots past the end of m_armyIds get -1 and show as empty.
         for (int i = 0; i < capacity; i++)
