@@ -21,9 +21,8 @@ public class UIPvPRewardMeessagePopUpBehaviour : UIPopUpWindowBehaviour
     /// </summary>
     public override bool Initialize(UIBehaviour popUpManager, string[] popUpInitParams, string popupName = "")
     {
-        // Only one parameter is checked here, yet the key type reads index 1, so a one-element
-        // array still reaches that read.
-        if (popUpInitParams.GetLength(0) < 1)
+        // Both parameters are required: the amount at index 0 and the key type at index 1.
+        if (popUpInitParams.GetLength(0) < 2)
         {
             return false;
         }
