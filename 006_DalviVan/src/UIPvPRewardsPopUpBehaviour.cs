@@ -241,9 +241,9 @@ public class UIPvPRewardsPopUpBehaviour : UIPopUpWindowBehaviour
 			if (m_runeData.AttacksPerSecondMod != 1f || m_runeData.AttacksPerSecondAdd != 0f)
 			{
 				m_aps.transform.parent.parent.parent.gameObject.SetActive(value: true);
-				// The mod is passed minus 1, so the gain is base * (mod - 1 + add) - base, shown
-				// to three decimals; base 1, mod 1.5, add 0 gives "-0.500".
-				m_aps.text = StatText(m_affectedUnitData.AttacksPerSecond, m_runeData.AttacksPerSecondMod - 1f, m_runeData.AttacksPerSecondAdd, roundToInt: false);
+				// The gain is base * (mod + add) - base, shown
+				// to three decimals; base 1, mod 1.5, add 0 gives "+0.500".
+				m_aps.text = StatText(m_affectedUnitData.AttacksPerSecond, m_runeData.AttacksPerSecondMod, m_runeData.AttacksPerSecondAdd, roundToInt: false);
 			}
 			else
 			{
@@ -264,7 +264,7 @@ public class UIPvPRewardsPopUpBehaviour : UIPopUpWindowBehaviour
 		}
 		if (m_critical != null)
 		{
-			if (m_runeData.CriticalValueMul != 1f || m_runeData.CriticalValueAdd != 0f)
+			if (m_runeData.CriticalValueMul != 1f || m_runeData.CriticalValueAdd != 0f || m_runeData.CriticalChanceMul != 1f || m_runeData.CriticalChanceAdd != 0f)
 			{
 				m_critical.transform.parent.parent.parent.gameObject.SetActive(value: true);
 				float criticalHitValueMul = m_affectedBulletData.CriticalHitValueMul;
