@@ -380,8 +380,8 @@ public class UIRecruitmentUpgradePopUpBehaviour : UIPopUpWindowBehaviour
         int actorLevel = m_actor.PlayerMapBuilding.BuildingLevel;
 
 
-        // Next level data may be null at the top level. The title and SetupStats dereference it
-        // without a check.
+        // Next level data may be null at the top level. The title and SetupStats only use it when
+        // it exists.
         BuildingData nextLevelBuildingData =
             PhoenixGame.BuildingsDataManager.FindDataByID(m_buildingEntityData.GetLevel(actorLevel + 1));
 
@@ -405,7 +405,7 @@ public class UIRecruitmentUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 
         if (m_upgradeTitle != null)
         {
-            if (isEnabled)
+            if (isEnabled && nextLevelBuildingData != null)
             {
                 m_upgradeTitle.text = string.Format(Loc._("Pop_UpgradeTo"), nextLevelBuildingData.Level);
             }
@@ -427,7 +427,8 @@ public class UIRecruitmentUpgradePopUpBehaviour : UIPopUpWindowBehaviour
             GrayoutImages(isEnabled);
         }
 
-        SetupStats(minLevelBuildingData, m_buildingData, nextLevelBuildingData, maxLevelBuildingData);
+        if (nextLevelBuildingData != null)
+            SetupStats(minLevelBuildingData, m_buildingData, nextLevelBuildingData, maxLevelBuildingData);
 
         return true;
     }
