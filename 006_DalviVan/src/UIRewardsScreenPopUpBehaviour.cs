@@ -254,8 +254,11 @@ public class UIRewardsScreenPopUpBehaviour : UIPopUpWindowBehaviour
         realStageIndex = 0;
         for (int i = 0; i < progressItems.Count; i++)
         {
-            for (int j = 0; j < progressItems[i].GetStageCount(); j++)
+            for (int j = 0; j < progressItems[i].Stages.Count; j++)
             {
+                if (progressItems[i].Stages[j] == 0)
+                    continue;
+
                 PvPProgressStageData stageData = PhoenixGame.PvPProgressStageDataManager.FindDataByID(progressItems[i].Stages[j]);
 
                 // Returns the rank index, not a stage index, at the first stage the player has not
@@ -313,8 +316,11 @@ public class UIRewardsScreenPopUpBehaviour : UIPopUpWindowBehaviour
 
         for (int i = 0; i < progressItems.Count; i++)
         {
-            for (int j = 0; j < progressItems[i].GetStageCount(); j++)
+            for (int j = 0; j < progressItems[i].Stages.Count; j++)
             {
+                if (progressItems[i].Stages[j] == 0)
+                    continue;
+
                 PvPProgressStageData stageData = PhoenixGame.PvPProgressStageDataManager.FindDataByID(progressItems[i].Stages[j]);
 
                 if (points <= playerPoints)
@@ -340,7 +346,7 @@ public class UIRewardsScreenPopUpBehaviour : UIPopUpWindowBehaviour
         if(points > 0)
         {
             currentRank = progressItems[currentRankIndex];
-            return (float)(playerPoints - pointsAtCurrentRank) / (float)(currentRank.GetTotalPoints());
+            return 1f;
         }
 
         // Reached only when no stage added any points, for example an empty or all-zero table; it
@@ -558,7 +564,7 @@ public class UIRewardsScreenPopUpBehaviour : UIPopUpWindowBehaviour
             {
                 // Indexes m_stageCache by child position, which matches only when every stage
                 // child was created by CreateStage with a cache parent set.
-                if (m_stageCache[i] != null)
+                if (i < m_stageCache.Count && m_stageCache[i] != null)
                 {
                     m_stageCache[i].SetParent(stage, false);
                     m_stageCache[i] = null;
