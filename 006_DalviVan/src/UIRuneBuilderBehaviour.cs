@@ -262,12 +262,13 @@ public class UIRuneBuilderBehaviour : MonoBehaviour
     {
         // Polls once per frame. If m_runeBuild is null, this loop never exits and m_onActivated is
         // never cleared.
+        UpdateWhenActivatedDelegate started = m_onActivated;
         for (;;) {
             if (m_partsLoading == 0 && m_runeBuild != null) {
                 m_runeBuild.SetActive(true);
                 m_rebuilding = false;
                 // Clearing the delegate stops Update from triggering the same build again.
-                m_onActivated = null;
+                if (m_onActivated == started) m_onActivated = null;
                 break;
             }
             yield return new WaitForEndOfFrame();
