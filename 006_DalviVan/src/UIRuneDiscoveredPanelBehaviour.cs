@@ -213,7 +213,7 @@ public class UIRuneDiscoveredPanelBehaviour : MonoBehaviour
 
 
         if(m_healthObject != null && m_healthValue != null) {
-            if (m_runeData.HpMod != 0 || m_runeData.HpAdd != 0) {
+            if (m_runeData.HpMod != 1 || m_runeData.HpAdd != 0) {
                 m_healthObject.SetActive(true);
                 m_healthValue.text = StatText(m_affectedUnitData.Health, m_runeData.HpMod, m_runeData.HpAdd, true);
             } else {
@@ -222,7 +222,7 @@ public class UIRuneDiscoveredPanelBehaviour : MonoBehaviour
         }
 
         if (m_damageObject != null && m_damageValue != null) {
-            if (m_runeData.DamageMod != 0 || m_runeData.DamageAdd != 0) {
+            if (m_runeData.DamageMod != 1 || m_runeData.DamageAdd != 0) {
                 m_damageObject.SetActive(true);
                 m_damageValue.text = StatText(m_affectedBulletData.Damage, m_runeData.DamageMod, m_runeData.DamageAdd, true);
             } else {
@@ -232,7 +232,7 @@ public class UIRuneDiscoveredPanelBehaviour : MonoBehaviour
 
         if (m_attackPerSecondObject != null && m_attackPerSecondValue != null) {
             // Attacks per second and the critical and evasion stats use a multiplier whose neutral
-            // value is 1. Health, damage and armour are checked against 0 instead.
+            // value is 1. Health, damage and armour use the same neutral values.
             if (m_runeData.AttacksPerSecondMod != 1 || m_runeData.AttacksPerSecondAdd != 0) {
                 m_attackPerSecondObject.SetActive(true);
                 m_attackPerSecondValue.text = StatText(m_affectedUnitData.AttacksPerSecond, m_runeData.AttacksPerSecondMod, m_runeData.AttacksPerSecondAdd, false);
@@ -242,7 +242,7 @@ public class UIRuneDiscoveredPanelBehaviour : MonoBehaviour
         }
 
         if (m_armorObject != null && m_armorValue != null) {
-            if (m_runeData.ArmorMod != 0 || m_runeData.ArmorAdd != 0) {
+            if (m_runeData.ArmorMod != 1 || m_runeData.ArmorAdd != 0) {
                 m_armorObject.SetActive(true);
                 m_armorValue.text = StatText(m_affectedUnitData.Armor, m_runeData.ArmorMod, m_runeData.ArmorAdd, true);
             } else {
@@ -251,9 +251,8 @@ public class UIRuneDiscoveredPanelBehaviour : MonoBehaviour
         }
 
         if (m_criticalObject != null && m_criticalMultiplicatorObject != null && m_criticalMultiplicatorValue != null && m_criticalValue != null) {
-            // Visibility depends only on the critical damage factors. A change to critical chance
-            // alone is not shown.
-            if (m_runeData.CriticalValueMul != 1 || m_runeData.CriticalValueAdd != 0) {
+            // Visibility depends on the critical damage and chance factors.
+            if (m_runeData.CriticalValueMul != 1 || m_runeData.CriticalValueAdd != 0 || m_runeData.CriticalChanceMul != 1 || m_runeData.CriticalChanceAdd != 0) {
                 m_criticalObject.SetActive(true);
                 m_criticalMultiplicatorObject.SetActive(true);
 
@@ -308,8 +307,9 @@ public class UIRuneDiscoveredPanelBehaviour : MonoBehaviour
     IEnumerator SetupIconCoroutine(AssetPath assetPath, Transform iconContainer)
     {
         PhoenixGameFramworkBehavior fwb = GameFrameworkBehavior<PhoenixGame>.Instance as PhoenixGameFramworkBehavior;
-        // The result is discarded, so the loaded icon is never tracked or destroyed. Opening the
-        // panel again adds another icon instance to the container.
+        // Icons loaded by earlier openings are removed from the container before the new one loads.
+        foreach (Transform child in iconContainer)
+            Destroy(child.gameObject);
         yield return StartCoroutine(fwb.CreatePrefabCoroutine(assetPath, iconContainer, null));
     }
 }
