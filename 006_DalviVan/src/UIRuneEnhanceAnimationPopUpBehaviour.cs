@@ -174,7 +174,7 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
         // e.g. Xp 450 with gain 120 means the bar starts at 330 and the base tier is looked up for
         // 330.
         m_baseRuneData = PhoenixGame.RuneManager.FindDataByID(m_runeEntity.Tiers[m_runeEntity.GetTierForXp(m_rune.Xp - result, PhoenixGame.RuneManager)]);
-        m_lerpedRuneData = m_runeEntity.GetLerpedRuneData(m_rune.Xp - result, PhoenixGame.RuneManager);
+        m_lerpedRuneData = m_runeEntity.GetLerpedRuneData(m_rune.Xp, PhoenixGame.RuneManager);
         m_oldXp = m_rune.Xp - result;
         m_newXp = m_rune.Xp;
         if (m_enhancedRune != null)
@@ -408,7 +408,8 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
         {
             m_upgradeEvadeSlider.transform.parent.gameObject.SetActive(value: false);
         }
-        if (m_lerpedRuneData.CriticalValueMul != 1f || m_lerpedRuneData.CriticalValueAdd != 0f || m_maxRuneData.CriticalValueMul != 1f || m_maxRuneData.CriticalValueAdd != 0f)
+        if (m_lerpedRuneData.CriticalValueMul != 1f || m_lerpedRuneData.CriticalValueAdd != 0f || m_maxRuneData.CriticalValueMul != 1f || m_maxRuneData.CriticalValueAdd != 0f ||
+            m_lerpedRuneData.CriticalChanceMul != 1f || m_lerpedRuneData.CriticalChanceAdd != 0f || m_maxRuneData.CriticalChanceMul != 1f || m_maxRuneData.CriticalChanceAdd != 0f)
         {
             m_upgradeCriticalSlider.transform.parent.gameObject.SetActive(value: true);
             // num22 is the max multiplier, num23 the base tier's and num24 the current one; num27
