@@ -298,7 +298,11 @@ public class UIRuneIconBehaviour : MonoBehaviour
                 if (unitData != null && unitData.MainIconPath != null)
                 {
                     // Loads asynchronously, so the unit image appears after this method returns,
-                    // parented under the unit icon.
+                    // parented under the unit icon. Images from earlier refreshes are removed first.
+                    foreach (Transform child in m_unitIcon.transform)
+                    {
+                        Destroy(child.gameObject);
+                    }
                     StartCoroutine(SetupIconCoroutine(unitData.MainIconPath, m_unitIcon.transform));
                 }
 
