@@ -286,7 +286,8 @@ public class UIRuneInfoPopUpBehaviour : UIPopUpWindowBehaviour
 
 	bool EvadeOrCriticalAffected(RuneData maxRuneData)
 	{
-		return maxRuneData.CriticalValueMul != 1 || maxRuneData.CriticalValueAdd != 0 || maxRuneData.EvadeChanceMul != 1 || maxRuneData.EvadeChanceAdd != 0;
+		return maxRuneData.CriticalValueMul != 1 || maxRuneData.CriticalValueAdd != 0 || maxRuneData.CriticalChanceMul != 1 || maxRuneData.CriticalChanceAdd != 0 ||
+			maxRuneData.EvadeChanceMul != 1 || maxRuneData.EvadeChanceAdd != 0 || maxRuneData.EvadeDamageFactorMul != 1 || maxRuneData.EvadeDamageFactorAdd != 0;
 	}
 
 	void SetupBaseStatBars(RuneEntityData red, RuneData maxRuneData)
