@@ -241,7 +241,9 @@ public class UISettingsPopUpBehaviour : UIPopUpWindowBehaviour {
 		// Apple to icon 1. With an unknown platform the index is -1.
 		int index = (int)PlatformConnector.Platform - 1; // skip unknown
 
-        m_platformIcons[index].material = PlatformConnector.Connected ? null : m_grayoutMaterial;
+        if (index >= 0) {
+            m_platformIcons[index].material = PlatformConnector.Connected ? null : m_grayoutMaterial;
+        }
 
 		m_connectedMark.SetActive(PlatformConnector.Connected);
 
