@@ -175,6 +175,11 @@ public class UIShopItemListBehaviour : MonoBehaviour
             ShopListItem item = m_items[i];
             // ShopListItem is a struct, so the modified copy must be written back into the list.
             item.gameObject = CreateItem(m_items[i].shopData, transform, m_shopItemPrefab);
+            if (item.gameObject == null)
+            {
+                m_items.RemoveAt(i--);
+                continue;
+            }
             m_items[i] = item;
         }
 
@@ -183,7 +188,7 @@ public class UIShopItemListBehaviour : MonoBehaviour
 
     /// <summary>
     /// Waits one frame so the new items are set up before icons load. Assumes every item has a
-    /// UIShopItemBehaviour; a null gameObject from CreateItem would throw here.
+    /// UIShopItemBehaviour; entries CreateItem could not build were removed from the list beforehand.
     /// </summary>
     private IEnumerator LoadIcons()
     {
@@ -221,8 +226,8 @@ public class UIShopItemListBehaviour : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns null when the building data is missing, leaving the already instantiated object in
-    /// the hierarchy. When the level 0 shop data is missing, it returns the object uninitialised.
+    /// Returns null when the building data is missing, destroying the already instantiated object.
+    /// When the level 0 shop data is missing, it returns the object uninitialised.
     /// </summary>
     public static GameObject CreateItem(ShopData data, Transform parent, GameObject shopItemPrefab)
     {
@@ -238,6 +243,7 @@ public class UIShopItemListBehaviour : MonoBehaviour
                 if (bd == null)
                 {
                     PhoenixLog.Log("Error: Building Entity data not found!");
+                    GameObject.Destroy(go);
                     return null;
                 }
                 // Shop visuals always come from the building's first level.
