@@ -49,10 +49,19 @@ public class UIShopItemsPanelBehaviour : MonoBehaviour
     /// <summary>
     /// Collects categories in first-seen data order, skipping Cat_Internal. Category i uses prefab
     /// i and button i, so both lists need at least as many entries as there are categories. Calling
-    /// this again appends duplicate lists, because nothing here clears the collections.
+    /// this again destroys the previous lists and clears the collections before rebuilding.
     /// </summary>
     void Initialize()
     {
+        foreach (GameObject oldList in m_itemLists)
+        {
+            Destroy(oldList);
+        }
+        m_itemLists.Clear();
+        m_allCategories.Clear();
+        m_itemsCreated.Clear();
+        m_lastUpdatedList = -1;
+
         for (int i = 0; i < PhoenixGame.ShopDataManager.ItemsCount; i++)
         {
             ShopData data = PhoenixGame.ShopDataManager.GetDataByIndex(i);
