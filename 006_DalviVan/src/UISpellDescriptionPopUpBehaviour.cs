@@ -168,6 +168,9 @@ public class UISpellDescriptionPopUpBehaviour : UIPopUpWindowBehaviour
             return false;
         }
 
+        m_spellEntity = null;
+        m_spellData = null;
+
         // Scans every spell entity for the one at the requested menu cell; the first match wins
         // and ends the loop.
         for (int i = 0; i < PhoenixGame.SpellEntityManager.ItemsCount; i++)
@@ -187,6 +190,12 @@ public class UISpellDescriptionPopUpBehaviour : UIPopUpWindowBehaviour
                 }
                 break;
             }
+        }
+
+        if (m_spellData == null || m_spellEntity == null)
+        {
+            m_spellEntityData = null;
+            return false;
         }
 
         return FillValues();
