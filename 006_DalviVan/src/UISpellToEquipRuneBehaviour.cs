@@ -136,7 +136,7 @@ public class UISpellToEquipRuneBehaviour : UIPopUpWindowBehaviour
             }
 
             int tabIndex = (int)spellEntityData.SpellCategory;
-            if (tabIndex < 0 || tabIndex > 3)
+            if (tabIndex < 0 || tabIndex > 2)
             {
                 tabIndex = 0;
             }
