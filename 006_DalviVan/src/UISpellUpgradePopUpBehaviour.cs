@@ -140,9 +140,9 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 		base.Initialize(popUpManager, popUpInitParams, popupName);
 
 		PhoenixGame game = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance as PhoenixGame;
-		// Continues when exactly one object is selected or when at least two init parameters were
-		// passed; the parameters are indexed below either way.
-		if (game.Selection.Count != 1 && popUpInitParams.Length < 2)
+		// Continues only when at least two init parameters were passed, since both are indexed
+		// below.
+		if (popUpInitParams.Length < 2)
 		{
 			return false;
 		}
@@ -361,8 +361,9 @@ public class UISpellUpgradePopUpBehaviour : UIPopUpWindowBehaviour
 			// parameters with nothing selected, the selection must still hold the building.
 			var magicSchoolBuilding = game.Selection[0];
 			m_upgradeButton.interactable = !buildingIsBusy;
-			// A listener is added on every refill and never removed, so each rune switch adds one
-			// more upgrade handler to this button.
+			// Listeners are cleared before one is added, so refills leave a single upgrade handler
+			// on this button.
+			m_upgradeButton.onClick.RemoveAllListeners();
 			m_upgradeButton.onClick.AddListener(() =>
 			{
 				// Queues the upgrade on the building and then closes the popup, in that order.
