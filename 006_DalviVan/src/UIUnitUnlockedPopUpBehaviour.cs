@@ -219,8 +219,11 @@ public class UIUnitUnlockedPopUpBehaviour : UIPopUpWindowBehaviour
                 UIBehaviour.UpdateFieldValues(m_unitSquadCost, true, m_unitData.RecruitmentPrice, nextUnitData.RecruitmentPrice, false, false, false, true, true, true);
                 UIBehaviour.SetupUpgradeBar(m_upgradeSquadCostSlider, 0.0f, m_unitData.RecruitmentPrice, nextUnitData.RecruitmentPrice, maxUnitData.RecruitmentPrice);
             }
-			// This call sits outside the condition above, so the squad-cost bar is always hidden.
+            else
+            {
+			// The squad-cost bar is hidden only when its property is not displayable.
 			TurnOffSlider(m_upgradeSquadCostSlider);
+            }
         }
 
         // Existing values.
