@@ -189,8 +189,8 @@ public class UIUpgradePopUpBehaviour : UIPopUpWindowBehaviour
         }
         int buildingLevel = m_actor.PlayerMapBuilding.BuildingLevel;
         // Next level's data; GetLevel(buildingLevel + 1) treats BuildingLevel as a zero-based
-        // index into the entity's level list. At max level this can be null, and the later uses of
-        // buildingData.Level and newData fields assume it is not.
+        // index into the entity's level list. At max level this can be null, in which case
+        // FillValues returns false before buildingData.Level and newData fields are read.
         BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(m_buildingEntityData.GetLevel(buildingLevel + 1));
         if ((Object)m_buildingIconPosition != (Object)null && m_buildingData.Icon3DPrefabPath != null)
         {
@@ -203,6 +203,11 @@ public class UIUpgradePopUpBehaviour : UIPopUpWindowBehaviour
         {
             StartCoroutine(Create3DIcon(m_buildingIconPosition2, buildingData.Icon3DPrefabPath));
             m_level2.text = string.Format(Loc._("UI_Level"), buildingData.Level);
+        }
+        if (buildingData == null)
+        {
+            PhoenixLog.Log("Error: Building data for next level not found!");
+            return false;
         }
         BuildingData lastValidLevelData = GetLastValidLevelData(m_buildingEntityData);
         if (lastValidLevelData == null)
