@@ -574,9 +574,9 @@ public class UIUpgradeUnitPopUpBehaviour : UIPopUpWindowBehaviour
 		else // Normal
 		{
 			int nextLevel = m_unitEntityData.GetLevel(level + 1);
-			// The max layout is used two levels before MaxLevel, or when GetLevel returns 114 or
-			// -1 for the next level. For example, MaxLevel 10 switches at level 8.
-			if (level >= m_unitEntityData.MaxLevel - 2 ||
+			// The max layout is used one level before MaxLevel, or when GetLevel returns 114 or
+			// -1 for the next level. For example, MaxLevel 10 switches at level 9.
+			if (level >= m_unitEntityData.MaxLevel - 1 ||
 				nextLevel == 114 ||
 				nextLevel == -1)
 			{
