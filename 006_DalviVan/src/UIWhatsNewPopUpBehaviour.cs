@@ -100,11 +100,12 @@ public class UIWhatsNewPopUpBehaviour : UIPopUpWindowBehaviour
 			else if (prefabWWW.assetBundle != null)
 			{
 				Debug.Log(prefabWWW.assetBundle);
-				// The cast runs before the null check, so a missing asset fails at Instantiate
-				// rather than reaching the error log.
-				GameObject loadedAsset = (GameObject)Instantiate(prefabWWW.assetBundle.LoadAsset<GameObject>(assetName));
+				// The asset is checked for null before Instantiate, so a missing asset reaches the
+				// error log.
+				GameObject loadedAsset = prefabWWW.assetBundle.LoadAsset<GameObject>(assetName);
 				if (loadedAsset != null)
 				{
+					loadedAsset = (GameObject)Instantiate(loadedAsset);
 					m_loadingObject.SetActive(false);
 					// false keeps the prefab's local layout instead of its world position.
 					loadedAsset.transform.SetParent(m_newsPrefabRoot, false);
