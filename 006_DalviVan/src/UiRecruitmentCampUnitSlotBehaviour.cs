@@ -106,6 +106,10 @@ public class UIRecruitmentCampUnitSlotBehaviour : MonoBehaviour {
 
 		// The icon loads asynchronously. Its material is chosen only after the prefab is placed,
 		// according to whether the unit is unlocked.
+		for (int i = m_iconSpot.childCount - 1; i >= 0; i--)
+		{
+			Destroy(m_iconSpot.GetChild(i).gameObject);
+		}
 		StartCoroutine( LoadIcon(m_currentUnitData.MainIconPath, m_iconSpot) );
 	}
 
@@ -126,14 +130,14 @@ public class UIRecruitmentCampUnitSlotBehaviour : MonoBehaviour {
 
 		yield return StartCoroutine( framework.CreatePrefabCoroutine( path, spot, asyncPrefabLoadResult ) );
 
-		// The icon is taken from the first child of the spot. If loading added nothing, the slot
+		// The icon is taken from the last child of the spot. If loading added nothing, the slot
 		// shows no icon.
 		if( spot.childCount == 0 ) {
 			// couldn't load prefab
 			yield break;
 		}
 
-        Transform icon = spot.GetChild(0);
+        Transform icon = spot.GetChild(spot.childCount - 1);
         if (m_isUnlocked)
         {
             icon.GetComponent<Image>().material = null;
@@ -424,6 +428,17 @@ public class UIRecruitmentCampUnitSlotBehaviour : MonoBehaviour {
             if (m_recruitButton != null)
             {
                 m_recruitButton.interactable = false;
+            }
+        }
+        else
+        {
+            for (int i = 0; i < m_imagesToGrayForLocked.Length; i++)
+            {
+				m_imagesToGrayForLocked[i].material = null;
+            }
+            for (int i = 0; i < m_textsToGrayForLocked.Length; i++)
+            {
+			    m_textsToGrayForLocked[i].color = Color.white;
             }
         }
     }
