@@ -158,7 +158,7 @@ public class WallActorComponent : MonoBehaviour
                 if (i == segment)
                 {
                     m_segmentObjects[i].element[m_randomIndex].prefab.gameObject.SetActive(true);
-                    m_segmentObjects[i].element[m_randomIndex].prefab.transform.localRotation = Quaternion.Euler(new Vector3(m_segmentObjects[segment].element[m_randomIndex].prefab.transform.localRotation.x, rotation, m_segmentObjects[segment].element[m_randomIndex].prefab.transform.localRotation.z));
+                    m_segmentObjects[i].element[m_randomIndex].prefab.transform.localRotation = Quaternion.Euler(new Vector3(m_segmentObjects[segment].element[m_randomIndex].prefab.transform.localEulerAngles.x, rotation, m_segmentObjects[segment].element[m_randomIndex].prefab.transform.localEulerAngles.z));
                 }
                 else if (m_segmentObjects[i].element[m_randomIndex].prefab != null)
                 {

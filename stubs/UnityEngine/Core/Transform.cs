@@ -110,6 +110,8 @@ namespace UnityEngine
             set { m_LocalRotation = value; }
         }
 
+        public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } }
+
         public Vector3 localScale
         {
             get { return m_LocalScale; }
