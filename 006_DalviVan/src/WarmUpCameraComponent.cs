@@ -49,6 +49,8 @@ public class WarmUpCameraComponent : MonoBehaviour
             }
             else 
             {
+                m_cameraBehaviour.m_zoomOut = m_gameCameraZoom;
+                transform.position = m_gameCameraPosition;
                 m_cameraTransitionFinished = true;
             }
         }
