@@ -682,9 +682,9 @@ namespace ZenbeRio
 		
 		private void SendAuth_Plain()
 		{
-			// SASL PLAIN payload: authzid, authcid and password, separated by NUL. With host "h",
-			// user "u" and password "p", this is "h\0u\0p", which encodes to "aAB1AHA=".
-			string credentials = string.Format("{0}\0{1}\0{2}", m_configuration.VirtualHost, m_configuration.UserName, m_configuration.Password);
+			// SASL PLAIN payload: authzid, authcid and password, separated by NUL. The authzid is
+			// left empty. With user "u" and password "p", this is "\0u\0p", which encodes to "AHUAcA==".
+			string credentials = string.Format("\0{0}\0{1}", m_configuration.UserName, m_configuration.Password);
 			string credentialsEncoded = Convert.ToBase64String(Encoding.UTF8.GetBytes(credentials));
 			
 			string xmppAuthPlain = "<auth xmlns='urn:ietf:params:xml:ns:xmpp-sasl' mechanism='PLAIN'>" + credentialsEncoded + "</auth>";
@@ -740,7 +740,7 @@ namespace ZenbeRio
 													m_jid,
 													m_xmppStream.Id,
 													roomTo,
-													roomPassword);
+													System.Security.SecurityElement.Escape(roomPassword));
 			}
 			
 			SendString(enterRoomString);
