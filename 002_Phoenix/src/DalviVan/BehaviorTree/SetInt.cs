@@ -1,8 +1,8 @@
 namespace DalviVan.BehaviorTree
 {
     /// <summary>
-    /// Increment and decrement cast the stored value to int, so a variable holding a float makes
-    /// the cast throw.
+    /// Increment and decrement convert the stored value to int, so a number loaded from JSON or
+    /// BSON (boxed as long or double) is counted too.
     /// </summary>
     public class SetInt : BehaviorNode
     {
@@ -36,11 +36,11 @@ namespace DalviVan.BehaviorTree
             }
             else if(Operation == Op.IncrementValue)
             {
-                BehaviorTree.LocalVariables[VariableName] = ((int)BehaviorTree.LocalVariables[VariableName]) + 1;
+                BehaviorTree.LocalVariables[VariableName] = System.Convert.ToInt32(BehaviorTree.LocalVariables[VariableName]) + 1;
             }
             else
             {
-                BehaviorTree.LocalVariables[VariableName] = ((int)BehaviorTree.LocalVariables[VariableName]) - 1;
+                BehaviorTree.LocalVariables[VariableName] = System.Convert.ToInt32(BehaviorTree.LocalVariables[VariableName]) - 1;
             }
             return BehaviorStatus.Success;
         }
