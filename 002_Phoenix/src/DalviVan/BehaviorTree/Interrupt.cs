@@ -27,13 +27,21 @@ namespace DalviVan.BehaviorTree
 			{
 				return m_interruptEventName;
 			}
-			// Changing the name after initialization does not move the existing registration, and
-			// unregistering then uses the new hash.
+			// Renaming moves the registration to the new hash, so the old event no longer reaches
+			// this node.
 			set
 			{
+				if (base.BehaviorTree != null)
+				{
+					base.BehaviorTree.UnRegisterFromEvent(m_interruptEventFullNameHashCode, OnInterruptEvent);
+				}
 				m_interruptEventName = value;
 				m_interruptEventFullName = "__Interrupt_" + value;
 				m_interruptEventFullNameHashCode = m_interruptEventFullName.GetHashCode();
+				if (base.BehaviorTree != null)
+				{
+					base.BehaviorTree.RegisterToEvent(m_interruptEventFullNameHashCode, OnInterruptEvent);
+				}
 			}
 		}
 
