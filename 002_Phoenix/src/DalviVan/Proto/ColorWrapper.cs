@@ -99,8 +99,10 @@ namespace DalviVan.Proto {
 		}
 		public new bool Remove(ColorWrapper item)
 		{
-			base.Remove(item);
-			return m_internalList.Remove(item.ToOrigin());
+			int index = m_internalList.IndexOf(item.ToOrigin());
+			if (index < 0) return false;
+			RemoveAt(index);
+			return true;
 		}
 		public new int RemoveAll(Predicate<ColorWrapper> match)
 		{
