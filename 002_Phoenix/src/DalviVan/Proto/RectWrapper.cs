@@ -95,8 +95,10 @@ namespace DalviVan.Proto {
 		}
 		public new bool Remove(RectWrapper item)
 		{
-			base.Remove(item);
-			return m_internalList.Remove(item.ToOrigin());
+			int index = m_internalList.IndexOf(item.ToOrigin());
+			if (index < 0) return false;
+			RemoveAt(index);
+			return true;
 		}
 		public new int RemoveAll(Predicate<RectWrapper> match)
 		{
