@@ -88,8 +88,10 @@ namespace DalviVan.Proto {
 		}
 		public new bool Remove(Vector2int32Wrapper item)
 		{
-			base.Remove(item);
-			return m_internalList.Remove(item.ToOrigin());
+			int index = m_internalList.IndexOf(item.ToOrigin());
+			if (index < 0) return false;
+			RemoveAt(index);
+			return true;
 		}
 		public new int RemoveAll(Predicate<Vector2int32Wrapper> match)
 		{
