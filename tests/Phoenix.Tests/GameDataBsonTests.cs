@@ -37,6 +37,25 @@ namespace Phoenix.Tests
             Assert.Same(config, manager.FindDataByName("Default"));
         }
 
+        // Behaviour trees are loaded as BSON too (BehaviorTree.LoadFromAssets): their numbers come back as long and double.
+        [Fact]
+        public void TreeVariablesReadBackFromBsonAsIntAndFloat()
+        {
+            byte[] bson;
+            using (MemoryStream stream = new MemoryStream())
+            {
+                using (BsonWriter writer = new BsonWriter(stream))
+                {
+                    new JsonSerializer().Serialize(writer, new { LocalVariables = new { count = 3, speed = 2.5 } });
+                }
+                bson = stream.ToArray();
+            }
+
+            DalviVan.BehaviorTree.BehaviorTree tree = DalviVan.BehaviorTree.BehaviorTree.LoadFromBytes(null, bson);
+            Assert.Equal(3, tree.GetLocalVariableAsInt("count", 0));
+            Assert.Equal(2.5f, tree.GetLocalVariableAsFloat("speed", 0f));
+        }
+
         [Fact]
         public void EmptyBsonIsRefused()
         {
