@@ -340,6 +340,18 @@ namespace Phoenix.Tests
         }
 
         [Fact]
+        public void PlayingFriendsPagesLeaveOutGiftedFriendsAndRepeatNone()
+        {
+            // The invite pop-up's pages of playing friends (UISocialSendInvitePopUpBehaviour): friends 1 and 2 were gifted.
+            FriendsManager friends = new FriendsManager { GiftedFriends = new List<ulong> { 1, 2 } };
+            for (int id = 1; id <= 6; id++)
+                friends.AddFriend(id.ToString(), "Friend " + id, "", true);
+
+            Assert.Equal(new[] { "3", "4" }, friends.GetFriendsPage(true, 0, 2).ConvertAll(f => f.ID));
+            Assert.Equal(new[] { "5", "6" }, friends.GetFriendsPage(true, 1, 2).ConvertAll(f => f.ID));
+        }
+
+        [Fact]
         public void NewsDataLoadsFromLoopback()
         {
             Assert.True(GameFixture.RunUntil(() => PhoenixGame.NewsDataManager.FindDataByID(4000) != null, 5));
