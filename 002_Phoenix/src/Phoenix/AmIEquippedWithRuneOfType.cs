@@ -46,6 +46,10 @@ namespace Phoenix
 
                     UnlockEntity unlockEntity = game.FindUnitUnlockEntityByUnitDataID(pa.Player, pa.ObjectData.ID);
                     Rune rune = pa.Player.GetRuneByInventoryId(unlockEntity.Rune);
+                    if (rune == null)
+                    {
+                        return BehaviorStatus.Failure;
+                    }
                     data.m_runeEntity = PhoenixGame.RuneEntityManager.FindDataByID(rune.DatabaseID);
                     data.m_level = data.m_runeEntity.UnitLevel;
                 }
