@@ -345,6 +345,11 @@ namespace Phoenix.Tests
             TimePasses(60);
             GameFixture.Run("g_collectResources 3");
             Assert.Equal(1500, Bank.SoftCurrency1);
+            // A bank the server set above the limit takes nothing more either and keeps what it holds.
+            SetBank(1600, 850, 97);
+            TimePasses(60);
+            GameFixture.Run("g_collectResources 3");
+            Assert.Equal(1600, Bank.SoftCurrency1);
             Assert.Contains("Error: Building not in production mode!", Log);
             Assert.Contains("Error: Resources reached max capacity!", Log);
         }
