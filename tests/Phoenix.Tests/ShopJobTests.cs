@@ -432,6 +432,12 @@ namespace Phoenix.Tests
             Assert.Equal(10, Balance(CurrencyType.Soft3));
             Assert.Equal(1000, Balance(CurrencyType.Soft2));
 
+            // A boost whose elixir is missing (20 dust buy 40 xp, 160 elixir for flame) gives the dust back.
+            SetBalance(1000, 10, 100, 100);
+            Assert.Contains("Cannot charge player 160 elixir.", LogOf("g_runeBoost " + rune + " 20"));
+            Assert.Equal(100, Balance(CurrencyType.Soft3));
+            Assert.Equal(0, added.Xp);
+
             // A spell takes the rune through its unlock.
             GameFixture.Run("g_runeEquip spell 1 " + rune);
             Assert.Equal(rune, Player.GetSpellEntityByDatabaseID(1).Rune);
