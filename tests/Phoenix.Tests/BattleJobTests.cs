@@ -248,6 +248,7 @@ namespace Phoenix.Tests
             int won = Game.Player.PvPManager.PvPWon;
             StartAttack();
             ulong battleId = Game.BattleManager.BattleId;
+            uint attackerId = Game.Player.ServerID, defenderId = Game.EnemyPlayer.ServerID;
             Assert.True(Cmd("g_useUnitSlotAt 0 36 30"));
             List<PhoenixActor> soldiers = DeployedSoldiers();
             float health = soldiers[0].GetObjectData<LivingObjectData>().Health;
@@ -265,6 +266,9 @@ namespace Phoenix.Tests
             Assert.True(Cmd("g_playReplayFromFile " + file));
             Assert.True(GameFixture.RunUntil(() => Game.GlobalGameState == PhoenixGame.GameState.ReplayMode && Game.BattleManager != battle
                 && Game.BattleManager.BattleState == BattleManager.State.WarmUp, 10));
+            // Watched as its attacker, the replay gives each side the id it had in the battle.
+            Assert.Equal(attackerId, Game.Player.ServerID);
+            Assert.Equal(defenderId, Game.EnemyPlayer.ServerID);
             Assert.True(Cmd("g_warmUpFinish"));
             soldiers = DeployedSoldiers();
             Assert.True(GameFixture.RunUntil(() => AllHaveHealth(soldiers, health + 30), 10));
