@@ -354,6 +354,43 @@ namespace Phoenix.Tests
             Assert.Contains("Opening chest failed: cooldown time hasn't passed!", log);
         }
 
+        // The rune shop's time chest panel, as its prefab holds it: the regular chest while counting, the ready one after.
+        [Fact]
+        public void TimeChestPanelShowsTheReadyChestOnceTheCooldownHasPassed()
+        {
+            Chest timeChest = Player.FindChest(PhoenixGame.CurrentGameData.TimeChest);
+            long stamp = timeChest.Timestamp;
+            GameObject panel = new GameObject("FreeTimeChest");
+            panel.SetActive(false);
+            FreeTimeChestBehaviour behaviour = panel.AddComponent<FreeTimeChestBehaviour>();
+            GameObject timer = new GameObject("Timer"), regular = new GameObject("RegularChest"), ready = new GameObject("ReadyChest"), notifier = new GameObject("Notifier");
+            foreach (GameObject part in new[] { timer, regular, ready, notifier })
+                part.transform.SetParent(panel.transform);
+            ready.SetActive(false);
+            EngineLoop.SetSerializedField(behaviour, "m_timer", timer.AddComponent<UnityEngine.UI.Text>());
+            EngineLoop.SetSerializedField(behaviour, "m_regularChest", regular);
+            EngineLoop.SetSerializedField(behaviour, "m_readyChest", ready);
+            EngineLoop.SetSerializedField(behaviour, "m_notifier", notifier);
+            Action<long> stampChest = time =>
+            {
+                ServerSecurityCheck.IsPlayerDataInitializing = true;
+                timeChest.Timestamp = time;
+                ServerSecurityCheck.IsPlayerDataInitializing = false;
+            };
+            stampChest(RealTime.UnixTimestamp - 3600);   // the time machine's cooldown has passed
+            try
+            {
+                panel.SetActive(true);
+                Assert.True(GameFixture.RunUntil(() => ready.activeSelf, 2));
+                Assert.False(regular.activeSelf);
+            }
+            finally
+            {
+                stampChest(stamp);
+                UnityEngine.Object.Destroy(panel);
+            }
+        }
+
         [Fact]
         public void RuneEquippedOnAUnitChangesItsStatsAsTheDataSaysBoostSpendsDustAndDisenchantGivesDust()
         {
