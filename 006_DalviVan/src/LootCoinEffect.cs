@@ -39,8 +39,8 @@ public class LootCoinEffect : MonoBehaviour
 			if (m_coinTargetTransform != null)
 			{
 				Vector3 targetPosInCanvasSpace = Get2DCam().WorldToScreenPoint(m_coinTargetTransform.position);
-				Vector3 targetInWorldSpace = Vector3.zero;
-				if (RectTransformUtility.ScreenPointToWorldPointInRectangle(m_canvasRect,targetPosInCanvasSpace,Get2DCam(),out targetInWorldSpace))
+				Vector2 targetInWorldSpace = Vector2.zero;
+				if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_canvasRect,targetPosInCanvasSpace,Get2DCam(),out targetInWorldSpace))
 				{
 					return targetInWorldSpace;
 				}
@@ -102,8 +102,8 @@ public class LootCoinEffect : MonoBehaviour
 	Vector2 PositionOfSourceObjInCanvas ()
     {
 		Vector2 sourceObjInCanvasSpace = (Vector2)Camera.main.WorldToScreenPoint (m_sourceWorldPosition);
-		Vector3 worldSpaceOfSpounce;
-		if (RectTransformUtility.ScreenPointToWorldPointInRectangle (m_canvasRect, sourceObjInCanvasSpace, Get2DCam(), out worldSpaceOfSpounce)) {
+		Vector2 worldSpaceOfSpounce;
+		if (RectTransformUtility.ScreenPointToLocalPointInRectangle (m_canvasRect, sourceObjInCanvasSpace, Get2DCam(), out worldSpaceOfSpounce)) {
 			return worldSpaceOfSpounce;
 		}
 		return Vector2.zero;
