@@ -654,7 +654,9 @@ public class UIRuneBoostPopUpBehaviour : UIPopUpWindowBehaviour
             m_upgradeEvasionValueSlider.transform.parent.gameObject.SetActive(false);
         }
         if (m_lerpedRuneData.CriticalValueMul != 1.0f || m_lerpedRuneData.CriticalValueAdd != 0.0f ||
-            m_maxRuneData.CriticalValueMul != 1.0f || m_maxRuneData.CriticalValueAdd != 0)
+            m_maxRuneData.CriticalValueMul != 1.0f || m_maxRuneData.CriticalValueAdd != 0 ||
+            m_lerpedRuneData.CriticalChanceMul != 1.0f || m_lerpedRuneData.CriticalChanceAdd != 0.0f ||
+            m_maxRuneData.CriticalChanceMul != 1.0f || m_maxRuneData.CriticalChanceAdd != 0.0f)
         {
             m_upgradeCriticalChanceSlider.transform.parent.gameObject.SetActive(true);
             m_upgradeCriticalValueSlider.transform.parent.gameObject.SetActive(true);
