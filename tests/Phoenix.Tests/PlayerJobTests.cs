@@ -218,6 +218,7 @@ namespace Phoenix.Tests
             Assert.True(GameFixture.RunUntil(() => game.GlobalGameState == PhoenixGame.GameState.EditMode
                 && !((PhoenixGameFramworkBehavior)GameFrameworkBehavior<PhoenixGame>.Instance).IsMapLoading, 10));
             Assert.True(tutorial.IsTutorial);                                               // waits for the name
+            Assert.True(GameFixture.RunUntil(() => !UIBlackoutBehaviour.Instance.IsBlack, 5));   // the blackout ends clear, not black
             Assert.True(Exec("g_setPlayerName Newbie"));
             Assert.True(GameFixture.RunUntil(() => !tutorial.IsTutorial, 10));
             Assert.Equal("Newbie", game.Player.Name);
