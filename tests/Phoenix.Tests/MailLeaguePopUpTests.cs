@@ -98,6 +98,11 @@ namespace Phoenix.Tests
             string name = "name: " + Game.LeagueManager.CurrentLeagueData.Find(e => e.PlayerId == Game.Player.ServerID).Name;
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains(name), 5));
             GameFixture.Run("g_popPopUp");
+            // Opened again once the season's details say it runs: the timer counts to its end.
+            Assert.True(GameFixture.RunUntil(() => Game.LeagueManager.LeagueStatus == LeagueStatus.Started, 5));
+            GameFixture.Run("g_pushPopUp leaguesView");
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("timerLabel: UI_League_EndsIn"), 5), UiPrefabs.Describe());
+            GameFixture.Run("g_popPopUp");
 
             // The protection shop's first item (ProtectionShop 4000: an hour for 10 gems).
             int gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
