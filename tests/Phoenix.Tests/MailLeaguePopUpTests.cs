@@ -133,6 +133,8 @@ namespace Phoenix.Tests
                 GameFixture.Run("g_pushPopUp rewardsScreen");
                 Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("stagePoints: 35"), 5));
                 Assert.Contains("gemItem: 7", UiPrefabs.Describe());
+                // 35 stars are all of Recruit's, the last rank: its bar is full.
+                Assert.Equal(1f, UiPrefabs.OpenScreens().Last().GetComponentsInChildren<UnityEngine.UI.Image>().First(i => i.gameObject.name == "rankProgress").fillAmount);
                 Assert.Equal("Pressed OnCollect (UIProgressStageItem.OnCollect).", UiPrefabs.Press("OnCollect", 2, new string[0]));
                 Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("amount: 7"), 5));
                 Assert.Equal(gems + 7, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
