@@ -426,6 +426,12 @@ namespace Phoenix.Tests
             Assert.Equal(1000 - 120, Balance(CurrencyType.Soft2));
             Assert.Equal(60, added.Xp);
 
+            // The enhanced rune's pop-up shows the health bonus at the new xp: 60 of 100 xp to tier 2 gives HpMod 1.8,
+            // HpAdd 16, so +96 on the unit's 100 health.
+            GameFixture.Run("g_appendPopUp runeEnhanced " + rune + " 60");
+            Assert.True(GameFixture.RunUntil(() => PhoenixStart.UiPrefabs.Describe().Contains("healthText: 96"), 5), PhoenixStart.UiPrefabs.Describe());
+            GameFixture.Run("g_popAllPopUps");
+
             // 60 more xp reach tier 2 (MinXp 100): HpMod 2, HpAdd 20 at 120 xp.
             GameFixture.Run("g_setMinRuneDust 30");
             GameFixture.Run("g_runeBoost " + rune + " 30");
