@@ -165,6 +165,27 @@ namespace Phoenix.Tests
         }
 
         [Fact]
+        public void ManyRunesDiscoveredShowsOnlyTheStatsTheRuneChanges()
+        {
+            GameFixture.Boot();
+            BackToBase();
+            try
+            {
+                // Swiftness (5002) changes the attack speed, not the health or damage (their mods stay 1, adds 0).
+                GameFixture.Run("g_appendPopUp multiRunesDiscovered 5002");
+                OnTop<UIManyRunesDiscoveredPopUpBehaviour>();
+                string shown = UiPrefabs.Describe();
+                Assert.Contains("attackPerSecondValue: ", shown);
+                Assert.DoesNotContain("healthValue: ", shown);
+                Assert.DoesNotContain("damageValue: ", shown);
+            }
+            finally
+            {
+                BackToBase();
+            }
+        }
+
+        [Fact]
         public void RuneShopChestBoughtWithGemsThenWithAKeyShowsTheServersRuneAndAddsIt()
         {
             GameFixture.Boot();
