@@ -333,12 +333,10 @@ public class UIRuneDiscoveredPopUpBehaviour : UIPopUpWindowBehaviour
 		}
 		if(m_critical != null && m_criticalRoot != null)
 		{
-			if(m_runeData.CriticalValueMul != 1f || m_runeData.CriticalValueAdd != 0f)
+			if(m_runeData.CriticalValueMul != 1f || m_runeData.CriticalValueAdd != 0f || m_runeData.CriticalChanceMul != 1f || m_runeData.CriticalChanceAdd != 0f)
 			{
 				m_criticalRoot.SetActive(true);
-				// Shows the final critical chance and multiplier, not the bonus; visibility
-				// depends only on the multiplier fields, so a rune changing only crit chance hides
-				// this row.
+				// Shows the final critical chance and multiplier, not the bonus.
 				m_criticalMultiplierRoot.SetActive(true);
 
 				float unitCriticalValueMul = m_affectedBulletData.CriticalHitValueMul;
