@@ -98,6 +98,11 @@ namespace Phoenix.Tests
             string name = "name: " + Game.LeagueManager.CurrentLeagueData.Find(e => e.PlayerId == Game.Player.ServerID).Name;
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains(name), 5));
             GameFixture.Run("g_popPopUp");
+            // Opened again once the season's details say it runs: the timer counts to its end.
+            Assert.True(GameFixture.RunUntil(() => Game.LeagueManager.LeagueStatus == LeagueStatus.Started, 5));
+            GameFixture.Run("g_pushPopUp leaguesView");
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("timerLabel: UI_League_EndsIn"), 5), UiPrefabs.Describe());
+            GameFixture.Run("g_popPopUp");
 
             // The protection shop's first item (ProtectionShop 4000: an hour for 10 gems).
             int gems = Game.Player.ResourceManager.GetResource(CurrencyType.Hard1);
@@ -128,6 +133,8 @@ namespace Phoenix.Tests
                 GameFixture.Run("g_pushPopUp rewardsScreen");
                 Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("stagePoints: 35"), 5));
                 Assert.Contains("gemItem: 7", UiPrefabs.Describe());
+                // 35 stars are all of Recruit's, the last rank: its bar is full.
+                Assert.Equal(1f, UiPrefabs.OpenScreens().Last().GetComponentsInChildren<UnityEngine.UI.Image>().First(i => i.gameObject.name == "rankProgress").fillAmount);
                 Assert.Equal("Pressed OnCollect (UIProgressStageItem.OnCollect).", UiPrefabs.Press("OnCollect", 2, new string[0]));
                 Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("amount: 7"), 5));
                 Assert.Equal(gems + 7, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));

@@ -354,6 +354,43 @@ namespace Phoenix.Tests
             Assert.Contains("Opening chest failed: cooldown time hasn't passed!", log);
         }
 
+        // The rune shop's time chest panel, as its prefab holds it: the regular chest while counting, the ready one after.
+        [Fact]
+        public void TimeChestPanelShowsTheReadyChestOnceTheCooldownHasPassed()
+        {
+            Chest timeChest = Player.FindChest(PhoenixGame.CurrentGameData.TimeChest);
+            long stamp = timeChest.Timestamp;
+            GameObject panel = new GameObject("FreeTimeChest");
+            panel.SetActive(false);
+            FreeTimeChestBehaviour behaviour = panel.AddComponent<FreeTimeChestBehaviour>();
+            GameObject timer = new GameObject("Timer"), regular = new GameObject("RegularChest"), ready = new GameObject("ReadyChest"), notifier = new GameObject("Notifier");
+            foreach (GameObject part in new[] { timer, regular, ready, notifier })
+                part.transform.SetParent(panel.transform);
+            ready.SetActive(false);
+            EngineLoop.SetSerializedField(behaviour, "m_timer", timer.AddComponent<UnityEngine.UI.Text>());
+            EngineLoop.SetSerializedField(behaviour, "m_regularChest", regular);
+            EngineLoop.SetSerializedField(behaviour, "m_readyChest", ready);
+            EngineLoop.SetSerializedField(behaviour, "m_notifier", notifier);
+            Action<long> stampChest = time =>
+            {
+                ServerSecurityCheck.IsPlayerDataInitializing = true;
+                timeChest.Timestamp = time;
+                ServerSecurityCheck.IsPlayerDataInitializing = false;
+            };
+            stampChest(RealTime.UnixTimestamp - 3600);   // the time machine's cooldown has passed
+            try
+            {
+                panel.SetActive(true);
+                Assert.True(GameFixture.RunUntil(() => ready.activeSelf, 2));
+                Assert.False(regular.activeSelf);
+            }
+            finally
+            {
+                stampChest(stamp);
+                UnityEngine.Object.Destroy(panel);
+            }
+        }
+
         [Fact]
         public void RuneEquippedOnAUnitChangesItsStatsAsTheDataSaysBoostSpendsDustAndDisenchantGivesDust()
         {
@@ -388,6 +425,12 @@ namespace Phoenix.Tests
             Assert.Equal(20, Balance(CurrencyType.Soft3));
             Assert.Equal(1000 - 120, Balance(CurrencyType.Soft2));
             Assert.Equal(60, added.Xp);
+
+            // The enhanced rune's pop-up shows the health bonus at the new xp: 60 of 100 xp to tier 2 gives HpMod 1.8,
+            // HpAdd 16, so +96 on the unit's 100 health.
+            GameFixture.Run("g_appendPopUp runeEnhanced " + rune + " 60");
+            Assert.True(GameFixture.RunUntil(() => PhoenixStart.UiPrefabs.Describe().Contains("healthText: 96"), 5), PhoenixStart.UiPrefabs.Describe());
+            GameFixture.Run("g_popAllPopUps");
 
             // 60 more xp reach tier 2 (MinXp 100): HpMod 2, HpAdd 20 at 120 xp.
             GameFixture.Run("g_setMinRuneDust 30");
@@ -431,6 +474,12 @@ namespace Phoenix.Tests
             Assert.True(added.New);
             Assert.Equal(10, Balance(CurrencyType.Soft3));
             Assert.Equal(1000, Balance(CurrencyType.Soft2));
+
+            // A boost whose elixir is missing (20 dust buy 40 xp, 160 elixir for flame) gives the dust back.
+            SetBalance(1000, 10, 100, 100);
+            Assert.Contains("Cannot charge player 160 elixir.", LogOf("g_runeBoost " + rune + " 20"));
+            Assert.Equal(100, Balance(CurrencyType.Soft3));
+            Assert.Equal(0, added.Xp);
 
             // A spell takes the rune through its unlock.
             GameFixture.Run("g_runeEquip spell 1 " + rune);
