@@ -9,7 +9,7 @@ namespace Phoenix.Tests
 {
     public class GameDataBsonTests
     {
-        // The game loads Configs.db as BSON (PhoenixGame.2.cs); the table is written here with the same serializer settings.
+        // The game loads Configs.db as BSON (PhoenixGame.DBCreate.cs); the table is written here with the same serializer settings.
         [Fact]
         public void ConfigTableWrittenAsBsonIsReadBackThroughLoadFromBSON()
         {
