@@ -4,7 +4,7 @@ using ProtoBuf;
 public sealed partial class PhoenixSerializer : ProtoBuf.Meta.TypeModel
 {
     /// <summary>
-    /// The Write for EClientPlatform stands in PhoenixSerializer.17.cs; only the decode direction is handled
+    /// The Write for EClientPlatform stands in PhoenixSerializer.CServer_PvPPlayerBlob-EClientPlatform.cs; only the decode direction is handled
     /// here; the accepted numbers run 0 through 5 and anything else is rejected.
     /// </summary>
     private static EClientPlatform Read(EClientPlatform value, ProtoReader reader)
