@@ -6,7 +6,7 @@ using Xunit;
 namespace Phoenix.Tests
 {
     /// <summary>
-    /// The army jobs (issue 10) as the game's buttons send them, on the booted game: recruit and cancel, speed up,
+    /// The army jobs as the game's buttons send them, on the booted game: recruit and cancel, speed up,
     /// the army camp deck, spells in the deck, troop and spell upgrades, bunker waves. The camps, army camp, magic
     /// school and bunker are built once through g_buildBuilding (records 2001-2007 in GameData).
     /// </summary>

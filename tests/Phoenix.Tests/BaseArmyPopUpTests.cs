@@ -7,7 +7,7 @@ using Xunit;
 namespace Phoenix.Tests
 {
     /// <summary>
-    /// The base and army pop-ups (issue 21), pushed from their flows on the booted game and pressed as the start
+    /// The base and army pop-ups, pushed from their flows on the booted game and pressed as the start
     /// program's "press" line does (a reachable screen's button, or the public method its saved call runs). Each test
     /// starts from the new player the server keeps, with no pop-up open, and leaves the game that way.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Phoenix.Tests
 {
     /// <summary>
-    /// The base jobs (issue 9), each through the command lines the game's buttons send, on the game booted against
+    /// The base jobs, each through the command lines the game's buttons send, on the game booted against
     /// the server stand-in. Every test starts from the new player the server keeps (town hall uid 1 at 10,10, a tree
     /// uid 2 at 20,20, 1000 gold, 1000 elixir, 100 gems, one builder) by asking the server for the player again, as
     /// the loading screen does, and leaves the game that way. Data: GameData records 1001-1005 (gold mine, elixir

@@ -10,7 +10,7 @@ using Xunit;
 namespace Phoenix.Tests
 {
     /// <summary>
-    /// The PvP and replay jobs (issue 11) as the game's buttons send them, on the booted game against a second player
+    /// The PvP and replay jobs as the game's buttons send them, on the booted game against a second player
     /// stored on the server stand-in: soldiers (unit entity 1, infantry, from the infantry camp 2001) sent at the
     /// opponent's town hall shoot it down and the battle ends; the battle log's replay of it ends the same; then the
     /// rules the commands check.

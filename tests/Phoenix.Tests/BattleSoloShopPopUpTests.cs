@@ -6,7 +6,7 @@ using Xunit;
 namespace Phoenix.Tests
 {
     /// <summary>
-    /// The battle, solo, shop and rune pop-ups (issue 21) as the start program's "press" line reaches them: each group
+    /// The battle, solo, shop and rune pop-ups as the start program's "press" line reaches them: each group
     /// from the screen that pushes it, through its buttons, on the booted game; each test leaves the base screen with
     /// no pop-up open. Chapter 1 (id 0) is the adventure's first chapter, its chest 5 needs no star (GatchaForChest01).
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Phoenix.Tests
 {
     /// <summary>
-    /// The mail and league pop-ups (issue 22) on the booted game, opened and pressed as the start program's lines do
+    /// The mail and league pop-ups on the booted game, opened and pressed as the start program's lines do
     /// (UiPrefabs.Press on the screens a user reaches), their texts read from its text view (UiPrefabs.Describe).
     /// </summary>
     public class MailLeaguePopUpTests

@@ -4,7 +4,7 @@ using Xunit;
 namespace Phoenix.Tests
 {
     /// <summary>
-    /// The solo jobs (issue 12) as the game's buttons send them, on the booted game: chapter 0 with missions 30 and
+    /// The solo jobs as the game's buttons send them, on the booted game: chapter 0 with missions 30 and
     /// 31 (their maps GameData/PlayersMaps/solo_mission1/2, a town hall each; mission ids are bits of
     /// SoloMode.MissionProgress, so they stay below 256; record 0 is the finished start the first mission hangs on;
     /// mission 30's rune comes from gatcha machine 5001).
