@@ -38,11 +38,11 @@ public class LootCoinEffect : MonoBehaviour
 		{
 			if (m_coinTargetTransform != null)
 			{
-				Vector3 targetPosInCanvasSpace = Get2DCam().WorldToScreenPoint(m_coinTargetTransform.position);
-				Vector2 targetInWorldSpace = Vector2.zero;
-				if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_canvasRect,targetPosInCanvasSpace,Get2DCam(),out targetInWorldSpace))
+				Vector3 targetScreenPoint = Get2DCam().WorldToScreenPoint(m_coinTargetTransform.position);
+				Vector2 targetCanvasPoint = Vector2.zero;
+				if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_canvasRect,targetScreenPoint,Get2DCam(),out targetCanvasPoint))
 				{
-					return targetInWorldSpace;
+					return targetCanvasPoint;
 				}
 			}
 			return Vector2.zero;
@@ -101,10 +101,10 @@ public class LootCoinEffect : MonoBehaviour
 
 	Vector2 PositionOfSourceObjInCanvas ()
     {
-		Vector2 sourceObjInCanvasSpace = (Vector2)Camera.main.WorldToScreenPoint (m_sourceWorldPosition);
-		Vector2 worldSpaceOfSpounce;
-		if (RectTransformUtility.ScreenPointToLocalPointInRectangle (m_canvasRect, sourceObjInCanvasSpace, Get2DCam(), out worldSpaceOfSpounce)) {
-			return worldSpaceOfSpounce;
+		Vector2 sourceScreenPoint = Camera.main.WorldToScreenPoint (m_sourceWorldPosition);
+		Vector2 sourceCanvasPoint;
+		if (RectTransformUtility.ScreenPointToLocalPointInRectangle (m_canvasRect, sourceScreenPoint, Get2DCam(), out sourceCanvasPoint)) {
+			return sourceCanvasPoint;
 		}
 		return Vector2.zero;
     }
@@ -185,7 +185,7 @@ public class LootCoinEffect : MonoBehaviour
 		}
 
 		PhoenixGame gameInstance = DalviVan.GameFramework.Unity.GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-		RectTransform cRect = GetCanvasRect();
+		RectTransform canvasRect = GetCanvasRect();
 
 		for (int i = 0; i < coinCount; i++)
         {
@@ -193,13 +193,13 @@ public class LootCoinEffect : MonoBehaviour
 			{
 				break;
 			}
-			GameObject newRessAnim = GameObject.Instantiate (uiCoinPrefab);
-			if (newRessAnim != null)
+			GameObject newCoin = GameObject.Instantiate (uiCoinPrefab);
+			if (newCoin != null)
 			{
-				LootCoinEffect resAnimEffect = newRessAnim.GetComponent <LootCoinEffect> ();
-				if (resAnimEffect != null)
+				LootCoinEffect coinEffect = newCoin.GetComponent <LootCoinEffect> ();
+				if (coinEffect != null)
 				{
-					resAnimEffect.Initialize (cRect, sourceWorldPosition, coinTravelTime, reverse, targetTag);
+					coinEffect.Initialize (canvasRect, sourceWorldPosition, coinTravelTime, reverse, targetTag);
 				}
 			}
 			yield return new WaitForSeconds (coinInterval);
