@@ -85,10 +85,10 @@ public class ResourceAnimationEffect : MonoBehaviour
 		}
 
 		Vector3 position = (m_objectTracked == null) ? m_actorTracked.LogicPosition : m_objectTracked.transform.position;
-		Vector2 sourceObjInCanvasSpace = (Vector2)Camera.main.WorldToScreenPoint (position);
-		Vector2 worldSpaceOfSpounce;
-		if (RectTransformUtility.ScreenPointToLocalPointInRectangle (m_canvasRect, sourceObjInCanvasSpace, Get2DCam(), out worldSpaceOfSpounce)) {
-			return worldSpaceOfSpounce;
+		Vector2 sourceScreenPoint = Camera.main.WorldToScreenPoint (position);
+		Vector2 sourceCanvasPoint;
+		if (RectTransformUtility.ScreenPointToLocalPointInRectangle (m_canvasRect, sourceScreenPoint, Get2DCam(), out sourceCanvasPoint)) {
+			return sourceCanvasPoint;
 		}
 		return Vector2.zero;
     }
@@ -96,10 +96,10 @@ public class ResourceAnimationEffect : MonoBehaviour
 	Camera Get2DCam()
 	{
 		Camera retVal = null;
-		GameObject cam2DTransform = GameObject.Find("GUICamera");
-		if (cam2DTransform != null)
+		GameObject cam2DObject = GameObject.Find("GUICamera");
+		if (cam2DObject != null)
 		{
-			retVal = cam2DTransform.GetComponent<Camera>();
+			retVal = cam2DObject.GetComponent<Camera>();
 		}
 		return retVal;
 	}
