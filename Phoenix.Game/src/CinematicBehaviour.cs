@@ -7,17 +7,17 @@ public class CinematicBehaviour : MonoBehaviour
 {
     private void SetupShipAnimation()
     {
-        GameObject gameObject = GameObject.Find("Ground");
-        if (gameObject != null)
+        GameObject ground = GameObject.Find("Ground");
+        if (ground != null)
         {
-            gameObject.GetComponent<GroundBehaviour>();
+            ground.GetComponent<GroundBehaviour>();
         }
-        GameObject gameObject2 = GameObject.Find("AttackerRoot");
-        if (gameObject2 == null)
+        GameObject attackerRoot = GameObject.Find("AttackerRoot");
+        if (attackerRoot == null)
         {
             return;
         }
-        gameObject2.transform.position = new Vector3(0f, 0f, 0f);
+        attackerRoot.transform.position = Vector3.zero;
     }
 
     private void Start()
@@ -44,15 +44,15 @@ public class CinematicBehaviour : MonoBehaviour
             // plays.
             if (m_editModeCameraTarget != null && m_cameraFXTransform != null)
             {
-                long num = ArchetypeData.IdToMask(PhoenixGame.ArchetypeDataManager.FindDataByName("TownHall").ID);
-                List<PhoenixActor> list = new List<PhoenixActor>();
-                gameInstance.Scene.GetBuildingsWithArchetype(num, list, true);
-                if (list.Count > 0)
+                long townHallMask = ArchetypeData.IdToMask(PhoenixGame.ArchetypeDataManager.FindDataByName("TownHall").ID);
+                List<PhoenixActor> townHalls = new List<PhoenixActor>();
+                gameInstance.Scene.GetBuildingsWithArchetype(townHallMask, townHalls, true);
+                if (townHalls.Count > 0)
                 {
                     // Offsets the FX transform so the edit-mode camera target lands on the first
                     // town hall found; the offset is the hall's position minus the target's
                     // position.
-                    m_cameraFXTransform.position = -m_editModeCameraTarget.position + list[0].LogicPosition;
+                    m_cameraFXTransform.position = -m_editModeCameraTarget.position + townHalls[0].LogicPosition;
                     // Stored so Update keeps reapplying this offset while no battle manager
                     // exists.
                     m_camFXOffset = m_cameraFXTransform.position;
