@@ -35,31 +35,31 @@ public class UIBattleRuneActivationPanelBehaviour : MonoBehaviour
 
 	private void Update()
 	{
-		List<Item> list = new List<Item>();
-		bool flag = false;
-		for (int num = 0; num < this.m_items.Count; num++)
+		List<Item> expiredItems = new List<Item>();
+		bool stackBusy = false;
+		for (int i = 0; i < this.m_items.Count; i++)
 		{
 			// Items still sliding are kept even past their lifetime, so a coroutine never works on
 			// an item already removed; they expire on a later frame.
-			if (Time.time - this.m_items[num].time >= this.m_itemLifeTime && !this.m_items[num].isMoving)
+			if (Time.time - this.m_items[i].time >= this.m_itemLifeTime && !this.m_items[i].isMoving)
 			{
-				list.Add(this.m_items[num]);
+				expiredItems.Add(this.m_items[i]);
 			}
 			else
 			{
 				// Any moving item, or one added less than m_listItemAddTime ago, blocks dequeuing,
 				// so a new rune waits until the stack has settled and each entry gets at least its
 				// add time on screen.
-				flag = (flag || this.m_items[num].isMoving || Time.time - this.m_items[num].time < this.m_listItemAddTime);
+				stackBusy = (stackBusy || this.m_items[i].isMoving || Time.time - this.m_items[i].time < this.m_listItemAddTime);
 			}
 		}
 		// Removal runs after the scan because RemoveItem changes m_items, which would skip entries
 		// if done inside the loop.
-		for (int num2 = 0; num2 < list.Count; num2++)
+		for (int i = 0; i < expiredItems.Count; i++)
 		{
-			this.RemoveItem(list[num2]);
+			this.RemoveItem(expiredItems[i]);
 		}
-		if (!flag && this.m_runesToProcess.Count > 0)
+		if (!stackBusy && this.m_runesToProcess.Count > 0)
 		{
 			Rune r = this.m_runesToProcess[0];
 			this.m_runesToProcess.RemoveAt(0);
@@ -78,10 +78,10 @@ public class UIBattleRuneActivationPanelBehaviour : MonoBehaviour
 
 	private void RemoveItem(Item item)
 	{
-		UIBattleRuneActivationItemBehaviour component = item.obj.GetComponent<UIBattleRuneActivationItemBehaviour>();
-		if (component != null)
+		UIBattleRuneActivationItemBehaviour itemBehaviour = item.obj.GetComponent<UIBattleRuneActivationItemBehaviour>();
+		if (itemBehaviour != null)
 		{
-			component.OnEnd();
+			itemBehaviour.OnEnd();
 		}
 		this.m_items.Remove(item);
 	}
@@ -122,42 +122,42 @@ public class UIBattleRuneActivationPanelBehaviour : MonoBehaviour
 		{
 			return;
 		}
-		List<Item> list = new List<Item>();
-		for (int num = 0; num < this.m_items.Count; num++)
+		List<Item> pushedOffItems = new List<Item>();
+		for (int i = 0; i < this.m_items.Count; i++)
 		{
-			if (!this.m_items[num].isMoving)
+			if (!this.m_items[i].isMoving)
 			{
 				// Slot 0 is the top position; an item there has nowhere to move, so it is pushed
 				// off to make room.
-				if (this.m_items[num].slot == 0)
+				if (this.m_items[i].slot == 0)
 				{
-					list.Add(this.m_items[num]);
+					pushedOffItems.Add(this.m_items[i]);
 				}
 				else
 				{
-					base.StartCoroutine(this.MoveIconUp(this.m_items[num]));
+					base.StartCoroutine(this.MoveIconUp(this.m_items[i]));
 				}
 			}
 		}
-		for (int num2 = 0; num2 < list.Count; num2++)
+		for (int i = 0; i < pushedOffItems.Count; i++)
 		{
-			this.RemoveItem(list[num2]);
+			this.RemoveItem(pushedOffItems[i]);
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.m_runeActivatedItemPrefab);
+		GameObject itemObject = UnityEngine.Object.Instantiate<GameObject>(this.m_runeActivatedItemPrefab);
 		// New entries always start in the bottom slot, the last entry of m_positions.
 		this.m_items.Add(new Item
 		{
-			obj = gameObject,
+			obj = itemObject,
 			time = Time.time,
 			slot = this.m_positions.Length - 1,
 			isMoving = false
 		});
-		gameObject.transform.SetParent(base.transform, false);
-		gameObject.GetComponent<RectTransform>().anchoredPosition = this.m_positions[this.m_positions.Length - 1].anchoredPosition;
-		UIBattleRuneActivationItemBehaviour component = gameObject.GetComponent<UIBattleRuneActivationItemBehaviour>();
-		if (component != null)
+		itemObject.transform.SetParent(base.transform, false);
+		itemObject.GetComponent<RectTransform>().anchoredPosition = this.m_positions[this.m_positions.Length - 1].anchoredPosition;
+		UIBattleRuneActivationItemBehaviour itemBehaviour = itemObject.GetComponent<UIBattleRuneActivationItemBehaviour>();
+		if (itemBehaviour != null)
 		{
-			component.OnStart(rune);
+			itemBehaviour.OnStart(rune);
 		}
 	}
 
