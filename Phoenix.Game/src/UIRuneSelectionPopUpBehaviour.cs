@@ -61,10 +61,10 @@ public class UIRuneSelectionPopUpBehaviour : UIPopUpWindowBehaviour
 		// The rune's inventory ID is appended on click, giving "g_runeEquip <kind> <id>
 		// <inventoryID>".
 		m_command = "g_runeEquip " + popUpInitParams[0] + " " + popUpInitParams[1] + " ";
-		UnlockEntity unitEntityByDatabaseID = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.Player.GetUnitEntityByDatabaseID(m_entityID);
+		UnlockEntity unitEntity = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance.Player.GetUnitEntityByDatabaseID(m_entityID);
 		// The entity is looked up with the unit accessor even for buildings, and its level caps
 		// which runes are offered.
-		m_currentUnitLevel = unitEntityByDatabaseID.Level;
+		m_currentUnitLevel = unitEntity.Level;
 		CreateIcons();
 		// The empty-state message shows only when no icon passed the filters.
 		m_noRunesMessage.SetActive(m_iconsCreated.Count == 0);
@@ -77,7 +77,7 @@ public class UIRuneSelectionPopUpBehaviour : UIPopUpWindowBehaviour
 	private void CreateIcons()
 	{
 		PhoenixGame gameInstance = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-		int num = default(int);
+		int iconCount = default(int);
 		for (int i = 0; i < m_iconsCreated.Count; i++)
 		{
 			// Immediate destroy so the old icons are gone before the new ones are laid out in the
@@ -87,7 +87,7 @@ public class UIRuneSelectionPopUpBehaviour : UIPopUpWindowBehaviour
 		m_iconsCreated.Clear();
 		if (!(m_runesPanel == null))
 		{
-			num = 0;
+			iconCount = 0;
 			for (int j = 0; j < gameInstance.Player.Inventory.Runes.Count; j++)
 			{
 				Rune rune = null;
@@ -106,36 +106,36 @@ public class UIRuneSelectionPopUpBehaviour : UIPopUpWindowBehaviour
 					{
 						continue;
 					}
-					// Row and column for a four-wide grid: the sixth icon (num 5) goes to row 1,
-					// column 1.
-					int num2 = num / 4;
-					int num3 = num % 4;
-					GameObject gameObject = CreateRuneIcon(runeEntity, rune, equipped: false);
-					if (gameObject != null)
+					// Row and column for a four-wide grid: the sixth icon (iconCount 5) goes to
+					// row 1, column 1.
+					int row = iconCount / 4;
+					int column = iconCount % 4;
+					GameObject runeIcon = CreateRuneIcon(runeEntity, rune, equipped: false);
+					if (runeIcon != null)
 					{
-						gameObject.transform.SetParent(m_runesPanel.transform, worldPositionStays: false);
-						RectTransform component = gameObject.GetComponent<RectTransform>();
-						if (component != null)
+						runeIcon.transform.SetParent(m_runesPanel.transform, worldPositionStays: false);
+						RectTransform iconRect = runeIcon.GetComponent<RectTransform>();
+						if (iconRect != null)
 						{
 							// Rows grow downward, so the y spacing is negated.
-							component.anchoredPosition = new Vector2((float)num3 * m_runeIconsSpacing.x + m_runeIconsOffset.x, (float)num2 * (0f - m_runeIconsSpacing.y) - m_runeIconsOffset.y);
+							iconRect.anchoredPosition = new Vector2(column * m_runeIconsSpacing.x + m_runeIconsOffset.x, row * (0f - m_runeIconsSpacing.y) - m_runeIconsOffset.y);
 						}
-						gameObject.transform.localScale = Vector3.one * m_runeIconScale;
+						runeIcon.transform.localScale = Vector3.one * m_runeIconScale;
 					}
-					num++;
+					iconCount++;
 				}
 			}
-			RectTransform component2 = m_runesPanel.GetComponent<RectTransform>();
-			if (component2 != null)
+			RectTransform panelRect = m_runesPanel.GetComponent<RectTransform>();
+			if (panelRect != null)
 			{
 				// Rows are rounded up: 5 icons need 2 rows.
-				int num4 = num / 4;
-				if (num % 4 != 0)
+				int rowCount = iconCount / 4;
+				if (iconCount % 4 != 0)
 				{
-					num4++;
+					rowCount++;
 				}
-				float num5 = (float)num4 * (0f - m_runeIconsSpacing.y);
-				component2.sizeDelta = new Vector2(component2.sizeDelta.x, Mathf.Abs(num5));
+				float panelHeight = rowCount * (0f - m_runeIconsSpacing.y);
+				panelRect.sizeDelta = new Vector2(panelRect.sizeDelta.x, Mathf.Abs(panelHeight));
 			}
 		}
 	}
@@ -145,10 +145,10 @@ public class UIRuneSelectionPopUpBehaviour : UIPopUpWindowBehaviour
 		// Runs once on the first frame so the scrollbar starts at the top.
 		if (!m_initialized)
 		{
-			Scrollbar componentInChildren = GetComponentInChildren<Scrollbar>();
-			if (componentInChildren != null)
+			Scrollbar scrollbar = GetComponentInChildren<Scrollbar>();
+			if (scrollbar != null)
 			{
-				componentInChildren.value = 1f;
+				scrollbar.value = 1f;
 			}
 			m_initialized = true;
 		}
@@ -157,29 +157,29 @@ public class UIRuneSelectionPopUpBehaviour : UIPopUpWindowBehaviour
 	private GameObject CreateRuneIcon(RuneEntityData runeEntity, Rune rune, bool equipped)
 	{
 		PhoenixGame instance = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
-		GameObject gameObject = UnityEngine.Object.Instantiate(m_runeIconPrefab);
-		UIRuneIconBehaviour component = gameObject.GetComponent<UIRuneIconBehaviour>();
-		if (component != null)
+		GameObject runeIcon = UnityEngine.Object.Instantiate(m_runeIconPrefab);
+		UIRuneIconBehaviour iconBehaviour = runeIcon.GetComponent<UIRuneIconBehaviour>();
+		if (iconBehaviour != null)
 		{
-			component.UpdateGraphics(rune.InventoryID);
+			iconBehaviour.UpdateGraphics(rune.InventoryID);
 		}
-		UIRuneBuilderBehaviour component2 = gameObject.GetComponent<UIRuneBuilderBehaviour>();
-		if (component2 != null)
+		UIRuneBuilderBehaviour runeBuilder = runeIcon.GetComponent<UIRuneBuilderBehaviour>();
+		if (runeBuilder != null)
 		{
-			component2.Rebuild(runeEntity);
+			runeBuilder.Rebuild(runeEntity);
 		}
-		Button component3 = gameObject.GetComponent<Button>();
-		if (component3 != null)
+		Button button = runeIcon.GetComponent<Button>();
+		if (button != null)
 		{
 			// The click equips the rune and then closes this popup, in that order on the command
 			// queue.
-			component3.onClick.AddListener(delegate
+			button.onClick.AddListener(delegate
 			{
 				instance.CommandsManager.QueueCommandLine(m_command + rune.InventoryID);
 				instance.CommandsManager.QueueCommandLine("g_popPopUp");
 			});
 		}
-		m_iconsCreated.Add(gameObject);
-		return gameObject;
+		m_iconsCreated.Add(runeIcon);
+		return runeIcon;
 	}
 }
