@@ -144,25 +144,25 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 		{
 			return;
 		}
-		UnlockEntity unitEntityByDatabaseID = gameInstance.Player.GetUnitEntityByDatabaseID(m_unitEntityId);
-		if (unitEntityByDatabaseID != null)
+		UnlockEntity unitEntity = gameInstance.Player.GetUnitEntityByDatabaseID(m_unitEntityId);
+		if (unitEntity != null)
 		{
 			// A negative level means the unit is still locked, so the buy buttons are replaced by
 			// a hint naming the unit to upgrade.
-			if (unitEntityByDatabaseID.Level < 0)
+			if (unitEntity.Level < 0)
 			{
 				UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(m_unitEntityId);
-				string text = "ERROR";
+				string previousUnitName = "ERROR";
 				int minParentLevel = unitEntityData.MinParentLevel;
 				int menuOrderX = unitEntityData.MenuOrderX;
 				int menuOrderY = unitEntityData.MenuOrderY;
 				// Takes the unit before this one in the army camp grid: the previous column in the
 				// same row, or the last row's column 0 when this unit sits at column 0.
-				UnitEntityData unitEntityData2 = ((menuOrderX != 0 || menuOrderY <= 0) ? UIArmyCampPopUpBehaviour.Unit(menuOrderX - 1, menuOrderY) : UIArmyCampPopUpBehaviour.Unit(0, menuOrderY - 1));
-				if (unitEntityData2 != null)
+				UnitEntityData previousUnitData = ((menuOrderX != 0 || menuOrderY <= 0) ? UIArmyCampPopUpBehaviour.Unit(menuOrderX - 1, menuOrderY) : UIArmyCampPopUpBehaviour.Unit(0, menuOrderY - 1));
+				if (previousUnitData != null)
 				{
-					text = LocalizationKit.Loc._(unitEntityData2.DisplayNameId);
-					m_unlockText.text = string.Format(LocalizationKit.Loc._("Lab_UpWith"), text, minParentLevel);
+					previousUnitName = LocalizationKit.Loc._(previousUnitData.DisplayNameId);
+					m_unlockText.text = string.Format(LocalizationKit.Loc._("Lab_UpWith"), previousUnitName, minParentLevel);
 				}
 				m_unlockText.gameObject.SetActive(value: true);
 				m_buyButton.SetActive(value: false);
@@ -196,14 +196,14 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 			GameFrameworkBehavior<PhoenixGame>.Instance.ExecuteCommand($"g_appendPopUp maxStorageReached true");
 			return;
 		}
-		List<Item> list = new List<Item>();
+		List<Item> keys = new List<Item>();
 		// Only standard chests are checked for keys, so other chests always need gems.
 		if (m_chestType == ChestType.Standard)
 		{
-			instance.Player.GetItemsOfType(list, m_chestData.KeyItem);
+			instance.Player.GetItemsOfType(keys, m_chestData.KeyItem);
 		}
 		// With no key, the gem price must be affordable or the missing-gems popup is pushed.
-		if (list.Count == 0 && !instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice, 0, 0, 0))
+		if (keys.Count == 0 && !instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice, 0, 0, 0))
 		{
 			instance.CommandsManager.QueueCommandLine("g_pushPopUp missingGems " + m_gatchaMachineData.HardCurrencyPrice);
 			return;
@@ -237,19 +237,19 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 		{
 			return;
 		}
-		List<Item> list = new List<Item>();
+		List<Item> keys = new List<Item>();
 		// Keys are counted again after the reply to decide whether the purchase used a key or
 		// gems.
-		instance.Player.GetItemsOfType(list, m_chestData.KeyItem);
+		instance.Player.GetItemsOfType(keys, m_chestData.KeyItem);
 		instance.CommandsManager.QueueCommandLine("g_appendPopUp youDiscovered " + runeEntityData.ID + " runeLab " + GetChestIndex());
 		instance.CommandsManager.QueueCommandLine("g_openRuneShopChest " + m_chestDatabaseID);
 		ItemData itemData = PhoenixGame.ItemDataManager.FindDataByID(m_chestData.KeyItem);
 		// Payment label for the log: "Time" for keyless chests, the key's name when a key is held,
 		// otherwise "Gems". The amount is 0, 1 key, or the gem price.
-		string text = ((m_chestData.KeyItem == 0) ? "Time" : ((list.Count <= 0) ? "Gems" : itemData.Name));
-		int num = ((m_chestData.KeyItem == 0) ? 0 : ((list.Count > 0) ? 1 : m_gatchaMachineData.HardCurrencyPrice));
-		string text2 = ((m_chestData.KeyItem == 0) ? " looted " : " bought ");
-		instance.CommandsManager.QueueCommandLine("g_runeAdd " + runeEntityData.ID + text2 + " " + text + " " + num);
+		string payment = ((m_chestData.KeyItem == 0) ? "Time" : ((keys.Count <= 0) ? "Gems" : itemData.Name));
+		int paymentAmount = ((m_chestData.KeyItem == 0) ? 0 : ((keys.Count > 0) ? 1 : m_gatchaMachineData.HardCurrencyPrice));
+		string lootedOrBought = ((m_chestData.KeyItem == 0) ? " looted " : " bought ");
+		instance.CommandsManager.QueueCommandLine("g_runeAdd " + runeEntityData.ID + lootedOrBought + " " + payment + " " + paymentAmount);
 		RunesGatchaMachineData runesGatchaMachineData = PhoenixGame.RunesGatchaMachinesManager.FindDataByID(m_chestData.GatchaID);
 		UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(runeEntityData.UnitEntity);
 		GameBase.Analytics.SendEvent("runeLooted", GameBase.Analytics.CreateData().AddParam("runeRarity", runeEntityData.Rarity.ToString()).AddParam("troopType", unitEntityData.Name)
@@ -340,17 +340,17 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 		}
 		PhoenixGame instance = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
 		instance.RunesFromChestReceived -= OnGotMultipleRunesFromServer;
-		string text = "";
+		string runeIds = "";
 		for (int i = 0; i < runes.Count; i++)
 		{
 			// Builds a space-separated ID list with a leading space, for example " 12 7 30".
-			text = text + " " + runes[i];
+			runeIds = runeIds + " " + runes[i];
 		}
 		ChestData chestData = PhoenixGame.ChestDataManager.FindDataByID(m_multiChestDatabaseId);
 		int hardCurrencyPrice = PhoenixGame.RunesGatchaMachinesManager.FindDataByID(chestData.GatchaID).HardCurrencyPrice;
-		instance.CommandsManager.QueueCommandLine("g_runeAddMultiple " + text + " " + hardCurrencyPrice);
+		instance.CommandsManager.QueueCommandLine("g_runeAddMultiple " + runeIds + " " + hardCurrencyPrice);
 		instance.CommandsManager.QueueCommandLine("g_openRuneShopChest " + m_multiChestDatabaseId);
-		instance.CommandsManager.QueueCommandLine("g_appendPopUp multiRunesDiscovered " + text);
+		instance.CommandsManager.QueueCommandLine("g_appendPopUp multiRunesDiscovered " + runeIds);
 		if (m_parentPopUp != null)
 		{
 			m_parentPopUp.HideChests();
@@ -386,14 +386,14 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 		m_gatchaMachineData = PhoenixGame.RunesGatchaMachinesManager.FindDataByID(m_chestData.GatchaID);
 		if (m_chestType == ChestType.Standard)
 		{
-			List<Item> list = new List<Item>();
-			instance.Player.GetItemsOfType(list, m_chestData.KeyItem);
+			List<Item> keys = new List<Item>();
+			instance.Player.GetItemsOfType(keys, m_chestData.KeyItem);
 			if (m_keyNumber != null)
 			{
-				m_keyNumber.text = "x" + list.Count;
+				m_keyNumber.text = "x" + keys.Count;
 			}
 			// Shows the key button when a key is held, otherwise the gem button.
-			if (list.Count > 0 && m_openButtonKeyPanel != null)
+			if (keys.Count > 0 && m_openButtonKeyPanel != null)
 			{
 				m_openButtonKeyPanel.SetActive(value: true);
 				if (m_openButtonGemPanel != null)
@@ -416,8 +416,8 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 					return;
 				}
 				// The price turns red when the player cannot afford it.
-				string text = (instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice, 0, 0, 0) ? "#fff" : "#f00");
-				m_gemCost.text = LocalizationKit.Loc._("UI_Open") + " <color=" + text + ">" + m_gatchaMachineData.HardCurrencyPrice + "</color>";
+				string priceColor = (instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice, 0, 0, 0) ? "#fff" : "#f00");
+				m_gemCost.text = LocalizationKit.Loc._("UI_Open") + " <color=" + priceColor + ">" + m_gatchaMachineData.HardCurrencyPrice + "</color>";
 			}
 		}
 		else if (m_chestType == ChestType.UnitBased)
@@ -426,16 +426,16 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 			{
 				return;
 			}
-			string text2 = (instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice, 0, 0, 0) ? "#fff" : "#f00");
+			string priceColor = (instance.Player.ResourceManager.CheckResources(m_gatchaMachineData.HardCurrencyPrice, 0, 0, 0) ? "#fff" : "#f00");
 			// This branch writes to m_gemCost without the null check used in the standard branch.
-			m_gemCost.text = "1 x <color=" + text2 + ">" + m_gatchaMachineData.HardCurrencyPrice + "</color>";
+			m_gemCost.text = "1 x <color=" + priceColor + ">" + m_gatchaMachineData.HardCurrencyPrice + "</color>";
 			if (m_fiveGemCost != null)
 			{
 				ChestData chestData = PhoenixGame.ChestDataManager.FindDataByID(m_multiChestDatabaseId);
 				RunesGatchaMachineData runesGatchaMachineData = PhoenixGame.RunesGatchaMachinesManager.FindDataByID(chestData.GatchaID);
 				// The label says 5 but shows the multi chest's price and reuses the single price's
 				// affordability colour.
-				m_fiveGemCost.text = "5 x <color=" + text2 + ">" + runesGatchaMachineData.HardCurrencyPrice + "</color>";
+				m_fiveGemCost.text = "5 x <color=" + priceColor + ">" + runesGatchaMachineData.HardCurrencyPrice + "</color>";
 			}
 		}
 	}
@@ -474,37 +474,37 @@ public class UIRuneShopPanelBehaviour : MonoBehaviour
 		{
 			// Elapsed time is clamped at 0 so a clock earlier than the timestamp cannot lengthen
 			// the wait.
-			long num = RealTime.UnixTimestamp - m_chest.Timestamp;
-			if (num < 0)
+			long elapsed = RealTime.UnixTimestamp - m_chest.Timestamp;
+			if (elapsed < 0)
 			{
-				num = 0L;
+				elapsed = 0L;
 			}
 			long cooldown = m_gatchaMachineData.Cooldown;
 			// Seconds left. Zero or below means the chest is ready.
-			int num2 = (int)(cooldown - num);
+			int secondsLeft = (int)(cooldown - elapsed);
 			if (m_timer != null)
 			{
-				long num3 = Mathf.Clamp(num2, 0, (int)cooldown);
-				if (num3 == 0L)
+				long shownSecondsLeft = Mathf.Clamp(secondsLeft, 0, (int)cooldown);
+				if (shownSecondsLeft == 0L)
 				{
 					m_timer.text = LocalizationKit.Loc._("RuneShop_TimeChest_Ready");
 				}
 				else
 				{
-					m_timer.text = UIBehaviour.GetTimeString(num3);
+					m_timer.text = UIBehaviour.GetTimeString(shownSecondsLeft);
 				}
 			}
-			bool flag = num2 <= 0;
+			bool ready = secondsLeft <= 0;
 			// The panel swaps and the popup is relaid out only when readiness changes, plus once
 			// on the first pass.
-			if (m_timeChestReady != flag || firstRun)
+			if (m_timeChestReady != ready || firstRun)
 			{
-				m_normalPanel.SetActive(flag);
-				m_smallPanel.SetActive(!flag);
+				m_normalPanel.SetActive(ready);
+				m_smallPanel.SetActive(!ready);
 				firstRun = false;
-				m_useRegularPanel = flag;
+				m_useRegularPanel = ready;
 				m_parentPopUp.UpdateHeight();
-				m_timeChestReady = flag;
+				m_timeChestReady = ready;
 			}
 			yield return new WaitForSeconds(1f);
 		}
