@@ -165,9 +165,9 @@ public class UIPvPRewardsPopUpBehaviour : UIPopUpWindowBehaviour
 	/// </summary>
 	private string StatText(float baseStat, float modVal, float addVal, bool roundToInt)
 	{
-		float v = modVal + addVal;
-		float num = baseStat * v - baseStat;
-		return "<color=#8aff00>+" + (roundToInt ? Mathf.RoundToInt(num).ToString() : num.ToString("F3")) + "</color>";
+		float factor = modVal + addVal;
+		float gain = baseStat * factor - baseStat;
+		return "<color=#8aff00>+" + (roundToInt ? Mathf.RoundToInt(gain).ToString() : gain.ToString("F3")) + "</color>";
 	}
 	private bool FillValues()
 	{
@@ -271,11 +271,9 @@ public class UIPvPRewardsPopUpBehaviour : UIPopUpWindowBehaviour
 				float criticalChance = m_affectedBulletData.CriticalChance;
 				// Critical shows the resulting multiplier and chance, not a gain: mul 1.5 on a
 				// base multiplier of 2 gives "x3".
-				float num = m_runeData.CriticalValueMul * criticalHitValueMul + m_runeData.CriticalValueAdd;
-				float num2 = m_runeData.CriticalChanceMul * criticalChance + m_runeData.CriticalChanceAdd;
-				int num3 = Mathf.RoundToInt(num);
-				float num4 = num2;
-				m_critical.text = "<color=#8aff00>x" + num3.ToString() + " " + LocalizationKit.Loc._("Rune_Info_Damage") + " (" + UIBehaviour.FactorToPercentageString(num4) + " " + LocalizationKit.Loc._("Rune_Info_Luck") + ")</color>";
+				float resultMultiplier = m_runeData.CriticalValueMul * criticalHitValueMul + m_runeData.CriticalValueAdd;
+				float resultChance = m_runeData.CriticalChanceMul * criticalChance + m_runeData.CriticalChanceAdd;
+				m_critical.text = "<color=#8aff00>x" + Mathf.RoundToInt(resultMultiplier).ToString() + " " + LocalizationKit.Loc._("Rune_Info_Damage") + " (" + UIBehaviour.FactorToPercentageString(resultChance) + " " + LocalizationKit.Loc._("Rune_Info_Luck") + ")</color>";
 			}
 			else
 			{
@@ -287,10 +285,10 @@ public class UIPvPRewardsPopUpBehaviour : UIPopUpWindowBehaviour
 			if (m_runeData.EvadeChanceMul != 1f || m_runeData.EvadeChanceAdd != 0f)
 			{
 				m_evade.transform.parent.parent.parent.gameObject.SetActive(value: true);
-				float num5 = m_runeData.EvadeChanceMul * m_affectedUnitData.EvadeChance + m_runeData.EvadeChanceAdd;
+				float evadeChance = m_runeData.EvadeChanceMul * m_affectedUnitData.EvadeChance + m_runeData.EvadeChanceAdd;
 				// Evade shows the resulting chance as a whole percent; mul 1, base 0.1, add 0.05
 				// gives "+15%".
-				m_evade.text = "<color=#8aff00>+" + Mathf.RoundToInt(num5 * 100f).ToString() + "%</color>";
+				m_evade.text = "<color=#8aff00>+" + Mathf.RoundToInt(evadeChance * 100f).ToString() + "%</color>";
 			}
 			else
 			{
