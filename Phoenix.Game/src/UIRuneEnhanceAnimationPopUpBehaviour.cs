@@ -152,14 +152,14 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
         }
         if (m_runeAnimation != null)
         {
-            Animator component = m_runeAnimation.GetComponent<Animator>();
-            if (component != null)
+            Animator runeAnimator = m_runeAnimation.GetComponent<Animator>();
+            if (runeAnimator != null)
             {
-                component.SetInteger("Animation", 2);
+                runeAnimator.SetInteger("Animation", 2);
             }
         }
-        int result = 0;
-        if (popUpInitParams.Length < 2 || !int.TryParse(popUpInitParams[1], out result))
+        int xpGained = 0;
+        if (popUpInitParams.Length < 2 || !int.TryParse(popUpInitParams[1], out xpGained))
         {
             return false;
         }
@@ -173,35 +173,35 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
         // The rune already holds the new XP, so subtracting the gain gives the pre-gain total;
         // e.g. Xp 450 with gain 120 means the bar starts at 330 and the base tier is looked up for
         // 330.
-        m_baseRuneData = PhoenixGame.RuneManager.FindDataByID(m_runeEntity.Tiers[m_runeEntity.GetTierForXp(m_rune.Xp - result, PhoenixGame.RuneManager)]);
+        m_baseRuneData = PhoenixGame.RuneManager.FindDataByID(m_runeEntity.Tiers[m_runeEntity.GetTierForXp(m_rune.Xp - xpGained, PhoenixGame.RuneManager)]);
         m_lerpedRuneData = m_runeEntity.GetLerpedRuneData(m_rune.Xp, PhoenixGame.RuneManager);
-        m_oldXp = m_rune.Xp - result;
+        m_oldXp = m_rune.Xp - xpGained;
         m_newXp = m_rune.Xp;
         if (m_enhancedRune != null)
         {
             m_enhancedRune.SetActive(value: true);
-            UIRuneBuilderBehaviour[] componentsInChildren = m_enhancedRune.GetComponentsInChildren<UIRuneBuilderBehaviour>(includeInactive: true);
-            foreach (UIRuneBuilderBehaviour uIRuneBuilderBehaviour in componentsInChildren)
+            UIRuneBuilderBehaviour[] runeBuilders = m_enhancedRune.GetComponentsInChildren<UIRuneBuilderBehaviour>(includeInactive: true);
+            foreach (UIRuneBuilderBehaviour runeBuilder in runeBuilders)
             {
-                uIRuneBuilderBehaviour.Rebuild(m_runeInvId);
+                runeBuilder.Rebuild(m_runeInvId);
             }
         }
         UIRuneIconBehaviour.CreateRuneIconAtPlace(m_runeIconPlace.transform, m_runeInvId, m_runeDisplayIconPrefab, m_runeEntity);
         if (m_runeAnimation != null)
         {
-            Animator component2 = m_runeAnimation.GetComponent<Animator>();
-            if (component2 != null)
+            Animator runeAnimator = m_runeAnimation.GetComponent<Animator>();
+            if (runeAnimator != null)
             {
-                component2.SetTrigger("ChestOpen");
+                runeAnimator.SetTrigger("ChestOpen");
             }
         }
         // Must run before FillValues, which calls UpdateTierColors and reads these saved colours.
         for (int j = 0; j < m_tiers.Length; j++)
         {
-            Image component3 = m_tiers[j].GetComponent<Image>();
-            if (component3 != null)
+            Image tierImage = m_tiers[j].GetComponent<Image>();
+            if (tierImage != null)
             {
-                m_tierColors.Add(component3.color);
+                m_tierColors.Add(tierImage.color);
             }
         }
         return FillValues();
@@ -216,19 +216,19 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
     {
         if (m_tiers.Length > 2)
         {
-            int tierForXp = m_runeEntity.GetTierForXp(m_newXp, PhoenixGame.RuneManager);
+            int newTier = m_runeEntity.GetTierForXp(m_newXp, PhoenixGame.RuneManager);
             for (int i = 0; i < m_tiers.Length; i++)
             {
-                Image component = m_tiers[i].GetComponent<Image>();
-                if (component != null)
+                Image tierImage = m_tiers[i].GetComponent<Image>();
+                if (tierImage != null)
                 {
-                    if (i <= tierForXp)
+                    if (i <= newTier)
                     {
-                        component.color = Color.green;
+                        tierImage.color = Color.green;
                     }
                     else
                     {
-                        component.color = m_tierColors[i];
+                        tierImage.color = m_tierColors[i];
                     }
                 }
             }
@@ -315,14 +315,14 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
             m_upgradeHpSlider.transform.parent.parent.gameObject.SetActive(value: true);
             // Values are bonuses over the troop's base: e.g. Health 200, HpMod 1.1, HpAdd 5 gives
             // 225, shown as +25.
-            float num = m_lerpedRuneData.HpMod * m_affectedUnitData.Health + m_lerpedRuneData.HpAdd;
-            float num2 = m_maxRuneData.HpMod * m_affectedUnitData.Health + m_maxRuneData.HpAdd;
-            float num4 = m_baseRuneData.HpMod * m_affectedUnitData.Health + m_baseRuneData.HpAdd;
+            float upgradedHealth = m_lerpedRuneData.HpMod * m_affectedUnitData.Health + m_lerpedRuneData.HpAdd;
+            float maxHealth = m_maxRuneData.HpMod * m_affectedUnitData.Health + m_maxRuneData.HpAdd;
+            float baseHealth = m_baseRuneData.HpMod * m_affectedUnitData.Health + m_baseRuneData.HpAdd;
             // upgradedValue comes from the lerped (current XP) data and baseValue from the tier
             // reached at the old XP.
-            int upgradedValue = Mathf.RoundToInt(num - m_affectedUnitData.Health);
-            int baseValue = Mathf.RoundToInt(num4 - m_affectedUnitData.Health);
-            int maxValue = Mathf.RoundToInt(num2 - m_affectedUnitData.Health);
+            int upgradedValue = Mathf.RoundToInt(upgradedHealth - m_affectedUnitData.Health);
+            int baseValue = Mathf.RoundToInt(baseHealth - m_affectedUnitData.Health);
+            int maxValue = Mathf.RoundToInt(maxHealth - m_affectedUnitData.Health);
             if (m_healthText != null)
             {
                 UIBehaviour.UpdateFieldValues(m_healthText, true, upgradedValue, baseValue);
@@ -336,17 +336,17 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
         if (m_lerpedRuneData.DamageMod != 1f || m_lerpedRuneData.DamageAdd != 0f || m_maxRuneData.DamageMod != 1f || m_maxRuneData.DamageAdd != 0f)
         {
             m_upgradeDamageSlider.transform.parent.parent.gameObject.SetActive(value: true);
-            float num5 = m_lerpedRuneData.DamageMod * m_affectedBulletData.Damage + m_lerpedRuneData.DamageAdd;
-            float num6 = m_maxRuneData.DamageMod * m_affectedBulletData.Damage + m_maxRuneData.DamageAdd;
-            float num8 = m_baseRuneData.DamageMod * m_affectedBulletData.Damage + m_baseRuneData.DamageAdd;
-            int currentValue = Mathf.RoundToInt(num5 - m_affectedBulletData.Damage);
-            int value = Mathf.RoundToInt(num8 - m_affectedBulletData.Damage);
-            int num9 = Mathf.RoundToInt(num6 - m_affectedBulletData.Damage);
+            float upgradedDamage = m_lerpedRuneData.DamageMod * m_affectedBulletData.Damage + m_lerpedRuneData.DamageAdd;
+            float maxDamage = m_maxRuneData.DamageMod * m_affectedBulletData.Damage + m_maxRuneData.DamageAdd;
+            float baseDamage = m_baseRuneData.DamageMod * m_affectedBulletData.Damage + m_baseRuneData.DamageAdd;
+            int upgradedValue = Mathf.RoundToInt(upgradedDamage - m_affectedBulletData.Damage);
+            int baseValue = Mathf.RoundToInt(baseDamage - m_affectedBulletData.Damage);
+            int maxValue = Mathf.RoundToInt(maxDamage - m_affectedBulletData.Damage);
             if (m_damageText != null)
             {
-                UIBehaviour.UpdateFieldValues(m_damageText, true, Mathf.RoundToInt(currentValue), Mathf.RoundToInt(value));
+                UIBehaviour.UpdateFieldValues(m_damageText, true, upgradedValue, baseValue);
             }
-            UIBehaviour.SetupUpgradeBar(m_upgradeDamageSlider, 0f, currentValue, value, num9);
+            UIBehaviour.SetupUpgradeBar(m_upgradeDamageSlider, 0f, upgradedValue, baseValue, maxValue);
         }
         else
         {
@@ -357,16 +357,14 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
             m_upgradeApsSlider.transform.parent.parent.gameObject.SetActive(value: true);
             // Attack speed, armor and evade pass raw modified totals to the text and bar, not
             // differences from the base stat as HP and damage do.
-            float num10 = m_lerpedRuneData.AttacksPerSecondMod * m_affectedUnitData.AttacksPerSecond + m_lerpedRuneData.AttacksPerSecondAdd;
-            float num11 = m_maxRuneData.AttacksPerSecondMod * m_affectedUnitData.AttacksPerSecond + m_maxRuneData.AttacksPerSecondAdd;
-            float num13 = m_baseRuneData.AttacksPerSecondMod * m_affectedUnitData.AttacksPerSecond + m_baseRuneData.AttacksPerSecondAdd;
+            float upgradedAps = m_lerpedRuneData.AttacksPerSecondMod * m_affectedUnitData.AttacksPerSecond + m_lerpedRuneData.AttacksPerSecondAdd;
+            float maxAps = m_maxRuneData.AttacksPerSecondMod * m_affectedUnitData.AttacksPerSecond + m_maxRuneData.AttacksPerSecondAdd;
+            float baseAps = m_baseRuneData.AttacksPerSecondMod * m_affectedUnitData.AttacksPerSecond + m_baseRuneData.AttacksPerSecondAdd;
             if (m_apsText != null)
             {
-                float currentValue2 = num10;
-                float baseValue2 = num13;
-                UIBehaviour.UpdateFieldValues(m_apsText, true, currentValue2, baseValue2);
+                UIBehaviour.UpdateFieldValues(m_apsText, true, upgradedAps, baseAps);
             }
-            UIBehaviour.SetupUpgradeBar(m_upgradeApsSlider, 0f, num10, num13, num11);
+            UIBehaviour.SetupUpgradeBar(m_upgradeApsSlider, 0f, upgradedAps, baseAps, maxAps);
         }
         else
         {
@@ -375,14 +373,14 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
         if (m_lerpedRuneData.ArmorMod != 1f || m_lerpedRuneData.ArmorAdd != 0f || m_maxRuneData.ArmorMod != 1f || m_maxRuneData.ArmorAdd != 0f)
         {
             m_upgradeArmorSlider.transform.parent.parent.gameObject.SetActive(value: true);
-            float num14 = m_lerpedRuneData.ArmorMod * m_affectedUnitData.Armor + m_lerpedRuneData.ArmorAdd;
-            float num15 = m_maxRuneData.ArmorMod * m_affectedUnitData.Armor + m_maxRuneData.ArmorAdd;
-            float num17 = m_baseRuneData.ArmorMod * m_affectedUnitData.Armor + m_baseRuneData.ArmorAdd;
+            float upgradedArmor = m_lerpedRuneData.ArmorMod * m_affectedUnitData.Armor + m_lerpedRuneData.ArmorAdd;
+            float maxArmor = m_maxRuneData.ArmorMod * m_affectedUnitData.Armor + m_maxRuneData.ArmorAdd;
+            float baseArmor = m_baseRuneData.ArmorMod * m_affectedUnitData.Armor + m_baseRuneData.ArmorAdd;
             if (m_armorText != null)
             {
-                UIBehaviour.UpdateFieldValues(m_armorText, true, Mathf.RoundToInt(num14), Mathf.RoundToInt(num17));
+                UIBehaviour.UpdateFieldValues(m_armorText, true, Mathf.RoundToInt(upgradedArmor), Mathf.RoundToInt(baseArmor));
             }
-            UIBehaviour.SetupUpgradeBar(m_upgradeArmorSlider, 0f, num14, num17, num15);
+            UIBehaviour.SetupUpgradeBar(m_upgradeArmorSlider, 0f, upgradedArmor, baseArmor, maxArmor);
         }
         else
         {
@@ -393,16 +391,14 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
             // Evade and critical rows hide the slider's parent, while the other stats hide the
             // grandparent.
             m_upgradeEvadeSlider.transform.parent.gameObject.SetActive(value: true);
-            float num18 = m_lerpedRuneData.EvadeChanceMul * m_affectedUnitData.EvadeChance + m_lerpedRuneData.EvadeChanceAdd;
-            float num19 = m_maxRuneData.EvadeChanceMul * m_affectedUnitData.EvadeChance + m_maxRuneData.EvadeChanceAdd;
-            float changedValue = m_baseRuneData.EvadeChanceMul * m_affectedUnitData.EvadeChance + m_baseRuneData.EvadeChanceAdd;
+            float upgradedEvade = m_lerpedRuneData.EvadeChanceMul * m_affectedUnitData.EvadeChance + m_lerpedRuneData.EvadeChanceAdd;
+            float maxEvade = m_maxRuneData.EvadeChanceMul * m_affectedUnitData.EvadeChance + m_maxRuneData.EvadeChanceAdd;
+            float baseEvade = m_baseRuneData.EvadeChanceMul * m_affectedUnitData.EvadeChance + m_baseRuneData.EvadeChanceAdd;
             if (m_evadeText != null)
             {
-                float currentValue3 = num18;
-                float baseValue3 = changedValue;
-                UIBehaviour.UpdateFieldValues(m_evadeText, true, currentValue3, baseValue3);
+                UIBehaviour.UpdateFieldValues(m_evadeText, true, upgradedEvade, baseEvade);
             }
-            UIBehaviour.SetupUpgradeBar(m_upgradeEvadeSlider, 0f, num18, changedValue, num19);
+            UIBehaviour.SetupUpgradeBar(m_upgradeEvadeSlider, 0f, upgradedEvade, baseEvade, maxEvade);
         }
         else
         {
@@ -412,33 +408,30 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
             m_lerpedRuneData.CriticalChanceMul != 1f || m_lerpedRuneData.CriticalChanceAdd != 0f || m_maxRuneData.CriticalChanceMul != 1f || m_maxRuneData.CriticalChanceAdd != 0f)
         {
             m_upgradeCriticalSlider.transform.parent.gameObject.SetActive(value: true);
-            // num22 is the max multiplier, num23 the base tier's and num24 the current one; num27
-            // and num28 are the base and current crit chance.
-            float num22 = m_maxRuneData.CriticalValueMul * m_affectedBulletData.CriticalHitValueMul + m_maxRuneData.CriticalValueAdd;
-            float num23 = m_baseRuneData.CriticalValueMul * m_affectedBulletData.CriticalHitValueMul + m_baseRuneData.CriticalValueAdd;
-            float num24 = m_lerpedRuneData.CriticalValueMul * m_affectedBulletData.CriticalHitValueMul + m_lerpedRuneData.CriticalValueAdd;
-            float num27 = m_baseRuneData.CriticalChanceMul * m_affectedBulletData.CriticalChance + m_baseRuneData.CriticalChanceAdd;
-            float num28 = m_lerpedRuneData.CriticalChanceMul * m_affectedBulletData.CriticalChance + m_lerpedRuneData.CriticalChanceAdd;
-            UIBehaviour.SetupUpgradeBar(m_upgradeCriticalSlider, 0f, num24, num23, num22);
+            // maxCritValue is the max multiplier, baseCritValue the base tier's and upgradedCritValue
+            // the current one; baseCritChance and upgradedCritChance are the base and current crit
+            // chance.
+            float maxCritValue = m_maxRuneData.CriticalValueMul * m_affectedBulletData.CriticalHitValueMul + m_maxRuneData.CriticalValueAdd;
+            float baseCritValue = m_baseRuneData.CriticalValueMul * m_affectedBulletData.CriticalHitValueMul + m_baseRuneData.CriticalValueAdd;
+            float upgradedCritValue = m_lerpedRuneData.CriticalValueMul * m_affectedBulletData.CriticalHitValueMul + m_lerpedRuneData.CriticalValueAdd;
+            float baseCritChance = m_baseRuneData.CriticalChanceMul * m_affectedBulletData.CriticalChance + m_baseRuneData.CriticalChanceAdd;
+            float upgradedCritChance = m_lerpedRuneData.CriticalChanceMul * m_affectedBulletData.CriticalChance + m_lerpedRuneData.CriticalChanceAdd;
+            UIBehaviour.SetupUpgradeBar(m_upgradeCriticalSlider, 0f, upgradedCritValue, baseCritValue, maxCritValue);
             if (m_criticalText != null)
             {
-                m_criticalText.text = "x" + num24.ToString();
+                m_criticalText.text = "x" + upgradedCritValue.ToString();
                 // Suffixes are added only when the base-tier value exceeds the current one.
-                if (num23 - num24 > 0f)
+                if (baseCritValue - upgradedCritValue > 0f)
                 {
-                    Text criticalText = m_criticalText;
-                    criticalText.text = criticalText.text + " <color=#8aff00> +" + (num23 - num24).ToString() + "</color>";
+                    m_criticalText.text += " <color=#8aff00> +" + (baseCritValue - upgradedCritValue).ToString() + "</color>";
                 }
-                Text criticalText2 = m_criticalText;
                 // Chance is a fraction, so 0.15 is written as 15%.
-                criticalText2.text = criticalText2.text + " (" + (num28 * 100f).ToString() + "%";
-                if (num27 - num28 > 0f)
+                m_criticalText.text += " (" + (upgradedCritChance * 100f).ToString() + "%";
+                if (baseCritChance - upgradedCritChance > 0f)
                 {
-                    Text criticalText3 = m_criticalText;
-                    criticalText3.text = criticalText3.text + " <color=#8aff00>" + UIBehaviour.FactorToPercentageString(num27 - num28) + "</color>";
+                    m_criticalText.text += " <color=#8aff00>" + UIBehaviour.FactorToPercentageString(baseCritChance - upgradedCritChance) + "</color>";
                 }
-                Text criticalText4 = m_criticalText;
-                criticalText4.text = criticalText4.text + " " + Loc._("Rune_Info_Luck") + ")";
+                m_criticalText.text += " " + Loc._("Rune_Info_Luck") + ")";
             }
         }
         else
@@ -502,22 +495,22 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
         {
             float elapsedTimeNorm = (Time.time - startTime) / fillTime;
             // Clamped at 0 so a negative start never shows below zero.
-            int val = Mathf.Max(0, startValue + Mathf.RoundToInt(elapsedTimeNorm * (float)valueDiff));
-            int tierForXp = m_runeEntity.GetTierForXp(val, PhoenixGame.RuneManager);
+            int shownXp = Mathf.Max(0, startValue + Mathf.RoundToInt(elapsedTimeNorm * valueDiff));
+            int shownTier = m_runeEntity.GetTierForXp(shownXp, PhoenixGame.RuneManager);
             // Only the tier at the current frame is compared, so if several tiers are crossed in
             // one frame only the last is triggered and reported.
-            if (tierForXp != currentTier)
+            if (shownTier != currentTier)
             {
                 UpdateTierColors();
-                currentTier = tierForXp;
-                NotifyTierReached(tierForXp);
+                currentTier = shownTier;
+                NotifyTierReached(shownTier);
                 if (animator != null)
                 {
-                    animator.SetTrigger("Tier" + tierForXp + "Unlocked");
+                    animator.SetTrigger("Tier" + shownTier + "Unlocked");
                 }
             }
-            m_xpSlider.value = val;
-            m_xpSliderText.text = val + "XP";
+            m_xpSlider.value = shownXp;
+            m_xpSliderText.text = shownXp + "XP";
             if (xpBar != null)
             {
                 xpBar.gameObject.SetActive(value: true);
@@ -526,15 +519,15 @@ public class UIRuneEnhanceAnimationPopUpBehaviour : UIPopUpWindowBehaviour
         }
         // The loop may stop before the interpolated XP reaches endValue, so the final tier is
         // checked once more to avoid missing the last unlock.
-        int tierForXp2 = m_runeEntity.GetTierForXp(endValue, PhoenixGame.RuneManager);
-        if (tierForXp2 != currentTier)
+        int endTier = m_runeEntity.GetTierForXp(endValue, PhoenixGame.RuneManager);
+        if (endTier != currentTier)
         {
             UpdateTierColors();
-            currentTier = tierForXp2;
-            NotifyTierReached(tierForXp2);
+            currentTier = endTier;
+            NotifyTierReached(endTier);
             if (animator != null)
             {
-                animator.SetTrigger("Tier" + tierForXp2 + "Unlocked");
+                animator.SetTrigger("Tier" + endTier + "Unlocked");
             }
         }
         m_xpSlider.value = m_newXp;
