@@ -241,40 +241,40 @@ namespace DalviVan.Actor
 			}
 			// Step length this tick; with Speed 15 and a fixed step of 0.1 s the actor moves up to
 			// 1.5 units.
-			float num = Speed * Game.Timer.FixedDeltaTimeInSeconds;
-			float num2 = 0f;
-			Vector2 a = new Vector2(m_position.x, m_position.z);
+			float stepLeft = Speed * Game.Timer.FixedDeltaTimeInSeconds;
+			float movedThisTick = 0f;
+			Vector2 position = new Vector2(m_position.x, m_position.z);
 			Vector3 direction = m_direction;
 			// Reached points are removed and leftover step length carries into the next segment,
 			// so one tick can pass several waypoints.
-			while (num > 0f && HasPathToFollow())
+			while (stepLeft > 0f && HasPathToFollow())
 			{
-				Vector2 vector = m_pathToFollow[0] - a;
-				float magnitude = vector.magnitude;
-				if (num < magnitude)
+				Vector2 toWaypoint = m_pathToFollow[0] - position;
+				float distanceToWaypoint = toWaypoint.magnitude;
+				if (stepLeft < distanceToWaypoint)
 				{
-					a += vector.normalized * num;
-					num2 += num;
-					num = 0f;
+					position += toWaypoint.normalized * stepLeft;
+					movedThisTick += stepLeft;
+					stepLeft = 0f;
 					// Direction only changes when stopping part way along a segment; if the path
 					// ends exactly, the previous direction stays.
-					direction = new Vector3(vector.x, 0f, vector.y).normalized;
+					direction = new Vector3(toWaypoint.x, 0f, toWaypoint.y).normalized;
 					continue;
 				}
-				a = m_pathToFollow[0];
-				num2 += magnitude;
-				num -= magnitude;
+				position = m_pathToFollow[0];
+				movedThisTick += distanceToWaypoint;
+				stepLeft -= distanceToWaypoint;
 				m_pathToFollow.RemoveAt(0);
 			}
-			m_distanceMoved += num2;
+			m_distanceMoved += movedThisTick;
 			// Progress from 0 to 1; it stays 0 when the path length is 0.
 			m_distanceFactor = ((m_pathDistance > 0f) ? (m_distanceMoved / m_pathDistance) : 0f);
-			m_position.x = a.x;
-			m_position.z = a.y;
+			m_position.x = position.x;
+			m_position.z = position.y;
 			m_direction = direction;
 			// Velocity is the distance actually covered divided by the step time, so it drops at
 			// the end of a path.
-			Velocity = direction.normalized * (num2 / Game.Timer.FixedDeltaTimeInSeconds);
+			Velocity = direction.normalized * (movedThisTick / Game.Timer.FixedDeltaTimeInSeconds);
 			SetDirection(direction);
 			FixPositionYCoordinate();
 		}
@@ -285,11 +285,10 @@ namespace DalviVan.Actor
 			{
 				return Vector2.zero;
 			}
-			Vector2 vector = new Vector2(m_position.x, m_position.z);
-			float num = Speed;
+			Vector2 position = new Vector2(m_position.x, m_position.z);
 			float fixedDeltaTimeInSeconds = Game.Timer.FixedDeltaTimeInSeconds;
 			// Waypoints within Radius count as reached and are dropped before steering.
-			while (m_pathToFollow.Count > 0 && (m_pathToFollow[0] - vector).magnitude < Radius)
+			while (m_pathToFollow.Count > 0 && (m_pathToFollow[0] - position).magnitude < Radius)
 			{
 				m_pathToFollow.RemoveAt(0);
 			}
@@ -300,7 +299,7 @@ namespace DalviVan.Actor
 			}
 			// Only returns the wanted velocity; the caller moves the actor and passes the result
 			// to FollowPath_Step2.
-			return (m_pathToFollow[0] - vector).normalized * Speed;
+			return (m_pathToFollow[0] - position).normalized * Speed;
 		}
 
 		public void FollowPath_Step2(Vector2 velocity, Vector2 pos)
@@ -340,8 +339,8 @@ namespace DalviVan.Actor
 			{
 				// The sign of the cross product chooses the turn direction around y, measured from
 				// negative z.
-				float f = (!(Vector3.Cross(m_direction, new Vector3(0f, 0f, -1f)).y < 0f)) ? (-1) : 1;
-				Rotation = Quaternion.AngleAxis((float)Math.Sign(f) * Vector3.Angle(m_direction, new Vector3(0f, 0f, -1f)), new Vector3(0f, 1f, 0f));
+				float turnSign = (!(Vector3.Cross(m_direction, new Vector3(0f, 0f, -1f)).y < 0f)) ? (-1) : 1;
+				Rotation = Quaternion.AngleAxis(Math.Sign(turnSign) * Vector3.Angle(m_direction, new Vector3(0f, 0f, -1f)), new Vector3(0f, 1f, 0f));
 			}
 		}
 	}
