@@ -137,15 +137,15 @@ namespace Phoenix
             bool hasSubtask = false;
             for (int i = 0; i < PhoenixGame.SoloTaskManager.ItemsCount; ++i)
             {
-                SoloTaskData smd = PhoenixGame.SoloTaskManager.GetDataByIndex(i);
+                SoloTaskData std = PhoenixGame.SoloTaskManager.GetDataByIndex(i);
                 // A root task is its own parent, so that self-link is skipped here to avoid
                 // endless recursion.
-                if (smd.ParentMission == taskID && smd.ID != smd.ParentMission)
+                if (std.ParentMission == taskID && std.ID != std.ParentMission)
                 {
                     hasSubtask = true;
                     if(WasTaskFinished(taskID))
                     {
-                        FindTaskInBranch(smd.ID);
+                        FindTaskInBranch(std.ID);
                         if (CurrentTasks.Contains(taskID))
                         {
                             CurrentTasks.Remove(taskID);
@@ -190,11 +190,11 @@ namespace Phoenix
 
             for(int i = 0; i < PhoenixGame.SoloTaskManager.ItemsCount; ++i)
             {
-                SoloTaskData smd = PhoenixGame.SoloTaskManager.GetDataByIndex(i);
+                SoloTaskData std = PhoenixGame.SoloTaskManager.GetDataByIndex(i);
                 // Only root tasks, whose ParentMission equals their own ID, start a walk.
-                if(smd.ID == smd.ParentMission)
+                if(std.ID == std.ParentMission)
                 {
-                    FindTaskInBranch(smd.ID);
+                    FindTaskInBranch(std.ID);
                 }
             }
 
@@ -213,17 +213,17 @@ namespace Phoenix
             for (int i = 0; i < startCount; ++i)
             {
                 int taskId = CurrentTasks[i];
-                SoloTaskData sid = PhoenixGame.SoloTaskManager.FindDataByID(taskId);
-                if (sid != null)
+                SoloTaskData taskData = PhoenixGame.SoloTaskManager.FindDataByID(taskId);
+                if (taskData != null)
                 {
                     bool foundPlace = false;
                     // Scanning starts at startCount, so only the already sorted copies are
                     // compared and the originals are never touched.
                     for (int j = startCount; j < CurrentTasks.Count; ++j)
                     {
-                        var task2Id = CurrentTasks[j];
-                        SoloTaskData sid2 = PhoenixGame.SoloTaskManager.FindDataByID(task2Id);
-                        if (sid2 != null && sid2.Priority < sid.Priority)
+                        var sortedTaskId = CurrentTasks[j];
+                        SoloTaskData sortedTaskData = PhoenixGame.SoloTaskManager.FindDataByID(sortedTaskId);
+                        if (sortedTaskData != null && sortedTaskData.Priority < taskData.Priority)
                         {
                             // The task goes before the first entry of lower priority, which keeps
                             // higher priorities first.
@@ -568,8 +568,8 @@ namespace Phoenix
         {
             if (this.SoloMode == null) return 0;
 
-            int val1 = 0;
-            int val2 = 0;
+            int lowBitStars = 0;
+            int highBitStars = 0;
 
             int bitsInOne = 32;
 
@@ -580,13 +580,12 @@ namespace Phoenix
             {
                 return 0;
             }
-            ulong value1 = this.SoloMode.StarsCollected[index];
-            ulong value2 = this.SoloMode.StarsCollected[index];
+            ulong value = this.SoloMode.StarsCollected[index];
 
-            val1 = (((value1 & (1UL << (bitPosition * 2))) != 0) ? 1 : 0);
-            val2 = (((value2 & (1UL << ((bitPosition * 2) + 1))) != 0) ? 2 : 0);
+            lowBitStars = (((value & (1UL << (bitPosition * 2))) != 0) ? 1 : 0);
+            highBitStars = (((value & (1UL << ((bitPosition * 2) + 1))) != 0) ? 2 : 0);
 
-            return val1 + val2;
+            return lowBitStars + highBitStars;
         }
 
         public bool IsChestCollected(int chapter, int chestID)
@@ -596,9 +595,9 @@ namespace Phoenix
 
             // Chests are stored flat with 5 slots per chapter. For example, chapter 2, chest 3
             // maps to slot 13.
-            int cycle = chapter * 5 + chestID;
-            if (cycle >= this.SoloMode.ChestsCollected.Count) return false;
-            return this.SoloMode.ChestsCollected[cycle];
+            int slot = chapter * 5 + chestID;
+            if (slot >= this.SoloMode.ChestsCollected.Count) return false;
+            return this.SoloMode.ChestsCollected[slot];
         }
 
         public bool MarkChestCollected(int chapter, int chestID)
@@ -606,16 +605,16 @@ namespace Phoenix
             if (this.SoloMode == null) return false;
             if (chapter < 0 || chestID < 0 || chestID > m_maxChests) return false;
 
-            int cycle = chapter * 5 + chestID;
+            int slot = chapter * 5 + chestID;
 
             // The bool list is padded with false up to the slot, so reading a shorter list means
             // not collected.
-            for (int i = this.SoloMode.ChestsCollected.Count; i < cycle + 1; ++i)
+            for (int i = this.SoloMode.ChestsCollected.Count; i < slot + 1; ++i)
             {
                 this.SoloMode.ChestsCollected.Add(false);
             }
 
-            this.SoloMode.ChestsCollected[cycle] = true;
+            this.SoloMode.ChestsCollected[slot] = true;
 
             return true;
         }
