@@ -80,19 +80,19 @@ namespace Phoenix
 		/// </summary>
 		public int GetAvailableDeckSlotsCount()
 		{
-			int num = 0;
-			int num2 = this.m_player.Game.GetTownHallLevel(null) + 1;
-			int[] array = new int[6];
-			this.GetAvailableDeckSlots(ref array);
-			for (int i = 0; i < array.Length; i++)
+			int slotCount = 0;
+			int levelLimit = this.m_player.Game.GetTownHallLevel(null) + 1;
+			int[] slotLevels = new int[6];
+			this.GetAvailableDeckSlots(ref slotLevels);
+			for (int i = 0; i < slotLevels.Length; i++)
 			{
-				if (num2 < array[i])
+				if (levelLimit < slotLevels[i])
 				{
 					break;
 				}
-				num++;
+				slotCount++;
 			}
-			return num;
+			return slotCount;
 		}
 
 		public void GetAvailableSpellSlots(ref int[] list)
@@ -109,19 +109,19 @@ namespace Phoenix
 
 		public int GetAvailableSpellSlotsCount()
 		{
-			int num = 0;
-			int num2 = this.m_player.Game.GetTownHallLevel(null) + 1;
-			int[] array = new int[6];
-			this.GetAvailableSpellSlots(ref array);
-			for (int i = 0; i < array.Length; i++)
+			int slotCount = 0;
+			int levelLimit = this.m_player.Game.GetTownHallLevel(null) + 1;
+			int[] slotLevels = new int[6];
+			this.GetAvailableSpellSlots(ref slotLevels);
+			for (int i = 0; i < slotLevels.Length; i++)
 			{
-				if (num2 < array[i])
+				if (levelLimit < slotLevels[i])
 				{
 					break;
 				}
-				num++;
+				slotCount++;
 			}
-			return num;
+			return slotCount;
 		}
 
 		/// <summary>
@@ -132,7 +132,7 @@ namespace Phoenix
 		public void GetAvailableQueueSlots(UnitEntityData.UnitType campType, ref int[] list, ref int level)
 		{
 			level = -1;
-			BuildingEntityData buildingEntityForUnitType = this.m_player.GetBuildingEntityForUnitType(campType, out level);
+			BuildingEntityData buildingEntity = this.m_player.GetBuildingEntityForUnitType(campType, out level);
 			list = new int[]
 			{
 				10,
@@ -140,7 +140,7 @@ namespace Phoenix
 				10,
 				10
 			};
-			if (buildingEntityForUnitType == null)
+			if (buildingEntity == null)
 			{
 				return;
 			}
@@ -148,12 +148,12 @@ namespace Phoenix
 			{
 				for (int j = 0; j < 10; j++)
 				{
-					int level2 = buildingEntityForUnitType.GetLevel(j);
-					if (level2 < 0)
+					int levelDataID = buildingEntity.GetLevel(j);
+					if (levelDataID < 0)
 					{
 						break;
 					}
-					BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(level2);
+					BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(levelDataID);
 					if (buildingData == null)
 					{
 						break;
@@ -173,20 +173,20 @@ namespace Phoenix
 		/// </summary>
 		public int GetAvailableQueueSlotsCount(UnitEntityData.UnitType campType)
 		{
-			int num = 0;
-			int num2 = -1;
-			int[] array = new int[4];
-			this.GetAvailableQueueSlots(campType, ref array, ref num2);
-			num2++;
-			for (int i = 0; i < array.Length; i++)
+			int slotCount = 0;
+			int buildingLevel = -1;
+			int[] slotLevels = new int[4];
+			this.GetAvailableQueueSlots(campType, ref slotLevels, ref buildingLevel);
+			buildingLevel++;
+			for (int i = 0; i < slotLevels.Length; i++)
 			{
-				if (num2 < array[i])
+				if (buildingLevel < slotLevels[i])
 				{
 					break;
 				}
-				num++;
+				slotCount++;
 			}
-			return num;
+			return slotCount;
 		}
 
 		public ArmyManager(Player player)
@@ -213,15 +213,15 @@ namespace Phoenix
 			UnitEntityData.UnitType unitType = UnitEntityData.UnitType.Infantry;
 			for (int i = 0; i < 4; i++)
 			{
-				int num = 0;
-				BuildingEntityData buildingEntityForUnitType = this.m_player.GetBuildingEntityForUnitType(unitType, out num);
-				if (buildingEntityForUnitType != null && num >= 0)
+				int level = 0;
+				BuildingEntityData buildingEntity = this.m_player.GetBuildingEntityForUnitType(unitType, out level);
+				if (buildingEntity != null && level >= 0)
 				{
-					List<PhoenixActor> list = new List<PhoenixActor>();
-					this.m_player.Game.Scene.GetBuildingsWithEntityID(buildingEntityForUnitType.ID, list, true);
-					if (list.Count > 0)
+					List<PhoenixActor> buildings = new List<PhoenixActor>();
+					this.m_player.Game.Scene.GetBuildingsWithEntityID(buildingEntity.ID, buildings, true);
+					if (buildings.Count > 0)
 					{
-						this.m_pmb.Add(list[0].PlayerMapBuilding);
+						this.m_pmb.Add(buildings[0].PlayerMapBuilding);
 						unitType = EnumHelper.Next<UnitEntityData.UnitType>(unitType);
 						continue;
 					}
@@ -277,33 +277,33 @@ namespace Phoenix
 			{
 				return;
 			}
-			List<Queue> list = null;
+			List<Queue> finishedQueues = null;
 			for (int i = 0; i < armyFactory.Queue.Count; i++)
 			{
 				this.TickQueue(armyFactory.Queue[i], busy);
 				if (armyFactory.Queue[i].Amount < 1)
 				{
-					if (list == null)
+					if (finishedQueues == null)
 					{
-						list = new List<Queue>();
+						finishedQueues = new List<Queue>();
 					}
-					list.Add(armyFactory.Queue[i]);
+					finishedQueues.Add(armyFactory.Queue[i]);
 				}
 			}
 			// Finished queues are removed after the loop so that removal does not disturb the
 			// iteration indices.
-			if (list != null)
+			if (finishedQueues != null)
 			{
-				for (int j = 0; j < list.Count; j++)
+				for (int j = 0; j < finishedQueues.Count; j++)
 				{
-					this.m_player.Game.InvokeUnitRecrouted(list[j].UnitEntityID);
-					armyFactory.Queue.Remove(list[j]);
+					this.m_player.Game.InvokeUnitRecrouted(finishedQueues[j].UnitEntityID);
+					armyFactory.Queue.Remove(finishedQueues[j]);
 				}
 				// "All recruited" is raised only when this tick emptied the factory. It uses the
 				// category of the first finished queue.
 				if (armyFactory.Queue.Count == 0)
 				{
-					UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(list[0].UnitEntityID);
+					UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(finishedQueues[0].UnitEntityID);
 					this.m_player.Game.InvokeAllUnitsRecrouted(unitEntityData.UnitCategory);
 				}
 			}
@@ -353,12 +353,12 @@ namespace Phoenix
 			{
 				return 0L;
 			}
-			UnitData unitDataFromUnitEntityID = this.m_player.GetUnitDataFromUnitEntityID(qData.UnitEntityID, -1);
-			if (unitDataFromUnitEntityID == null)
+			UnitData unitData = this.m_player.GetUnitDataFromUnitEntityID(qData.UnitEntityID, -1);
+			if (unitData == null)
 			{
 				return 0L;
 			}
-			return unitDataFromUnitEntityID.RecruitTime;
+			return unitData.RecruitTime;
 		}
 
 		/// <summary>
@@ -385,42 +385,42 @@ namespace Phoenix
 			{
 				return false;
 			}
-			ArmyFactory byUnityType = this.m_army.Factory[(int)(unitEntityData.UnitCategory - 1)];
-			if (byUnityType == null)
+			ArmyFactory factory = this.m_army.Factory[(int)(unitEntityData.UnitCategory - 1)];
+			if (factory == null)
 			{
 				return false;
 			}
-			UnitData unitDataFromUnitEntityID = this.m_player.GetUnitDataFromUnitEntityID(unitEntityID, -1);
-			if (unitDataFromUnitEntityID == null)
+			UnitData unitData = this.m_player.GetUnitDataFromUnitEntityID(unitEntityID, -1);
+			if (unitData == null)
 			{
 				return false;
 			}
 			// The cost is charged before checking for a free queue. If no matching or free queue
 			// is found, the charge is given back below.
-			bool flag = this.ProceedCost(unitDataFromUnitEntityID, unitEntityData.UnitCategory, false);
-			for (int i = 0; i < byUnityType.Queue.Count; i++)
+			bool charged = this.ProceedCost(unitData, unitEntityData.UnitCategory, false);
+			for (int i = 0; i < factory.Queue.Count; i++)
 			{
-				if (byUnityType.Queue[i].UnitEntityID == unitEntityID && flag)
+				if (factory.Queue[i].UnitEntityID == unitEntityID && charged)
 				{
-					byUnityType.Queue[i].Amount += amount;
+					factory.Queue[i].Amount += amount;
 					return true;
 				}
 			}
-			if (byUnityType.Queue.Count < this.GetAvailableQueueSlotsCount(unitEntityData.UnitCategory) && flag)
+			if (factory.Queue.Count < this.GetAvailableQueueSlotsCount(unitEntityData.UnitCategory) && charged)
 			{
 				long unixTimestamp = RealTime.UnixTimestamp;
-				byUnityType.Queue.Add(new Queue());
-				byUnityType.Queue[byUnityType.Queue.Count - 1].UnitEntityID = unitEntityID;
-				byUnityType.Queue[byUnityType.Queue.Count - 1].Amount = amount;
-				byUnityType.Queue[byUnityType.Queue.Count - 1].ProdTimestamp = unixTimestamp;
+				factory.Queue.Add(new Queue());
+				factory.Queue[factory.Queue.Count - 1].UnitEntityID = unitEntityID;
+				factory.Queue[factory.Queue.Count - 1].Amount = amount;
+				factory.Queue[factory.Queue.Count - 1].ProdTimestamp = unixTimestamp;
 				return true;
 			}
-			if (flag)
+			if (charged)
 			{
-				this.ProceedCost(unitDataFromUnitEntityID, unitEntityData.UnitCategory, true);
+				this.ProceedCost(unitData, unitEntityData.UnitCategory, true);
 			}
 			string commandLine = "g_addUnitsToFactory " + unitEntityID + " " + amount;
-			this.m_player.Game.InvokeBuildingActionTransactionFailed(-2, commandLine, 0, 0, unitDataFromUnitEntityID.RecruitmentPrice);
+			this.m_player.Game.InvokeBuildingActionTransactionFailed(-2, commandLine, 0, 0, unitData.RecruitmentPrice);
 			PhoenixLog.Log("Factory[" + unitEntityData.UnitCategory + "] :: No queues available or you do not have enough resources!");
 			return false;
 		}
@@ -490,8 +490,8 @@ namespace Phoenix
 			{
 				return false;
 			}
-			UnitData unitDataFromUnitEntityID = this.m_player.GetUnitDataFromUnitEntityID(ueid, -1);
-			if (unitDataFromUnitEntityID == null)
+			UnitData unitData = this.m_player.GetUnitDataFromUnitEntityID(ueid, -1);
+			if (unitData == null)
 			{
 				return false;
 			}
@@ -500,7 +500,7 @@ namespace Phoenix
 			{
 				return false;
 			}
-			this.ProceedCost(unitDataFromUnitEntityID, unitEntityData.UnitCategory, true);
+			this.ProceedCost(unitData, unitEntityData.UnitCategory, true);
 			armyFactory.Queue[index].Amount--;
 			return true;
 		}
@@ -533,21 +533,21 @@ namespace Phoenix
 		/// </summary>
 		public bool CanAddToQueue(int ueid)
 		{
-			int num = 0;
+			int capacity = 0;
 			UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(ueid);
 			if (unitEntityData == null || unitEntityData.UnitCategory == UnitEntityData.UnitType.None)
 			{
 				return false;
 			}
-			int num2 = 0;
-			BuildingData buildingForUnitEntity = this.m_player.GetBuildingForUnitEntity(unitEntityData.ID, ref num2);
-			if (buildingForUnitEntity == null)
+			int factoryIndex = 0;
+			BuildingData buildingData = this.m_player.GetBuildingForUnitEntity(unitEntityData.ID, ref factoryIndex);
+			if (buildingData == null)
 			{
 				return false;
 			}
 			int queueAmount = this.GetQueueAmount(unitEntityData.UnitCategory, ueid);
-			num = unitEntityData.GetCapacity(buildingForUnitEntity.Level - 1);
-			return this.m_player.Army[ueid] + queueAmount < num;
+			capacity = unitEntityData.GetCapacity(buildingData.Level - 1);
+			return this.m_player.Army[ueid] + queueAmount < capacity;
 		}
 
 		/// <summary>
@@ -653,27 +653,27 @@ namespace Phoenix
 			{
 				return false;
 			}
-			int num = -1;
+			int armyIndex = -1;
 			for (int i = 0; i < this.m_army.Army.Count; i++)
 			{
 				if (this.m_army.Army[i].UnitEntityID == ueid)
 				{
-					num = i;
+					armyIndex = i;
 				}
 			}
-			if (num == -1)
+			if (armyIndex == -1)
 			{
 				return false;
 			}
-			int num2 = -1;
+			int deckIndex = -1;
 			for (int j = 0; j < this.m_army.UnitDeck.Count; j++)
 			{
 				if (this.m_army.UnitDeck[j] == ueid)
 				{
-					num2 = j;
+					deckIndex = j;
 				}
 			}
-			if (num2 != -1)
+			if (deckIndex != -1)
 			{
 				return false;
 			}
@@ -761,12 +761,12 @@ namespace Phoenix
 
 		public long GetProductionTimeLeft(UnitEntityData.UnitType ut)
 		{
-			ArmyFactory factoryByUnityType = this.GetFactoryByUnityType(ut);
-			if (factoryByUnityType == null || factoryByUnityType.Queue.Count == 0)
+			ArmyFactory factory = this.GetFactoryByUnityType(ut);
+			if (factory == null || factory.Queue.Count == 0)
 			{
 				return -1L;
 			}
-			return factoryByUnityType.Queue.Max((Queue queue) => this.GetProductionTimeLeft(queue));
+			return factory.Queue.Max((Queue queue) => this.GetProductionTimeLeft(queue));
 		}
 
 		/// <summary>
@@ -775,7 +775,7 @@ namespace Phoenix
 		/// </summary>
 		public long GetProductionTimeLeft(Queue queue)
 		{
-			return this.GetSingleProdTime(queue) * (long)queue.Amount - RealTime.UnixTimestamp + queue.ProdTimestamp + 1L;
+			return this.GetSingleProdTime(queue) * queue.Amount - RealTime.UnixTimestamp + queue.ProdTimestamp + 1L;
 		}
 
 		public long GetTotalProductionTimeLeft()
@@ -785,37 +785,37 @@ namespace Phoenix
 
 		public long GetCumulativeProductionTimeLeft(UnitEntityData.UnitType ut)
 		{
-			ArmyFactory factoryByUnityType = this.GetFactoryByUnityType(ut);
-			if (factoryByUnityType == null || factoryByUnityType.Queue.Count == 0)
+			ArmyFactory factory = this.GetFactoryByUnityType(ut);
+			if (factory == null || factory.Queue.Count == 0)
 			{
 				return -1L;
 			}
-			return factoryByUnityType.Queue.Sum((Queue queue) => this.GetProductionTimeLeft(queue));
+			return factory.Queue.Sum((Queue queue) => this.GetProductionTimeLeft(queue));
 		}
 
 		public long GetCumulativeProductionTimeNeeded(UnitEntityData.UnitType ut)
 		{
-			ArmyFactory factoryByUnityType = this.GetFactoryByUnityType(ut);
-			if (factoryByUnityType == null || factoryByUnityType.Queue.Count == 0)
+			ArmyFactory factory = this.GetFactoryByUnityType(ut);
+			if (factory == null || factory.Queue.Count == 0)
 			{
 				return -1L;
 			}
-			return factoryByUnityType.Queue.Sum((Queue queue) => this.GetSingleProdTime(queue) * (long)queue.Amount);
+			return factory.Queue.Sum((Queue queue) => this.GetSingleProdTime(queue) * queue.Amount);
 		}
 
 		public long GetCumulativeProductionTimeSpent(UnitEntityData.UnitType ut)
 		{
-			long num = 0L;
+			long timeSpent = 0L;
 			for (int i = 0; i < this.m_army.Army.Count; i++)
 			{
 				UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.FindDataByID(this.m_army.Army[i].UnitEntityID);
-				UnitData unitDataFromUnitEntityID = this.m_player.GetUnitDataFromUnitEntityID(this.m_army.Army[i].UnitEntityID, -1);
+				UnitData unitData = this.m_player.GetUnitDataFromUnitEntityID(this.m_army.Army[i].UnitEntityID, -1);
 				if (unitEntityData.UnitCategory == ut)
 				{
-					num += unitDataFromUnitEntityID.RecruitTime * (long)this.m_army.Army[i].Amount;
+					timeSpent += unitData.RecruitTime * (long)this.m_army.Army[i].Amount;
 				}
 			}
-			return num;
+			return timeSpent;
 		}
 
 		/// <summary>
@@ -823,12 +823,12 @@ namespace Phoenix
 		/// </summary>
 		public int GetNearestUnitEntityIDToFinish(UnitEntityData.UnitType ut)
 		{
-			ArmyFactory factoryByUnityType = this.GetFactoryByUnityType(ut);
-			if (factoryByUnityType == null || factoryByUnityType.Queue.Count == 0)
+			ArmyFactory factory = this.GetFactoryByUnityType(ut);
+			if (factory == null || factory.Queue.Count == 0)
 			{
 				return -1;
 			}
-			return factoryByUnityType.Queue.Aggregate((Queue best, Queue current) => (this.GetProductionTimeLeft(best) > this.GetProductionTimeLeft(current)) ? current : best).UnitEntityID;
+			return factory.Queue.Aggregate((Queue best, Queue current) => (this.GetProductionTimeLeft(best) > this.GetProductionTimeLeft(current)) ? current : best).UnitEntityID;
 		}
 
 		/// <summary>
@@ -858,15 +858,15 @@ namespace Phoenix
 			{
 				return false;
 			}
-			int priceForAccelerationInSeconds = PhoenixGame.GetPriceForAccelerationInSeconds((int)productionTimeLeft, false);
-			if (priceForAccelerationInSeconds < 0)
+			int gemPrice = PhoenixGame.GetPriceForAccelerationInSeconds((int)productionTimeLeft, false);
+			if (gemPrice < 0)
 			{
 				return false;
 			}
-			if (!this.m_player.ResourceManager.CheckResources(priceForAccelerationInSeconds, 0, 0, 0, 0))
+			if (!this.m_player.ResourceManager.CheckResources(gemPrice, 0, 0, 0, 0))
 			{
 				PhoenixLog.LogError("Cannot accelerate recruitment - not enough hard currency!");
-				this.m_player.Game.CommandsManager.QueueCommandLine("g_pushPopUp missingGems " + priceForAccelerationInSeconds, null);
+				this.m_player.Game.CommandsManager.QueueCommandLine("g_pushPopUp missingGems " + gemPrice, null);
 				return false;
 			}
 			ArmyFactory armyFactory = this.m_army.Factory[(int)(ut - 1)];
@@ -879,14 +879,14 @@ namespace Phoenix
 				this.TickQueue(queue, false);
 			}
 			this.PauseProduction(false);
-			Bill bill = new Bill(priceForAccelerationInSeconds, 0, 0, 0, 0);
+			Bill bill = new Bill(gemPrice, 0, 0, 0, 0);
 			this.m_player.ResourceManager.ProcessBill(bill, false, TransactionType.RecruitTroop, true);
 			PhoenixLog.Log(string.Concat(new object[]
 			{
 				"Recruitment[",
 				ut,
 				"] :: accelerated! Gems Spend: ",
-				priceForAccelerationInSeconds
+				gemPrice
 			}));
 			return true;
 		}
