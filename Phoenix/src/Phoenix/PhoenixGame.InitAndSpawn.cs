@@ -53,13 +53,13 @@ public partial class PhoenixGame : Game<PhoenixGame>
         {
             return false;
         }
-        PhoenixGame.InitializeDBLoadProgress initializeDBLoadProgress2;
+        PhoenixGame.InitializeDBLoadProgress loadProgress;
         // This drives the incremental loader to completion synchronously. The empty body is
         // intentional, because all the work happens in the loop condition.
-        while ((initializeDBLoadProgress2 = PhoenixGame.InitializeDB_Load()) == PhoenixGame.InitializeDBLoadProgress.InProgress)
+        while ((loadProgress = PhoenixGame.InitializeDB_Load()) == PhoenixGame.InitializeDBLoadProgress.InProgress)
         {
         }
-        if (initializeDBLoadProgress2 != PhoenixGame.InitializeDBLoadProgress.Done)
+        if (loadProgress != PhoenixGame.InitializeDBLoadProgress.Done)
         {
             return false;
         }
@@ -136,38 +136,38 @@ public partial class PhoenixGame : Game<PhoenixGame>
         // The cache key is the lowercased resources path with ".json" added. Callers of
         // HasBehaviorTree and AddBehaviorTreeToCache must build keys the same way, or the lookups
         // miss.
-        string text = path.PathInResources.ToLower();
-        if (!text.EndsWith(".json"))
+        string cacheKey = path.PathInResources.ToLower();
+        if (!cacheKey.EndsWith(".json"))
         {
-            text += ".json";
+            cacheKey += ".json";
         }
-        if (this.m_btCache.ContainsKey(text))
+        if (this.m_btCache.ContainsKey(cacheKey))
         {
-            behaviorTree = this.m_btCache[text];
+            behaviorTree = this.m_btCache[cacheKey];
         }
         else
         {
-            string text2 = path.Path;
-            if (!text2.EndsWith(".json"))
+            string filePath = path.Path;
+            if (!filePath.EndsWith(".json"))
             {
-                text2 += ".json";
+                filePath += ".json";
             }
 			// When the logic thread is enabled, the load is handed off and null is returned.
 			// Nothing is cached yet, so callers must expect null until the tree is added through
 			// AddBehaviorTreeToCache.
 			if (!ignoreThreading && Config.Current.g_enableLogicThread)
 			{
-				InvokeRequestBehaviorTreeLoad(new AssetPath() { BundleName = path.BundleName, Path = text2 });
+				InvokeRequestBehaviorTreeLoad(new AssetPath() { BundleName = path.BundleName, Path = filePath });
 				return null;
 			}
-			byte[] data = GameBase.FileSystem.ReadAllBytes(path.BundleName, text2);
+			byte[] data = GameBase.FileSystem.ReadAllBytes(path.BundleName, filePath);
             if (data != null && data.Length > 0)
             {
                 behaviorTree = BehaviorTree.LoadFromBytes(this, data);
             }
             // A missing or empty file is cached as null too, so later lookups return null without
             // reading the file again.
-            this.m_btCache.Add(text, behaviorTree);
+            this.m_btCache.Add(cacheKey, behaviorTree);
         }
         return behaviorTree;
     }
@@ -188,29 +188,29 @@ public partial class PhoenixGame : Game<PhoenixGame>
 
     public int CountWorkersAssigned()
     {
-        int num = 0;
+        int workersAssigned = 0;
         List<PhoenixActor> allBuildings = this.Scene.GetAllBuildings(PlayerId.PLAYER_ATTACKER);
         for (int i = 0; i < allBuildings.Count; i++)
         {
             if (allBuildings[i].IsBusyWithWorker)
             {
-                num++;
+                workersAssigned++;
             }
         }
-        return num;
+        return workersAssigned;
     }
 
     public int CountBuildingWithAction(PlayerMapBuilding.BuildingAction action)
     {
-        int num = 0;
+        int buildingCount = 0;
         for (int i = 0; i < this.Player.Map.Buildings.Count; i++)
         {
             if (this.Player.Map.Buildings[i].Action == action)
             {
-                num++;
+                buildingCount++;
             }
         }
-        return num;
+        return buildingCount;
     }
 
     public int GetBuildingIDWithAction(PlayerMapBuilding.BuildingAction action)
@@ -228,10 +228,10 @@ public partial class PhoenixGame : Game<PhoenixGame>
 
     public int GetBuildingIDFromEntityID(int entityID)
     {
-        PlayerMapBuilding buildingFromEntityID = this.GetBuildingFromEntityID(entityID, null);
-        if (buildingFromEntityID != null)
+        PlayerMapBuilding building = this.GetBuildingFromEntityID(entityID, null);
+        if (building != null)
         {
-            return buildingFromEntityID.UniqueID;
+            return building.UniqueID;
         }
         return -1;
     }
@@ -254,15 +254,15 @@ public partial class PhoenixGame : Game<PhoenixGame>
 
     public int CountBuildingWithAnyAction()
     {
-        int num = 0;
+        int buildingCount = 0;
         for (int i = 0; i < this.Player.Map.Buildings.Count; i++)
         {
             if (this.Player.Map.Buildings[i].Action != PlayerMapBuilding.BuildingAction.NONE)
             {
-                num++;
+                buildingCount++;
             }
         }
-        return num;
+        return buildingCount;
     }
 
     public static bool SetGameDataByName(string gameDataName)
@@ -378,18 +378,18 @@ public partial class PhoenixGame : Game<PhoenixGame>
     {
         for (int i = 0; i < PhoenixGame.UnitEntityManager.ItemsCount; i++)
         {
-            UnitEntityData dataByIndex = PhoenixGame.UnitEntityManager.GetDataByIndex(i);
+            UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.GetDataByIndex(i);
             // Entries of the level table are unit data IDs. A match returns the player's unlock
             // for the owning entity, not the table row.
-            for (int j = 0; j < dataByIndex.MaxLevel; j++)
+            for (int j = 0; j < unitEntityData.MaxLevel; j++)
             {
-                int level = (int)dataByIndex.GetLevel(j);
-                UnitData unitData = PhoenixGame.UnitsDataManager.FindDataByID(level);
+                int levelDataID = unitEntityData.GetLevel(j);
+                UnitData unitData = PhoenixGame.UnitsDataManager.FindDataByID(levelDataID);
                 if (unitData != null)
                 {
                     if (objectDataId == unitData.ID)
                     {
-                        return playerObject.GetUnitEntityByDatabaseID(dataByIndex.ID);
+                        return playerObject.GetUnitEntityByDatabaseID(unitEntityData.ID);
                     }
                 }
             }
@@ -401,13 +401,13 @@ public partial class PhoenixGame : Game<PhoenixGame>
     {
         for (int i = 0; i < PhoenixGame.UnitEntityManager.ItemsCount; i++)
         {
-            UnitEntityData dataByIndex = PhoenixGame.UnitEntityManager.GetDataByIndex(i);
-            for (int j = 0; j < dataByIndex.MaxLevel; j++)
+            UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.GetDataByIndex(i);
+            for (int j = 0; j < unitEntityData.MaxLevel; j++)
             {
-                int level = (int)dataByIndex.GetLevel(j);
-                if (unitDataId == level)
+                int levelDataID = unitEntityData.GetLevel(j);
+                if (unitDataId == levelDataID)
                 {
-                    return dataByIndex;
+                    return unitEntityData;
                 }
             }
         }
@@ -418,18 +418,18 @@ public partial class PhoenixGame : Game<PhoenixGame>
     {
         for (int i = 0; i < PhoenixGame.SpellEntityManager.ItemsCount; i++)
         {
-            SpellEntityData dataByIndex = PhoenixGame.SpellEntityManager.GetDataByIndex(i);
+            SpellEntityData spellEntityData = PhoenixGame.SpellEntityManager.GetDataByIndex(i);
             // Spell levels are scanned over a fixed 8 entries, not over a MaxLevel as the unit
             // search does. The level IDs are looked up in SpellEntityManager itself.
-            for (int j = 0; j < 8; j++)
+            for (int j = 0; j < SpellEntityData.MaxLevels; j++)
             {
-                int level = dataByIndex.GetLevel(j);
-                SpellEntityData spellEntityData = PhoenixGame.SpellEntityManager.FindDataByID(level);
-                if (spellEntityData != null)
+                int levelDataID = spellEntityData.GetLevel(j);
+                SpellEntityData levelData = PhoenixGame.SpellEntityManager.FindDataByID(levelDataID);
+                if (levelData != null)
                 {
-                    if (objectDataId == spellEntityData.ID)
+                    if (objectDataId == levelData.ID)
                     {
-                        return this.Player.GetSpellEntityByDatabaseID(dataByIndex.ID);
+                        return this.Player.GetSpellEntityByDatabaseID(spellEntityData.ID);
                     }
                 }
             }
@@ -462,19 +462,19 @@ public partial class PhoenixGame : Game<PhoenixGame>
             return false;
         }
         int unitEntityID = armyData.UnitEntityID;
-        UnitData unitDataFromUnitEntityID = player.GetUnitDataFromUnitEntityID(unitEntityID, -1);
-        if (unitDataFromUnitEntityID == null)
+        UnitData unitData = player.GetUnitDataFromUnitEntityID(unitEntityID, -1);
+        if (unitData == null)
         {
             return false;
         }
-        int num = -1;
-        if (player.GetBuildingForUnitEntity(unitEntityID, ref num) == null)
+        int factoryIndex = -1;
+        if (player.GetBuildingForUnitEntity(unitEntityID, ref factoryIndex) == null)
         {
             return false;
         }
         // If a spawn fails part-way, the units already spawned stay in the scene and no unit is
         // consumed from the army.
-        for (int i = 0; i < unitDataFromUnitEntityID.SquadSize; i++)
+        for (int i = 0; i < unitData.SquadSize; i++)
         {
             if (this.SpawnArmyUnit(player, armyData, x, y, null) == null)
             {
@@ -491,12 +491,12 @@ public partial class PhoenixGame : Game<PhoenixGame>
         {
             return null;
         }
-        UnitData unitDataFromUnitEntityID = player.GetUnitDataFromUnitEntityID(armyData.UnitEntityID, -1);
-        if (unitDataFromUnitEntityID == null)
+        UnitData unitData = player.GetUnitDataFromUnitEntityID(armyData.UnitEntityID, -1);
+        if (unitData == null)
         {
             return null;
         }
-        PhoenixActor phoenixActor = this.CreateUnitActorFromData(x, y, unitDataFromUnitEntityID, player, spawner);
+        PhoenixActor phoenixActor = this.CreateUnitActorFromData(x, y, unitData, player, spawner);
         if (phoenixActor == null)
         {
             return null;
@@ -517,29 +517,29 @@ public partial class PhoenixGame : Game<PhoenixGame>
         // time 0..59 s gives 0, 60..89 s gives 1, 90 s gives 2. The first wave therefore covers
         // two timer periods, and Max keeps it from going negative. A zero timer would divide by
         // zero.
-        int num = Mathf.Max((int)Timer.FixedTimeInSeconds / objectData.Bunker_WaveTimer - 1, 0);
-        if (num >= spawner.PlayerMapBuilding.BunkerWaveUnits.Count)
+        int waveIndex = Mathf.Max((int)Timer.FixedTimeInSeconds / objectData.Bunker_WaveTimer - 1, 0);
+        if (waveIndex >= spawner.PlayerMapBuilding.BunkerWaveUnits.Count)
         {
             return false;
         }
         // A negative entry in BunkerWaveUnits marks a wave that has no unit.
-        if (spawner.PlayerMapBuilding.BunkerWaveUnits[num] < 0)
+        if (spawner.PlayerMapBuilding.BunkerWaveUnits[waveIndex] < 0)
         {
             return false;
         }
-        UnitData unitDataFromUnitEntityID = spawner.Player.GetUnitDataFromUnitEntityID(spawner.PlayerMapBuilding.BunkerWaveUnits[num], -1);
-        if (unitDataFromUnitEntityID == null)
+        UnitData unitData = spawner.Player.GetUnitDataFromUnitEntityID(spawner.PlayerMapBuilding.BunkerWaveUnits[waveIndex], -1);
+        if (unitData == null)
         {
             return false;
         }
-        for (int i = 0; i < unitDataFromUnitEntityID.SquadSize; i++)
+        for (int i = 0; i < unitData.SquadSize; i++)
         {
-            this.SpawnBunkerUnit(unitDataFromUnitEntityID, spawner);
+            this.SpawnBunkerUnit(unitData, spawner);
         }
         // This changes the cloned BuildingData held by this actor, not the shared table row,
         // because CreateBuildingActorFromData gives each actor its own clone. Nothing here stops
         // the capacity going below zero.
-        objectData.StorageCapacity -= unitDataFromUnitEntityID.StorageCost;
+        objectData.StorageCapacity -= unitData.StorageCost;
         return true;
     }
 
@@ -557,13 +557,13 @@ public partial class PhoenixGame : Game<PhoenixGame>
 
     internal PhoenixActor SpawnPlayerUnitByUnitEntityID(Player player, int unitEntityID, int x, int y, PhoenixActor spawner = null, int forceLevel = -1)
     {
-        int unitIDFromUnitEntityID = player.GetUnitIDFromUnitEntityID(unitEntityID, forceLevel);
-        if (unitIDFromUnitEntityID < 0)
+        int unitID = player.GetUnitIDFromUnitEntityID(unitEntityID, forceLevel);
+        if (unitID < 0)
         {
             PhoenixLog.LogWarning("Cannot find unit with entity ID " + unitEntityID.ToString() + ((forceLevel == -1) ? "" : (" for level " + forceLevel.ToString())));
             return null;
         }
-        return this.SpawnPlayerUnitByUnitID(player, unitIDFromUnitEntityID, x, y, spawner);
+        return this.SpawnPlayerUnitByUnitID(player, unitID, x, y, spawner);
     }
 
     public PhoenixActor SpawnPlayerUnitByUnitID(Player player, int unitID, int x, int y, PhoenixActor spawner = null)
@@ -602,14 +602,14 @@ public partial class PhoenixGame : Game<PhoenixGame>
 
     public void DestroyBuildingsWithinRange(int range, int x, int y)
     {
-        List<PhoenixActor> list = new List<PhoenixActor>();
-        List<float> list2 = new List<float>();
+        List<PhoenixActor> buildings = new List<PhoenixActor>();
+        List<float> distances = new List<float>();
         // The range is in cells and is converted to world units by CellSize, matching how building
         // positions are placed.
-        this.Scene.GetUnitsInRange(new Vector3((float)x * this.Map.CellSize, 0f, (float)y * this.Map.CellSize), 0f, (float)range * this.Map.CellSize, list, list2, true, PhoenixActorType.Building, null);
-        for (int i = 0; i < list.Count; i++)
+        this.Scene.GetUnitsInRange(new Vector3(x * this.Map.CellSize, 0f, y * this.Map.CellSize), 0f, range * this.Map.CellSize, buildings, distances, true, PhoenixActorType.Building, null);
+        for (int i = 0; i < buildings.Count; i++)
         {
-            this.Scene.DestroyActor(list[i], null, false);
+            this.Scene.DestroyActor(buildings[i], null, false);
         }
     }
 
@@ -637,13 +637,13 @@ public partial class PhoenixGame : Game<PhoenixGame>
         {
             return null;
         }
-        UnlockEntity spellEntityByDatabaseID = player.GetSpellEntityByDatabaseID(spellId);
+        UnlockEntity spellUnlock = player.GetSpellEntityByDatabaseID(spellId);
         // A negative level means the player has not unlocked the spell.
-        if (spellEntityByDatabaseID.Level < 0)
+        if (spellUnlock.Level < 0)
         {
             return null;
         }
-        SpellData spellData = PhoenixGame.SpellsDataManager.FindDataByID(spellEntityData.GetLevel(spellEntityByDatabaseID.Level));
+        SpellData spellData = PhoenixGame.SpellsDataManager.FindDataByID(spellEntityData.GetLevel(spellUnlock.Level));
         if (spellData == null)
         {
             return null;
@@ -751,7 +751,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
         case CurrencyType.Soft4:
             return int.MaxValue;
         }
-        int num = 0;
+        int limit = 0;
         // The sum covers every building's current-level capacity. An unknown entity or level is
         // skipped, not treated as an error.
         for (int i = 0; i < this.Player.Map.Buildings.Count; i++)
@@ -760,22 +760,22 @@ public partial class PhoenixGame : Game<PhoenixGame>
             BuildingEntityData buildingEntityData = PhoenixGame.BuildingEntityManager.FindDataByID(playerMapBuilding.ID);
             if (buildingEntityData != null)
             {
-                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID((int)buildingEntityData.GetLevel(playerMapBuilding.BuildingLevel));
+                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(buildingEntityData.GetLevel(playerMapBuilding.BuildingLevel));
                 if (buildingData != null)
                 {
                     switch (currency)
                     {
                     case CurrencyType.Soft1:
-                        num += buildingData.MaxGold;
+                        limit += buildingData.MaxGold;
                         break;
                     case CurrencyType.Soft2:
-                        num += buildingData.MaxElixir;
+                        limit += buildingData.MaxElixir;
                         break;
                     }
                 }
             }
         }
-        return num;
+        return limit;
     }
 
     public int ResourceProductionPerHour(CurrencyType currency)
@@ -786,29 +786,29 @@ public partial class PhoenixGame : Game<PhoenixGame>
             return -1;
         }
         // Any currency other than Soft1 or Soft2 yields 0, since the switch adds nothing for it.
-        int num = 0;
+        int production = 0;
         for (int i = 0; i < this.Player.Map.Buildings.Count; i++)
         {
             PlayerMapBuilding playerMapBuilding = this.Player.Map.Buildings[i];
             BuildingEntityData buildingEntityData = PhoenixGame.BuildingEntityManager.FindDataByID(playerMapBuilding.ID);
             if (buildingEntityData != null)
             {
-                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID((int)buildingEntityData.GetLevel(playerMapBuilding.BuildingLevel));
+                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(buildingEntityData.GetLevel(playerMapBuilding.BuildingLevel));
                 if (buildingData != null)
                 {
                     switch (currency)
                     {
                     case CurrencyType.Soft1:
-                        num += buildingData.ProdutionGold;
+                        production += buildingData.ProdutionGold;
                         break;
                     case CurrencyType.Soft2:
-                        num += buildingData.ProdutionElixir;
+                        production += buildingData.ProdutionElixir;
                         break;
                     }
                 }
             }
         }
-        return num;
+        return production;
     }
 
     private bool CreatePlayerActor(Player playerObject)
@@ -821,7 +821,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
         {
             return true;
         }
-        List<PhoenixActor> list = new List<PhoenixActor>();
+        List<PhoenixActor> actors = new List<PhoenixActor>();
         for (int i = 0; i < playerObject.Map.Buildings.Count; i++)
         {
             PlayerMapBuilding playerMapBuilding = playerObject.Map.Buildings[i];
@@ -841,7 +841,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
             }
             else
             {
-                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID((int)buildingEntityData.GetLevel(playerMapBuilding.BuildingLevel));
+                BuildingData buildingData = PhoenixGame.BuildingsDataManager.FindDataByID(buildingEntityData.GetLevel(playerMapBuilding.BuildingLevel));
                 if (buildingData == null)
                 {
                     PhoenixLog.LogError(string.Concat(new object[]
@@ -881,17 +881,17 @@ public partial class PhoenixGame : Game<PhoenixGame>
                         {
                             phoenixActor.IsFromBattleMode = true;
                         }
-                        list.Add(phoenixActor);
+                        actors.Add(phoenixActor);
                     }
                 }
             }
         }
         // Actors are collected first and only added to the scene once the whole layout is built. A
         // building that fails to create is logged and skipped, without aborting the rest.
-        for (int j = 0; j < list.Count; j++)
+        for (int j = 0; j < actors.Count; j++)
         {
-            this.Scene.AddActor(list[j]);
-            InvokeActorCreated(list[j], false);
+            this.Scene.AddActor(actors[j]);
+            InvokeActorCreated(actors[j], false);
         }
         // InitAttacker may replace or extend persisted player state, so it runs inside the same
         // initializing flag as the UniqueID assignment.
@@ -924,11 +924,11 @@ public partial class PhoenixGame : Game<PhoenixGame>
         // zeros up to four. A longer list is left as it is.
         if (playerObject.SoloMode.TaskProgress.Count < 4)
         {
-            int num = playerObject.SoloMode.TaskProgress.Count;
-            while (num < 4)
+            int taskCount = playerObject.SoloMode.TaskProgress.Count;
+            while (taskCount < 4)
             {
                 playerObject.SoloMode.TaskProgress.Add(0uL);
-                num++;
+                taskCount++;
             }
         }
         // A missing or partly empty unlock set is rebuilt from scratch. Any existing unit and
@@ -938,36 +938,36 @@ public partial class PhoenixGame : Game<PhoenixGame>
             playerObject.Unlocks = new Unlocks();
             for (int i = 0; i < PhoenixGame.UnitEntityManager.ItemsCount; i++)
             {
-                UnitEntityData dataByIndex = PhoenixGame.UnitEntityManager.GetDataByIndex(i);
-                if (dataByIndex.MenuOrderX < PhoenixGame.CurrentGameData.ArmySchoolNumberOfColumns && dataByIndex.MenuOrderY < PhoenixGame.CurrentGameData.ArmySchoolNumberOfColumns)
+                UnitEntityData unitEntityData = PhoenixGame.UnitEntityManager.GetDataByIndex(i);
+                if (unitEntityData.MenuOrderX < PhoenixGame.CurrentGameData.ArmySchoolNumberOfColumns && unitEntityData.MenuOrderY < PhoenixGame.CurrentGameData.ArmySchoolNumberOfColumns)
                 {
-                    UnlockEntity unlockEntity = new UnlockEntity();
-                    unlockEntity.Level = -1;
-                    unlockEntity.Rune = -1;
-                    unlockEntity.Level = -1;
-                    unlockEntity.Rune = -1;
-                    unlockEntity.DatabaseID = dataByIndex.ID;
-                    if (dataByIndex.MenuOrderX == 0 && dataByIndex.MenuOrderY == 0)
+                    UnlockEntity unitUnlock = new UnlockEntity();
+                    unitUnlock.Level = -1;
+                    unitUnlock.Rune = -1;
+                    unitUnlock.Level = -1;
+                    unitUnlock.Rune = -1;
+                    unitUnlock.DatabaseID = unitEntityData.ID;
+                    if (unitEntityData.MenuOrderX == 0 && unitEntityData.MenuOrderY == 0)
                     {
-                        unlockEntity.Level = 0;
+                        unitUnlock.Level = 0;
                     }
-                    playerObject.Unlocks.Units.Add(unlockEntity);
+                    playerObject.Unlocks.Units.Add(unitUnlock);
                 }
             }
             for (int i = 0; i < PhoenixGame.SpellEntityManager.ItemsCount; i++)
             {
-                SpellEntityData dataByIndex2 = PhoenixGame.SpellEntityManager.GetDataByIndex(i);
-                if (dataByIndex2.MenuOrderX < PhoenixGame.CurrentGameData.ArmySchoolNumberOfColumns && dataByIndex2.MenuOrderY < PhoenixGame.CurrentGameData.ArmySchoolNumberOfColumns)
+                SpellEntityData spellEntityData = PhoenixGame.SpellEntityManager.GetDataByIndex(i);
+                if (spellEntityData.MenuOrderX < PhoenixGame.CurrentGameData.ArmySchoolNumberOfColumns && spellEntityData.MenuOrderY < PhoenixGame.CurrentGameData.ArmySchoolNumberOfColumns)
                 {
-                    UnlockEntity unlockEntity2 = new UnlockEntity();
-                    unlockEntity2.Level = -1;
-                    unlockEntity2.Rune = -1;
-                    unlockEntity2.DatabaseID = dataByIndex2.ID;
-                    if (dataByIndex2.MenuOrderX == 0 && dataByIndex2.MenuOrderY == 0)
+                    UnlockEntity spellUnlock = new UnlockEntity();
+                    spellUnlock.Level = -1;
+                    spellUnlock.Rune = -1;
+                    spellUnlock.DatabaseID = spellEntityData.ID;
+                    if (spellEntityData.MenuOrderX == 0 && spellEntityData.MenuOrderY == 0)
                     {
-                        unlockEntity2.Level = 0;
+                        spellUnlock.Level = 0;
                     }
-                    playerObject.Unlocks.Spells.Add(unlockEntity2);
+                    playerObject.Unlocks.Spells.Add(spellUnlock);
                 }
             }
         }
@@ -1050,7 +1050,7 @@ public partial class PhoenixGame : Game<PhoenixGame>
 		{
 			phoenixActor.EditModeBehaviorTree = this.GetBehaviorTreeFromCache(phoenixActor.ObjectData.EditModeBehaviorTreePath, false);
         }
-        phoenixActor.Position = new Vector3((float)x * this.Map.CellSize, 0f, (float)y * this.Map.CellSize);
+        phoenixActor.Position = new Vector3(x * this.Map.CellSize, 0f, y * this.Map.CellSize);
         phoenixActor.CurrentBuildingMapPosX = x;
         phoenixActor.CurrentBuildingMapPosY = y;
         phoenixActor.NavMeshCellData = new NavMeshGridSourceCell();
