@@ -663,7 +663,8 @@ public class UIGuildsCreatePopUpBehaviour : UIPopUpWindowBehaviour
         PhoenixGame instance = GameFrameworkBehavior<PhoenixGame>.Instance.GameInstance;
         if(instance == null) return;
 
-        if(string.IsNullOrEmpty(m_guildName.text) || !ValidName(m_guildName.text))
+        // The name is one word of the space separated create command below.
+        if(string.IsNullOrEmpty(m_guildName.text) || !ValidName(m_guildName.text) || m_guildName.text.Contains(" "))
         {
             ScrollToName();
             return;
@@ -706,7 +707,7 @@ public class UIGuildsCreatePopUpBehaviour : UIPopUpWindowBehaviour
         // value, so reordering the array changes every banner id.
         ulong bannerId = BitConverter.ToUInt64(new byte[] { m_bannerSecondaryColor, m_bannerPrimaryColor, m_bannerSymbol, m_bannerFrame, m_bannerType, 0, 0, 0 }, 0);
         // Arguments are space separated and the message comes last, so a message with spaces ends
-        // up as trailing tokens. A name containing a space would shift every later argument.
+        // up as trailing tokens. A name containing a space was turned down above.
         string command = string.Format("g_guildCreate {0} {1} {2} {3} {4} {5} {6}", m_guildName.text, m_playerRank, m_castleLevel, bannerId, isPrivate, isOpen, m_guildMessage.text);
         instance.CommandsManager.QueueCommandLine(command);
     }

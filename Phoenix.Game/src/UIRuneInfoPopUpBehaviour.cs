@@ -761,9 +761,8 @@ public class UIRuneInfoPopUpBehaviour : UIPopUpWindowBehaviour
 
 			if(m_armorStat != null)
 			{
-                // Unlike the health, damage and speed bonuses, armour shows the full scaled value
-                // with no base subtracted.
-                int runeArmor = Mathf.RoundToInt(value * m_affectedUnitData.Armor);
+                // Like health, armour shows only the bonus above the unit's own value.
+                int runeArmor = Mathf.RoundToInt(value * m_affectedUnitData.Armor) - Mathf.RoundToInt(m_affectedUnitData.Armor);
                 UIBehaviour.UpdateFieldValues(m_armorStat,true, 0.0f, runeArmor,false,true,false,false,true,true);
 			}
 

@@ -328,14 +328,14 @@ public class UISCRecruitmentPopUpBehaviour : UIPopUpWindowBehaviour
 
 		// Army amount
 		int readyUnits = 0;
-		// Queued units are only counted when army data exists; with none, readyUnits stays 0.
+		// Queued units count even when none is ready yet.
 		if(m_armyData != null)
 		{
 			readyUnits = m_armyData.Amount;
-			if(m_qData != null)
-			{
-				readyUnits += m_qData.Amount;
-			}
+		}
+		if(m_qData != null)
+		{
+			readyUnits += m_qData.Amount;
 		}
 
 		// Today's recruitment count indexes the price table, so it must stay below the table

@@ -35,11 +35,11 @@ public class UISelectSpellPopUpBehaviour : UIPopUpWindowBehaviour
         spellCount.Add(0);
         spellCount.Add(0);
         spellCount.Add(0);
-        // The unlock count bounds the index into the spell manager, so the spell entries are read
-        // by position.
+        // Only the spells the player has unlocked (level 0 or more) get a button.
         for (int i = 0; i < game.Player.Unlocks.Spells.Count; i++)
         {
-            var data = PhoenixGame.SpellEntityManager.GetDataByIndex(i);
+            var unlock = game.Player.Unlocks.Spells[i];
+            var data = unlock.Level < 0 ? null : PhoenixGame.SpellEntityManager.FindDataByID(unlock.DatabaseID);
             if (data == null)
             {
                 continue;

@@ -16,12 +16,11 @@ public class UISelectionContextBehaviour : MonoBehaviour
 
 		// Remove upgrade button if building cant be upgraded
 		var buildingAction = actor.PlayerMapBuilding.Action;
-		// The button is only hidden, never reshown, so a reused panel keeps it hidden.
-		if(m_upgradeButton != null &&
-		   buildingAction != PlayerMapBuilding.BuildingAction.NONE &&
-		   buildingAction != PlayerMapBuilding.BuildingAction.PRODUCTION)
+		// The button is shown again when a reused panel gets a building that can be upgraded.
+		if(m_upgradeButton != null)
 		{
-			m_upgradeButton.gameObject.SetActive(false);
+			m_upgradeButton.gameObject.SetActive(buildingAction == PlayerMapBuilding.BuildingAction.NONE ||
+			                                     buildingAction == PlayerMapBuilding.BuildingAction.PRODUCTION);
 		}
 	}
 

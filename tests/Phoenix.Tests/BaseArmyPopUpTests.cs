@@ -177,6 +177,9 @@ namespace Phoenix.Tests
             // The pop-up sets its recruit button's call on the game's tick.
             PressShown("recruitButton");
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("unitInTraining: 1"), 5));
+            // One summon at most (SummonersCampMaxUnits): the one in training counts, so the button turns a second down.
+            GameFixture.RunUntil(() => false, 0.5);
+            Assert.Equal("recruitButton is disabled: nothing happens.", Press("recruitButton"));
             long offset = RealTime.ServerOffset;
             try
             {
@@ -189,6 +192,12 @@ namespace Phoenix.Tests
                 RealTime.ServerOffset = offset;
             }
             Assert.True(UIBehaviour.Instance.IsPopUpOpened("summonersCamp"));
+
+            // A recruitment without the robes for its price is refused and not counted: the next price stays.
+            GameFixture.Run("g_setResourcesFromServer 1000 1000 0 0 100");
+            int recruited = Game.Player.SummonersCampRecruitmentsSinceReset;
+            GameFixture.Run("g_addUnitsToFactory 2007 1");
+            Assert.Equal(recruited, Game.Player.SummonersCampRecruitmentsSinceReset);
         }
 
         [Fact]
@@ -218,6 +227,15 @@ namespace Phoenix.Tests
             // Fireball, the tab's second spell, into slot 0 (the tab fills its slots once shown).
             Assert.True(GameFixture.RunUntil(() => UiPrefabs.Press("changeBtn", 1, new string[0]) == "Pressed changeBtn.", 5));
             Assert.True(GameFixture.RunUntil(() => Game.Player.Decks[Game.Player.ActiveDeck].SpellsIndexes[0] == 1, 5));
+
+            // A locked spell gets no button: with Lightning locked, Fireball is the tab's only one.
+            Assert.True(GameFixture.RunUntil(() => !UIBehaviour.Instance.IsPopUpOpened("selectSpell"), 5));
+            ArmyJobTests.SetBank(() => Game.Player.GetSpellEntityByDatabaseID(2001).Level = -1);
+            Assert.StartsWith("Pressed ManageSlot", UiPrefabs.Press("ManageSlot", 0, new[] { "1" }));
+            Assert.True(Opens("selectSpell"));
+            Assert.True(GameFixture.RunUntil(() => UiPrefabs.Describe().Contains("Fireball"), 5));
+            Assert.DoesNotContain("Lightning", UiPrefabs.Describe());
+            GameFixture.Run("g_popPopUp");
         }
 
         [Fact]

@@ -49,6 +49,12 @@ namespace Phoenix.Tests
                     Press("Create", null);
                     GameFixture.RunUntil(() => false, 0.5);
                     Assert.Null(Game.GuildManager.CurrentGuildData);
+                    // A name of two words can't be one word of the create command: it is refused and the create button stays.
+                    UiPrefabs.TypeText("guildName", "Old Owls");
+                    UiPrefabs.TypeText("guildMessage", "welcome all");
+                    Press("Create", null);
+                    GameFixture.RunUntil(() => false, 0.5);
+                    Assert.DoesNotContain(UiPrefabs.OpenScreens().Last().GetComponentsInChildren<UnityEngine.Transform>(true), t => t.name == "createButton" && !t.gameObject.activeSelf);
                     UiPrefabs.TypeText("guildName", "Owls");
                     UiPrefabs.TypeText("guildMessage", "welcome all");
                     Press("Create", "UIGuildCreatedPopUpBehaviour");

@@ -55,6 +55,13 @@ namespace Phoenix.Tests
             Assert.DoesNotContain("gemsAmount", UiPrefabs.Describe());
 
             GameFixture.Run("g_popAllPopUps");
+            GameFixture.RunUntil(() => false, 0.5);   // the inbox's last mail list arrives
+            // A reward whose rune the game data lacks gives nothing, not even its gems, and stays in the inbox.
+            Game.MailsManager.AddMail(777, 0, 0, 0, MailType.LeagueReward, "Lost", MailsManager.CreateMailBlob(gems: 5, runeId: 99999), false);
+            GameFixture.Run("g_consumeMailReward 777");
+            Assert.Equal(gems + 10, Game.Player.ResourceManager.GetResource(CurrencyType.Hard1));
+            Assert.NotNull(Game.MailsManager.GetMailById(777));
+            Game.MailsManager.RemoveMail(777);
             GameFixture.SetGems(gems);
         }
 

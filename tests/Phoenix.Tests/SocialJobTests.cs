@@ -93,6 +93,9 @@ namespace Phoenix.Tests
             uint guildId = CreateGuildInGame("Ravens");
             GameFixture.Run("g_guildGetGuilds 0 10 name 0 Rav");
             Assert.True(GameFixture.RunUntil(() => Game.GuildManager.FindCachedGuildByID(guildId) != null, 5));
+            // A new search that finds other guilds empties the list but keeps the player's own guild.
+            GameFixture.Run("g_guildGetGuilds 0 10 name 0 Zzz");
+            Assert.False(GameFixture.RunUntil(() => Game.GuildManager.CurrentGuildData == null || Game.GuildManager.FindCachedGuildByID(guildId) == null, 2));
             DisbandGuildInGame();
         }
 

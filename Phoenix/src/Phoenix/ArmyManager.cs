@@ -444,7 +444,11 @@ namespace Phoenix
 				else
 				{
 					bill = new Bill(0, 0, 0, 0, this.m_player.SummonersCampRecruitmentPrice());
-					this.m_player.SummonersCampRecruitmentsSinceReset++;
+					// Only a bill that can be paid counts as a recruitment.
+					if (this.m_player.ResourceManager.ValidateBill(bill))
+					{
+						this.m_player.SummonersCampRecruitmentsSinceReset++;
+					}
 				}
 			}
 			else

@@ -421,9 +421,12 @@ namespace Phoenix
 
 		public void Clear()
 		{
-			// The current guild is cleared first, so the re-add below never happens and the list
-			// ends up empty.
-			CurrentGuildData = null;
+			// The current guild is dropped only once the player has left it; the player's own guild
+			// stays in the emptied list.
+			if (m_game.Player.GuildID == 0)
+			{
+				CurrentGuildData = null;
+			}
 			m_cachedGuildList = new List<GuildData>();
 			CachedGuildPlayerApplyedTo = 0;
 

@@ -1150,10 +1150,12 @@ namespace Phoenix
             {
                 // After a drop following a successful login, listeners are notified and a delayed
                 // reconnect begins. The Connecting check avoids doing this twice; a Maintenance drop
-                // is left to the maintenance handler (scene 0), which connects anew.
+                // is left to the maintenance handler (scene 0), which connects anew, and a refused
+                // login or client stays refused, as Reconnect would refuse it.
                 if (m_wasConnected)
                 {
-                    if (NetworkClientState != NetworkClientState.Connecting && NetworkClientState != NetworkClientState.Maintenance)
+                    if (NetworkClientState != NetworkClientState.Connecting && NetworkClientState != NetworkClientState.Maintenance
+                        && NetworkClientState != NetworkClientState.NotAuthenticated && NetworkClientState != NetworkClientState.WrongClient)
                     {
                         NetworkClientState = NetworkClientState.NotConnected;
                         InvokeDisconnected();

@@ -792,7 +792,7 @@ namespace Phoenix
             }
 
             // Currency rewards are granted before the rune lookup. If that lookup fails below, the
-            // currency stays granted and the mail is not removed.
+            // currency is taken back and the mail is kept.
             Bill rewardBill = new Bill(mailData.Gems, mailData.Gold, mailData.Elixir, mailData.RuneDust, mailData.SummonerDust);
             Player.ResourceManager.ProcessBill(rewardBill, true, TransactionType.NotDefined, true);
 
@@ -804,6 +804,7 @@ namespace Phoenix
                 if (runeData == null)
                 {
                     PhoenixLog.LogError("Error: Rune Entity id not found in database!");
+                    Player.ResourceManager.ProcessBill(rewardBill, false, TransactionType.NotDefined, true);
                     commandArgs.Result = false;
                     return;
                 }
@@ -927,8 +928,8 @@ namespace Phoenix
             PhoenixLog.Log("GlobalGameState: " + (GlobalGameState.ToString()));
             PhoenixLog.Log("IsPlayerLoaded: " + (IsPlayerLoaded.ToString()));
             // The per-unit, rune, spell and deck listings and the player and guild ids are printed
-            // only when the player and its unlocks exist.
-            if (Player != null && Player.Unlocks != null)
+            // only when the player, its unlocks and its inventory exist.
+            if (Player != null && Player.Unlocks != null && Player.Inventory != null)
             {
                 string msg = "Military school units: \n";
                 for (int i = 0; i < Player.Unlocks.Units.Count; ++i)

@@ -396,9 +396,9 @@ namespace DalviVan.NavMesh
             // calculate polygons grid space position of end
             navMesh.CalcGridCoord(end, out endX, out endY);
 
-            // A goal inside the grid bounds is returned unchanged; the search runs only when end
-            // lies outside the grid.
-            if (endX >= 0 && endY >= 0 && endX < maxWidth && endY < maxHeight)
+            // A goal outside the grid bounds is returned unchanged; the search runs only when end
+            // lies inside the grid.
+            if (endX < 0 || endY < 0 || endX >= maxWidth || endY >= maxHeight)
             {
                 return end;
             }
@@ -406,9 +406,8 @@ namespace DalviVan.NavMesh
             // calculate polygons grid space position of start
             navMesh.CalcGridCoord(start, out startX, out startY);
 
-            // When start lies inside the grid, end is returned unchanged even though end itself is
-            // outside.
-            if (startX >= 0 && startY >= 0 && startX < maxWidth && startY < maxHeight)
+            // When start lies outside the grid, end is returned unchanged.
+            if (startX < 0 || startY < 0 || startX >= maxWidth || startY >= maxHeight)
             {
                 return end;
             }
